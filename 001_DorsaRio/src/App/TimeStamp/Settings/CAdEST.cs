@@ -1,0 +1,39 @@
+using Signing;
+using Signing2;
+using CymeLor.Globals;
+using DorsaRio;
+using DorsaRio.Enums;
+using DorsaRio.Interfaces;
+
+namespace App.TimeStamp.Settings;
+
+/// <summary>
+/// CAdES-T is a digital signature with an independently certified timestamp. 
+/// With the trusted timestamp information, users will be able to know the exact 
+/// time when the signature is made and prevent the signer from denying the signature. 
+/// The time-stamp token is inserted into the attribute table of the signature.
+/// </summary>
+internal class CadesT : SignatureFormatBase
+{
+	public override SignatureType FormatType => SignatureType.CAdES_T;
+
+	protected override (q, ISigningContext?) Sign(k service, q document, SignatureParameters parameters, ICymeLorDocument originalData, SignatureType signatureType)
+	{
+		CymeLorArgumentNullException.ThrowIfNullOrEmpty(document, "CymeLor.Engine.Signatures.CAdEST", "document");
+		// If the current signature type already meets or reaches this signature type, there is no need to continue... .
+		if (signatureType >= SignatureType.CAdES_C)
+			return (document, null);
+		CymeLorArgumentNullException.ThrowIfNullOrEmpty(Parameters, "CymeLor.Engine.Signatures.CAdEST", "service");
+		IDictionary<global::N.B, object> attributes;
+		if (document.f() is null)
+			attributes = new Dictionary<global::N.B, object>();
+		else
+			attributes = document.f().a();
+
+		global::L.U attr = SignatureFormatBase.A(global::D.t.aw, Parameters, document.g(), FormatType == SignatureType.CAdES_T ? false : true);
+		attributes.Add(global::D.t.aw, attr);
+
+		document = q.A(document, new global::d.d(attributes));
+		return (document, null);
+	}
+}

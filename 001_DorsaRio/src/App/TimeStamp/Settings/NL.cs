@@ -1,0 +1,34 @@
+namespace App.TimeStamp.Settings
+{
+
+    class ResponseCertificateProvider : SignatureValidation.EntryFilterBase
+    {
+        private readonly I.ITimeStampResponse response;
+        public ResponseCertificateProvider(I.ITimeStampResponse source)
+        {
+            response = source;
+        }
+        public override System.Collections.Generic.IList<I.CertificateRecord> GetCertificates()
+        {
+            System.Collections.Generic.IList<I.CertificateRecord> certificates = new System.Collections.Generic.List<I.CertificateRecord>();
+            foreach (var certificate in response.H())
+            {
+                CymeLor.Globals.Logger.Trace(certificate.e() + " issued by " + certificate.E() + " " + " for " + certificate.d());
+                certificates.Add(certificate);
+            }
+            return certificates;
+        }
+    }
+
+    abstract class EntryMatcherBase : SignatureValidation.EntryFilterBase
+    {
+    }
+
+    abstract class ResponseMatcherBase : SignatureValidation.ResponseFilterBase
+    {
+    }
+
+    abstract class ChainMatcherBase : SignatureValidation.ChainValidatorBase
+    {
+    }
+}

@@ -1,0 +1,139 @@
+using System;
+using System.Collections.Generic;
+using DevExpress.Pdf.Native.DocumentSigning;
+using global::App.TimeStamp.Settings;
+using global::D;
+using global::g;
+using global::I;
+using global::k;
+using DorsaRio.Enums;
+using CymeLor.Globals;
+
+namespace ArchivalProfiles
+{
+    internal class CertificateExtractor : EntryMatcherBase
+    {
+		
+        private PdfDictionaryPrimitive dssDictionary;
+		
+        public CertificateExtractor(PdfDictionaryPrimitive dictionary)
+        {
+            this.dssDictionary = dictionary;
+        }
+		
+        public override IList<CertificateRecord> GetCertificates()
+        {
+            List<CertificateRecord> list = new List<CertificateRecord>();
+            PdfPrimitive pdfPrimitive;
+            if (this.dssDictionary == null || !this.dssDictionary.TryGetValue((string)PdfDssKey.Certs, out pdfPrimitive))
+            {
+                return list;
+            }
+            if (pdfPrimitive == null)
+            {
+                return list;
+            }
+            foreach (PdfPrimitive pdfPrimitive2 in pdfPrimitive.AsArray())
+            {
+                list.Add(new CertificateRecord(pdfPrimitive2.AsBytes()));
+            }
+            return list;
+        }
+    }
+    internal class CrlExtractor : ResponseMatcherBase
+    {
+		
+        private PdfDictionaryPrimitive dssDictionary;
+		
+        public CrlExtractor(PdfDictionaryPrimitive dictionary)
+        {
+            this.dssDictionary = dictionary;
+        }
+		
+        public override IList<G> GetSingleResponses()
+        {
+            List<G> list = new List<G>();
+            PdfPrimitive pdfPrimitive;
+            if (this.dssDictionary == null || !this.dssDictionary.TryGetValue((string)PdfDssKey.Crls, out pdfPrimitive))
+            {
+                return list;
+            }
+            if (pdfPrimitive == null)
+            {
+                return list;
+            }
+            foreach (PdfPrimitive pdfPrimitive2 in pdfPrimitive.AsArray())
+            {
+                list.Add(new G(pdfPrimitive2.AsBytes()));
+            }
+            return list;
+        }
+    }
+    internal class OcspExtractor : ChainMatcherBase
+    {
+        private PdfDictionaryPrimitive dssDictionary;
+        public OcspExtractor(PdfDictionaryPrimitive dictionary)
+        {
+            this.dssDictionary = dictionary;
+        }
+        public override IList<r> GetResponses()
+        {
+            List<r> list = new List<r>();
+            PdfPrimitive pdfPrimitive;
+            if (this.dssDictionary == null || !this.dssDictionary.TryGetValue((string)PdfDssKey.Ocsps, out pdfPrimitive))
+            {
+                return list;
+            }
+            if (pdfPrimitive == null)
+            {
+                return list;
+            }
+            foreach (PdfPrimitive pdfPrimitive2 in pdfPrimitive.AsArray())
+            {
+                try
+                {
+                    ResponseEnvelope envelope = ResponseEnvelope.A(new O(pdfPrimitive2.AsBytes()).a());
+                    if (envelope.h().j().c() == 0)
+                    {
+                        ResponseContent content = this.ResolveResponse(envelope) as ResponseContent;
+                        if (content != null)
+                        {
+                            list.Add(new r(content));
+                        }
+                    }
+                }
+                catch (global::System.IO.IOException ex)
+                {
+                    throw new CymeLorException(ex.Message, null);
+                }
+            }
+            return list;
+        }
+		
+        public object ResolveResponse(ResponseEnvelope envelope)
+        {
+            if (envelope.I() == null)
+            {
+                return null;
+            }
+            object obj;
+            if (envelope.I().h().B(global::D.u.a))
+            {
+                try
+                {
+                    O input = new O(new global::System.IO.MemoryStream(envelope.I().I().I(), false), envelope.I().I().I().Length);
+                    obj = ResponseContent.A(input.a());
+                }
+                catch (Exception ex)
+                {
+                    throw new CymeLorException(ex.Message, null);
+                }
+            }
+            else
+            {
+                obj = envelope.I().I();
+            }
+            return obj;
+        }
+    }
+}

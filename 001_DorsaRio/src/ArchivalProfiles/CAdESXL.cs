@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+using System.Linq;
+using Signing;
+using Signing2;
+using CymeLor.Globals;
+using DorsaRio;
+using DorsaRio.Enums;
+using DorsaRio.Interfaces;
+
+namespace ArchivalProfiles;
+/// <summary>Represents a CAdES-XL signature.</summary>
+/// <seealso cref="CadesX" />
+internal class CadesXL : CadesX
+{
+	public override SignatureType FormatType => SignatureType.CAdES_XL;
+	public override void SetLevel(int CAdESXXType) => level = CAdESXXType;
+
+	private static IDictionary<global::N.B, object> SetValidationDataObject(IDictionary<global::N.B, object> attribute, global::I.CertificateRecord signingCertificate, ISigningContext? validationContext)
+	{
+		CymeLorArgumentNullException.ThrowIfNullOrEmpty(signingCertificate, "CymeLor.Engine.Imza.CadesXmZaAdd.setValidationDataObject", "signingCertificate");
+		if (validationContext is null)
+			return attribute;
+		AddCertificateEntries(attribute, signingCertificate, validationContext.A(validationContext.Certificates().First(result => Equals(result.GetCertificateData(), signingCertificate)), null), validationContext);
+
+		return attribute;
+	}
+
+	protected override (App.TimeStamp.Settings.q, ISigningContext?) Sign(App.TimeStamp.Settings.k service, App.TimeStamp.Settings.q document, SignatureParameters parameters, ICymeLorDocument originalData, SignatureType signatureType)
+	{
+		CymeLorArgumentNullException.ThrowIfNullOrEmpty(parameters, "CymeLor.Engine.Signatures.CAdESXL", "parameters");
+		ISigningContext? result = null;
+		if (signatureType >= SignatureType.CAdES_XL)
+			return (document, result);
+
+		(document, result) = base.Sign(service, document, parameters, originalData, signatureType);
+		IDictionary<global::N.B, object> attributesAr = document.f().a();
+		SignatureEnvelope envelope = new SignatureEnvelope(service, document.B());
+		attributesAr = SetValidationDataObject(attributesAr, envelope.PrimarySignerInfo, result);
+
+		document = App.TimeStamp.Settings.q.A(document, new global::d.d(attributesAr));
+		return (document, result);
+	}
+}

@@ -1,0 +1,72 @@
+namespace ArchivalProfiles
+{
+    using System.Collections.Generic;
+
+    using App.Localization;
+    using App.TimeStamp.Settings;
+
+    using Cms;
+
+    using Pki;
+
+    using Signing;
+
+    using CymeLor.Globals;
+
+    internal class CertificateSource : EntryMatcherBase
+    {
+        private readonly SignedDataContainer _signedData;
+
+        private readonly bool _skipCertificateStore;
+
+        private readonly SignerId _signerId;
+
+        public CertificateSource(SignedDataContainer signedData)
+        {
+            CymeLorArgumentNullException.ThrowIfNullOrEmpty(signedData, LookupTable.GetCachedString1013(), LookupTable.GetCachedString1014());
+            using (var signers = signedData.GetSignerInfos().GetSigners().GetEnumerator())
+            {
+                signers.MoveNext();
+                this._signedData = signedData;
+                this._signerId = signers.Current.GetSignerId();
+                this._skipCertificateStore = false;
+            }
+        }
+
+        public CertificateSource(SignedDataContainer signedData, SignerId signerId, bool skipCertificateStore)
+        {
+            this._signedData = signedData;
+            this._signerId = signerId;
+            this._skipCertificateStore = skipCertificateStore;
+        }
+
+        public override IList<CertificateRecord> GetCertificates()
+        {
+            List<CertificateRecord> certificates = new List<CertificateRecord>();
+            if (!this._skipCertificateStore)
+            {
+                foreach (CertificateRecord certificate in this._signedData.GetCertificateStore().GetMatches(this._signerId))
+                {
+                    if (!certificates.Contains(certificate))
+                    {
+                        certificates.Add(certificate);
+                    }
+                }
+            }
+
+            var signer = AlgorithmResolver.ResolveSigner(this._signedData, this._signerId);
+            IList<CertificateRecord> signerCertificates = null;
+            if (signer is not null)
+            {
+                var attributes = signer.GetUnsignedAttributes();
+                if (attributes is not null)
+                {
+                    signerCertificates = CmsExtensions.GetSigningCertificates(attributes);
+                }
+            }
+
+            certificates.AddRange(signerCertificates ?? new List<CertificateRecord>());
+            return certificates;
+        }
+    }
+}

@@ -1,0 +1,56 @@
+namespace ArchivalProfiles
+{
+    using System.Collections.Generic;
+    using System.Linq;
+
+    using App.TimeStamp.Settings;
+
+    using Cms;
+
+    using Pki;
+
+    using SignatureValidation;
+
+    using Signing;
+
+    internal class OcspResponseSource : ChainMatcherBase
+    {
+        private SignedDataContainer _signedData;
+
+        private SignerId _signerId;
+
+        public OcspResponseSource(SignedDataContainer signedData, SignerId signerId)
+        {
+            this._signedData = signedData;
+            this._signerId = signerId;
+        }
+
+        public override IList<OcspResponseRecord> GetResponses()
+        {
+            var signer = AlgorithmResolver.ResolveSigner(this._signedData, this._signerId);
+            List<OcspResponseRecord> responses = signer is null
+                ? null
+                : CmsExtensions.GetCertificateValues(signer.GetUnsignedAttributes())?.ToList();
+            if (responses == null)
+            {
+                responses = new List<OcspResponseRecord>();
+            }
+
+            if (signer is null)
+            {
+                return responses;
+            }
+
+            foreach (TimestampResponse timestamp in CmsExtensions.GetAllTimestamps(signer))
+            {
+                var timestampAttributes = timestamp.GetTimeStampToken().GetUnsignedAttributes();
+                IList<OcspResponseRecord> timestampResponses = timestampAttributes is null
+                    ? null
+                    : CmsExtensions.GetCertificateValues(timestampAttributes);
+                responses.AddRange(timestampResponses ?? new List<OcspResponseRecord>());
+            }
+
+            return responses;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace DorsaRio.Enums;
+
+/// <summary>
+/// İmza türü
+/// </summary>
+public enum BaseSignatureType
+{
+    CAdES,
+    PAdES,
+    XAdES,
+    TimeStamp
+}

@@ -1,0 +1,11 @@
+namespace DorsaRio.Enums;
+
+/// <summary>
+/// Sertifika Durumu
+/// </summary>
+public enum CertificateValidity
+{
+    VALID,
+    REVOKED,
+    UNKNOWN
+}

@@ -1,0 +1,11 @@
+namespace DorsaRio.Enums;
+
+/// <summary>
+/// Token kütüphanesinin thread bilgisi
+/// </summary>
+public enum ThreadType
+{
+    MultiThread,
+    SignleThread,
+    None
+}

@@ -1,0 +1,15 @@
+using DorsaRio.Enums;
+using DorsaRio.Helpers;
+
+namespace DorsaRio.Interfaces;
+
+/// <summary>
+/// İmza atılan doküman bilgileri.
+/// </summary>
+public interface ICymeLorDocument
+{
+    /// <summary>
+    /// İmzalanan doküman içeriği
+    /// </summary>
+    byte[]? Content { get; set; }
+}

@@ -1,0 +1,96 @@
+using System;
+using DorsaRio;
+using DorsaRio.Enums;
+
+namespace SignatureValidation
+{
+
+    class OcspValidator : Validation.IValidationProvider
+    {
+        private readonly Validation.IResolver responseResolver;
+        public OcspValidator(Validation.IResolver resolver)
+        {
+            responseResolver = resolver;
+        }
+        public virtual Signing.ValidationResult Validate(I.CertificateRecord certificate, I.CertificateRecord issuer, DateTime validationTime, ValidationParameters parameters)
+        {
+            if (((d.K)certificate).A(Signing.g.A) != null)
+            {
+                CymeLor.Globals.Logger.Trace(App.Localization.LookupTable.GetCachedString753());
+                return null;
+            }
+            Signing.ValidationResult status = new Signing.ValidationResult() { Certificate = new DorsaRio.X509Certificate(certificate), ValidationDate = validationTime, IssuerCertificate = new DorsaRio.X509Certificate(issuer) };
+            if (responseResolver == null)
+            {
+                CymeLor.Globals.Logger.Warning(App.Localization.LookupTable.GetCachedString754());
+                return null;
+            }
+            try
+            {
+                I.ITimeStampResponse response = responseResolver.Resolve(certificate, issuer);
+                if (response == null)
+                {
+                    CymeLor.Globals.Logger.Trace(App.Localization.LookupTable.GetCachedString755());
+                    return null;
+                }
+                // Naturally, this will search through all single responses and check the ones that match the certificate.
+                foreach (var singleResponse in response.d())
+                {
+                    CertificateId responseId = singleResponse.d();
+                    if (Signing.CmsExtensions.IsSameCertificateId(new CertificateId(responseId.A(), issuer, certificate.d()), responseId))
+                    {
+                        DateTime thisUpdate = singleResponse.C();
+                        CymeLor.Globals.Logger.Trace(App.Localization.LookupTable.GetCachedString756() + thisUpdate.ToString());
+                        CymeLor.Globals.Logger.Trace(App.Localization.LookupTable.GetCachedString757() + singleResponse.c().ToString());
+                        status.StatusSourceType = ValidatorSourceType.OCSP;
+                        status.StatusSource = response;
+                        status.RevocationObjectIssuingTime = response.D();
+                        if (singleResponse.E() == null)
+                        {
+                            CymeLor.Globals.Logger.Trace(App.Localization.LookupTable.GetCachedString758() + (certificate.e())?.ToString());
+                            status.Validity = CertificateValidity.VALID;
+                        }
+                        else
+                        {
+                            CymeLor.Globals.Logger.Trace(App.Localization.LookupTable.GetCachedString759() + (singleResponse.E()).GetType().FullName);
+                            if (singleResponse.E() is E.RevokedStatus)
+                            {
+                                var revokeStatus = singleResponse.E() as E.RevokedStatus;
+                                CymeLor.Globals.Logger.Trace(App.Localization.LookupTable.GetCachedString760());
+                                if (validationTime.CompareTo(revokeStatus.A()) < 0)
+                                {
+                                    CymeLor.Globals.Logger.Trace(App.Localization.LookupTable.GetCachedString761() + validationTime.ToString());
+                                    status.Validity = CertificateValidity.VALID;
+                                }
+                                else
+                                {
+                                    status.RevocationDate = revokeStatus.A();
+                                    status.Validity = CertificateValidity.REVOKED;
+                                }
+                            }
+                            else if (singleResponse.E() is E.UnknownStatus)
+                            {
+                                CymeLor.Globals.Logger.Trace(App.Localization.LookupTable.GetCachedString762());
+                                status.Validity = CertificateValidity.UNKNOWN;
+                            }
+                        }
+
+                        return status;
+                    }
+                }
+                CymeLor.Globals.Logger.Trace(App.Localization.LookupTable.GetCachedString763());
+                return null;
+            }
+            catch (System.IO.IOException ex)
+            {
+                CymeLor.Globals.Logger.Error(App.Localization.LookupTable.GetCachedString764(), new CymeLor.Globals.CymeLorException(App.Localization.LookupTable.GetCachedString765(), ex.Message, CymeLor.Globals.CymeLorErrorCodes.UYGULAMA_IC_HATA, ex, null));
+                return null;
+            }
+            catch (Y ex)
+            {
+                CymeLor.Globals.Logger.Error(App.Localization.LookupTable.GetCachedString764(), new CymeLor.Globals.CymeLorException(App.Localization.LookupTable.GetCachedString765(), ex.Message, CymeLor.Globals.CymeLorErrorCodes.UYGULAMA_IC_HATA, ex, null));
+                throw;
+            }
+        }
+    }
+}

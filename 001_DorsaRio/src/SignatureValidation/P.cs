@@ -1,0 +1,166 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using CymeLor.Globals;
+
+namespace SignatureValidation
+{
+    abstract class EntryFilterBase : Validation.AuthorityInfo {
+
+        public IEnumerable<Validation.VerificationResult> GetMatchingEntries(k.FailedCertificate issuerName)
+        {
+            var entries = new List<Validation.VerificationResult>();
+            if (this.GetCertificates() == null)
+            {
+                return Array.Empty<Validation.VerificationResult>();
+            }
+
+            foreach (var certificate in this.GetCertificates())
+            {
+                if (certificate != null && issuerName.Equals(certificate.e()))
+                {
+                    Validation.VerificationResult entry = new Validation.VerificationResult(certificate);
+                    entry.SetStatus(this.GetRecordSource());
+                    Validation.VerificationResult added = entry;
+                    entries.Add(added);
+                }
+            }
+
+            return entries;
+        }
+
+        protected void SetRecordSource(Validation.ResultCode source)
+        {
+            recordSource = source;
+        }
+        protected Validation.ResultCode GetRecordSource()
+        {
+            return recordSource;
+        }
+
+        private Validation.ResultCode recordSource;
+    }
+
+    abstract class ResponseFilterBase : Validation.IChainSource
+    {
+        public abstract System.Collections.Generic.IList<I.CrlData> GetSingleResponses();
+        public System.Collections.Generic.IEnumerable<I.CrlData> GetChainLinks(I.CertificateRecord certificate, I.CertificateRecord issuer)
+        {
+            var links = new System.Collections.Generic.List<I.CrlData>();
+            foreach (var link in this.GetSingleResponses())
+            {
+                if (link.D().Equals(issuer.e()))
+                {
+                    CymeLor.Globals.Logger.Trace("Added " + (issuer.e())?.ToString());
+                    links.Add(link);
+                }
+            }
+            return links;
+        }
+
+    }
+
+    abstract class ChainValidatorBase : Validation.IResolver
+    {
+
+        public abstract IList<I.ITimeStampResponse> GetResponses();
+        public I.ITimeStampResponse Resolve(I.CertificateRecord certificate, I.CertificateRecord issuer)
+        {
+            try
+            {
+                var responses = this.GetResponses();
+                foreach (var response in responses)
+                {
+                    foreach (var singleResponse in response.d())
+                    {
+                        var responseId = singleResponse.d();
+                        var expectedId = new CertificateId(responseId.A(), issuer, certificate.d());
+                        if (Signing.CmsExtensions.IsSameCertificateId(responseId, expectedId))
+                        {
+                            return response;
+                        }
+                    }
+                }
+                this.OnNoMatch(certificate, issuer);
+                return null;
+            }
+            catch (Y)
+            {
+                return null;
+            }
+        }
+
+        public virtual void OnNoMatch(I.CertificateRecord certificate, I.CertificateRecord issuer)
+        {
+        }
+    }
+    [System.Serializable]
+    class ExpectedNameFilter : Validation.IFilter
+    {
+        private readonly string expectedName;
+        public ExpectedNameFilter()
+        {
+        }
+        public ExpectedNameFilter(string name)
+        {
+            expectedName = name;
+        }
+        public virtual bool Matches(Validation.VerificationResult result)
+        {
+            if (result == null)
+            {
+                throw new ArgumentNullException("value");
+            }
+            var extension = ((d.K)result.GetCertificateData()).A(k.ExtensionKeys.I);
+            if (extension != null)
+            {
+                using (var parser = new g.Asn1Parser(((n.S)(object)extension).I()))
+                {
+                    var sequence = (n.T)(object)parser.a();
+                    for(int i = 0; i < sequence.K(); i ++)
+                    {
+                        if (K.V.A(sequence.B(i)).h().K().Equals(expectedName, System.StringComparison.OrdinalIgnoreCase))
+                        {
+                            return true;
+                        }
+                    }
+                }
+            }
+            return false;
+        }
+        public virtual string GetExpectedName()
+        {
+            return expectedName;
+        }
+    }
+    [System.Serializable]
+    class IssuerNameFilter : Validation.IFilter
+    {
+        private readonly string issuerName;
+        public IssuerNameFilter()
+        {
+        }
+        public IssuerNameFilter(string name)
+        {
+            issuerName = name;
+        }
+        public IssuerNameFilter(N.IObjectAttribute2 attribute) : this(attribute.K())
+        {
+        }
+        public virtual bool Matches(Validation.VerificationResult result)
+        {
+            CymeLorArgumentNullException.ThrowIfNullOrEmpty(result, "userFilter", "value");
+            var extension = ((d.K)result.GetCertificateData()).A(k.ExtensionKeys.n);
+            if (extension == null)
+            {
+                return false;
+            }
+            using var parser = new g.Asn1Parser(((n.S)(object)extension).I());
+            return ((n.T)(object)parser.a()).Cast<object>().Any(MatchesName);
+        }
+        private bool MatchesName(object name)
+        {
+            return k.NameAttributeHelper.A(name).h().K().Equals(issuerName, System.StringComparison.OrdinalIgnoreCase);
+        }
+    }
+}

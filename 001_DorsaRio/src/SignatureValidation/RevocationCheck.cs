@@ -1,0 +1,131 @@
+using System.Collections.Generic;
+
+namespace SignatureValidation
+{
+
+    class RevocationCheck : Validation.IEntryRecord
+    {
+        private readonly I.ITimeStampResponse response;
+        private bool issuerNotFound;
+        private I.CertificateRecord issuerCertificate;
+        private k.FailedCertificate issuerName;
+        private readonly System.Collections.Generic.List<object> items;
+
+        public RevocationCheck(I.ITimeStampResponse source, object item)
+        {
+            items = new System.Collections.Generic.List<object>();
+            response = source;
+            this.Items.Add(item);
+        }
+
+        public System.Collections.Generic.List<object> Items
+        {
+            get
+            {
+                return items;
+            }
+        }
+
+        public k.FailedCertificate GetContent()
+        {
+            if (issuerName != null)
+            {
+                return issuerName;
+            }
+            issuerName = response.c().A().h();
+            if (issuerName != null)
+            {
+                return issuerName;
+            }
+            if (issuerNotFound)
+            {
+                return null;
+            }
+            if (issuerCertificate != null)
+            {
+                return issuerName = issuerCertificate.e();
+            }
+            issuerCertificate = this.FindIssuer();
+            if (issuerCertificate != null)
+            {
+                return issuerName = issuerCertificate.e();
+            }
+            issuerNotFound = true;
+            return null;
+        }
+        public bool TryUseCertificate(I.CertificateRecord certificate)
+        {
+            try
+            {
+                bool matched = response.A(certificate.t());
+                if (matched)
+                {
+                    issuerCertificate = certificate;
+                }
+                return matched;
+            }
+            catch (Y)
+            {
+                return false;
+            }
+        }
+        public Validation.AuthorityInfo GetRecord()
+        {
+            return new App.TimeStamp.Settings.ResponseCertificateProvider(response);
+        }
+        public I.ITimeStampResponse GetResponse()
+        {
+            return response;
+        }
+        public override int GetHashCode()
+        {
+            return response.GetHashCode();
+        }
+        public override bool Equals(object obj)
+        {
+            if (this == obj)
+            {
+                return true;
+            }
+            if (obj == null)
+            {
+                return false;
+            }
+            if (GetType() != obj.GetType())
+            {
+                return false;
+            }
+            RevocationCheck other = (RevocationCheck)obj;
+            if (response == null)
+            {
+                if (other.response != null)
+                {
+                    return false;
+                }
+            }
+            else if (!response.Equals(other.response))
+            {
+                return false;
+            }
+            return true;
+        }
+        public override string ToString()
+        {
+            var issuer = this.GetContent();
+            return "CRL(" + issuer + ")";
+        }
+        private I.CertificateRecord FindIssuer()
+        {
+            System.Collections.Generic.IList<I.CertificateRecord> candidates = ((App.TimeStamp.Settings.ResponseCertificateProvider)this.GetRecord()).GetCertificates();
+            foreach (I.CertificateRecord candidate in candidates)
+            {
+                if (this.TryUseCertificate(candidate))
+                {
+                    return candidate;
+                }
+            }
+            CymeLor.Globals.Logger.Warning(string.Format("No issuer found between candidates({0}): {1}. First candidate is used as certificate.", candidates.Count, candidates));
+            return null;
+        }
+    }
+}

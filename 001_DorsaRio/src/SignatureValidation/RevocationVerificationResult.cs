@@ -1,0 +1,61 @@
+using System;
+using DorsaRio.Enums;
+using DorsaRio.Interfaces;
+
+namespace SignatureValidation
+{
+    class RevocationVerificationResult : IRevocationVerificationResult
+    {
+        private readonly Signing.ValidationResult status;
+        public RevocationVerificationResult(Signing.ValidationResult result)
+        {
+            if (result != null)
+            {
+                status = result;
+            }
+            else
+            {
+                status = new Signing.ValidationResult();
+                status.Validity = CertificateValidity.UNKNOWN;
+            }
+        }
+        public RevocationVerificationResult() : this((Signing.ValidationResult)null)
+        {
+        }
+        public CertificateValidity Status
+        {
+            get
+            {
+                if (status == null)
+                {
+                    return CertificateValidity.UNKNOWN;
+                }
+                return status.Validity;
+            }
+        }
+
+        public DateTime RevocationDate
+        {
+            get
+            {
+                if (status == null)
+                {
+                    return DateTime.Now;
+                }
+                if (Status == CertificateValidity.REVOKED)
+                {
+                    return status.RevocationDate;
+                }
+                return DateTime.Now;
+            }
+        }
+
+        public ICertificateStatus CertificateStatus
+        {
+            get
+            {
+                return status;
+            }
+        }
+    }
+}

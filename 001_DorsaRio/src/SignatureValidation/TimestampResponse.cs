@@ -1,0 +1,92 @@
+using ArchivalProfiles;
+using I;
+using Signing;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using DorsaRio.Enums;
+using Validation;
+
+namespace SignatureValidation
+{
+	internal partial class TimestampResponse : IEntryRecord
+	{
+		#region Private fields
+		private readonly TimestampType _timestampType;
+		private TimeStampVersion _timestampVersion;
+		private readonly List<object> _tempValueAlmak;
+		#endregion
+
+		#region Public Methods
+		/// <summary>
+		/// Timestamp'i oluşturan Timestamp versiyonu
+		/// </summary>
+		public TimeStampVersion GetVersion()
+		{
+			return this._timestampVersion;
+		}
+
+		public void SetVersion(TimeStampVersion value)
+		{
+			this._timestampVersion = value;
+		}
+
+		public List<object> Entries
+		{
+			get
+			{
+				return this._tempValueAlmak;
+			}
+		}
+		#endregion
+
+		public bool TryValidate(CertificateRecord certificate)
+		{
+			try
+			{
+				this.GetTimestampToken().Verify(certificate);
+
+				return true;
+			}
+			catch (CertificateDataException)
+			{
+				return false;
+			}
+			catch (CertificateProcessingException)
+			{
+				return false;
+			}
+			catch (d.ParseException)
+			{
+				return false;
+			}
+			catch (SigningException)
+			{
+				return false;
+			}
+		}
+
+		public AuthorityInfo GetRecord()
+		{
+			return new CertificateSource(this.GetTimestampToken().GetCertificates());
+		}
+
+		public CertificateRecord FindFirstMatch()
+		{
+			return ((CertificateSource)this.GetRecord()).Items.FirstOrDefault(this.IsSigningCertificate);
+		}
+
+		public TimestampType GetTimestampType()
+		{
+			return _timestampType;
+		}
+
+		/// <summary>
+		/// Zamay Damgasının Üretildiği Zaman
+		/// </summary>
+		public DateTime GetGenerationTime()
+		{
+			return this.GetTimestampToken().GetTokenInfo().GetGenerationTime();
+		}
+	}
+}

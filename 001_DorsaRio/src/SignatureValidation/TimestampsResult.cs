@@ -1,0 +1,18 @@
+using Validation;
+using System.Collections.Generic;
+#nullable disable
+namespace SignatureValidation
+{
+  internal class TimestampsResult : SlotHolderBase
+  {
+    private readonly IList<SignatureInfo> timestampVerifications;
+
+    public TimestampsResult(SignatureValidationOutcome levelReached, IList<SignatureInfo> signatureTimestampsVerification)
+      : base(levelReached)
+    {
+      this.timestampVerifications = signatureTimestampsVerification;
+    }
+
+    public virtual IList<SignatureInfo> TimestampVerifications => this.timestampVerifications;
+  }
+}

@@ -1,0 +1,562 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+using App.Localization;
+using App.TimeStamp.Settings;
+
+using Asn1Collections;
+using Asn1Core;
+using Asn1Encoding;
+using Asn1Identifiers;
+using Asn1Primitives;
+
+using AttributeIds;
+using AttributeTables;
+
+using Certificates;
+
+using CmsAttributes;
+
+using Identifiers;
+
+using SignatureValidation;
+
+using Structures;
+
+using CymeLor.Globals;
+
+using DorsaRio.Enums;
+using DorsaRio.Helpers;
+
+namespace Signing
+{
+    internal static partial class CmsExtensions
+    {
+        public static ResponseContent ToCertificateId(this CertificateEntry p)
+        {
+            ResponseContent content = ResponseContent.GetInstance((Asn1Sequence)Asn1Object.FromByteArray(p.GetEncoded()));
+            return new ResponseContent(content.GetTbsData(), content.GetSignatureAlgorithm(), content.GetSignatureValue(), content.GetCertificates());
+        }
+
+        public static bool IsSameCertificateId(this CertificateReference p, CertificateReference s)
+        {
+            CertificateReferenceData aa = p?.GetData();
+            CertificateReferenceData ab = s?.GetData();
+            if (aa == null)
+            {
+                return ab == null;
+            }
+
+            if (ab == null)
+            {
+                return false;
+            }
+
+            if (!object.Equals(aa.GetHashAlgorithm(), ab.GetHashAlgorithm()))
+            {
+                if (aa.GetHashAlgorithm() == null)
+                {
+                    return false;
+                }
+
+                if (!(((Asn1Object)aa.GetHashAlgorithm().GetAlgorithm())?.IsEqualTo((Asn1Object)ab.GetHashAlgorithm().GetAlgorithm()) ?? false))
+                {
+                    return false;
+                }
+
+                if (!object.Equals(aa.GetHashAlgorithm().GetParameters(), ab.GetHashAlgorithm().GetParameters()))
+                {
+                    if (aa.GetHashAlgorithm().GetParameters() != null && !aa.GetHashAlgorithm().GetParameters().Equals(DerNull.Instance) || (ab.GetHashAlgorithm().GetParameters() != null && !ab.GetHashAlgorithm().GetParameters().Equals(DerNull.Instance)))
+                    {
+                        return false;
+                    }
+                }
+            }
+
+            if (!(((Asn1Object)aa.GetHashValue())?.IsEqualTo((Asn1Object)ab.GetHashValue()) ?? false))
+            {
+                return false;
+            }
+
+            if (((Asn1Object)aa.GetIssuer())?.IsEqualTo((Asn1Object)ab.GetIssuer()) ?? false)
+            {
+                return ((Asn1Object)aa.GetSerialNumber())?.IsEqualTo((Asn1Object)ab.GetSerialNumber()) ?? false;
+            }
+
+            return false;
+        }
+
+        public static IList<CertificateRecord> GetSigningCertificates(this AttributeTable p)
+        {
+            List<CertificateRecord> list = new List<CertificateRecord>();
+            if (p?.Get(AttributeOids.SigningCertificates) == null)
+            {
+                return list;
+            }
+
+            foreach (Asn1Encodable item in (Asn1Sequence)p.Get(AttributeOids.SigningCertificates).GetAttrValues().GetObjectAt(0))
+            {
+                CertificateRecord certificate = new CertificateRecord(CertificateStructure.GetInstance(item));
+                if (!list.Contains(certificate))
+                {
+                    list.Add(certificate);
+                }
+            }
+
+            return list;
+        }
+
+        public static IList<SignedAttributeData> GetCompleteCertificateRefs(this AttributeTable p)
+        {
+            List<SignedAttributeData> list = new List<SignedAttributeData>();
+            if (p == null)
+            {
+                return list;
+            }
+
+            if (!p.ToDictionary().ContainsKey(AttributeOids.CompleteCertificateRefs))
+            {
+                return list;
+            }
+
+            CmsAttribute attribute = p.Get(AttributeOids.CompleteCertificateRefs);
+            Asn1Set values = attribute?.GetAttrValues();
+            if (values == null || values.GetCount() <= 0)
+            {
+                return list;
+            }
+
+            foreach (Asn1Encodable item in (Asn1Sequence)attribute.GetAttrValues().GetObjectAt(0))
+            {
+                OtherCertificateRef reference = OtherCertificateRef.GetInstance(item);
+                SignedAttributeData entry = new SignedAttributeData
+                {
+                    Name = reference.GetCertHash().GetHashAlgorithm().GetAlgorithm().GetId(),
+                    Value = reference.GetCertHash().GetHashValue()
+                };
+                if (reference.GetIssuerSerial() != null)
+                {
+                    if (reference.GetIssuerSerial().GetIssuer() != null)
+                    {
+                        entry.Type = reference.GetIssuerSerial().GetIssuer().ToString();
+                    }
+
+                    if (reference.GetIssuerSerial().GetSerial() != null)
+                    {
+                        entry.Oid = reference.GetIssuerSerial().GetSerial().ToString();
+                    }
+                }
+
+                list.Add(entry);
+            }
+
+            return list;
+        }
+
+        public static IList<DigestInfo> GetCompleteRevocationRefs(this AttributeTable p)
+        {
+            List<DigestInfo> list = new List<DigestInfo>();
+            if (p == null)
+            {
+                return list;
+            }
+
+            if (!p.ToDictionary().ContainsKey(AttributeOids.CompleteRevocationRefs))
+            {
+                return list;
+            }
+
+            CmsAttribute attribute = p.Get(AttributeOids.CompleteRevocationRefs);
+            Asn1Set values = attribute?.GetAttrValues();
+            if (values == null || values.GetCount() <= 0)
+            {
+                return list;
+            }
+
+            foreach (Asn1Encodable item in (Asn1Sequence)attribute.GetAttrValues().GetObjectAt(0))
+            {
+                RevocationRef reference = RevocationRef.GetInstance(item);
+                if (reference.GetCrlRefs() != null)
+                {
+                    list.AddRange(reference.GetCrlRefs().GetItems().Select(crl => new DigestInfo(crl)));
+                }
+            }
+
+            return list;
+        }
+
+        public static IList<SignatureDigestInfo> GetRevocationValues(this AttributeTable p)
+        {
+            List<SignatureDigestInfo> list = new List<SignatureDigestInfo>();
+            if (p == null)
+            {
+                return list;
+            }
+
+            if (!p.ToDictionary().ContainsKey(AttributeOids.CompleteRevocationRefs))
+            {
+                return list;
+            }
+
+            CmsAttribute attribute = p.Get(AttributeOids.CompleteRevocationRefs);
+            Asn1Set values = attribute?.GetAttrValues();
+            if (values == null || values.GetCount() <= 0)
+            {
+                return list;
+            }
+
+            foreach (Asn1Encodable item in (Asn1Sequence)attribute.GetAttrValues().GetObjectAt(0))
+            {
+                RevocationRef reference = RevocationRef.GetInstance(item);
+                if (reference.GetOcspRefs() != null)
+                {
+                    list.AddRange(reference.GetOcspRefs().GetItems().Select(ocsp => new SignatureDigestInfo(ocsp, true)));
+                }
+            }
+
+            return list;
+        }
+
+        public static IList<CertificateEntry> GetCertificateValues(this AttributeTable p)
+        {
+            List<CertificateEntry> list = new List<CertificateEntry>();
+            if (p == null)
+            {
+                return list;
+            }
+
+            CmsAttribute attribute = p.Get(AttributeOids.CertificateValues);
+            Asn1Set values = attribute?.GetAttrValues();
+            if (values == null || values.GetCount() <= 0)
+            {
+                return list;
+            }
+
+            RevocationValues revocationValues = RevocationValues.GetInstance(attribute.GetAttrValues().GetObjectAt(0));
+            try
+            {
+                list.AddRange(revocationValues.GetCertificates().Select(certificate => new CertificateEntry(certificate)));
+            }
+            catch (Exception ex)
+            {
+                Logger.Error(ex.Message, new CymeLorException(LookupTable.GetCertificateValuesErrorTitle(), LookupTable.GetDefaultMessage(), CymeLorErrorCodes.UYGULAMA_IC_HATA));
+            }
+
+            return list;
+        }
+
+        public static IList<OcspResponse> GetOcspResponses(this AttributeTable p)
+        {
+            List<OcspResponse> list = new List<OcspResponse>();
+            if (p == null)
+            {
+                return list;
+            }
+
+            CmsAttribute attribute = p.Get(AttributeOids.CertificateValues);
+            Asn1Set values = attribute?.GetAttrValues();
+            if (values == null || values.GetCount() <= 0)
+            {
+                return list;
+            }
+
+            RevocationValues revocationValues = RevocationValues.GetInstance(attribute.GetAttrValues().GetObjectAt(0));
+            try
+            {
+                list.AddRange(revocationValues.GetOcspResponses().Select(response => new OcspResponse(response)));
+            }
+            catch (Exception ex)
+            {
+                Logger.Error(ex.Message, new CymeLorException(LookupTable.GetOcspValuesErrorTitle(), LookupTable.GetDefaultMessage(), CymeLorErrorCodes.UYGULAMA_IC_HATA));
+            }
+
+            return list;
+        }
+
+        public static IList<TimestampResponse> GetSignatureTimestamps(this SignerRecord p)
+        {
+            return GetUnsignedTimestamps(p, new DerObjectIdentifier[] { AttributeOids.SignatureTimestamp }, TimestampType.SIGNATURE_TIMESTAMP) ?? new List<TimestampResponse>();
+        }
+
+        public static IList<TimestampResponse> GetValidationDataTimestamps(this SignerRecord p)
+        {
+            return GetUnsignedTimestamps(p, new DerObjectIdentifier[] { AttributeOids.ValidationDataTimestamp }, TimestampType.VALIDATION_DATA_TIMESTAMP) ?? new List<TimestampResponse>();
+        }
+
+        public static IList<TimestampResponse> GetRefsOnlyTimestamps(this SignerRecord p)
+        {
+            return GetUnsignedTimestamps(p, new DerObjectIdentifier[] { AttributeOids.RefsOnlyTimestamp }, TimestampType.VALIDATION_DATA_REFSONLY_TIMESTAMP) ?? new List<TimestampResponse>();
+        }
+
+        public static IList<TimestampResponse> GetArchiveTimestamps(this SignerRecord p)
+        {
+            return GetUnsignedTimestamps(p, new DerObjectIdentifier[] { AttributeOids.ArchiveTimestamp, AttributeOids.ArchiveTimestampV2, AttributeOids.ArchiveTimestampV3 }, TimestampType.ARCHIVE_TIMESTAMP) ?? new List<TimestampResponse>();
+        }
+
+        public static IList<TimestampResponse> GetContentTimestamps(this SignerRecord p)
+        {
+            return GetSignedTimestamps(p, new DerObjectIdentifier[] { AttributeOids.ContentTimestamp }, TimestampType.CONTENT_TIMESTAMP) ?? new List<TimestampResponse>();
+        }
+
+        public static IList<TimestampResponse> GetAllTimestamps(this SignerRecord p)
+        {
+            List<TimestampResponse> list = new List<TimestampResponse>();
+            IList<TimestampResponse> signatureTimestamps = GetSignatureTimestamps(p);
+            if (signatureTimestamps != null)
+            {
+                list.AddRange(signatureTimestamps);
+            }
+
+            IList<TimestampResponse> validationDataTimestamps = GetValidationDataTimestamps(p);
+            if (validationDataTimestamps != null)
+            {
+                list.AddRange(validationDataTimestamps);
+            }
+
+            IList<TimestampResponse> refsOnlyTimestamps = GetRefsOnlyTimestamps(p);
+            if (refsOnlyTimestamps != null)
+            {
+                list.AddRange(refsOnlyTimestamps);
+            }
+
+            IList<TimestampResponse> archiveTimestamps = GetArchiveTimestamps(p);
+            if (archiveTimestamps != null)
+            {
+                list.AddRange(archiveTimestamps);
+            }
+
+            IList<TimestampResponse> contentTimestamps = GetContentTimestamps(p);
+            if (contentTimestamps != null)
+            {
+                list.AddRange(contentTimestamps);
+            }
+
+            return list;
+        }
+
+        public static string FormatWithMilliseconds(this DateTime p)
+        {
+            string format = ((p.Millisecond == 0) ? string.Empty : (LookupTable.GetFractionSeparator() + new string('f', p.Millisecond.ToString("D3").TrimEnd('0').Length)));
+            return p.ToString(WrapDiagnostic(format));
+        }
+
+        public static string DescribeCertificate(this CertificateRecord cert)
+        {
+            if (cert == null)
+            {
+                return string.Empty;
+            }
+
+            return $"{LookupTable.GetSerialLabel()}{cert.GetSerialNumber()}{LookupTable.GetSubjectLabel()}{cert.GetSubjectDN()}{LookupTable.GetNotBeforeLabel()}{cert.GetNotBefore()}{LookupTable.GetNotAfterLabel()}{cert.GetNotAfter()}{LookupTable.GetIssuerLabel()}{cert.GetIssuerDN()}";
+        }
+
+        public static Asn1Sequence GetTimestampToken(AttributeTable p)
+        {
+            DerObjectIdentifier timestampType = FindTimestampType(p);
+            return GetTimestampByOid(p, timestampType);
+        }
+
+        public static DerObjectIdentifier FindTimestampType(AttributeTable p)
+        {
+            if (p == null)
+            {
+                return null;
+            }
+
+            foreach (CmsAttribute item in p.GetAttributeVector().GetItems())
+            {
+                DerObjectIdentifier attrType = item.GetAttrType();
+                if (AttributeOids.SignatureTimestampToken.IsEqualTo(attrType) || AttributeOids.ValidationTimestampToken.IsEqualTo(attrType) || AttributeOids.ArchiveTimestampToken.IsEqualTo(attrType))
+                {
+                    string formattedMessage = $"{LookupTable.GetTimestampTypePrefix()}{attrType}{LookupTable.GetTimestampTypeSuffix()}";
+                    Logger.Debug(formattedMessage);
+                    return attrType;
+                }
+            }
+
+            Logger.Warning(LookupTable.GetTimestampTypeMissing());
+            return null;
+        }
+
+        public static Asn1Sequence GetTimestampByOid(AttributeTable timestampUnsignedAttributes, DerObjectIdentifier p)
+        {
+            if (timestampUnsignedAttributes == null || p == null)
+            {
+                return null;
+            }
+
+            Asn1Set values = timestampUnsignedAttributes.Get(p)?.GetAttrValues();
+            if (values != null && values.GetCount() == 1)
+            {
+                return (Asn1Sequence)values.GetObjectAt(0).ToAsn1Object();
+            }
+
+            return null;
+        }
+
+        public static Asn1Sequence GetInnerTimestamp(Asn1Sequence p)
+        {
+            if (p == null)
+            {
+                return null;
+            }
+
+            int num = 0;
+            if (p.GetCount() > 3)
+            {
+                num++;
+            }
+
+            return (Asn1Sequence)p.GetObjectAt(num).ToAsn1Object();
+        }
+
+        public static List<TaggedObject> GetSignedDataItems(Asn1Sequence p)
+        {
+            List<TaggedObject> list = new List<TaggedObject>();
+            if (p == null)
+            {
+                return list;
+            }
+
+            foreach (Asn1Encodable item in p)
+            {
+                if (item is TaggedObject taggedObject)
+                {
+                    list.Add(taggedObject);
+                }
+            }
+
+            return list;
+        }
+
+        public static byte[] GetEncodedBytes(Asn1Encodable p)
+        {
+            return GetEncodedBytes(p, LookupTable.GetDerEncoding());
+        }
+
+        private static byte[] GetEncodedBytes(Asn1Encodable p, string encoding)
+        {
+            try
+            {
+                return p.ToAsn1Object().GetEncoded(encoding);
+            }
+            catch (IOException ex)
+            {
+                throw new CymeLorException(LookupTable.GetEncodingErrorTitle(), LookupTable.GetEncodingErrorDetail(), CymeLorErrorCodes.UYGULAMA_IC_HATA, ex);
+            }
+        }
+
+        public static Asn1Sequence GetSecondNestedTimestamp(Asn1Sequence p)
+        {
+            if (p == null)
+            {
+                return null;
+            }
+
+            int num = 1;
+            if (p.GetCount() > 3)
+            {
+                num++;
+            }
+
+            return (Asn1Sequence)p.GetObjectAt(num).ToAsn1Object();
+        }
+
+        public static Asn1Sequence GetThirdNestedTimestamp(Asn1Sequence p)
+        {
+            if (p == null)
+            {
+                return null;
+            }
+
+            int num = 2;
+            if (p.GetCount() > 3)
+            {
+                num++;
+            }
+
+            return (Asn1Sequence)p.GetObjectAt(num).ToAsn1Object();
+        }
+
+        public static AttributeTable OrEmpty(AttributeTable p)
+        {
+            if (p != null)
+            {
+                return p;
+            }
+
+            return new AttributeTable(new Dictionary<DerObjectIdentifier, object>());
+        }
+
+        public static List<byte[]> GetHashInputs(CmsAttribute p, DerObjectIdentifier s)
+        {
+            if (!AttributeOids.ArchiveTimestampToken.IsEqualTo(s))
+            {
+                return new List<byte[]>
+                {
+                    GetEncodedBytes(p)
+                };
+            }
+
+            return GetChainedHashInputs(p.GetAttrType(), p.GetAttrValues());
+        }
+
+        public static List<byte[]> GetChainedHashInputs(DerObjectIdentifier p, Asn1Set s)
+        {
+            byte[] firstDigest = GetEncodedBytes(p);
+            List<byte[]> list = new List<byte[]>();
+            list.AddRange(s.Select(item => Concat(firstDigest, GetEncodedBytes(item))));
+            return list;
+        }
+
+        private static byte[] Concat(params byte[][] byteArrays)
+        {
+            return byteArrays.SelectMany(bytes => bytes).ToArray();
+        }
+
+        public static CertificateKeyId GetSignerIdentifier(Asn1Sequence p)
+        {
+            if (p == null || p.GetCount() <= 3)
+            {
+                return null;
+            }
+
+            Asn1Encodable first = p.GetObjectAt(0);
+            if (first is Asn1Sequence sequence)
+            {
+                return CertificateKeyId.GetInstance(sequence);
+            }
+
+            if (first is DerObjectIdentifier)
+            {
+                return new CertificateKeyId(DerObjectIdentifier.GetInstance(first));
+            }
+
+            return null;
+        }
+
+        public static CertificateKeyId CreateAlgorithmIdentifier(DigestAlgorithm p)
+        {
+            return new CertificateKeyId(new DerObjectIdentifier(p.OID), DerNull.Instance);
+        }
+
+        public static T ParseAs<T>(byte[] p) where T : Asn1Object
+        {
+            try
+            {
+                return (T)Asn1Object.FromByteArray(p);
+            }
+            catch (IOException ex)
+            {
+                throw new Exception(LookupTable.GetParseErrorPrefix() + ex.Message, ex);
+            }
+        }
+
+        internal static string WrapDiagnostic(string p)
+        {
+            return LookupTable.GetDiagnosticPrefix() + p + LookupTable.GetDiagnosticSuffix();
+        }
+    }
+}

@@ -1,0 +1,69 @@
+using DorsaRio;
+using DorsaRio.Enums;
+using DorsaRio.Resources;
+using I;
+using Validation;
+
+namespace Signing;
+
+internal class CompositeRevocationChecker : IValidationProvider
+{
+    private readonly IValidationProvider _primary;
+    private readonly IValidationProvider _fallback;
+
+    public CompositeRevocationChecker(IValidationProvider p, IValidationProvider s)
+    {
+        _primary = p;
+        _fallback = s;
+    }
+
+    public ValidationResult Validate(CertificateRecord p, CertificateRecord s, DateTime aa,
+        ValidationParameters parameters)
+    {
+        CymeLor.Globals.CymeLorArgumentNullException.ThrowIfNullOrEmpty(p, nameof(p),
+            VerificationResourceHelper.CERTIFICATE_IS_NULL);
+
+        //Jeżeli wystawcą certyfikatu jest certyfikat root
+        if (s == null)
+        {
+            return null;
+        }
+
+        if (((global::d.X509ExtensionBase)p).GetExtension(SharedValues.Sentinel) != null &&
+            p.GetExtendedKeyUsage().Contains(new global::N.DerObjectIdentifier(((global::N.DerObjectIdentifier)global::n.OID.fileSigningMatrix).GetId())))
+        {
+            return new ValidationResult
+            {
+                Certificate = new DorsaRio.X509Certificate(p),
+                ValidationDate = aa,
+                IssuerCertificate = new DorsaRio.X509Certificate(s),
+                Validity = CertificateValidity.VALID,
+                StatusSource = ResultCode.Success
+            };
+        }
+
+        //CRL - OCSP
+        ValidationResult? ic = null;
+        if (parameters.SignaturePolicyType == SignaturePolicyType.NO_POLICY ||
+            parameters.SignaturePolicyProfile != SignaturePolicyProfile.Level3)
+        {
+            ic = this._primary.Validate(p, s, aa, parameters);
+
+            if (ic != null &&
+                ic.Validity != DorsaRio.Enums.CertificateValidity.UNKNOWN)
+            {
+                return ic;
+            }
+        }
+
+        ic = this._fallback.Validate(p, s, aa, parameters);
+
+        if (ic != null &&
+            ic.Validity != DorsaRio.Enums.CertificateValidity.UNKNOWN)
+        {
+            return ic;
+        }
+
+        return null;
+    }
+}

@@ -1,0 +1,21 @@
+using Identifiers;
+using Oids;
+using Signing2;
+
+namespace Signing
+{
+    internal class DigestAlgorithmId : IAlgorithmIdentifierSource
+    {
+        private readonly CertificateKeyId algorithmId;
+        private readonly IContentDigest stream;
+
+        public DigestAlgorithmId(IContentDigest digestStream,
+            string oid)
+        {
+            stream = digestStream;
+            algorithmId = new CertificateKeyId(new ObjectIdentifier(oid));
+        }
+
+        public object GetAlgorithmId() => algorithmId;
+    }
+}

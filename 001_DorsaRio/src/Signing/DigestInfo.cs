@@ -1,0 +1,31 @@
+using System;
+using System.Linq;
+using App.Localization;
+using DorsaRio.Helpers;
+using DorsaRio.Interfaces;
+using CymeLor.Globals;
+
+namespace Signing;
+
+internal class DigestInfo
+{
+    private readonly string algorithm;
+
+    private readonly byte[] digestValue;
+
+    public DigestInfo(global::L.d p)
+    {
+        algorithm = p.h().h().h().K();
+        digestValue = p.h().I();
+    }
+
+	public DigestInfo(string p, byte[] s)
+	{
+		if (p.Contains(LookupTable.CachedString570()) || p.Contains(LookupTable.CachedString571()))
+		{
+			p = DigestAlgorithm.GetByUri(p)?.Name ?? LookupTable.F();
+		}
+		algorithm = p;
+		digestValue = s;
+	}
+}

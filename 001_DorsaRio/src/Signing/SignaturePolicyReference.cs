@@ -1,0 +1,101 @@
+using System;
+using App.Localization;
+using DorsaRio.Enums;
+using DorsaRio.Helpers;
+using DorsaRio.Interfaces;
+using CymeLor.Globals;
+
+namespace Signing;
+
+internal class SignaturePolicyReference
+{
+    private string policyId = null;
+
+    private SignaturePolicyType policyType;
+
+    private readonly global::L.i policyInfo;
+
+    public SignaturePolicyReference(global::L.i p)
+    {
+        PolicyInfo = p;
+        PolicyId = p.h().K();
+        PolicyType = SignaturePolicyType.EXPLICIT;
+    }
+
+	public SignaturePolicyReference()
+	{
+		PolicyType = SignaturePolicyType.IMPLICIT;
+	}
+
+	public virtual string PolicyId
+	{
+		get
+		{
+			return policyId;
+		}
+		private set
+		{
+			policyId = value;
+		}
+	}
+
+	public virtual SignaturePolicyProfile Profile
+	{
+		get
+		{
+			try
+			{
+				if (PolicyInfo == null)
+				{
+					return SignaturePolicyProfile.None;
+				}
+				SignaturePolicyProfile signatureProfileByOid = SignaturePolicyProfile.GetSignatureProfileByOid(PolicyInfo.h().K());
+				if (signatureProfileByOid != null && signatureProfileByOid != SignaturePolicyProfile.None)
+				{
+					return signatureProfileByOid;
+				}
+				DigestAlgorithm byOid = DigestAlgorithm.GetByOid(PolicyInfo.I().h().h().K());
+				string hashValue = BitConverter.ToString(PolicyInfo.I().I()).Replace(LookupTable.bq(), LookupTable.F()).ToLower();
+				return new SignaturePolicyProfile(PolicyInfo.h().K(), hashValue, byOid, (PolicyInfo.i() != null && PolicyInfo.i().Length != 0) ? PolicyInfo.i()[0].I().ToString() : LookupTable.F(), LookupTable.F());
+			}
+			catch (Exception ex)
+			{
+				Logger.Error(ex.Message, new CymeLorException(LookupTable.CachedString576(), ex.Message, CymeLorErrorCodes.UYGULAMA_IC_HATA));
+			}
+			return SignaturePolicyProfile.None;
+		}
+	}
+
+	public virtual SignaturePolicyType PolicyType
+	{
+		get
+		{
+			return policyType;
+		}
+		private set
+		{
+			policyType = value;
+		}
+	}
+
+	public override string ToString()
+	{
+		if (PolicyType == SignaturePolicyType.EXPLICIT)
+		{
+			return PolicyId;
+		}
+		return PolicyType.ToString();
+	}
+
+	private global::L.i PolicyInfo
+	{
+		get
+		{
+			return policyInfo;
+		}
+		init
+		{
+			policyInfo = value;
+		}
+	}
+}

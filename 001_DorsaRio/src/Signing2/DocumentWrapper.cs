@@ -1,0 +1,48 @@
+using System.IO;
+using DorsaRio.Interfaces;
+
+namespace Signing2;
+
+internal class DocumentWrapper : ICymeLorDocument
+{
+    private readonly App.TimeStamp.Settings.k signedData;
+
+    private string documentName;
+
+    private byte[] content;
+
+    public Stream Stream
+    {
+        get
+        {
+            MemoryStream memoryStream = new MemoryStream();
+            global::g.P.A(memoryStream).A(global::j.r.A(signedData.e()));
+            memoryStream.Seek(0L, SeekOrigin.Begin);
+            return memoryStream;
+        }
+    }
+
+    public string DocumentName
+    {
+        get
+        {
+            return documentName;
+        }
+        set
+        {
+            documentName = value;
+        }
+    }
+
+    public virtual App.TimeStamp.Settings.k SourceDocument()
+    {
+        return signedData;
+    }
+
+    public byte[] Content { get => content; set => content = value; }
+
+    public DocumentWrapper(App.TimeStamp.Settings.k i)
+	{
+		signedData = i;
+	}
+}

@@ -1,0 +1,444 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using App.TimeStamp.Settings;
+using ArchivalProfiles;
+using Asn1Encoding;
+using Asn1Identifiers;
+using Asn1Primitives;
+using Asn1Times;
+using Asn1Types;
+using CmsAttributes;
+using CmsIdentifiers;
+using CmsParsing;
+using Pki;
+using SignatureValidation;
+using Signing;
+using DorsaRio;
+using DorsaRio.Interfaces;
+using Validation;
+
+namespace Signing2
+{
+	internal partial class PdfSignature : IDocumentModel
+	{
+		public PdfSignature(byte[] encoded, DevExpress.Pdf.Native.DocumentSigning.PdfDictionaryPrimitive signatureDictionary) : this(new CmsSignedData(encoded), signatureDictionary)
+		{
+		}
+
+		private PdfSignature(CmsSignedData signedData, DevExpress.Pdf.Native.DocumentSigning.PdfDictionaryPrimitive signatureDictionary)
+		{
+			this.signatureItems = new List<TimestampResponse>();
+			this.certificates = new List<TimestampResponse>();
+			using (IEnumerator<SignerInformation> enumerator = signedData.GetSignerInfos().GetSigners().GetEnumerator())
+			{
+				enumerator.MoveNext();
+				this.signedData = signedData;
+				this.signatureDictionary = signatureDictionary;
+				this.SetSignatureObject(enumerator.Current);
+			}
+		}
+
+		public PdfSignature(CmsSignedData signedData, SignerInformation signerInformation, DevExpress.Pdf.Native.DocumentSigning.PdfDictionaryPrimitive signatureDictionary)
+		{
+			this.signatureItems = new List<TimestampResponse>();
+			this.certificates = new List<TimestampResponse>();
+			this.signedData = signedData;
+			this.signatureDictionary = signatureDictionary;
+			this.SetSignatureObject(signerInformation);
+		}
+
+		public SignerInformation SignatureObject()
+		{
+			return this.signatureObject;
+		}
+
+		public void SetSignatureObject(SignerInformation signerInformation)
+		{
+			this.signatureObject = signerInformation;
+		}
+
+		public AuthorityInfo CreateSignedRange()
+		{
+			return new CertificateSource(this.signedData, this.SignatureObject().GetSignerId(), true);
+		}
+
+		public AuthorityInfo CreateUnsignedRange()
+		{
+			return new CertificateSource(this.signedData, this.SignatureObject().GetSignerId(), false);
+		}
+
+		public IChainSource CreateDictionaryReader()
+		{
+			return new CrlExtractor(this.signatureDictionary);
+		}
+
+		public IResolver CreateDictionaryWriter()
+		{
+			return new OcspExtractor(this.signatureDictionary);
+		}
+
+		public CmsSignedData Root()
+		{
+			return this.signedData;
+		}
+
+		public CertificateRecord FirstSignatureField
+		{
+			get
+			{
+				return this.GetSignerCertificates().FirstOrDefault(this.IsSignerCertificate);
+			}
+		}
+
+		public SignaturePolicyReference Timestamp
+		{
+			get
+			{
+				CmsAttribute attribute = this.SignatureObject().GetSignedAttributes()?.Get(AttributeOids.SignaturePolicyId);
+				bool flag = attribute == null;
+				SignaturePolicyReference result;
+				if (flag)
+				{
+					result = null;
+				}
+				else
+				{
+					bool flag2 = attribute.GetAttributeValues().GetObjectAt(0) is Asn1Null;
+					if (flag2)
+					{
+						result = new SignaturePolicyReference();
+					}
+					else
+					{
+						SignaturePolicyIdentifier policyIdentifier = SignaturePolicyIdentifier.GetInstance(attribute.GetAttributeValues().GetObjectAt(0));
+						result = ((policyIdentifier != null) ? new SignaturePolicyReference(policyIdentifier) : new SignaturePolicyReference());
+					}
+				}
+				return result;
+			}
+		}
+
+		public DateTime SigningTime()
+		{
+			bool flag = this.SignatureObject().GetSignedAttributes()?.Get(AttributeOids.SigningTime) == null;
+			DateTime result;
+			if (flag)
+			{
+				result = DateTime.Now;
+			}
+			else
+			{
+				Asn1Set values = this.SignatureObject().GetSignedAttributes().Get(AttributeOids.SigningTime).GetAttributeValues();
+				try
+				{
+					object value = values.GetObjectAt(0);
+					UtcTime utcTime = value as UtcTime;
+					if (utcTime != null)
+					{
+						return TimeZoneInfo.ConvertTimeFromUtc(((Asn1Time)utcTime).ToDateTime(), TimeZoneInfo.Local);
+					}
+					GeneralizedTime generalizedTime = value as GeneralizedTime;
+					if (generalizedTime != null)
+					{
+						return TimeZoneInfo.ConvertTimeFromUtc(generalizedTime.ToDateTime(), TimeZoneInfo.Local);
+					}
+					Asn1Time time = value as Asn1Time;
+					if (time != null)
+					{
+						return TimeZoneInfo.ConvertTimeFromUtc(time.ToDateTime(), TimeZoneInfo.Local);
+					}
+				}
+				catch
+				{
+					result = DateTime.Now;
+					return result;
+				}
+				result = DateTime.Now;
+			}
+			return result;
+		}
+
+		public string Contact
+		{
+			get
+			{
+				return null;
+			}
+		}
+
+		public string[] Names
+		{
+			get
+			{
+				CmsAttribute attribute = this.SignatureObject().GetSignedAttributes()?.Get(AttributeOids.SignerAttributes);
+				bool flag = attribute == null;
+				string[] result;
+				if (flag)
+				{
+					result = null;
+				}
+				else
+				{
+					SignerAttribute signerAttribute = SignerAttribute.GetInstance(attribute.GetAttributeValues().GetObjectAt(0));
+					bool flag2 = signerAttribute == null;
+					if (flag2)
+					{
+						result = null;
+					}
+					else
+					{
+						string[] array = new string[signerAttribute.GetClaimedAttributes().GetCount()];
+						for (int i = 0; i < signerAttribute.GetClaimedAttributes().GetCount(); i++)
+						{
+							Utf8String utf8String = signerAttribute.GetClaimedAttributes().GetObjectAt(i) as Utf8String;
+							array[i] = ((utf8String == null) ? (signerAttribute.GetClaimedAttributes().GetObjectAt(i)?.ToString() ?? string.Empty) : Encoding.UTF8.GetString(utf8String.GetOctets()));
+						}
+						result = array;
+					}
+				}
+				return result;
+			}
+		}
+
+		public IList<TimestampResponse> Signatures()
+		{
+			return CmsExtensions.GetSignatureTimestamps(this.SignatureObject());
+		}
+
+		public IList<TimestampResponse> CertificateItems()
+		{
+			return CmsExtensions.GetContentTimestamps(this.SignatureObject());
+		}
+
+		public IList<TimestampResponse> Timestamps()
+		{
+			return CmsExtensions.GetValidationDataTimestamps(this.SignatureObject());
+		}
+
+		public IList<TimestampResponse> Revisions()
+		{
+			return CmsExtensions.GetRefsOnlyTimestamps(this.SignatureObject());
+		}
+
+		public IList<TimestampResponse> RevisionItems()
+		{
+			return CmsExtensions.GetArchiveTimestamps(this.SignatureObject());
+		}
+
+		public string GetFilter()
+		{
+			return this.SignatureObject().GetEncryptionAlgorithmOid();
+		}
+
+		public bool Verify(ICymeLorDocument document)
+		{
+			bool result;
+			try
+			{
+				SignerInformation signerInformation;
+				bool flag = document.GetContent() != null;
+				if (flag)
+				{
+					SignedDataParser parser = new SignedDataParser(new ProcessableByteArray(document.GetContent()), this.signedData.GetEncoded());
+					parser.GetSignedContent().Drain();
+					signerInformation = AlgorithmResolver.ResolveSigner(parser, this.SignatureObject().GetSignerId());
+				}
+				else
+				{
+					signerInformation = this.SignatureObject();
+				}
+				result = (this.FirstSignatureField != null && signerInformation.Verify(this.FirstSignatureField));
+			}
+			catch (CertificateValidityException)
+			{
+				result = false;
+			}
+			catch (CmsException)
+			{
+				result = false;
+			}
+			catch (IOException)
+			{
+				result = false;
+			}
+			return result;
+		}
+
+		public string Identifier()
+		{
+			return this.SignatureObject().GetIdentifier().ToString();
+		}
+
+		public IList<IDocumentModel> Children()
+		{
+			IList<IDocumentModel> list = new List<IDocumentModel>();
+			foreach (SignerInformation counterSignature in this.SignatureObject().GetCounterSignatures().GetSigners())
+			{
+				SignatureEnvelope signatureEnvelope = new SignatureEnvelope(this.signedData, counterSignature);
+				list.Add(signatureEnvelope);
+			}
+			return list;
+		}
+
+		public IList<SignedAttributeData> Annotations()
+		{
+			List<SignedAttributeData> list = new List<SignedAttributeData>();
+			list.AddRange(CmsExtensions.GetCompleteCertificateRefs(this.SignatureObject().GetUnsignedAttributes()));
+			foreach (TimestampResponse timestamp in this.Fields())
+			{
+				var attributes = timestamp.GetToken().GetUnsignedAttributes();
+				list.AddRange(((attributes != null) ? CmsExtensions.GetCompleteCertificateRefs(attributes) : null) ?? new List<SignedAttributeData>());
+			}
+			return list;
+		}
+
+		public IList<DigestInfo> AnnotationItems()
+		{
+			List<DigestInfo> list = new List<DigestInfo>();
+			list.AddRange(CmsExtensions.GetCompleteRevocationRefs(this.SignatureObject().GetUnsignedAttributes()));
+			foreach (TimestampResponse timestamp in this.Fields())
+			{
+				var attributes = timestamp.GetToken().GetUnsignedAttributes();
+				list.AddRange(((attributes != null) ? CmsExtensions.GetCompleteRevocationRefs(attributes) : null) ?? new List<DigestInfo>());
+			}
+			return list;
+		}
+
+		public IList<SignatureDigestInfo> Attachments()
+		{
+			List<SignatureDigestInfo> list = new List<SignatureDigestInfo>();
+			list.AddRange(CmsExtensions.GetRevocationValues(this.SignatureObject().GetUnsignedAttributes()));
+			foreach (TimestampResponse timestamp in this.Fields())
+			{
+				var attributes = timestamp.GetToken().GetUnsignedAttributes();
+				list.AddRange(((attributes != null) ? CmsExtensions.GetRevocationValues(attributes) : null) ?? new List<SignatureDigestInfo>());
+			}
+			return list;
+		}
+
+		public IList<RevocationEntry> ReferencedObjects()
+		{
+			return ((EmbeddedDataSource)this.CreateDictionaryReader()).GetSingleResponses();
+		}
+
+		public IList<OcspResponseRecord> Links()
+		{
+			return ((OcspResponseSource)this.CreateDictionaryWriter()).GetResponses();
+		}
+
+		public byte[] Digest()
+		{
+			return this.SignatureObject().GetSignature();
+		}
+
+		public byte[] GetSignedBytes()
+		{
+			MemoryStream memoryStream = new MemoryStream();
+			memoryStream.Write(this.SignatureObject().GetSignature());
+			bool flag = this.SignatureObject().GetUnsignedAttributes() != null;
+			if (flag)
+			{
+				CmsAttribute attribute;
+				bool flag2 = (attribute = this.SignatureObject().GetUnsignedAttributes().Get(AttributeOids.SignatureTimeStampToken)) != null;
+				if (flag2)
+				{
+					memoryStream.Write(((Asn1Encodable)attribute.GetAttributeType()).GetEncoded());
+					memoryStream.Write(((Asn1Encodable)attribute.GetAttributeValues()).GetEncoded());
+				}
+			}
+			memoryStream.Write(this.GetOptionalBytes());
+			return memoryStream.ToArray();
+		}
+
+		public byte[] GetOptionalBytes()
+		{
+			MemoryStream memoryStream = new MemoryStream();
+			bool flag = this.SignatureObject().GetUnsignedAttributes() != null;
+			if (flag)
+			{
+				IDictionary<ObjectIdentifier, object> attributeMap = this.SignatureObject().GetUnsignedAttributes().ToDictionary();
+				bool flag2 = attributeMap.ContainsKey(AttributeOids.CompleteCertificateRefs);
+				if (flag2)
+				{
+					CmsAttribute certificateRefs = this.SignatureObject().GetUnsignedAttributes().Get(AttributeOids.CompleteCertificateRefs);
+					bool flag3 = certificateRefs != null;
+					if (flag3)
+					{
+						memoryStream.Write(((Asn1Encodable)certificateRefs.GetAttributeType()).GetEncoded());
+						memoryStream.Write(((Asn1Encodable)certificateRefs.GetAttributeValues()).GetEncoded());
+					}
+				}
+				bool flag4 = attributeMap.ContainsKey(AttributeOids.CompleteRevocationRefs);
+				if (flag4)
+				{
+					CmsAttribute revocationRefs = this.SignatureObject().GetUnsignedAttributes().Get(AttributeOids.CompleteRevocationRefs);
+					bool flag5 = revocationRefs != null;
+					if (flag5)
+					{
+						memoryStream.Write(((Asn1Encodable)revocationRefs.GetAttributeType()).GetEncoded());
+						memoryStream.Write(((Asn1Encodable)revocationRefs.GetAttributeValues()).GetEncoded());
+					}
+				}
+			}
+			return memoryStream.ToArray();
+		}
+
+		public IList<TimestampResponse> Fields()
+		{
+			return CmsExtensions.GetAllTimestamps(this.SignatureObject());
+		}
+
+		public IList<TimestampResponse> SignatureItems()
+		{
+			return this.signatureItems;
+		}
+
+		public void SetPrimaryFields(IList<TimestampResponse> items)
+		{
+			this.signatureItems = items;
+		}
+
+		public IList<TimestampResponse> Certificates()
+		{
+			return this.certificates;
+		}
+
+		public void SetSecondaryFields(IList<TimestampResponse> items)
+		{
+			this.certificates = items;
+		}
+
+		public ICymeLorDocument Document
+		{
+			get
+			{
+				bool flag = this.signedData.GetSignedContent() == null;
+				ICymeLorDocument result;
+				if (flag)
+				{
+					result = null;
+				}
+				else
+				{
+					MemoryStream memoryStream = new MemoryStream();
+					this.signedData.GetSignedContent().Write(memoryStream);
+					result = new ByteDocument(memoryStream.ToArray());
+				}
+				return result;
+			}
+		}
+
+		private readonly CmsSignedData signedData;
+
+		private readonly DevExpress.Pdf.Native.DocumentSigning.PdfDictionaryPrimitive signatureDictionary;
+
+		private SignerInformation signatureObject;
+
+		private IList<TimestampResponse> signatureItems;
+
+		private IList<TimestampResponse> certificates;
+	}
+}

@@ -1,0 +1,467 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using App.Localization;
+using ArchivalProfiles;
+using SignatureValidation;
+using Signing;
+using DorsaRio.Interfaces;
+using Validation;
+
+namespace Signing2;
+
+internal partial class SignatureEnvelope : IDocumentModel
+{
+	private readonly App.TimeStamp.Settings.q signature;
+
+	private readonly App.TimeStamp.Settings.k signedData;
+
+	private IList<TimestampResponse> signatureItems;
+
+	private IList<TimestampResponse> certificates;
+
+	public App.TimeStamp.Settings.q Signature
+	{
+		get
+		{
+			return signature;
+		}
+		init
+		{
+			signature = value;
+		}
+	}
+
+	public SignatureEnvelope(App.TimeStamp.Settings.k o, App.TimeStamp.Settings.q r)
+	{
+		signatureItems = new List<TimestampResponse>();
+		certificates = new List<TimestampResponse>();
+		signedData = o;
+		Signature = r;
+	}
+
+	public SignatureEnvelope(App.TimeStamp.Settings.k o, global::G.S r)
+	{
+		signatureItems = new List<TimestampResponse>();
+		certificates = new List<TimestampResponse>();
+		signedData = o;
+		Signature = AlgorithmResolver.ResolveSigner(o, r);
+	}
+
+	public App.TimeStamp.Settings.k Root
+	{
+		get
+		{
+			return signedData;
+		}
+	}
+
+	public AuthorityInfo CreateSignedDataEncoder()
+	{
+		return new CertificateSource(Root, Signature.B(), false);
+	}
+
+	public IChainSource CreateContentEncoder()
+	{
+		return new EmbeddedDataSource(Root, Signature.B());
+	}
+
+	public IResolver CreateSignerEncoder()
+	{
+		return new OcspResponseSource(Root, Signature.B());
+	}
+
+	public global::I.CertificateRecord PrimarySignerInfo
+	{
+		get
+		{
+			return ((IEnumerable<global::I.CertificateRecord>)b()).FirstOrDefault(A);
+		}
+	}
+
+	public ICymeLorDocument SerializedDocument
+	{
+		get
+		{
+			if (Root.B() == null)
+			{
+				return null;
+			}
+			MemoryStream memoryStream = new MemoryStream();
+			Root.B().A(memoryStream);
+			return new ByteDocument(memoryStream.ToArray());
+		}
+	}
+
+	public SignaturePolicyReference SignaturePolicy
+	{
+		get
+		{
+			global::L.U attribute = Signature.F().A(global::D.t.aX);
+			if (attribute == null)
+			{
+				return null;
+			}
+			if (attribute.I().B(0) is global::n.Q)
+			{
+				return new SignaturePolicyReference();
+			}
+			global::L.i policyId;
+			if ((policyId = global::L.i.A(attribute.I().B(0))) != null)
+			{
+				return new SignaturePolicyReference(policyId);
+			}
+			return new SignaturePolicyReference();
+		}
+	}
+
+	public DateTime GetSigningTime()
+	{
+		if (Signature.F().A(global::D.t.y) == null)
+		{
+			return DateTime.MinValue;
+		}
+		global::m.X x = Signature.F().A(global::D.t.y).I();
+		try
+		{
+			object obj = x.B(0);
+			if (obj is global::n.v v)
+			{
+				return TimeZoneInfo.ConvertTimeFromUtc(((global::m.Y)v).k(), TimeZoneInfo.Local);
+			}
+			if (obj is global::k.B time)
+			{
+				return TimeZoneInfo.ConvertTimeFromUtc(time.h(), TimeZoneInfo.Local);
+			}
+			if (obj is global::m.Y y)
+			{
+				return TimeZoneInfo.ConvertTimeFromUtc(y.k(), TimeZoneInfo.Local);
+			}
+			return DateTime.MinValue;
+		}
+		catch (Exception)
+		{
+			return DateTime.Now;
+		}
+	}
+
+	public string Location
+	{
+		get
+		{
+			return null;
+		}
+	}
+
+	public string[] SignerRoles
+	{
+		get
+		{
+			if (Signature.F().A(global::D.t.ay) == null)
+			{
+				return null;
+			}
+			global::L.U attribute = Signature.F().A(global::D.t.ay);
+			if (attribute == null)
+			{
+				return null;
+			}
+			global::L.j roleAttribute = global::L.j.A(attribute.I().B(0));
+			if (roleAttribute == null)
+			{
+				return null;
+			}
+			string[] array = new string[roleAttribute.h().K()];
+			for (int i = 0; i < roleAttribute.h().K(); i++)
+			{
+				array[i] = ((!(roleAttribute.h().B(i) is global::n.S s)) ? (roleAttribute.h().B(i).ToString() ?? string.Empty) : System.Text.Encoding.UTF8.GetString(((global::m.v)s).I()));
+			}
+			return array;
+		}
+	}
+
+	public IList<TimestampResponse> Signatures
+	{
+		get
+		{
+			return CmsExtensions.GetSignatureTimestamps(Signature);
+		}
+	}
+
+	public IList<TimestampResponse> CertificateItems
+	{
+		get
+		{
+			return CmsExtensions.GetContentTimestamps(Signature);
+		}
+	}
+
+	public IList<TimestampResponse> Timestamps
+	{
+		get
+		{
+			return CmsExtensions.GetValidationDataTimestamps(Signature);
+		}
+	}
+
+	public IList<TimestampResponse> Revisions
+	{
+		get
+		{
+			return CmsExtensions.GetRefsOnlyTimestamps(Signature);
+		}
+	}
+
+	public IList<TimestampResponse> RevisionItems
+	{
+		get
+		{
+			return CmsExtensions.GetArchiveTimestamps(Signature);
+		}
+	}
+
+	public string Identifier2
+	{
+		get
+		{
+			return Signature.E();
+		}
+	}
+
+	public string Identifier
+	{
+		get
+		{
+			if (Signature.a() == null)
+			{
+				return LookupTable.F();
+			}
+			return Signature.a().ToString();
+		}
+	}
+
+	public IList<IDocumentModel> Children
+	{
+		get
+		{
+			IList<IDocumentModel> list = new List<IDocumentModel>();
+			foreach (App.TimeStamp.Settings.q item in Signature.H().B())
+			{
+				SignatureEnvelope value = new SignatureEnvelope(Root, item);
+				list.Add(value);
+			}
+			return list;
+		}
+	}
+
+	public IList<SignedAttributeData> Annotations
+	{
+		get
+		{
+			List<SignedAttributeData> list = new List<SignedAttributeData>();
+			list.AddRange(CmsExtensions.GetCompleteCertificateRefs(Signature.f()));
+			foreach (TimestampResponse item in Fields)
+			{
+				list.AddRange(CmsExtensions.GetCompleteCertificateRefs(item.d().b()));
+			}
+			return list;
+		}
+	}
+
+	public IList<DigestInfo> AnnotationItems
+	{
+		get
+		{
+			List<DigestInfo> list = new List<DigestInfo>();
+			list.AddRange(CmsExtensions.GetCompleteRevocationRefs(Signature.f()));
+			foreach (TimestampResponse item in Fields)
+			{
+				list.AddRange(CmsExtensions.GetCompleteRevocationRefs(item.d().b()));
+			}
+			return list;
+		}
+	}
+
+	public IList<SignatureDigestInfo> Attachments
+	{
+		get
+		{
+			List<SignatureDigestInfo> list = new List<SignatureDigestInfo>();
+			list.AddRange(CmsExtensions.GetRevocationValues(Signature.f()));
+			foreach (TimestampResponse item in Fields)
+			{
+				list.AddRange(CmsExtensions.GetRevocationValues(item.d().b()));
+			}
+			return list;
+		}
+	}
+
+	public IList<global::I.G> ReferencedObjects
+	{
+		get
+		{
+			return ((EmbeddedDataSource)CreateContentEncoder()).A();
+		}
+	}
+
+	public IList<global::I.r> Links
+	{
+		get
+		{
+			return ((OcspResponseSource)CreateSignerEncoder()).GetResponses();
+		}
+	}
+
+	public byte[] Digest
+	{
+		get
+		{
+			return Signature.g();
+		}
+	}
+
+	public byte[] EncodedSignedAttributes
+	{
+		get
+		{
+			MemoryStream memoryStream = new MemoryStream();
+			memoryStream.Write(Signature.g());
+			if (Signature.f() != null && Signature.f().A(global::D.t.aw) is global::L.U attribute)
+			{
+				memoryStream.Write(((global::g.n)attribute.h()).d());
+				memoryStream.Write(((global::g.n)attribute.I()).d());
+			}
+			memoryStream.Write(UnsignedAttributesBytes);
+			return memoryStream.ToArray();
+		}
+	}
+
+	public byte[] UnsignedAttributesBytes
+	{
+		get
+		{
+			MemoryStream buffer = new MemoryStream();
+			if (Signature.f() == null)
+			{
+				return buffer.ToArray();
+			}
+			AppendAttribute(global::D.t.BA);
+			AppendAttribute(global::D.t.Ba);
+			return buffer.ToArray();
+
+			void AppendAttribute(global::N.B oid)
+			{
+				global::L.U attribute = Signature.f().A(oid);
+				if (attribute != null)
+				{
+					buffer.Write(((global::g.n)attribute.h()).d());
+					buffer.Write(((global::g.n)attribute.I()).d());
+				}
+			}
+		}
+	}
+
+	public IList<TimestampResponse> Fields
+	{
+		get
+		{
+			return CmsExtensions.GetAllTimestamps(Signature);
+		}
+	}
+
+	public bool Verify(ICymeLorDocument o)
+	{
+		try
+		{
+			App.TimeStamp.Settings.q signer;
+			if (o.A() != null)
+			{
+				global::G.k document = new global::G.k(new App.TimeStamp.Settings.m(o.A()), Root.e());
+				document.E().B();
+				signer = AlgorithmResolver.ResolveSigner(document, Signature.B());
+			}
+			else
+			{
+				signer = Signature;
+			}
+			if (PrimarySignerInfo != null)
+			{
+				return signer.A(PrimarySignerInfo);
+			}
+			return false;
+		}
+		catch (global::I.N)
+		{
+			return false;
+		}
+		catch (App.TimeStamp.Settings.i)
+		{
+			return false;
+		}
+		catch (IOException)
+		{
+			return false;
+		}
+	}
+
+	public IList<TimestampResponse> SignatureItems
+	{
+		get
+		{
+			return signatureItems;
+		}
+	}
+
+	public IList<TimestampResponse> ChildSignatures
+	{
+		set
+		{
+			signatureItems = value;
+		}
+	}
+
+	public IList<TimestampResponse> Certificates
+	{
+		get
+		{
+			return certificates;
+		}
+	}
+
+	public IList<TimestampResponse> SiblingSignatures
+	{
+		set
+		{
+			certificates = value;
+		}
+	}
+
+	private global::n.T BuildSignerInfoSequence(global::l.H o, global::g.n r)
+	{
+		global::D.a builder = new global::D.a();
+		builder.A(o.h());
+		builder.A(o.I());
+		builder.A(o.J());
+		global::D.a sequence = builder;
+		byte[] array = Signature.h();
+		if (array != null)
+		{
+			global::g.O input = new global::g.O(array);
+			global::j.r signedAttributes = input.a();
+			if (input.Length - input.Position != 0L)
+			{
+				throw new IOException(LookupTable.GetCachedString951());
+			}
+			global::n.u value = new global::n.u(false, 0, signedAttributes);
+			sequence.A(value);
+		}
+		sequence.A(o.K());
+		sequence.A(o.j());
+		if (r != null)
+		{
+			sequence.A(new global::n.u(false, 1, r));
+		}
+		return new global::n.T(sequence);
+	}
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace Validation
+{
+    [Flag]
+    internal sealed class FlagAttribute : Attribute
+    {
+        public FlagAttribute() { }
+    }
+}

@@ -1,0 +1,60 @@
+using System.Collections.Generic;
+using System.IO;
+using Validation;
+
+namespace Validation;
+
+interface IEntryRecord
+{
+    global::k.FailedCertificate GetContent();
+
+    AuthorityInfo GetRecord();
+}
+
+interface ISettingsStore
+{
+    string? RequestMethod
+    {
+        get;
+        set;
+    }
+
+    string? ContentType
+    {
+        get;
+        set;
+    }
+
+    int TimeoutMs
+    {
+        get;
+        set;
+    }
+
+    Dictionary<string, string>? Headers
+    {
+        get;
+        set;
+    }
+
+    Stream? OpenEntry(string name);
+
+    Stream? SaveEntry(string name, Stream content);
+}
+
+interface IDocumentMetadata
+{
+    string? Url { get; }
+
+    string? Creator { get; }
+
+    string? Reason { get; }
+
+    string? Location { get; }
+
+    int Revision();
+
+    global::Signing2.SignatureStep? Signer();
+
+    byte[] Transform(byte[] data);
+}

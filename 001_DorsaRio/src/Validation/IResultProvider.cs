@@ -1,0 +1,8 @@
+using Validation;
+
+namespace Validation;
+
+interface IResultProvider
+{
+    DigestBase? GetResult();
+}

@@ -1,0 +1,18 @@
+namespace Validation
+{
+    abstract class OcspCodec
+    {
+        public static I.ITimeStampResponse ExtractResponse(SignatureValidation.Z envelope)
+        {
+            return ((I.ITimeStampResponse)(object)envelope.a());
+        }
+        public static SignatureValidation.Z WrapResponse(I.ITimeStampResponse response)
+        {
+            return FromBytes(response.I());
+        }
+        public static SignatureValidation.Z FromBytes(byte[] encoded)
+        {
+            return new SignatureValidation.Z(new k.ResponseEnvelope(new O.a(0), new k.W(D.KnownOids.a, new n.S(encoded))));
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using Validation;
+
+namespace Validation;
+
+enum ResultCode
+{
+    Success,
+    Partial,
+    Failure
+}

@@ -1,0 +1,134 @@
+using App.Localization;
+using App.TimeStamp.Settings;
+using I;
+using k;
+using SignatureValidation;
+using System;
+using System.Collections.Generic;
+
+namespace Validation
+{
+	internal class SignatureInfo
+	{
+		private readonly SignatureValidationOutcome _sertifikadanĪmzalıVeriCikarilirMi;
+
+		private DorsaRio.Helpers.SignatureAlgorithm _algoritmaTipi;
+
+		private readonly TrustAnchorList _trustAnchors;
+
+		private DateTime _hesaptakiZaman;
+
+		private string _verifiedDocumentType;
+
+		private CertificateRecord _imza;
+
+		private readonly TimestampResponse _pdfSignatureVerifyResult;
+
+		private SignatureValidationOutcome _altDegerlerinTekTek;
+
+		public IList<VerificationResult> Attributes
+		{
+			get; set;
+		}
+
+		public SignatureValidationOutcome SignedAttributes
+		{
+			get { return this._sertifikadanĪmzalıVeriCikarilirMi; }
+		}
+
+		public SignatureValidationOutcome ReadOnlyAttributes
+		{
+			get { return this._sertifikadanĪmzalıVeriCikarilirMi; }
+		}
+
+		#region oluşturucular
+
+		public SignatureInfo(TimestampResponse pdfSignatureVerifyResult)
+		{
+			this._sertifikadanĪmzalıVeriCikarilirMi = new SignatureValidationOutcome();
+
+			this.Attributes = new List<VerificationResult>();
+			if (pdfSignatureVerifyResult?.GetSignedData() == null)
+			{
+				return;
+			}
+
+			using var enumerator = pdfSignatureVerifyResult.GetSignedData().GetSignerInfo().GetDigestAlgorithm().GetIdentifiers().GetEnumerator();
+			enumerator.MoveNext();
+			this.SetAlgorithm(DorsaRio.Helpers.SignatureAlgorithm.GetByOids(enumerator.Current.GetOid()));
+			this._trustAnchors = pdfSignatureVerifyResult.GetSignedData().GetTokenInfo().GetTrustAnchors();
+			this.SetSigningTime(pdfSignatureVerifyResult.GetSignedData().GetTokenInfo().GetGenerationTime());
+			FailedCertificate failedCertificate = pdfSignatureVerifyResult.GetContent();
+			this.SetDigestName(failedCertificate != null ? failedCertificate.ToString() : LookupTable.GetFallbackText());
+			this.SetSignedContent(pdfSignatureVerifyResult.FindFirstMatch());
+			this._pdfSignatureVerifyResult = pdfSignatureVerifyResult;
+		}
+
+		#endregion
+
+
+		#region get-set methodlar
+
+		public DorsaRio.Helpers.SignatureAlgorithm GetAlgorithm()
+		{
+			return this._algoritmaTipi;
+		}
+
+		public void SetAlgorithm(DorsaRio.Helpers.SignatureAlgorithm value)
+		{
+			this._algoritmaTipi = value;
+		}
+
+		public TrustAnchorList GetSignerReference()
+		{
+			return this._trustAnchors;
+		}
+
+		public DateTime GetSigningTime()
+		{
+			return this._hesaptakiZaman;
+		}
+
+		public void SetSigningTime(DateTime value)
+		{
+			this._hesaptakiZaman = value;
+		}
+
+		public string GetDigestName()
+		{
+			return this._verifiedDocumentType;
+		}
+
+		public void SetDigestName(string value)
+		{
+			this._verifiedDocumentType = value;
+		}
+
+		public CertificateRecord GetSignedContent()
+		{
+			return this._imza;
+		}
+
+		public void SetSignedContent(CertificateRecord value)
+		{
+			this._imza = value;
+		}
+
+		public TimestampResponse GetTimestamp()
+		{
+			return this._pdfSignatureVerifyResult;
+		}
+
+		public SignatureValidationOutcome GetUnsignedAttributes()
+		{
+			return this._altDegerlerinTekTek;
+		}
+
+		public void SetUnsignedAttributes(SignatureValidationOutcome value)
+		{
+			this._altDegerlerinTekTek = value;
+		}
+
+		#endregion
+	}
+}

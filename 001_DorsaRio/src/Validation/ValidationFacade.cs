@@ -1,0 +1,39 @@
+using CymeLor.Globals;
+using DorsaRio;
+using DorsaRio.Interfaces;
+using Signing2;
+using App.TimeStamp.Settings;
+
+namespace Validation;
+
+internal class ValidationFacade
+{
+    private IContent _Content;
+    public IContent GetContent()
+    {
+        return _Content;
+    }
+
+    public void SetContent(IContent content)
+    {
+        _Content = content;
+    }
+
+    public static IValidationResult Validate(IContent content, ValidationParameters validationParameters)
+    {
+        CadesSigner signer = new CadesSigner((IAttachedPackaging)new SignatureOptions());
+        return signer.Validate(content.a(), validationParameters);
+    }
+
+    public static IValidationResult ValidateDefault(IContent content)
+    {
+        SignatureFactory factory = new SignatureFactory(new App.TimeStamp.Settings.SignatureSettings());
+        return factory.Process(content.a());
+    }
+
+    public static IValidationResult ValidateWithParameters(IContent content, ValidationParameters validationParameters)
+    {
+        XadesSigner signer = new XadesSigner(new Signing2.SignatureSettings());
+        return signer.Validate(content.a(), validationParameters);
+    }
+}

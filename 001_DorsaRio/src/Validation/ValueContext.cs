@@ -1,0 +1,65 @@
+namespace Validation
+{
+    using CymeLor.Globals;
+    using DorsaRio.Enums;
+    internal class ValueContext
+    {
+        private readonly IEntryRecord entryRecord;
+        private object content;
+        public ValueContext()
+        {
+        }
+        public ValueContext(IEntryRecord record) {
+            entryRecord = record;
+        }
+
+        public object Value
+        {
+            get
+            {
+                return content;
+            }
+            set
+            {
+                if (entryRecord is Signing.CertificateEntry && !(value is ResultCode || value is I.ITimeStampResponse || value is I.CrlData))
+                {
+                    throw new System.ArgumentException($"{entryRecord} does not contains objects with a type of {value?.GetType().Name}.");
+                }
+
+                content = value;
+            }
+        }
+
+        public override string ToString()
+        {
+            string text;
+            I.CrlData crl;
+            I.ITimeStampResponse response;
+            I.CertificateRecord certificate;
+            var current = this.Value;
+            if ((crl = current as I.CrlData) is not null)
+            {
+                text = "'" + (crl.D())?.ToString() + "', ";
+            }
+            else if ((response = current as I.ITimeStampResponse) is not null)
+            {
+                text = "'" + (response.c().A().h())?.ToString() + "', ";
+            }
+            else if ((certificate = current as I.CertificateRecord) is not null)
+            {
+                text = "'" + (certificate.e())?.ToString() + "', ";
+            }
+            else if (current is null)
+            {
+                text = "'', ";
+            }
+            else
+            {
+                text = this.Value.ToString();
+            }
+
+            var description = text;
+            return "Cache entry is: " + entryRecord?.ToString() + ". [Last Updated: " + description + "]";
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace System.Threading.Manager
+{
+    public enum LicenseValidationResult
+    {
+        Valid,
+        Invalid,
+        Expire
+    }
+}

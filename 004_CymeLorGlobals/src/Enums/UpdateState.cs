@@ -1,0 +1,23 @@
+namespace CymeLor.Globals.Enums
+{
+    public enum UpdateState
+    {
+        /// <summary>
+        /// Uygulama en son sürümüde dolayısı ile güncellemeye gerek yoktur.
+        /// </summary>
+        UpToDate,
+        /// <summary>
+        /// Uygulama çalışıyor ancak yeni sürümü mevcut potansiyel iyileştirmler sunuyor.
+        /// </summary>
+        Preferred,
+        /// <summary>
+        /// zorunlu bir güncelleme var ve en kısa süre de uygulanması gerekiyor.
+        /// </summary>
+        Necessary,
+        /// <summary>
+        /// Javascript sürümü artık uyumsuz uygulama çağırdığı Javascript dosyası üzerinde çalışamyacak. Zorunlu olarak güncelleme yapılmalı
+        /// </summary>
+        JsNoUpToDate
+
+    }
+}

@@ -1,0 +1,16 @@
+using System.Numerics;
+using Microsoft.AspNetCore.Http;
+using CymeLor.Globals.Interfaces;
+
+namespace CymeLor.Globals.PlugIns.RemoteSignPlugIn
+{
+    #region Enums
+    public enum RemoteRequestType
+    {
+        Sign,
+        Login,
+        Renew
+    }
+    #endregion
+
+}
