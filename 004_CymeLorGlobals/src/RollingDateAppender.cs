@@ -10,7 +10,7 @@ namespace CymeLor.Globals;
 
 public class RollingDateAppender : RollingFileAppender
 {
-    public TimeSpan MaxAgeRollBackups { get; init; }
+    public TimeSpan MaxAgeRollBackups { get; set; }
 
     public RollingDateAppender()
     {

@@ -27,15 +27,15 @@ namespace DorsaRio
 
             LicenseValidationResult result = LicenseManager.F();
 
-            if (result == LicenseValidationResult.SUCCESS)
+            if (result == LicenseValidationResult.Valid)
             {
                 Logger.Info(LookupTable.LicenseValidMessage());
                 return;
             }
             var (message, detail) = result switch
             {
-                LicenseValidationResult.LICENSE_TIME_OUT => (LookupTable.LicenseExpiredMessage(), LookupTable.LicenseExpiredMessage()),
-                LicenseValidationResult.CANT_READ_FILE => (LookupTable.LicenseFileUnreadableMessage(), LookupTable.LicenseFileUnreadableMessage()),
+                LicenseValidationResult.Expire => (LookupTable.LicenseExpiredMessage(), LookupTable.LicenseExpiredMessage()),
+                LicenseValidationResult.Invalid => (LookupTable.LicenseFileUnreadableMessage(), LookupTable.LicenseFileUnreadableMessage()),
                 _ => throw new ArgumentOutOfRangeException()
             };
 

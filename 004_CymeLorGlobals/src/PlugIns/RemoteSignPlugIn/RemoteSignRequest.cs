@@ -7,6 +7,9 @@ namespace CymeLor.Globals.PlugIns.RemoteSignPlugIn;
 [MessagePackObject]
 public class RemoteSignRequest
 {
+    [System.Diagnostics.CodeAnalysis.SetsRequiredMembers]
+    public RemoteSignRequest() { }
+
     [Key(0)] public string RequestId { get; set; }
     [Key(1)] public string ClientUrl { get; set; }
     [Key(2)] public SignerDto Signer { get; set; }

@@ -6,6 +6,9 @@ namespace CymeLor.Globals.PlugIns.RemoteSignPlugIn;
 [MessagePackObject]
 public class RemoteSignResponse
 {
+    [System.Diagnostics.CodeAnalysis.SetsRequiredMembers]
+    public RemoteSignResponse() { }
+
     [Key(0)] public required string RequestId { get; set; }
 
     [Key(1)] public bool IsSuccess { get; set; }

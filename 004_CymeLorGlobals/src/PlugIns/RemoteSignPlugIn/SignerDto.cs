@@ -6,6 +6,9 @@ namespace CymeLor.Globals.PlugIns.RemoteSignPlugIn;
 [MessagePackObject]
 public class SignerDto : Interfaces.ISigner
 {
+    [System.Diagnostics.CodeAnalysis.SetsRequiredMembers]
+    public SignerDto() { }
+
     [Key(0)]
     public required string CommonName { get; set; }
 
