@@ -1,5 +1,6 @@
 // Starts one stand-in server on 127.0.0.1 for trying the programs by hand:
 //   dotnet run --project stubs/StandIns -- tsa <port>
+//   dotnet run --project stubs/StandIns -- update <port> <folder>
 namespace StandIns
 {
     public static class Program
@@ -10,11 +11,12 @@ namespace StandIns
             IDisposable server = args.FirstOrDefault() switch
             {
                 "tsa" => new TimestampServer(port),
+                "update" => new UpdateServer(port, args.Length > 2 ? args[2] : "."),
                 _ => null
             };
             if (server == null)
             {
-                Console.WriteLine("usage: StandIns tsa <port>");
+                Console.WriteLine("usage: StandIns tsa <port> | update <port> <folder>");
                 return;
             }
             Console.WriteLine("listening on 127.0.0.1:" + port + "; Enter stops");
