@@ -266,10 +266,12 @@ public static class Operations
 
     public static bool IsHostFileOk(string host)
     {
-        return File.ReadLines(OperatingSystem.IsWindows()
+        var hostsPath = OperatingSystem.IsWindows()
                 ? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.System),
                     StringTable.GetText54())
-                : StringTable.GetText53())
+                : StringTable.GetText53();
+        // hosts dosyası yoksa kayıt da yoktur
+        return File.Exists(hostsPath) && File.ReadLines(hostsPath)
             .Any(entry => entry.Contains(host));
     }
 

@@ -39,11 +39,12 @@ internal class CymeLorSecondarySocket
 
             var certPath = Path.Combine(exeDir ?? "", CymeLorConfigurations.SslCertFileGuid);
             
-            var sslCertificate = new X509Certificate2(certPath, "<certificate-password>");
+            // Sertifika yalnız wss için gerekli; dosya yoksa ws ile devam
+            var sslCertificate = isSecure && File.Exists(certPath) ? new X509Certificate2(certPath, "<certificate-password>") : null;
 
             if (isSecure)
             {
-                isSecure = sslCertificate.NotAfter > DateTime.Now;
+                isSecure = sslCertificate?.NotAfter > DateTime.Now;
             }
             
             if (isSecure)

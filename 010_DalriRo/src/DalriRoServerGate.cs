@@ -42,7 +42,7 @@ public class DalriRoServerGate
             {
                 var errorMessageCode = exception?.KokHata?.HResult == unchecked((int)0x80004005)
                     ? CymeLorErrorCodes.ISTEMCIDE_CYMELOR_KURULU_DEGIL
-                    : CymeLorErrorCodes.BEKLENMEYEN_HATA_OLUSTU;
+                    : exception.CymeLorErrorCode;
 
                 var errorMessageData = CreateErrorMessageData(errorMessageCode);
 

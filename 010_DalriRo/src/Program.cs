@@ -106,6 +106,14 @@ internal class Program
             {
                 var code = await reader.ReadLineAsync();
 
+                if (code == null)
+                {
+                    // İstemci ayrıldı: boru yeniden dinlensin
+                    reader.Dispose();
+                    _ = WaitForSuicide();
+                    return;
+                }
+
                 if (code == CymeLorConfigurations.PelriVioGuid)
                 {
                     WriteLog("WaitForSuicide","PelriVio dan Suicide Servisi İsteği geldi.", LogTypes.Debug);
