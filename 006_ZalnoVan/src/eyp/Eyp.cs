@@ -30,6 +30,8 @@ namespace ZalnoVan.eyp
 
         [XmlEnum("FZK")]
         Physical,
+
+        [XmlIgnore] Dosya = Document, [XmlIgnore] BirBelgeyeHarici = Letter, [XmlIgnore] Kagit = Physical,
     }
 
     [GeneratedCode("xsd", "4.6.1590.0")]
