@@ -199,5 +199,54 @@ namespace CymeLor.Tests.ZalnoVan
                 Assert.True(ic.NihaiOzetDogrula(Tools.NihaiOzetAl(ic.NihaiOzetAl()), ref hatalar));
             }
         }
+        static CymeLorErrorCodes Hata(Action islem) => Assert.Throws<CymeLorException>(islem).CymeLorErrorCode;
+
+        [Fact]
+        public void ReadOnlyPackageRefusesChanges()
+        {
+            using (var pkt = Package.Ac(Yol("e.eyp"), PackageMode.Guncelleme))
+                Doldur(pkt);
+            using (var pkt = Package.Ac(Yol("e.eyp"), PackageMode.Okuma))
+                Assert.Equal(CymeLorErrorCodes.DESTEKLENMEYEN_ISLEM, Hata(() => pkt.ImzaEkle([1])));
+        }
+
+        [Fact]
+        public void SummaryRulesAreEnforced()
+        {
+            using var pkt = Package.Ac(new MemoryStream(), PackageMode.Guncelleme);
+            pkt.Ustveri.BelgeIdBelirle(Guid.NewGuid());
+            pkt.Ustveri.KonuBelirle(new TextType { Value = "Konu" });
+            pkt.UstveriOlustur();
+            Assert.Equal(CymeLorErrorCodes.USTYAZI_BILESENI_YOK, Hata(pkt.PaketOzetiOlustur));
+
+            // İlk özet SHA512 olursa ikinci (SHA512) özetle aynı algoritma olur.
+            pkt.UstYaziEkle(new MemoryStream(UstYazi), "UstYazi.pdf", "application/pdf", SummaryMode.SHA512);
+            Assert.Equal(CymeLorErrorCodes.ALGORITHM_DEGERLERI_AYNI, Hata(pkt.PaketOzetiOlustur));
+
+            pkt.UstYaziEkle(new MemoryStream(UstYazi), "UstYazi.pdf", "application/pdf", SummaryMode.SHA384);
+            pkt.PaketOzetiOlustur();
+            Assert.Equal("http://www.w3.org/2001/04/xmldsig-more#sha384", Tools.PaketOzetiAl(pkt.PaketOzetiAl()).Reference[0].DigestItem.DigestMethod.Algorithm);
+            Assert.Equal(CymeLorErrorCodes.IMZA_BILESENI_YOK, Hata(pkt.NihaiOzetOlustur));
+        }
+
+        [Fact]
+        public void AttachmentAndRelatedDocumentChecksFindMismatches()
+        {
+            using var pkt = Package.Ac(new MemoryStream(), PackageMode.Guncelleme);
+            var kayip = Ek(1);
+            pkt.Ustveri.EkEkle(kayip);
+            pkt.EkEkle(Ek(2), new MemoryStream(EkIcerikleri[1]), "Ek-2.txt", SummaryMode.None);
+
+            var hatalar = new List<OzetDogrulamaHatasi>();
+            pkt.EkleriKontrolEt(hatalar);
+            Assert.Equal(new[] { ("Ek-1.txt", CymeLorErrorCodes.PAKET_BILESENI_ALINAMADI), ("/Ekler/Ek-2.txt", CymeLorErrorCodes.VERI_HATASI) },
+                hatalar.Select(h => (h.Uri, h.HataKodu)));
+            Assert.Equal(CymeLorErrorCodes.PAKET_BILESENI_ALINAMADI, Hata(() => pkt.EkleriKontrolEt(null)));
+
+            pkt.Ustveri.IlgiEkle(new CT_Ilgi { Id = new CT_Id { Value = "i1" }, EkId = kayip.Id.Value });
+            pkt.IlgileriKontrolEt();
+            pkt.Ustveri.IlgiEkle(new CT_Ilgi { Id = new CT_Id { Value = "i2" }, EkId = "yok" });
+            Assert.Equal(CymeLorErrorCodes.VERI_HATASI, Hata(pkt.IlgileriKontrolEt));
+        }
     }
 }
