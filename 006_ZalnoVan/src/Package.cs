@@ -89,6 +89,7 @@ namespace ZalnoVan
         /// </summary>
         public void UstYaziEkle(Stream dosya, string dosyaAdi, string mimeTuru, SummaryMode ozetModu)
         {
+            YazmaKontrol();
             foreach (var eski in UstYaziParcalari())
                 paket.DeletePart(eski);
             var uri = Parca(UstYaziKlasoru + dosyaAdi);
