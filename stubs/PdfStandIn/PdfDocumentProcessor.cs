@@ -59,13 +59,14 @@ namespace DevExpress.Pdf
         internal PdfDocument(Ps.PdfDocument pdf)
         {
             Pdf = pdf;
-            Pages = pdf.Pages.Cast<Ps.PdfPage>().Select(page => new PdfPage(page)).ToList();
             Catalog = new PdfDocumentCatalog(pdf);
         }
 
+        private IList<PdfPage> pages;
+
         internal Ps.PdfDocument Pdf { get; }
 
-        public IList<PdfPage> Pages { get; }
+        public IList<PdfPage> Pages => pages ??= Pdf.Pages.Cast<Ps.PdfPage>().Select(page => new PdfPage(page)).ToList();
 
         public PdfDocumentCatalog Catalog { get; }
 

@@ -91,7 +91,8 @@ namespace DevExpress.Pdf
         public PdfDocumentSigner(byte[] data)
         {
             this.data = data;
-            pdf = PdfReader.Open(new MemoryStream(data), PdfDocumentOpenMode.Modify);
+            // Import mode keeps the file's object numbers (Modify renumbers them), which the update must refer to.
+            pdf = PdfReader.Open(new MemoryStream(data), PdfDocumentOpenMode.Import);
             Document = new PdfDocument(pdf);
         }
 
@@ -162,31 +163,44 @@ namespace DevExpress.Pdf
 
         private static int Asn1Length(byte[] blob)
         {
-            if (blob.Length < 2)
+            try
+            {
+                return Math.Min(blob.Length, Asn1End(blob, 0));
+            }
+            catch (IndexOutOfRangeException)
             {
                 return blob.Length;
             }
-            int first = blob[1];
-            if (first < 0x80)
+        }
+
+        /// <summary>The offset just after the BER element at pos (definite or indefinite length).</summary>
+        private static int Asn1End(byte[] blob, int pos)
+        {
+            if ((blob[pos++] & 0x1F) == 0x1F)
             {
-                return Math.Min(blob.Length, 2 + first);
-            }
-            int count = first & 0x7F;
-            if (count == 0 || count > 4 || blob.Length < 2 + count)
-            {
-                int end = blob.Length;
-                while (end > 2 && blob[end - 1] == 0 && blob[end - 2] == 0 && blob[end - 3] == 0)
+                while ((blob[pos++] & 0x80) != 0)
                 {
-                    end--;
                 }
-                return end;
             }
-            long length = 0;
-            for (int i = 0; i < count; i++)
+            int first = blob[pos++];
+            if (first == 0x80)
             {
-                length = (length << 8) | blob[2 + i];
+                while (blob[pos] != 0 || blob[pos + 1] != 0)
+                {
+                    pos = Asn1End(blob, pos);
+                }
+                return pos + 2;
             }
-            return (int)Math.Min(blob.Length, 2 + count + length);
+            long length = first;
+            if (first > 0x80)
+            {
+                length = 0;
+                for (int i = 0; i < (first & 0x7F); i++)
+                {
+                    length = (length << 8) | blob[pos++];
+                }
+            }
+            return (int)Math.Min(int.MaxValue, pos + length);
         }
 
         private byte[] SignedBytes(long[] range)
@@ -359,7 +373,7 @@ namespace DevExpress.Pdf
 
                 HashSet<string> names = SignatureFields().Select(field => field.Name).ToHashSet();
                 string fieldName = signature.FieldName ?? Enumerable.Range(1, 10000).Select(i => "Signature" + i).First(n => !names.Contains(n));
-                Ps.Advanced.PdfReference page = pdf.Pages.Count > 0 ? pdf.Pages[0].Reference : null;
+                Ps.Advanced.PdfReference page = FirstPage(catalog.Elements["/Pages"] as Ps.Advanced.PdfReference, 0);
                 int fieldNumber = Begin(next++);
                 Put("<</Type/Annot/Subtype/Widget/FT/Sig/F 132/Rect[0 0 0 0]/T" + PdfText(fieldName) + "/V " + sigNumber + " 0 R"
                     + (page == null ? string.Empty : "/P " + page.ObjectID.ObjectNumber + " " + page.ObjectID.GenerationNumber + " R") + ">>\nendobj\n");
@@ -430,6 +444,20 @@ namespace DevExpress.Pdf
                 Encoding.Latin1.GetBytes(Convert.ToHexString(blob)).CopyTo(result, start + 1);
             }
             output.Write(result);
+        }
+
+        /// <summary>The reference of the first leaf of the page tree (read as it is in the file).</summary>
+        private static Ps.Advanced.PdfReference FirstPage(Ps.Advanced.PdfReference node, int depth)
+        {
+            if (node?.Value is not Ps.PdfDictionary dictionary || depth > 32)
+            {
+                return null;
+            }
+            if (Name(dictionary, "/Type") == "/Page" || !dictionary.Elements.ContainsKey("/Kids"))
+            {
+                return node;
+            }
+            return (Resolve(dictionary.Elements["/Kids"]) as Ps.PdfArray)?.Elements.OfType<Ps.Advanced.PdfReference>().Select(kid => FirstPage(kid, depth + 1)).FirstOrDefault(page => page != null);
         }
 
         private static string PdfName(string name)
