@@ -88,6 +88,8 @@ namespace DevExpress.Pdf
 
         private readonly List<byte[]>[] dss = { new List<byte[]>(), new List<byte[]>(), new List<byte[]>() };
 
+        private bool saved;
+
         public PdfDocumentSigner(byte[] data)
         {
             this.data = data;
@@ -297,6 +299,11 @@ namespace DevExpress.Pdf
         /// </summary>
         public void SaveDocument(Stream output, PdfSignatureBuilder signature = null)
         {
+            if (saved)
+            {
+                throw new InvalidOperationException("A PdfDocumentSigner writes one update; load the saved document into a new one.");
+            }
+            saved = true;
             string raw = Encoding.Latin1.GetString(data);
             string Last(string pattern) => Regex.Matches(raw, pattern).LastOrDefault()?.Groups[1].Value;
             long previous = long.Parse(Last(@"startxref\s+(\d+)") ?? throw new InvalidDataException("startxref"), CultureInfo.InvariantCulture);
