@@ -384,6 +384,15 @@ namespace DevExpress.Pdf
                 int fieldNumber = Begin(next++);
                 Put("<</Type/Annot/Subtype/Widget/FT/Sig/F 132/Rect[0 0 0 0]/T" + PdfText(fieldName) + "/V " + sigNumber + " 0 R"
                     + (page == null ? string.Empty : "/P " + page.ObjectID.ObjectNumber + " " + page.ObjectID.GenerationNumber + " R") + ">>\nendobj\n");
+                if (page?.Value is Ps.PdfDictionary pageDictionary)
+                {
+                    bool direct = pageDictionary.Elements["/Annots"] is not Ps.Advanced.PdfReference;
+                    ArrayOf(pageDictionary, "/Annots").Elements.Add(new Ps.PdfLiteral(fieldNumber + " 0 R"));
+                    if (direct)
+                    {
+                        changed.Add(pageDictionary);
+                    }
+                }
                 Ps.PdfDictionary form = CatalogDictionary("/AcroForm");
                 ArrayOf(form, "/Fields").Elements.Add(new Ps.PdfLiteral(fieldNumber + " 0 R"));
                 form.Elements["/SigFlags"] = new Ps.PdfInteger(3);
