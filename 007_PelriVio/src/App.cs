@@ -9,7 +9,7 @@ using Avalonia.Controls;
 using Avalonia.Controls.ApplicationLifetimes;
 using Avalonia.Markup.Xaml;
 using Avalonia.Threading;
-using PelriVio.Enums;
+using CymeLor.Globals.Enums;
 
 
 namespace PelriVio
@@ -127,12 +127,13 @@ namespace PelriVio
                         _inProcess = true;
                         var mainMenu = new MainWindow
                         {
-                            UpdateState = updateState
+                            // Update and AutoUpdate both take the window's patch path (zip from updates/, unpacked here).
+                            UpdateState = UpdateState.Preferred
                         };
-                        mainMenu.Closed += async (_, _) =>
+                        mainMenu.Closed += (_, _) =>
                         {
+                            // The first StartServer loop is still listening; a second one would spin on "All pipe instances are busy".
                             _inProcess = false;
-                            await Task.Run(() => Dispatcher.UIThread.InvokeAsync(StartServer));
                         };
                         mainMenu.Show();
                     });

@@ -32,5 +32,9 @@ public class CymeLorException : AbstractCymeLorException
         CymeLorErrorCode = cymeLorErrorCodes;
     }
 
+    public CymeLorException(string funcName, string hataDetayi, Exception kokHata = null) : base(funcName, hataDetayi, kokHata)
+    {
+    }
+
     public CymeLorErrorCodes CymeLorErrorCode { get; }
 }

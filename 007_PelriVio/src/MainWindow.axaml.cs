@@ -12,7 +12,7 @@ using Avalonia.Controls;
 using Avalonia.Input;
 using Avalonia.Interactivity;
 using Avalonia.Media;
-using PelriVio.Enums;
+using CymeLor.Globals.Enums;
 
 namespace PelriVio;
 

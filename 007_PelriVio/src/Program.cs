@@ -11,6 +11,8 @@ using log4net;
 using log4net.Appender;
 using log4net.Config;
 using log4net.Layout;
+using Enums = CymeLor.Globals.Enums;
+using RollingDateAppender = CymeLor.Globals.RollingDateAppender;
 
 namespace PelriVio;
 

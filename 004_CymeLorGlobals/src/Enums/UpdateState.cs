@@ -17,7 +17,16 @@ namespace CymeLor.Globals.Enums
         /// <summary>
         /// Javascript sürümü artık uyumsuz uygulama çağırdığı Javascript dosyası üzerinde çalışamyacak. Zorunlu olarak güncelleme yapılmalı
         /// </summary>
-        JsNoUpToDate
+        JsNoUpToDate,
+        // PelriVio (007) acts on these names, sent over its named pipe:
+        Update,
+        AutoUpdate,
+        // CymeLorApp (009) compares the requested version with its own and sends these names over the same pipe:
+        ReqVersionNoUpdate,
+        ReqVersionLower,
+        ReqVersionHasUpdateOld,
+        ReqVersionHasUpdateNotSetOldVersion,
+        CheckNow
 
     }
 }
