@@ -109,6 +109,8 @@ namespace CymeLor.Tests.Updater
                     writer.Write(Script("echo \"$$ " + app + "\" >> " + started));
                 }
             }
+            // The test's own folder may hold a built DalriRo that other tests run: put it back afterwards.
+            var kept = Apps.ToDictionary(app => app, app => File.Exists(Path.Combine(Bin, app)) ? File.ReadAllBytes(Path.Combine(Bin, app)) : null);
             var old = Apps.Select(app =>
             {
                 File.WriteAllText(Path.Combine(Bin, app), Script(""));
@@ -137,7 +139,15 @@ namespace CymeLor.Tests.Updater
                 if (File.Exists(started))
                     foreach (string line in File.ReadAllLines(started))
                         Process.GetProcessById(int.Parse(line.Split(' ')[0])).Kill();
-                foreach (string app in Apps) File.Delete(Path.Combine(Bin, app));
+                foreach (string app in Apps)
+                {
+                    File.Delete(Path.Combine(Bin, app));
+                    if (kept[app] != null)
+                    {
+                        File.WriteAllBytes(Path.Combine(Bin, app), kept[app]);
+                        File.SetUnixFileMode(Path.Combine(Bin, app), (UnixFileMode)0x1ED);
+                    }
+                }
             }
         }
 
