@@ -11,7 +11,11 @@ namespace Microsoft.Xades;
 /// <summary>Base of the property classes: GetXml() builds the element, LoadXml() reads it back.</summary>
 public abstract class XadesElement
 {
-    public XmlElement GetXml() => ToXml(new XmlDocument { PreserveWhitespace = true });
+    public XmlElement GetXml()
+    {
+        var d = new XmlDocument { PreserveWhitespace = true };
+        return (XmlElement)d.AppendChild(ToXml(d));
+    }
     public void LoadXml(XmlElement element) { if (element != null) Load(element); }
     internal abstract XmlElement ToXml(XmlDocument d);
     internal abstract void Load(XmlElement e);

@@ -159,7 +159,32 @@ public class XadesSignedXml : SignedXml
         return null;
     }
 
-    public new XmlElement GetXml() => BuildElement(new XmlDocument { PreserveWhitespace = true }, true);
+    public new XmlElement GetXml()
+    {
+        var d = new XmlDocument { PreserveWhitespace = true };
+        return (XmlElement)d.AppendChild(BuildElement(d, true));
+    }
+
+    /// <summary>Verifies a loaded signature with the namespaces in scope where it sits (SignedXml built on the
+    /// document would take them from the document element, which differs for a counter-signature).</summary>
+    public new bool CheckSignature() => Verifier().BaseCheckSignature(null);
+
+    public new bool CheckSignature(AsymmetricAlgorithm key) => Verifier().BaseCheckSignature(key);
+
+    private XadesSignedXml(XmlElement signature, XmlDocument document) : base(signature)
+    {
+        this.document = document;
+    }
+
+    private XadesSignedXml Verifier()
+    {
+        if (loadedElement?.OwnerDocument == null || (document != null && loadedElement.OwnerDocument != document)) return this;
+        var verifier = new XadesSignedXml(loadedElement, loadedElement.OwnerDocument);
+        verifier.LoadXml(loadedElement);
+        return verifier;
+    }
+
+    private bool BaseCheckSignature(AsymmetricAlgorithm key) => key == null ? base.CheckSignature() : base.CheckSignature(key);
 
     public new void LoadXml(XmlElement value)
     {
