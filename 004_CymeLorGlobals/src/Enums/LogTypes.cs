@@ -21,6 +21,8 @@ namespace CymeLor.Globals.Enums
         /// <summary>
         /// Mümkünse Debug kadar Trafik vermemek için deoug sonrası en ince ayrıntı gerektiğinde kullanılır.
         /// </summary>
-        Trace
+        Trace,
+        // CymeLorApp (009) calls them by these names too:
+        ERROR = Error, LOG_ERROR = Error, INFO = Info, LOG_INFO = Info, Normal = Info, LOG_DEBUG = Debug, Warn = Warning
     }
 }

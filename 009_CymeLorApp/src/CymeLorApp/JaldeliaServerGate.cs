@@ -399,7 +399,7 @@ namespace CymeLorApp
                         case 1001:
                             try
                             {
-                                if (GetSignatureBaseType((SignatureType)request.imzalanacakveri.signaturetype) == BaseSignatureType.PADES)
+                                if (SignatureTypeHelper.GetSignatureBaseType((SignatureType)request.imzalanacakveri.signaturetype) == BaseSignatureType.PAdES)
                                     throw new CymeLorException(GetString558(), CymeLorErrorCodes.DESTEKLENMEYEN_ISLEM);
                                 if (request!.imzalanacakveri.signaturetype == SignatureType.UNKNOWN.CompareTo((object)SignatureType.UNKNOWN))
                                     throw new CymeLorException(GetString75(), GetString550(), CymeLorErrorCodes.EKSIK_PARAMETRE_DEGERI);

@@ -844,8 +844,8 @@ public partial class TokenTest : Window
                     };
 
                     signParams.SignaturePolicyType = ReferenceEquals(signParams.SignaturePolicyProfile, SignaturePolicyProfile.None)
-                        ? SignaturePolicyType.None
-                        : SignaturePolicyType.SignaturePolicyStore;
+                        ? SignaturePolicyType.NO_POLICY
+                        : SignaturePolicyType.EXPLICIT;
 
                     if (!string.IsNullOrEmpty(request.EncryptedTimestampSettings))
                     {

@@ -29,7 +29,7 @@ using DorsaRio.Interfaces;
 using Resources.Strings;
 using X509Certificate = DorsaRio.X509Certificate;
 
-namespace Pairs{internal class Bootstrapper{private static readonly ILog log=LogManager.GetLogger(typeof(Bootstrapper));private
+namespace Pairs{internal partial class Bootstrapper{private static readonly ILog log=LogManager.GetLogger(typeof(Bootstrapper));private
 static CymeLorApp.App app=null;private static RollingDateAppender appender=null;private static readonly
 ManagementEventWatcher managementWatcher=null;private static ManagementEventWatcher deviceWatcher;public static event EventHandler CertificatesLoaded;private static
 readonly object watcherLock=new object();private static readonly object reloadLock=new object();private

@@ -9,7 +9,9 @@ namespace CymeLor.Globals.PlugIns.RemoteSignPlugIn
     {
         Sign,
         Login,
-        Renew
+        Renew,
+        OfflineSign,
+        CheckSigner
     }
     #endregion
 

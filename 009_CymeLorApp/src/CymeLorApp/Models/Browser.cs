@@ -93,7 +93,7 @@ public partial class Browser : Window
             throw new CymeLorException("Eyp Görüntüle",
                 ex.Message + (ex.InnerException != null
                     ? "\r\n Hata Ayrıntısı: " + ex.InnerException.Message
-                    : ""), CymeLorErrorCodes.UYGULAMA_IC_HATA, inner: ex.InnerException ?? ex);
+                    : ""), CymeLorErrorCodes.UYGULAMA_IC_HATA, kokHata: ex.InnerException ?? ex);
         }
     }
     
@@ -128,7 +128,7 @@ public partial class Browser : Window
             throw new CymeLorException("Eyp Belgesi Göster",
                 ex.Message + (ex.InnerException != null
                     ? "\r\n Hata Ayrıntısı: " + ex.InnerException.Message
-                    : ""), CymeLorErrorCodes.UYGULAMA_IC_HATA, inner: ex.InnerException ?? ex);
+                    : ""), CymeLorErrorCodes.UYGULAMA_IC_HATA, kokHata: ex.InnerException ?? ex);
         }
     }
 
@@ -190,7 +190,7 @@ public partial class Browser : Window
             throw new CymeLorException("Eyp Çevir",
                 ex.Message + (ex.InnerException != null
                     ? "\r\n Hata Ayrıntısı: " + ex.InnerException.Message
-                    : ""), CymeLorErrorCodes.UYGULAMA_IC_HATA, inner: ex.InnerException ?? ex);
+                    : ""), CymeLorErrorCodes.UYGULAMA_IC_HATA, kokHata: ex.InnerException ?? ex);
         }
     }
 
@@ -269,7 +269,7 @@ public partial class Browser : Window
             throw new CymeLorException("Sıkıştırmayı Kaldır",
                 ex.Message + (ex.InnerException != null
                     ? "\r\n Hata Ayrıntısı: " + ex.InnerException.Message
-                    : ""), CymeLorErrorCodes.UYGULAMA_IC_HATA, inner: ex.InnerException ?? ex);
+                    : ""), CymeLorErrorCodes.UYGULAMA_IC_HATA, kokHata: ex.InnerException ?? ex);
         }
         
         return result.ToArray();
