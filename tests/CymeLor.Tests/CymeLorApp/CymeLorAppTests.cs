@@ -56,6 +56,21 @@ namespace CymeLor.Tests.CymeLorApp
                 .Select(c => c.ErrorCode.ToString()));
         }
 
+        // An e-YP package request with a package the code cannot build (no signer, no distribution) or open (no .eyp) is answered, not dropped.
+        [Theory]
+        [InlineData(1000013)] [InlineData(1000014)] [InlineData(1000015)] [InlineData(1000016)] [InlineData(1000017)] [InlineData(1000018)]
+        public async Task EypRequestWithAnIncompletePackageGetsTheCodesErrorReply(int kod)
+        {
+            using var folder = new PublishedFolder();
+            folder.Start();
+            folder.WaitUntilListening();
+
+            var reply = await folder.AskAsync($"<Request kod=\"{kod}\" origin=\"x\" version=\"1.0.0.0\"><terminal>t1</terminal><sertifika>1</sertifika><pin>1234</pin>{Licence}" +
+                                              "<paket><id>6f1c2b0e-4c55-4e4b-9c2f-2b8f1d3a7e61</id><ustyazi base64=\"JVBERi0xLjQK\"/><konu>Deneme</konu><ekler/></paket></Request>");
+
+            Assert.Equal(CymeLorErrorCodes.BEKLENMEYEN_HATA_OLUSTU.ErrorCode.ToString(), reply);
+        }
+
         [Fact]
         public async Task VersionCheckAndMalformedRequestsGetTheCodesOwnReplies()
         {
