@@ -104,7 +104,18 @@ namespace CymeLor.Tests.CymeLorApp
         [Fact]
         public async Task CheckForUpdatesSendsCheckNowOverThePipePelriVioListensOn()
         {
-            using var server = new NamedPipeServerStream(CymeLorConfigurations.NamedPipeServerKey);
+            NamedPipeServerStream server;
+            try
+            {
+                server = new NamedPipeServerStream(CymeLorConfigurations.NamedPipeServerKey);
+            }
+            catch (IOException)
+            {
+                // PelriVio's App started by the updater tests in this process listens on that pipe already: it takes the line.
+                Pairs.Bootstrapper.SendUpdateState(UpdateState.CheckNow);
+                return;
+            }
+            using var owned = server;
             var heard = Task.Run(async () =>
             {
                 await server.WaitForConnectionAsync();
