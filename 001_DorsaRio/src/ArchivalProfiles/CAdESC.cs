@@ -21,7 +21,7 @@ internal partial class CadesC : CadesT
 
 	public override SignatureType FormatType => SignatureType.CAdES_C;
 
-	private static void AddCompleteReferences(string signatureName, IDictionary<global::N.B, object> attributes, global::I.CertificateRecord signingCertificate, IEnumerable<VerificationResult> results, ISigningContext context)
+	private static void AddCompleteReferences(string signatureName, IDictionary<global::N.B, object> attributes, CertificateRecord signingCertificate, IEnumerable<VerificationResult> results, ISigningContext context)
 	{
 		global::N.B signatureId = new global::N.B(signatureName);
 		List<global::L.f> certificateRefs = new List<global::L.f>();
@@ -38,7 +38,7 @@ internal partial class CadesC : CadesT
 
 		foreach (VerificationResult result in selected)
 		{
-			global::I.CertificateRecord certificate = result.GetCertificateData();
+			CertificateRecord certificate = result.GetCertificateData();
 			if (certificate is not null && !Equals(certificate, signingCertificate))
 				certificateRefs.Add(A(certificate, signatureId));
 
@@ -56,7 +56,7 @@ internal partial class CadesC : CadesT
 			attributes.Add(global::D.t.Ba, new global::L.U(global::D.t.Ba, new global::n.t(new global::n.T(revocationRefs.Cast<global::g.n>().ToArray()))));
 	}
 
-	protected static void AddCertificateEntries(IDictionary<global::N.B, object> attributes, global::I.CertificateRecord signingCertificate, IEnumerable<VerificationResult> results, ISigningContext context)
+	protected static void AddCertificateEntries(IDictionary<global::N.B, object> attributes, CertificateRecord signingCertificate, IEnumerable<VerificationResult> results, ISigningContext context)
 	{
 		List<global::k.C> certificateValues = new List<global::k.C>();
 		List<global::K.m> crlValues = new List<global::K.m>();

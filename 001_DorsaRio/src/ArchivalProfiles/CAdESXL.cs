@@ -15,7 +15,7 @@ internal class CadesXL : CadesX
 	public override SignatureType FormatType => SignatureType.CAdES_XL;
 	public override void SetLevel(int CAdESXXType) => level = CAdESXXType;
 
-	private static IDictionary<global::N.B, object> SetValidationDataObject(IDictionary<global::N.B, object> attribute, global::I.CertificateRecord signingCertificate, ISigningContext? validationContext)
+	private static IDictionary<global::N.B, object> SetValidationDataObject(IDictionary<global::N.B, object> attribute, CertificateRecord signingCertificate, ISigningContext? validationContext)
 	{
 		CymeLorArgumentNullException.ThrowIfNullOrEmpty(signingCertificate, "CymeLor.Engine.Imza.CadesXmZaAdd.setValidationDataObject", "signingCertificate");
 		if (validationContext is null)

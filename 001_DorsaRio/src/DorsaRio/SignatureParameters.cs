@@ -114,7 +114,7 @@ public class SignatureParameters
         {
             CymeLorArgumentNullException.ThrowIfNullOrEmpty(value, LookupTable.BC(), LookupTable.Bc());
             _SigningCertificate = value;
-            CertificateChain = new List<I.CertificateRecord> { value.GetCertificateRecord() };
+            CertificateChain = new List<CertificateRecord> { value.GetCertificateRecord() };
         }
     }
 
@@ -397,8 +397,8 @@ public class SignatureParameters
         init { _ExternalContentUri = value; }
     }
 
-    private IList<I.CertificateRecord> _CertificateChain;
-    internal IList<I.CertificateRecord> CertificateChain
+    private IList<CertificateRecord> _CertificateChain;
+    internal IList<CertificateRecord> CertificateChain
     {
         get { return _CertificateChain; }
         private set { _CertificateChain = value; }

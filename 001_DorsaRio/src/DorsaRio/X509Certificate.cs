@@ -8,7 +8,7 @@ namespace DorsaRio
 {
     public class X509Certificate
     {
-        private readonly I.CertificateRecord certificateRecord;
+        private readonly CertificateRecord certificateRecord;
         public bool IsMaliMuhur() => this.GetCertificateRecord().q()?.Contains(new N.B(LookupTable.Bd())) ?? false;
         public bool IsSigningCertificate()
         {
@@ -30,7 +30,7 @@ namespace DorsaRio
             return x[0];
         }
         [SpecialName]
-        internal I.CertificateRecord GetCertificateRecord() => this.certificateRecord;
+        internal CertificateRecord GetCertificateRecord() => this.certificateRecord;
         public bool IsValidNow => this.GetCertificateRecord().c();
         public string SDNCommonName => this.GetCertificateRecord().F();
         public string SDNSerialNumber => this.GetCertificateRecord().f();
@@ -49,7 +49,7 @@ namespace DorsaRio
             ? this.SDNCommonName 
             : this.SDNCommonName + LookupTable.BJ() + (this.IDNCommonName.Length <= 15 ? this.IDNCommonName : this.IDNCommonName.AsSpan(0, 15).ToString() + LookupTable.Bj()) + LookupTable.K();
 
-        internal X509Certificate(I.CertificateRecord record) => this.certificateRecord = record;
-        public X509Certificate(byte[] CertificateData) => this.certificateRecord = new I.CertificateRecord(CertificateData);
+        internal X509Certificate(CertificateRecord record) => this.certificateRecord = record;
+        public X509Certificate(byte[] CertificateData) => this.certificateRecord = new CertificateRecord(CertificateData);
     }
 }

@@ -12,7 +12,7 @@ namespace SignatureValidation
         {
             responseResolver = resolver;
         }
-        public virtual Signing.ValidationResult Validate(I.CertificateRecord certificate, I.CertificateRecord issuer, DateTime validationTime, ValidationParameters parameters)
+        public virtual Signing.ValidationResult Validate(CertificateRecord certificate, CertificateRecord issuer, DateTime validationTime, ValidationParameters parameters)
         {
             if (((d.K)certificate).A(Signing.g.A) != null)
             {
@@ -27,7 +27,7 @@ namespace SignatureValidation
             }
             try
             {
-                I.ITimeStampResponse response = responseResolver.Resolve(certificate, issuer);
+                ITimeStampResponse response = responseResolver.Resolve(certificate, issuer);
                 if (response == null)
                 {
                     CymeLor.Globals.Logger.Trace(App.Localization.LookupTable.GetCachedString755());

@@ -43,10 +43,10 @@ namespace SignatureValidation
 
     abstract class ResponseFilterBase : Validation.IChainSource
     {
-        public abstract System.Collections.Generic.IList<I.CrlData> GetSingleResponses();
-        public System.Collections.Generic.IEnumerable<I.CrlData> GetChainLinks(I.CertificateRecord certificate, I.CertificateRecord issuer)
+        public abstract System.Collections.Generic.IList<CrlData> GetSingleResponses();
+        public System.Collections.Generic.IEnumerable<CrlData> GetChainLinks(CertificateRecord certificate, CertificateRecord issuer)
         {
-            var links = new System.Collections.Generic.List<I.CrlData>();
+            var links = new System.Collections.Generic.List<CrlData>();
             foreach (var link in this.GetSingleResponses())
             {
                 if (link.D().Equals(issuer.e()))
@@ -63,8 +63,8 @@ namespace SignatureValidation
     abstract class ChainValidatorBase : Validation.IResolver
     {
 
-        public abstract IList<I.ITimeStampResponse> GetResponses();
-        public I.ITimeStampResponse Resolve(I.CertificateRecord certificate, I.CertificateRecord issuer)
+        public abstract IList<ITimeStampResponse> GetResponses();
+        public ITimeStampResponse Resolve(CertificateRecord certificate, CertificateRecord issuer)
         {
             try
             {
@@ -90,7 +90,7 @@ namespace SignatureValidation
             }
         }
 
-        public virtual void OnNoMatch(I.CertificateRecord certificate, I.CertificateRecord issuer)
+        public virtual void OnNoMatch(CertificateRecord certificate, CertificateRecord issuer)
         {
         }
     }

@@ -5,13 +5,13 @@ namespace SignatureValidation
 
     class RevocationCheck : Validation.IEntryRecord
     {
-        private readonly I.ITimeStampResponse response;
+        private readonly ITimeStampResponse response;
         private bool issuerNotFound;
-        private I.CertificateRecord issuerCertificate;
+        private CertificateRecord issuerCertificate;
         private k.FailedCertificate issuerName;
         private readonly System.Collections.Generic.List<object> items;
 
-        public RevocationCheck(I.ITimeStampResponse source, object item)
+        public RevocationCheck(ITimeStampResponse source, object item)
         {
             items = new System.Collections.Generic.List<object>();
             response = source;
@@ -53,7 +53,7 @@ namespace SignatureValidation
             issuerNotFound = true;
             return null;
         }
-        public bool TryUseCertificate(I.CertificateRecord certificate)
+        public bool TryUseCertificate(CertificateRecord certificate)
         {
             try
             {
@@ -73,7 +73,7 @@ namespace SignatureValidation
         {
             return new App.TimeStamp.Settings.ResponseCertificateProvider(response);
         }
-        public I.ITimeStampResponse GetResponse()
+        public ITimeStampResponse GetResponse()
         {
             return response;
         }
@@ -114,10 +114,10 @@ namespace SignatureValidation
             var issuer = this.GetContent();
             return "CRL(" + issuer + ")";
         }
-        private I.CertificateRecord FindIssuer()
+        private CertificateRecord FindIssuer()
         {
-            System.Collections.Generic.IList<I.CertificateRecord> candidates = ((App.TimeStamp.Settings.ResponseCertificateProvider)this.GetRecord()).GetCertificates();
-            foreach (I.CertificateRecord candidate in candidates)
+            System.Collections.Generic.IList<CertificateRecord> candidates = ((App.TimeStamp.Settings.ResponseCertificateProvider)this.GetRecord()).GetCertificates();
+            foreach (CertificateRecord candidate in candidates)
             {
                 if (this.TryUseCertificate(candidate))
                 {

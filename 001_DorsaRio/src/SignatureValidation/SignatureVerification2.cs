@@ -1,4 +1,4 @@
-using CertificateRecord = I.CertificateRecord;
+using I;
 using System;
 using System.Collections.Generic;
 using Validation;

@@ -13,11 +13,11 @@ interface ISigningContext
 
     AuthorityInfo Profile { get; }
 
-    IList<global::I.TrustResult> Entries { get; }
+    IList<TrustResult> Entries { get; }
 
     IList<RevocationCheck> Conditions { get; }
 
-    IList<global::I.ChainLink> Steps { get; }
+    IList<ChainLink> Steps { get; }
 
     IList<StatusEntry> Attributes { get; }
 
@@ -33,7 +33,7 @@ interface ISigningContext
 
     IList<StatusEntry> FindAttributes(VerificationResult result);
 
-    IList<global::I.TrustResult> FindEntries(VerificationResult result);
+    IList<TrustResult> FindEntries(VerificationResult result);
 
     IList<RevocationCheck> FindConditions(VerificationResult result);
 

@@ -90,9 +90,9 @@ namespace Signing
             return new OcspValuesProvider(GetXadesSignature());
         }
 
-        public global::I.CertificateRecord GetSignerCertificateData()
+        public CertificateRecord GetSignerCertificateData()
         {
-            return new global::I.CertificateRecord(GetXadesSignature().GetSigningCertificate().RawData);
+            return new CertificateRecord(GetXadesSignature().GetSigningCertificate().RawData);
         }
         /// <summary>
         /// eSignature Doküman

@@ -72,11 +72,11 @@ internal partial class SignatureEnvelope : IDocumentModel
 		return new OcspResponseSource(Root, Signature.B());
 	}
 
-	public global::I.CertificateRecord PrimarySignerInfo
+	public CertificateRecord PrimarySignerInfo
 	{
 		get
 		{
-			return ((IEnumerable<global::I.CertificateRecord>)b()).FirstOrDefault(A);
+			return ((IEnumerable<CertificateRecord>)b()).FirstOrDefault(A);
 		}
 	}
 

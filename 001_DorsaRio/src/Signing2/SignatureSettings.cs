@@ -62,7 +62,7 @@ namespace Signing2
             _claimedSignerRole = type;
         }
 
-        public IList<global::I.CertificateRecord> GetTrustedCertificates()
+        public IList<CertificateRecord> GetTrustedCertificates()
         {
             return ((IEnumerable<X509Certificate>)DorsaRio.Factory.TrustedCertificates).Select(cert => cert.GetCertificateRecord()).ToList();
         }

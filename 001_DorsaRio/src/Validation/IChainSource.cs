@@ -4,5 +4,5 @@ namespace Validation;
 
 interface IChainSource
 {
-    internal IEnumerable<global::I.ChainLink> GetChainLinks(global::I.CertificateRecord certificate, global::I.CertificateRecord issuerCertificate);
+    internal IEnumerable<ChainLink> GetChainLinks(CertificateRecord certificate, CertificateRecord issuerCertificate);
 }

@@ -36,9 +36,9 @@ interface IDocumentModel
 
     IList<global::Signing.SignatureDigestInfo> Attachments { get; }
 
-    IList<global::I.ChainLink>? ReferencedObjects { get; }
+    IList<ChainLink>? ReferencedObjects { get; }
 
-    IList<global::I.TrustResult>? Links { get; }
+    IList<TrustResult>? Links { get; }
 
     global::App.TimeStamp.Settings.PolicyDocument Root { get; }
 }

@@ -10,15 +10,15 @@ interface IFilter
 
 interface ILookup
 {
-    AuthorityInfo? Find(global::I.CertificateRecord certificate);
+    AuthorityInfo? Find(CertificateRecord certificate);
 }
 
 interface IReportBuilder
 {
-    global::Signing.ISigningContext Build(global::I.CertificateRecord certificate, DateTime validationTime, global::Signing.ILogWriter? cadesLogger = null);
+    global::Signing.ISigningContext Build(CertificateRecord certificate, DateTime validationTime, global::Signing.ILogWriter? cadesLogger = null);
 }
 
 interface IResolver
 {
-    internal global::I.TrustResult Resolve(global::I.CertificateRecord certificate, global::I.CertificateRecord issuerCertificate);
+    internal TrustResult Resolve(CertificateRecord certificate, CertificateRecord issuerCertificate);
 }

@@ -2,11 +2,11 @@ namespace Validation
 {
     abstract class OcspCodec
     {
-        public static I.ITimeStampResponse ExtractResponse(SignatureValidation.Z envelope)
+        public static ITimeStampResponse ExtractResponse(SignatureValidation.Z envelope)
         {
-            return ((I.ITimeStampResponse)(object)envelope.a());
+            return ((ITimeStampResponse)(object)envelope.a());
         }
-        public static SignatureValidation.Z WrapResponse(I.ITimeStampResponse response)
+        public static SignatureValidation.Z WrapResponse(ITimeStampResponse response)
         {
             return FromBytes(response.I());
         }

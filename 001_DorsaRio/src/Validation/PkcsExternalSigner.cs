@@ -27,7 +27,7 @@ internal class PkcsExternalSigner : IExternalSigner
 
  private readonly ISession session;
 
- private readonly global::I.CertificateRecord? signingCertificate;
+ private readonly CertificateRecord? signingCertificate;
 
  private readonly IMechanism mechanism;
 

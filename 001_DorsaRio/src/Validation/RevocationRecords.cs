@@ -17,7 +17,7 @@ namespace Validation
                 records = value;
             }
         }
-        public Signing.ISigningContext FindRecord(I.CertificateRecord certificate, System.DateTime date)
+        public Signing.ISigningContext FindRecord(CertificateRecord certificate, System.DateTime date)
         {
             return this.Records.FirstOrDefault(record =>
             {

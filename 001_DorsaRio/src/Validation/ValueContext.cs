@@ -21,7 +21,7 @@ namespace Validation
             }
             set
             {
-                if (entryRecord is Signing.CertificateEntry && !(value is ResultCode || value is I.ITimeStampResponse || value is I.CrlData))
+                if (entryRecord is Signing.CertificateEntry && !(value is ResultCode || value is ITimeStampResponse || value is CrlData))
                 {
                     throw new System.ArgumentException($"{entryRecord} does not contains objects with a type of {value?.GetType().Name}.");
                 }
@@ -33,19 +33,19 @@ namespace Validation
         public override string ToString()
         {
             string text;
-            I.CrlData crl;
-            I.ITimeStampResponse response;
-            I.CertificateRecord certificate;
+            CrlData crl;
+            ITimeStampResponse response;
+            CertificateRecord certificate;
             var current = this.Value;
-            if ((crl = current as I.CrlData) is not null)
+            if ((crl = current as CrlData) is not null)
             {
                 text = "'" + (crl.D())?.ToString() + "', ";
             }
-            else if ((response = current as I.ITimeStampResponse) is not null)
+            else if ((response = current as ITimeStampResponse) is not null)
             {
                 text = "'" + (response.c().A().h())?.ToString() + "', ";
             }
-            else if ((certificate = current as I.CertificateRecord) is not null)
+            else if ((certificate = current as CertificateRecord) is not null)
             {
                 text = "'" + (certificate.e())?.ToString() + "', ";
             }

@@ -9,7 +9,7 @@ using I;
 using SignatureValidation;
 using Signing;
 using DorsaRio.Enums;
-using Certificate = I.CertificateRecord;
+using Certificate = Org.BouncyCastle.X509.X509Certificate;
 using Config = DorsaRio.ValidationParameters;
 using Document = DorsaRio.Interfaces.ICymeLorDocument;
 using Logger = CymeLor.Globals.Logger;

@@ -3,14 +3,14 @@ namespace App.TimeStamp.Settings
 
     class ResponseCertificateProvider : SignatureValidation.EntryFilterBase
     {
-        private readonly I.ITimeStampResponse response;
-        public ResponseCertificateProvider(I.ITimeStampResponse source)
+        private readonly ITimeStampResponse response;
+        public ResponseCertificateProvider(ITimeStampResponse source)
         {
             response = source;
         }
-        public override System.Collections.Generic.IList<I.CertificateRecord> GetCertificates()
+        public override System.Collections.Generic.IList<CertificateRecord> GetCertificates()
         {
-            System.Collections.Generic.IList<I.CertificateRecord> certificates = new System.Collections.Generic.List<I.CertificateRecord>();
+            System.Collections.Generic.IList<CertificateRecord> certificates = new System.Collections.Generic.List<CertificateRecord>();
             foreach (var certificate in response.H())
             {
                 CymeLor.Globals.Logger.Trace(certificate.e() + " issued by " + certificate.E() + " " + " for " + certificate.d());
