@@ -8,6 +8,7 @@ using CymeLor.Globals;
 using CymeLor.TSWrapper;
 using DorsaRio.Enums;
 using DorsaRio.Helpers;
+using DigestAlgorithm = DorsaRio.Helpers.DigestAlgorithm;
 using DorsaRio.Interfaces;
 using Validation;
 

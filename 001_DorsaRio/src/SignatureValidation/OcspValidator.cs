@@ -12,14 +12,14 @@ namespace SignatureValidation
         {
             responseResolver = resolver;
         }
-        public virtual Signing.ValidationResult Validate(CertificateRecord certificate, CertificateRecord issuer, DateTime validationTime, ValidationParameters parameters)
+        public virtual Validation.ValidationResult Validate(CertificateRecord certificate, CertificateRecord issuer, DateTime validationTime, ValidationParameters parameters)
         {
-            if (((d.K)certificate).A(Signing.g.A) != null)
+            if (((X509ExtensionBase)certificate).A(OcspOids.PkixOcspNocheck) != null)
             {
                 CymeLor.Globals.Logger.Trace(App.Localization.LookupTable.GetCachedString753());
                 return null;
             }
-            Signing.ValidationResult status = new Signing.ValidationResult() { Certificate = new DorsaRio.X509Certificate(certificate), ValidationDate = validationTime, IssuerCertificate = new DorsaRio.X509Certificate(issuer) };
+            Validation.ValidationResult status = new Validation.ValidationResult() { Certificate = new DorsaRio.X509Certificate(certificate), ValidationDate = validationTime, IssuerCertificate = new DorsaRio.X509Certificate(issuer) };
             if (responseResolver == null)
             {
                 CymeLor.Globals.Logger.Warning(App.Localization.LookupTable.GetCachedString754());
@@ -53,9 +53,9 @@ namespace SignatureValidation
                         else
                         {
                             CymeLor.Globals.Logger.Trace(App.Localization.LookupTable.GetCachedString759() + (singleResponse.E()).GetType().FullName);
-                            if (singleResponse.E() is E.RevokedStatus)
+                            if (singleResponse.E() is RevokedStatus)
                             {
-                                var revokeStatus = singleResponse.E() as E.RevokedStatus;
+                                var revokeStatus = singleResponse.E() as RevokedStatus;
                                 CymeLor.Globals.Logger.Trace(App.Localization.LookupTable.GetCachedString760());
                                 if (validationTime.CompareTo(revokeStatus.A()) < 0)
                                 {
@@ -68,7 +68,7 @@ namespace SignatureValidation
                                     status.Validity = CertificateValidity.REVOKED;
                                 }
                             }
-                            else if (singleResponse.E() is E.UnknownStatus)
+                            else if (singleResponse.E() is UnknownStatus)
                             {
                                 CymeLor.Globals.Logger.Trace(App.Localization.LookupTable.GetCachedString762());
                                 status.Validity = CertificateValidity.UNKNOWN;

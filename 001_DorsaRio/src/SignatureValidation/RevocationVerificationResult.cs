@@ -6,8 +6,8 @@ namespace SignatureValidation
 {
     class RevocationVerificationResult : IRevocationVerificationResult
     {
-        private readonly Signing.ValidationResult status;
-        public RevocationVerificationResult(Signing.ValidationResult result)
+        private readonly Validation.ValidationResult status;
+        public RevocationVerificationResult(Validation.ValidationResult result)
         {
             if (result != null)
             {
@@ -15,11 +15,11 @@ namespace SignatureValidation
             }
             else
             {
-                status = new Signing.ValidationResult();
+                status = new Validation.ValidationResult();
                 status.Validity = CertificateValidity.UNKNOWN;
             }
         }
-        public RevocationVerificationResult() : this((Signing.ValidationResult)null)
+        public RevocationVerificationResult() : this((Validation.ValidationResult)null)
         {
         }
         public CertificateValidity Status

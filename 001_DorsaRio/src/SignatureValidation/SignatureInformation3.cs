@@ -13,6 +13,7 @@ using CymeLor.TSWrapper.Results;
 using DorsaRio;
 using DorsaRio.Enums;
 using DorsaRio.Helpers;
+using DigestAlgorithm = DorsaRio.Helpers.DigestAlgorithm;
 using DorsaRio.Interfaces;
 using DorsaRio.X509;
 using Validation;

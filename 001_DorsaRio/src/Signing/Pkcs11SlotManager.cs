@@ -7,6 +7,7 @@ using DorsaRio.Enums;
 using DorsaRio.Interfaces;
 using Net.Pkcs11Interop.Common;
 using Net.Pkcs11Interop.HighLevelAPI;
+using ISlotInfo = DorsaRio.Interfaces.ISlotInfo;
 using static System.OperatingSystem;
 
 namespace Signing

@@ -1,5 +1,6 @@
 using Net.Pkcs11Interop.Common;
 using Net.Pkcs11Interop.HighLevelAPI;
+using ISlotInfo = DorsaRio.Interfaces.ISlotInfo;
 using System;
 using CymeLor.Globals;
 using DorsaRio;

@@ -73,7 +73,7 @@ namespace Signing
             }
             else if (PkcsIdentifiers.ArchiveTimestampOid.IsEqual(attributeType) || PkcsIdentifiers.ArchiveTimestampV3Oid.IsEqual(attributeType))
             {
-                CertificateKeyId sha256Identifier = new CertificateKeyId(new ObjectIdentifier(CymeLor.TSWrapper.DigestAlgorithm.Sha256.OID));
+                CertificateKeyId sha256Identifier = new CertificateKeyId(new ObjectIdentifier(DorsaRio.Helpers.DigestAlgorithm.Sha256.OID));
                 vector.Add(sha256Identifier);
             }
 

@@ -4,5 +4,5 @@ namespace Validation;
 
 interface IValidationProvider
 {
-    global::Signing.ValidationResult Validate(CertificateRecord certificate, CertificateRecord issuerCertificate, DateTime validationTime, global::DorsaRio.ValidationParameters? parameters);
+    global::Validation.ValidationResult Validate(CertificateRecord certificate, CertificateRecord issuerCertificate, DateTime validationTime, global::DorsaRio.ValidationParameters? parameters);
 }

@@ -6,7 +6,7 @@ using DorsaRio.Enums;
 
 namespace Validation
 {
-    internal class ValidationResult
+    internal partial class ValidationResult
     {
         private readonly IDocumentModel signature;
         private readonly SignatureVerification2 signatureVerification;

@@ -6,7 +6,7 @@ namespace DorsaRio.Enums
     /// <summary>
     /// Stan walidacji
     /// </summary>
-    public enum ValidationStatement
+    public enum ValidationStatementCode
     {
         /// <summary>
         /// Podpis jest prawidlowy i spelnia politykę
