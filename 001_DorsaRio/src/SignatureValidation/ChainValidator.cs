@@ -10,6 +10,7 @@ using Signing;
 using CymeLor.Globals;
 using DorsaRio;
 using Validation;
+using Enums = DorsaRio.Enums;
 
 namespace SignatureValidation
 {
@@ -216,8 +217,8 @@ namespace SignatureValidation
                 return null;
             }
 
-            IResolver responderSource = new OcspResponderSource(this.Entries());
-            IChainSource crlProvider = new CrlSourceProvider(this.Steps());
+            IResolver responderSource = new OcspListSource(this.Entries());
+            IChainSource crlProvider = new CrlListSource(this.Steps());
             return this.certificateVerifierFactory(responderSource, crlProvider).Validate(certificate.GetCertificateData(), issuer.GetCertificateData(), this.SigningTime(), parameters);
         }
         
@@ -409,7 +410,7 @@ namespace SignatureValidation
             }
 
             Logger.Trace(LookupTable.GetCachedString799() + source.GetType() + LookupTable.GetCachedString800() + node.GetType() + LookupTable.GetCachedString801() + node);
-            AuthorityInfo sources = new CertificateSourceSet(new AuthorityInfo[] { new CertificateCollection(Certificates().Select(certificate => certificate.GetCertificateData()).ToList()), authority, node.GetRecord() });
+            AuthorityInfo sources = new CertificateSourceSet(new AuthorityInfo[] { new CertificateListSource(Certificates().Select(certificate => certificate.GetCertificateData()).ToList()), authority, node.GetRecord() });
             VerificationResult issuer = ResolveIssuerCertificate(node, sources, time);
             ValueContext value;
             if (issuer != null)

@@ -11,7 +11,7 @@ class CertificateSourceSet : AuthorityInfo
         _sources = sources;
     }
 
-    public IEnumerable<VerificationResult> GetCertificates(global::k.FailedCertificate t)
+    public override IEnumerable<VerificationResult> GetCertificates(FailedCertificate t)
     {
         foreach (var entry in _sources.SelectMany(s => s.GetCertificates(t)))
         {

@@ -160,9 +160,9 @@ namespace Signing2
             return new ChainValidator(certificate,
                 validationTime,
                 log,
-                new OcspSourceResolver(packaging, CreateOcspLoader),
+                new OcspSource(packaging, CreateOcspLoader),
                 new TimeStampSourceProvider(packaging, CreateCrlLoader),
-                new TrustedCertificateSource(packaging),
+                new SignatureFormatCertificateSource(packaging),
                 CreateValidationProvider,
                 CreateCertificateEntry);
         }
@@ -170,8 +170,8 @@ namespace Signing2
         private static IValidationProvider CreateValidationProvider(IResolver resolver,
             IChainSource chainSource)
         {
-            return new CombinedValidationProvider(new OcspValidator(resolver),
-                new ChainSourceValidator(chainSource));
+            return new CompositeRevocationChecker(new OcspValidator(resolver),
+                new CrlRevocationChecker(chainSource));
         }
 
         private CertificateEntry CreateCertificateEntry(VerificationResult result)

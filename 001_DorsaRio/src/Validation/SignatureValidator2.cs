@@ -131,7 +131,7 @@ namespace Validation
                 VerifyValidationDataTimestamps(Signature, context, validationParameters), revocationValuesVerification,
                 VerifyTimestamps(Signature, context, validationParameters));
             return new SignatureInformation3(sigReference, certPathAnalysis, verifier, unsignedPropertiesCheck, certificateSlots,
-                context.Certificates().Select(c => new CertificateSummary(c, context, validationParameters)), context, start, this, Signature.Document);
+                context.Certificates().Select(c => new Signing.CertificateSource(c, context, validationParameters)), context, start, this, Signature.Document);
         }
         /// <summary>
         ///     Loads the signed container from the document
@@ -743,8 +743,8 @@ namespace Validation
             try
             {
                 context.ValidateTimestamp(timestamp, signature.GetCertificateSet(), signature.GetCrlSet(), signature.GetOcspSet(), summary.Attributes, validationParameters);
-                var TstCertChainVerSummary = new List<CertificateSummary>();
-                TstCertChainVerSummary.AddRange(summary.Attributes.Select(c => new CertificateSummary(c, context, validationParameters)));
+                var TstCertChainVerSummary = new List<Signing.CertificateSource>();
+                TstCertChainVerSummary.AddRange(summary.Attributes.Select(c => new Signing.CertificateSource(c, context, validationParameters)));
                 summary.SignedAttributes.SetStatus(ResultStatus.VALID, null);
                 if (TstCertChainVerSummary.Count != 0)
                 {

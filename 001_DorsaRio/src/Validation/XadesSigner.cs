@@ -723,12 +723,12 @@ internal partial class XadesSigner
   private ChainValidator CreateSigningContext(CertificateRecord certificateRecord, DateTime validationTime, ILogWriter logWriter)
   {
     CymeLorArgumentNullException.ThrowIfNullOrEmpty((object)_xadesService, LookupTable.TsWrapperArgumentSource(), LookupTable.TsWrapperNotNull());
-    return new ChainValidator(certificateRecord, validationTime, logWriter, new OcspSource(_xadesService, CreateOcspLoader), new TimeStampSourceProvider(_xadesService, CreateCrlLoader), new TrustedCertificateSource(_xadesService), CreateValidationProvider, CreateCertificateEntry);
+    return new ChainValidator(certificateRecord, validationTime, logWriter, new OcspSource(_xadesService, CreateOcspLoader), new TimeStampSourceProvider(_xadesService, CreateCrlLoader), new SignatureFormatCertificateSource(_xadesService), CreateValidationProvider, CreateCertificateEntry);
   }
 
-  private static RevocationValidator CreateValidationProvider(IResolver ocspSource, IChainSource crlSource)
+  private static CompositeRevocationChecker CreateValidationProvider(IResolver ocspSource, IChainSource crlSource)
   {
-    return new RevocationValidator(new OcspValidator(ocspSource), new CrlValidator(crlSource));
+    return new CompositeRevocationChecker(new OcspValidator(ocspSource), new CrlRevocationChecker(crlSource));
   }
 
   private CertificateEntry CreateCertificateEntry(VerificationResult verificationResult)

@@ -1,0 +1,80 @@
+// Interfaces of the library that its classes implement or hold but that had no declaration.
+// Their implementers carry the members; where a caller reaches a member through the interface, it is declared here.
+using System.Collections.Generic;
+
+namespace Signing
+{
+    interface ISignatureSettings
+    {
+    }
+
+    interface IContentDigest
+    {
+    }
+
+    interface IAlgorithmIdentifierSource
+    {
+    }
+}
+
+namespace Signing2
+{
+    interface ISignatureTypeProvider
+    {
+    }
+
+    interface ISignatureBinding
+    {
+    }
+
+    interface ITimeStampProvider
+    {
+    }
+
+    interface ISignatureService
+    {
+    }
+
+    interface ISignatureOptions
+    {
+    }
+
+    interface ISignatureConfiguration
+    {
+    }
+}
+
+namespace App.TimeStamp.Settings
+{
+    interface IPolicySource
+    {
+    }
+
+    interface ITrustSource
+    {
+    }
+
+    interface ICertificateContainer
+    {
+        IList<CertificateRecord> GetCertificates();
+    }
+}
+
+namespace SignatureValidation
+{
+    interface ITimeStampSource
+    {
+    }
+
+    interface ICrlSettings
+    {
+        string CrlUrl { get; }
+
+        IList<CrlRecord> GetCrls();
+    }
+}
+
+// Imported by SignatureInformation3.cs; none of its names is used.
+namespace CymeLor.TSWrapper.Results
+{
+}
