@@ -420,12 +420,12 @@ public class SignatureParameters
         get
         {
             string text = Signing.G.A(Digest.OID) + LookupTable.BD() + Signing.G.a(SignatureAlgorithm.ObjectIdentifier().K());
-            return E.f.A.A(text).h().K();
+            return new Org.BouncyCastle.Operators.DefaultSignatureAlgorithmIdentifierFinder().Find(text).h().K();
         }
     }
 
-    private readonly IDictionary<string, N.B> _ObjectMappings = new Dictionary<string, N.B>();
-    internal IDictionary<string, N.B> ObjectMappings
+    private readonly IDictionary<string, DerObjectIdentifier> _ObjectMappings = new Dictionary<string, DerObjectIdentifier>();
+    internal IDictionary<string, DerObjectIdentifier> ObjectMappings
     {
         get { return _ObjectMappings; }
     }

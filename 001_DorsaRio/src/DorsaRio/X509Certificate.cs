@@ -9,7 +9,7 @@ namespace DorsaRio
     public class X509Certificate
     {
         private readonly CertificateRecord certificateRecord;
-        public bool IsMaliMuhur() => this.GetCertificateRecord().q()?.Contains(new N.B(LookupTable.Bd())) ?? false;
+        public bool IsMaliMuhur() => this.GetCertificateRecord().q()?.Contains(new DerObjectIdentifier(LookupTable.Bd())) ?? false;
         public bool IsSigningCertificate()
         {
             var x = this.GetCertificateRecord().Q();

@@ -7,7 +7,7 @@ namespace SignatureValidation
 {
     abstract class EntryFilterBase : Validation.AuthorityInfo {
 
-        public IEnumerable<Validation.VerificationResult> GetMatchingEntries(k.FailedCertificate issuerName)
+        public override IEnumerable<Validation.VerificationResult> GetCertificates(FailedCertificate issuerName)
         {
             var entries = new List<Validation.VerificationResult>();
             if (this.GetCertificates() == null)
@@ -111,15 +111,15 @@ namespace SignatureValidation
             {
                 throw new ArgumentNullException("value");
             }
-            var extension = ((d.K)result.GetCertificateData()).A(k.ExtensionKeys.I);
+            var extension = ((X509ExtensionBase)result.GetCertificateData()).A(X509Extensions.CertificatePolicies);
             if (extension != null)
             {
-                using (var parser = new g.Asn1Parser(((n.S)(object)extension).I()))
+                using (var parser = new Asn1InputStream(((Asn1OctetString)(object)extension).I()))
                 {
-                    var sequence = (n.T)(object)parser.a();
+                    var sequence = (Asn1Sequence)(object)parser.a();
                     for(int i = 0; i < sequence.K(); i ++)
                     {
-                        if (K.V.A(sequence.B(i)).h().K().Equals(expectedName, System.StringComparison.OrdinalIgnoreCase))
+                        if (Org.BouncyCastle.Asn1.X509.PolicyInformation.GetInstance(sequence.B(i)).h().K().Equals(expectedName, System.StringComparison.OrdinalIgnoreCase))
                         {
                             return true;
                         }
@@ -144,23 +144,23 @@ namespace SignatureValidation
         {
             issuerName = name;
         }
-        public IssuerNameFilter(N.IObjectAttribute2 attribute) : this(attribute.K())
+        public IssuerNameFilter(DerObjectIdentifier attribute) : this(attribute.K())
         {
         }
         public virtual bool Matches(Validation.VerificationResult result)
         {
             CymeLorArgumentNullException.ThrowIfNullOrEmpty(result, "userFilter", "value");
-            var extension = ((d.K)result.GetCertificateData()).A(k.ExtensionKeys.n);
+            var extension = ((X509ExtensionBase)result.GetCertificateData()).A(X509Extensions.AuthorityInfoAccess);
             if (extension == null)
             {
                 return false;
             }
-            using var parser = new g.Asn1Parser(((n.S)(object)extension).I());
-            return ((n.T)(object)parser.a()).Cast<object>().Any(MatchesName);
+            using var parser = new Asn1InputStream(((Asn1OctetString)(object)extension).I());
+            return ((Asn1Sequence)(object)parser.a()).Cast<object>().Any(MatchesName);
         }
         private bool MatchesName(object name)
         {
-            return k.NameAttributeHelper.A(name).h().K().Equals(issuerName, System.StringComparison.OrdinalIgnoreCase);
+            return AccessDescription.GetInstance(name).h().K().Equals(issuerName, System.StringComparison.OrdinalIgnoreCase);
         }
     }
 }

@@ -8,7 +8,7 @@ namespace SignatureValidation
         private readonly ITimeStampResponse response;
         private bool issuerNotFound;
         private CertificateRecord issuerCertificate;
-        private k.FailedCertificate issuerName;
+        private FailedCertificate issuerName;
         private readonly System.Collections.Generic.List<object> items;
 
         public RevocationCheck(ITimeStampResponse source, object item)
@@ -26,7 +26,7 @@ namespace SignatureValidation
             }
         }
 
-        public k.FailedCertificate GetContent()
+        public FailedCertificate GetContent()
         {
             if (issuerName != null)
             {

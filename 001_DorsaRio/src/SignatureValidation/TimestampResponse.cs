@@ -56,7 +56,7 @@ namespace SignatureValidation
 			{
 				return false;
 			}
-			catch (d.ParseException)
+			catch (TspValidationException)
 			{
 				return false;
 			}

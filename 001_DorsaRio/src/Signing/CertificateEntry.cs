@@ -23,7 +23,7 @@ internal class CertificateEntry : IEntryRecord
         return GetSigner().Messages;
     }
 
-    public global::k.FailedCertificate GetContent()
+    public FailedCertificate GetContent()
     {
         return GetSigner().GetCertificateData().GetIssuerDN();
     }

@@ -13,7 +13,7 @@ internal class DigestInfo
 
     private readonly byte[] digestValue;
 
-    public DigestInfo(global::L.d p)
+    public DigestInfo(CrlValidatedID p)
     {
         algorithm = p.h().h().h().K();
         digestValue = p.h().I();

@@ -29,7 +29,7 @@ interface ISigningContext
 
     IDictionary<IEntryRecord, ValueContext> Properties { get; }
 
-    IList<global::k.FailedCertificate> Parts { get; }
+    IList<FailedCertificate> Parts { get; }
 
     IList<StatusEntry> FindAttributes(VerificationResult result);
 

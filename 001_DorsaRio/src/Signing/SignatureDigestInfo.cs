@@ -15,7 +15,7 @@ internal class SignatureDigestInfo
 
     private readonly bool flag;
 
-    public SignatureDigestInfo(global::L.F p, bool s)
+    public SignatureDigestInfo(OcspResponsesID p, bool s)
         : this(p.I().h().h().K(), p.I().I(), s)
     {
     }

@@ -19,7 +19,7 @@ internal class StatusEntry : IEntryRecord
         return _extensions;
     }
 
-    public global::k.FailedCertificate GetContent()
+    public FailedCertificate GetContent()
     {
         return _crl.GetIssuerDN();
     }

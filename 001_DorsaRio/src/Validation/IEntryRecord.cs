@@ -6,7 +6,7 @@ namespace Validation;
 
 interface IEntryRecord
 {
-    global::k.FailedCertificate GetContent();
+    FailedCertificate GetContent();
 
     AuthorityInfo GetRecord();
 }

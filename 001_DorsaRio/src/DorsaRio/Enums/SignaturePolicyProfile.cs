@@ -89,7 +89,7 @@ public class SignaturePolicyProfile
         return policyName == LookupTable.CachedString509() ? Level4 : None;
     }
 
-    internal global::L.J CreatePolicyIdentifier(SignatureType signatureType)
+    internal Org.BouncyCastle.Asn1.Esf.SignaturePolicyIdentifier CreatePolicyIdentifier(SignatureType signatureType)
     {
         // The allowed sets are rebuilt on each call. Example: Level3 with CAdES_T throws with
         // LookupTable.CachedString511(), while Level3 with CAdES_XL passes the checks.
@@ -150,16 +150,16 @@ public class SignaturePolicyProfile
 
         // The hash algorithm is resolved by name to its OID before it is wrapped, and the single
         // qualifier is attached under D.t.Bi.
-        return new global::L.J(
-            new global::L.i(new global::N.B(Oid),
-                new global::L.g(
-                    new global::K.CertificateKeyId(new global::N.B(
+        return new Org.BouncyCastle.Asn1.Esf.SignaturePolicyIdentifier(
+            new Org.BouncyCastle.Asn1.Esf.SignaturePolicyId(new DerObjectIdentifier(Oid),
+                new Org.BouncyCastle.Asn1.Esf.OtherHashAlgAndValue(
+                    new CertificateKeyId(new DerObjectIdentifier(
                         DorsaRio.Helpers.DigestAlgorithm.GetByName(SignaturePolicyHashAlgorithm.Name).OID)),
-                    new global::n.S(SignaturePolicyHashValue)),
+                    new DerOctetString(SignaturePolicyHashValue)),
                 new[]
                 {
-                    new global::L.K(global::D.t.Bi,
-                        new global::n.P(SignaturePolicyQualifier))
+                    new Org.BouncyCastle.Asn1.Esf.SigPolicyQualifierInfo(Org.BouncyCastle.Asn1.Pkcs.PkcsObjectIdentifiers.IdSpqEtsUri,
+                        new DerIA5String(SignaturePolicyQualifier))
                 }));
     }
 

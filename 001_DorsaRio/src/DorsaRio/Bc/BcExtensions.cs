@@ -1,0 +1,92 @@
+using Org.BouncyCastle.Asn1.X509;
+using Org.BouncyCastle.Ocsp;
+
+// The short and Get-style member names the files call on BouncyCastle types, each one mapped to the BouncyCastle 2.7.0
+// member it stands for (worked out from its call sites). BouncyCastle 2.x made most GetX() accessors properties.
+internal static class BcExtensions
+{
+    // X509Certificate (CertificateRecord)
+    public static bool c(this CertificateRecord p) => p.IsValidNow;
+    public static BigNumber d(this CertificateRecord p) => p.SerialNumber;
+    public static X509Name e(this CertificateRecord p) => p.SubjectDN;
+    public static X509Name E(this CertificateRecord p) => p.IssuerDN;
+    public static string F(this CertificateRecord p) => p.SubjectDN.FirstValue(X509Name.CN);
+    public static string f(this CertificateRecord p) => p.SubjectDN.FirstValue(X509Name.SerialNumber);
+    public static string G(this CertificateRecord p) => p.SubjectDN.FirstValue(X509Name.L);
+    public static string g(this CertificateRecord p) => p.SubjectDN.FirstValue(X509Name.C);
+    public static string H(this CertificateRecord p) => p.IssuerDN.FirstValue(X509Name.O);
+    public static string h(this CertificateRecord p) => p.IssuerDN.FirstValue(X509Name.OU);
+    public static string I(this CertificateRecord p) => p.IssuerDN.FirstValue(X509Name.L);
+    public static string i(this CertificateRecord p) => p.IssuerDN.FirstValue(X509Name.C);
+    public static string J(this CertificateRecord p) => p.IssuerDN.FirstValue(X509Name.CN);
+    public static DateTime j(this CertificateRecord p) => p.NotBefore;
+    public static DateTime K(this CertificateRecord p) => p.NotAfter;
+    public static IList<DerObjectIdentifier> q(this CertificateRecord p) => p.GetExtendedKeyUsage();
+    public static bool[] Q(this CertificateRecord p) => p.GetKeyUsage();
+    public static PublicKey t(this CertificateRecord p) => p.GetPublicKey();
+    public static byte[] U(this CertificateRecord p) => p.GetEncoded();
+    public static void a(this CertificateRecord p, DateTime time) => p.CheckValidity(time);
+    public static X509Name GetIssuerDN(this CertificateRecord p) => p.IssuerDN;
+    public static X509Name GetSubjectDN(this CertificateRecord p) => p.SubjectDN;
+    public static BigNumber GetSerialNumber(this CertificateRecord p) => p.SerialNumber;
+    public static DateTime GetNotBefore(this CertificateRecord p) => p.NotBefore;
+    public static DateTime GetNotAfter(this CertificateRecord p) => p.NotAfter;
+
+    private static string FirstValue(this X509Name name, DerObjectIdentifier oid)
+    {
+        var values = name?.GetValueList(oid);
+        return values == null || values.Count == 0 ? null : values[0];
+    }
+
+    // X509ExtensionBase (certificates, CRLs, OCSP responses)
+    public static Asn1OctetString A(this X509ExtensionBase p, DerObjectIdentifier oid) => p.GetExtensionValue(oid);
+
+    // X509Crl (CrlData, ChainLink) and its entries
+    public static X509Name D(this X509Crl p) => p.IssuerDN;
+    public static X509Name GetIssuerDN(this X509Crl p) => p.IssuerDN;
+    public static DateTime GetThisUpdate(this X509Crl p) => p.ThisUpdate;
+    public static DateTime? GetNextUpdate(this X509Crl p) => p.NextUpdate;
+    public static DateTime GetRevocationDate(this Org.BouncyCastle.X509.X509CrlEntry p) => p.RevocationDate;
+
+    // OCSP: BasicOcspResp (ITimeStampResponse), SingleResp, CertificateID, RevokedStatus
+    public static SingleResp[] d(this BasicOcspResp p) => p.Responses;
+    public static DateTime D(this BasicOcspResp p) => p.ProducedAt;
+    public static bool A(this BasicOcspResp p, PublicKey key) => p.Verify(key);
+    public static CertificateID d(this SingleResp p) => p.GetCertID();
+    public static DateTime C(this SingleResp p) => p.ThisUpdate;
+    public static DateTime? c(this SingleResp p) => p.NextUpdate;
+    public static object E(this SingleResp p) => p.GetCertStatus();
+    public static string A(this CertificateID p) => p.HashAlgOid;
+    public static Org.BouncyCastle.Asn1.Ocsp.CertID GetData(this CertificateID p) => p.ToAsn1Object();
+    public static AlgorithmIdentifier GetHashAlgorithm(this Org.BouncyCastle.Asn1.Ocsp.CertID p) => p.HashAlgorithm;
+    public static Asn1OctetString GetHashValue(this Org.BouncyCastle.Asn1.Ocsp.CertID p) => p.IssuerNameHash;
+    public static Asn1OctetString GetIssuer(this Org.BouncyCastle.Asn1.Ocsp.CertID p) => p.IssuerKeyHash;
+    public static Org.BouncyCastle.Asn1.DerInteger GetSerialNumber(this Org.BouncyCastle.Asn1.Ocsp.CertID p) => p.SerialNumber;
+    public static DateTime A(this RevokedStatus p) => p.RevocationTime;
+
+    // ESF references (CrlValidatedID, OcspResponsesID, OtherHash)
+    public static Org.BouncyCastle.Asn1.Esf.OtherHash h(this CrlValidatedID p) => p.CrlHash;
+    public static Org.BouncyCastle.Asn1.Esf.OtherHash I(this OcspResponsesID p) => p.OcspRepHash;
+    public static AlgorithmIdentifier h(this Org.BouncyCastle.Asn1.Esf.OtherHash p) => p.HashAlgorithm;
+    public static byte[] I(this Org.BouncyCastle.Asn1.Esf.OtherHash p) => p.GetHashValue();
+    public static DerObjectIdentifier h(this AlgorithmIdentifier p) => p.Algorithm;
+
+    // Tsp
+    public static void Verify(this Org.BouncyCastle.Tsp.TimeStampToken p, CertificateRecord certificate) => p.Validate(certificate);
+    public static Org.BouncyCastle.Tsp.TimeStampTokenInfo GetTokenInfo(this Org.BouncyCastle.Tsp.TimeStampToken p) => p.TimeStampInfo;
+    public static AttributeTable GetUnsignedAttributes(this Org.BouncyCastle.Tsp.TimeStampToken p) => p.UnsignedAttributes;
+    public static DateTime GetGenerationTime(this Org.BouncyCastle.Tsp.TimeStampTokenInfo p) => p.GenTime;
+
+    // ASN.1
+    public static byte[] I(this Asn1OctetString p) => p.GetOctets();
+    public static Asn1Object a(this Asn1InputStream p) => p.ReadObject();
+    public static int K(this Asn1Sequence p) => p.Count;
+    public static Asn1Encodable B(this Asn1Sequence p, int index) => p[index];
+    public static DerObjectIdentifier h(this PolicyInformation p) => p.PolicyIdentifier;
+    public static DerObjectIdentifier h(this AccessDescription p) => p.AccessMethod;
+    public static string ToRadixString(this BigNumber p, int radix) => p.ToString(radix);
+    public static string K(this DerObjectIdentifier p) => p.Id;
+    public static DerObjectIdentifier GetAlgorithm(this AlgorithmIdentifier p) => p.Algorithm;
+    public static Asn1Encodable GetParameters(this AlgorithmIdentifier p) => p.Parameters;
+    public static bool IsEqualTo(this Asn1Object p, Asn1Object other) => p.Equals(other);
+}

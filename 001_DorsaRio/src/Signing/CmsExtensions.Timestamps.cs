@@ -1,0 +1,44 @@
+using System.Collections.Generic;
+using DorsaRio.Enums;
+using Org.BouncyCastle.Asn1.Cms;
+using Org.BouncyCastle.Tsp;
+using SignatureValidation;
+
+namespace Signing
+{
+    // The timestamp tokens held in a signer's attributes (BouncyCastle Cms/Tsp).
+    internal static partial class CmsExtensions
+    {
+        private static IList<TimestampResponse> GetUnsignedTimestamps(SignerRecord p, DerObjectIdentifier[] oids, TimestampType type)
+        {
+            return GetTimestamps(p?.UnsignedAttributes, oids, type);
+        }
+
+        private static IList<TimestampResponse> GetSignedTimestamps(SignerRecord p, DerObjectIdentifier[] oids, TimestampType type)
+        {
+            return GetTimestamps(p?.SignedAttributes, oids, type);
+        }
+
+        private static IList<TimestampResponse> GetTimestamps(AttributeTable attributes, DerObjectIdentifier[] oids, TimestampType type)
+        {
+            List<TimestampResponse> list = new List<TimestampResponse>();
+            if (attributes == null)
+            {
+                return list;
+            }
+
+            foreach (DerObjectIdentifier oid in oids)
+            {
+                foreach (CmsAttribute attribute in attributes.GetAll(oid))
+                {
+                    foreach (Asn1Encodable value in attribute.AttrValues)
+                    {
+                        list.Add(new TimestampResponse(new TimeStampToken(ContentInfo.GetInstance(value)), type));
+                    }
+                }
+            }
+
+            return list;
+        }
+    }
+}
