@@ -38,5 +38,7 @@ public enum SignaturePackaging
     /// Bu içerik İmzalanan içeriğin hashini içerecek OBJECT içerisindedir.
     /// </summary>
     [Display(Name = "Hash Dahili Ayrık")]
-    HashInternallyDetached
+    HashInternallyDetached,
+    [Display(Name = "Zarflanmış")]
+    Enveloped
 }

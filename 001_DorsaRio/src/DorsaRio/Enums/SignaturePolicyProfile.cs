@@ -32,6 +32,9 @@ public class SignaturePolicyProfile
     public static readonly SignaturePolicyProfile Level4 = new(LookupTable.CachedString505(),
         LookupTable.CachedString515(), DigestAlgorithm.Sha256, LookupTable.CachedString516(), LookupTable.CachedString519());
 
+    /// <summary>The P1 profile (no policy) under its other name.</summary>
+    public static readonly SignaturePolicyProfile P11 = Level1;
+
     /// <summary>
     /// A null hash string is replaced by LookupTable.F() before being passed to
     /// DigestHelper.FromHex.
@@ -88,6 +91,8 @@ public class SignaturePolicyProfile
 
         return policyName == LookupTable.CachedString509() ? Level4 : None;
     }
+
+    internal Org.BouncyCastle.Asn1.Esf.SignaturePolicyIdentifier A(SignatureType signatureType) => CreatePolicyIdentifier(signatureType);
 
     internal Org.BouncyCastle.Asn1.Esf.SignaturePolicyIdentifier CreatePolicyIdentifier(SignatureType signatureType)
     {

@@ -89,5 +89,26 @@ public enum SignatureType
     [BaseSignatureType(BaseSignatureType.TimeStamp)]
     [Description("TimeStamp")]
     [DisplayString("TimeStamp")]
-    TimeStamp
+    TimeStamp,
+    [BaseSignatureType(BaseSignatureType.CAdES)]
+    [Description("PKCS#7 Signature")]
+    [DisplayString("PKCS7")]
+    PKCS7,
+    [BaseSignatureType(BaseSignatureType.XAdES)]
+    [Description("XAdES Extended Electronic Signature")]
+    [DisplayString("XAdES-X")]
+    XAdES_X,
+    // other names of the forms above
+    [DisplayString("BİLİNMİYOR")]
+    UNKNOWN = NONE,
+    [DisplayString("BİLİNMİYOR")]
+    UNSPECIFIED = NONE,
+    [BaseSignatureType(BaseSignatureType.CAdES)]
+    [Description("CAdES Extended Electronic Signature with Time Type 1")]
+    [DisplayString("CAdES-XTYPE1")]
+    CAdES_X = CAdES_XType1,
+    [BaseSignatureType(BaseSignatureType.XAdES)]
+    [Description("XAdES Extended Long Electronic Signature")]
+    [DisplayString("XAdES-XL")]
+    XAdES_LT = XAdES_XL
 }

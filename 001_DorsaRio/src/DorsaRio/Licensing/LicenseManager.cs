@@ -79,7 +79,7 @@ namespace DorsaRio
             }
             catch (Exception exception)
             {
-                Logger.Error(exception.Message, exception);
+                Logger.Warning(exception.Message);
             }
         }
 
