@@ -71,4 +71,6 @@ internal class CertPathAnalysis : ICertPathRevocationAnalysis
         set => _trustedListInformation = value;
     }
 
+    SignatureInfoWrapper ICertPathRevocationAnalysis.RevocationData { get => TrustedListInformation; set => TrustedListInformation = value; }
+
 }

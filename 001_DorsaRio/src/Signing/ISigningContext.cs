@@ -9,27 +9,27 @@ namespace Signing;
 
 interface ISigningContext
 {
-    IResolver Configuration { get; }
+    IResolver Configuration();
 
-    AuthorityInfo Profile { get; }
+    AuthorityInfo Profile();
 
-    IList<TrustResult> Entries { get; }
+    IList<TrustResult> Entries();
 
-    IList<RevocationCheck> Conditions { get; }
+    IList<RevocationCheck> Conditions();
 
-    IList<ChainLink> Steps { get; }
+    IList<ChainLink> Steps();
 
-    IList<StatusEntry> Attributes { get; }
+    IList<StatusEntry> Attributes();
 
-    IList<VerificationResult> Certificates { get; }
+    IList<VerificationResult> Certificates();
 
-    IList<CertificateEntry> Documents { get; }
+    IList<CertificateEntry> Documents();
 
-    DateTime SigningTime { get; }
+    DateTime SigningTime();
 
-    IDictionary<IEntryRecord, ValueContext> Properties { get; }
+    IDictionary<IEntryRecord, ValueContext> Properties();
 
-    IList<FailedCertificate> Parts { get; }
+    IList<FailedCertificate> Parts();
 
     IList<StatusEntry> FindAttributes(VerificationResult result);
 

@@ -179,7 +179,7 @@ namespace Signing
                     }
                     catch (Pkcs11Exception ex)
                     {
-                        if (ex.RV != CKR.TokenNotRecognized && ex.RV != CKR.TokenNotPresent)
+                        if (ex.RV != CKR.CKR_TOKEN_NOT_RECOGNIZED && ex.RV != CKR.CKR_TOKEN_NOT_PRESENT)
                         {   // TokenNotPresent: Card is not in reader.
                             Logger.Error(LookupTable.CachedString603(), new CymeLorException(LookupTable.CachedString604(), ex.Message, CymeLorErrorCodes.UYGULAMA_IC_HATA, exception: ex));
                         }
@@ -219,7 +219,7 @@ namespace Signing
                         }
                         catch (Pkcs11Exception ex)
                         {
-                            if (ex.RV != CKR.TokenNotRecognized && ex.RV != CKR.TokenNotPresent)
+                            if (ex.RV != CKR.CKR_TOKEN_NOT_RECOGNIZED && ex.RV != CKR.CKR_TOKEN_NOT_PRESENT)
                             {
                                 Logger.Error(LookupTable.CachedString603(), new CymeLorException(LookupTable.CachedString604(), ex.Message, CymeLorErrorCodes.UYGULAMA_IC_HATA, exception: ex));
                             }
@@ -380,7 +380,7 @@ namespace Signing
                         Logger.Error(LookupTable.GetCachedString965() + p, new CymeLorException(LookupTable.CachedString615(), ex.Message, CymeLorErrorCodes.BEKLENMEYEN_HATA_OLUSTU, ex));
                         throw;
                     }
-                    catch (Pkcs11Exception ex) when (ex.RV == CKR.ArgumentsBad)
+                    catch (Pkcs11Exception ex) when (ex.RV == CKR.CKR_ARGUMENTS_BAD)
                     {
                         library = factories.Pkcs11LibraryFactory.LoadPkcs11Library(factories, p, AppType.SingleThreaded);
                         ThreadType = ThreadType.SignleThread;
@@ -558,12 +558,12 @@ namespace Signing
             {
                 return item.GetTokenInfo();
             }
-            catch (Pkcs11Exception exp) when (exp.RV == CKR.SlotIdInvalid || exp.RV == CKR.TokenNotPresent)
+            catch (Pkcs11Exception exp) when (exp.RV == CKR.CKR_SLOT_ID_INVALID || exp.RV == CKR.CKR_TOKEN_NOT_PRESENT)
             {
                 Logger.Warning($"{item.SlotId}{LookupTable.CachedString636()}");
                 return null;
             }
-            catch (Pkcs11Exception p11Ex) when (p11Ex.RV == CKR.FunctionFailed)
+            catch (Pkcs11Exception p11Ex) when (p11Ex.RV == CKR.CKR_FUNCTION_FAILED)
             {
                 Logger.Warning(LookupTable.CachedString637());
                 return null;

@@ -29,6 +29,8 @@ namespace Signing
 
         public byte[] SignedData { get => signedData; set => signedData = value; }
 
+        byte[] IContent.Data { get => SignedData; set => SignedData = value; }
+
         public ICymeLorDocument Document { get => document; }
         #endregion
 

@@ -303,12 +303,12 @@ namespace Signing
             return oCSPList;
         }
 
-        public IList<global::I.FormatItem> ReferencedObjects()
+        public IList<ChainLink> ReferencedObjects()
         {
             return ((CrlValuesProvider)CreateSignatureBuilder()).GetSingleResponses();
         }
 
-        public IList<global::I.OcspResponseInfo> Links()
+        public IList<TrustResult> Links()
         {
             return ((OcspValuesProvider)CreateSignatureFormatter()).GetResponses();
         }

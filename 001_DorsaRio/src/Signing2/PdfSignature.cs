@@ -319,12 +319,12 @@ namespace Signing2
 			return list;
 		}
 
-		public IList<RevocationEntry> ReferencedObjects()
+		public IList<ChainLink> ReferencedObjects()
 		{
 			return ((EmbeddedDataSource)this.CreateDictionaryReader()).GetSingleResponses();
 		}
 
-		public IList<OcspResponseRecord> Links()
+		public IList<TrustResult> Links()
 		{
 			return ((OcspResponseSource)this.CreateDictionaryWriter()).GetResponses();
 		}

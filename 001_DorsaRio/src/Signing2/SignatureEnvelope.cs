@@ -297,7 +297,7 @@ internal partial class SignatureEnvelope : IDocumentModel
 		}
 	}
 
-	public IList<global::I.G> ReferencedObjects
+	public IList<ChainLink> ReferencedObjects
 	{
 		get
 		{
@@ -305,7 +305,7 @@ internal partial class SignatureEnvelope : IDocumentModel
 		}
 	}
 
-	public IList<global::I.r> Links
+	public IList<TrustResult> Links
 	{
 		get
 		{

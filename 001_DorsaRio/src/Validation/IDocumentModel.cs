@@ -5,40 +5,39 @@ namespace Validation;
 
 interface IDocumentModel
 {
-    string Identifier { get; }
+    string Identifier();
 
-    IList<global::SignatureValidation.TimestampResponse>? Signatures { get; }
+    IList<global::SignatureValidation.TimestampResponse>? Signatures();
 
-    IList<global::SignatureValidation.TimestampResponse>? SignatureItems { get; }
+    IList<global::SignatureValidation.TimestampResponse>? SignatureItems();
 
-    IList<global::SignatureValidation.TimestampResponse>? Certificates { get; }
+    IList<global::SignatureValidation.TimestampResponse>? Certificates();
 
-    IList<global::SignatureValidation.TimestampResponse>? CertificateItems { get; }
+    IList<global::SignatureValidation.TimestampResponse>? CertificateItems();
 
     /// <summary>
     /// Digest edilmiş hash değeri.
     /// </summary>
-    byte[]? Digest { get; }
+    byte[]? Digest();
 
-    IList<global::SignatureValidation.TimestampResponse>? Timestamps { get; }
+    IList<global::SignatureValidation.TimestampResponse>? Timestamps();
 
-    IList<global::SignatureValidation.TimestampResponse> Revisions { get; }
+    IList<global::SignatureValidation.TimestampResponse> Revisions();
 
-    IList<global::SignatureValidation.TimestampResponse>? RevisionItems { get; }
+    IList<global::SignatureValidation.TimestampResponse>? RevisionItems();
 
-    IList<global::SignatureValidation.TimestampResponse> Fields { get; }
+    IList<global::SignatureValidation.TimestampResponse> Fields();
 
-    IList<IDocumentModel>? Children { get; }
+    IList<IDocumentModel>? Children();
 
-    IList<global::Signing.SignedAttributeData> Annotations { get; }
+    IList<global::Signing.SignedAttributeData> Annotations();
 
-    IList<global::Signing.DigestInfo> AnnotationItems { get; }
+    IList<global::Signing.DigestInfo> AnnotationItems();
 
-    IList<global::Signing.SignatureDigestInfo> Attachments { get; }
+    IList<global::Signing.SignatureDigestInfo> Attachments();
 
-    IList<ChainLink>? ReferencedObjects { get; }
+    IList<ChainLink>? ReferencedObjects();
 
-    IList<TrustResult>? Links { get; }
+    IList<TrustResult>? Links();
 
-    global::App.TimeStamp.Settings.PolicyDocument Root { get; }
 }
