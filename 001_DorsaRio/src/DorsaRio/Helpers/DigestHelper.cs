@@ -1,6 +1,4 @@
 using System;
-using System.Text;
-using System.Xml;
 using DorsaRio;
 using DorsaRio.Helpers;
 using Net.Pkcs11Interop.Common;
@@ -34,11 +32,10 @@ namespace Signing
             }
         }
 
-        /// <summary>The signed XML document's bytes.</summary>
-        public static byte[] GetBaseCode(XmlNode signedXml, SignatureParameters parameters)
+        /// <summary>The data a token signs for an XML signature's canonical SignedInfo bytes (as for signed attributes).</summary>
+        public static byte[] GetBaseCode(byte[] signedInfo, SignatureParameters parameters)
         {
-            XmlDocument document = signedXml as XmlDocument ?? signedXml.OwnerDocument;
-            return Encoding.UTF8.GetBytes((document ?? signedXml).OuterXml);
+            return A(signedInfo, parameters);
         }
 
         /// <summary>
