@@ -11,7 +11,7 @@ interface ISignatureBuilder
 {
     SignatureType SignatureKind { get; }
 
-    (ICymeLorDocument SignatureDocument, ICollection<ISigningContext> Logs) BuildSignature(ICymeLorDocument content, ICymeLorDocument signature, SignatureParameters parameters, SignatureType signatureType, IReportBuilder reportBuilder, bool flag = false);
+    (ICymeLorDocument document, ICollection<ISignatureBuilder>? deleteSigners) BuildSignature(ICymeLorDocument content, ICymeLorDocument signature, SignatureParameters parameters, SignatureType signatureType, IReportBuilder reportBuilder, bool flag = false);
 }
 
 interface IToggle

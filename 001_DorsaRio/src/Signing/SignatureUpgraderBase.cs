@@ -24,6 +24,8 @@ internal abstract partial class SignatureUpgraderBase : ISignatureBuilder
 
         private IReportBuilder currentSignature;
 
+        public abstract SignatureType SignatureKind { get; }
+
         public ISignatureSettings GetSignatureSettings()
         {
             return signatureSettings;
@@ -84,5 +86,5 @@ internal abstract partial class SignatureUpgraderBase : ISignatureBuilder
         /// <param name="signatureParameters">İmzalama işleminin detayları.</param>
         /// <param name="signatureType">İmza formatı.</param>
         /// <returns>Gerekli alanların dolduruldğu doküman ve y.</returns>
-        protected abstract (XadesDocument item1, ISignatureBuilder? item2) ExtendSignature(XadesDocument signedDocument, UnsignedProperties unSignedProperties, SignatureParameters signatureParameters, SignatureType signatureType,ICymeLorDocument originalData);
+        protected abstract (XadesDocument unSignedProperties, ISignatureBuilder? signer) ExtendSignature(XadesDocument signedDocument, UnsignedProperties unSignedProperties, SignatureParameters signatureParameters, SignatureType signatureType,ICymeLorDocument originalData);
 }

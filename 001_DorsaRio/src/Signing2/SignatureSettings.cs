@@ -19,6 +19,10 @@ namespace Signing2
         string _claimedSignerRole;
         #endregion
         #region Implementation of ISignatureConfiguration
+        SignaturePackaging IDetachedPackaging.PackagingMode => PackagingMode();
+        SignatureType IDetachedPackaging.SignatureVariant => SignatureVariant();
+        string IDescribed.Description => Description();
+
 
         public SignaturePackaging PackagingMode()
         {

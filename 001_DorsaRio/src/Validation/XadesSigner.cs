@@ -430,10 +430,10 @@ internal partial class XadesSigner
     }
 
     SignatureType signatureLevel = ((!isCounterSigned) ? SignatureType.XAdES_X : SignatureLevel(document));
-    (ICymeLorDocument, ICollection<ISigningContext>) tuple = signatureService.BuildSignature(document, originalDocument, signatureParameters, signatureLevel, _signatureServiceFactory, isCounterSigned);
+    (ICymeLorDocument, ICollection<ISignatureBuilder>) tuple = signatureService.BuildSignature(document, originalDocument, signatureParameters, signatureLevel, _signatureServiceFactory, isCounterSigned);
     ICymeLorDocument item = tuple.Item1;
-    ICollection<ISigningContext> item2 = tuple.Item2;
-    if (item2 != null && !item2.All((ISigningContext message) => message == null))
+    ICollection<ISignatureBuilder> item2 = tuple.Item2;
+    if (item2 != null && !item2.All((ISignatureBuilder message) => message == null))
     {
       _flagState.Enabled = true;
     }
