@@ -51,10 +51,4 @@ interface IDocumentMetadata
     string? Reason { get; }
 
     string? Location { get; }
-
-    int Revision();
-
-    global::Signing2.SignatureStep? Signer();
-
-    byte[] Transform(byte[] data);
 }
