@@ -8,7 +8,7 @@ namespace App.Localization
 {
     internal partial class LookupTable
     {
-        internal static readonly string[] Cache = new string[1391];
+        internal static readonly string[] Cache = new string[1392];
 
         internal static string LoadString(int index, int offset, int length)
         {
@@ -2271,6 +2271,10 @@ namespace App.Localization
         public static string z()
         {
             return Cache[1390] ?? LoadString(1390, nameof(z));
+        }
+        public static string @as()
+        {
+            return Cache[1391] ?? LoadString(1391, nameof(@as));
         }
     }
 }

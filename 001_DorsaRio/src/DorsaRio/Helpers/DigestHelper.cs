@@ -49,7 +49,7 @@ namespace Signing
                 return digest;
             }
             var algorithm = new AlgorithmIdentifier(new Org.BouncyCastle.Asn1.DerObjectIdentifier(parameters.Digest.OID), Org.BouncyCastle.Asn1.DerNull.Instance);
-            return new DigestInfo(algorithm, digest).GetDerEncoded();
+            return new Org.BouncyCastle.Asn1.X509.DigestInfo(algorithm, digest).GetDerEncoded();
         }
     }
 }

@@ -12,4 +12,10 @@ public interface ICymeLorDocument
     /// İmzalanan doküman içeriği
     /// </summary>
     byte[]? Content { get; set; }
+
+    byte[]? GetContent() => Content;
+
+    System.IO.Stream? GetStream() => Content == null ? null : new System.IO.MemoryStream(Content);
+
+    System.IO.Stream? ToStream() => GetStream();
 }
