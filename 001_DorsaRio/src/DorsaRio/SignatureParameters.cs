@@ -167,7 +167,7 @@ public class SignatureParameters
         {
             _SignatureAlgorithm = value;
 
-            string digestString = Signing.G.A(value.ObjectIdentifier().K());
+            string digestString = Signing.NameLookup.Translate(value.ObjectIdentifier().K());
 
             if (digestString.Length > 0)
                 Digest = DigestAlgorithm.GetByName(digestString);
@@ -419,8 +419,8 @@ public class SignatureParameters
     {
         get
         {
-            string text = Signing.G.A(Digest.OID) + LookupTable.BD() + Signing.G.a(SignatureAlgorithm.ObjectIdentifier().K());
-            return new Org.BouncyCastle.Operators.DefaultSignatureAlgorithmIdentifierFinder().Find(text).h().K();
+            string text = Signing.NameLookup.Translate(Digest.OID) + LookupTable.BD() + Signing.NameLookup.GetEncryptionName(SignatureAlgorithm.ObjectIdentifier().K());
+            return new Org.BouncyCastle.Cms.DefaultSignatureAlgorithmIdentifierFinder().Find(text).h().K();
         }
     }
 

@@ -68,12 +68,12 @@ namespace SignatureValidation
 
 		public AuthorityInfo GetRecord()
 		{
-			return new CertificateSource(this.GetTimestampToken().GetCertificates());
+			return new ArchivalProfiles.CertificateSource(this.GetTimestampToken().ToCmsSignedData());
 		}
 
 		public CertificateRecord FindFirstMatch()
 		{
-			return ((CertificateSource)this.GetRecord()).Items.FirstOrDefault(this.IsSigningCertificate);
+			return ((ArchivalProfiles.CertificateSource)this.GetRecord()).GetCertificates().FirstOrDefault(this.IsSigningCertificate);
 		}
 
 		public TimestampType GetTimestampType()

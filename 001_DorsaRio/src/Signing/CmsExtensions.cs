@@ -34,7 +34,7 @@ namespace Signing
 {
     internal static partial class CmsExtensions
     {
-        public static ResponseContent ToCertificateId(this CertificateEntry p)
+        public static ResponseContent ToCertificateId(this ITimeStampResponse p)
         {
             ResponseContent content = ResponseContent.GetInstance((Asn1Sequence)Asn1Object.FromByteArray(p.GetEncoded()));
             return new ResponseContent(content.GetTbsData(), content.GetSignatureAlgorithm(), content.GetSignatureValue(), content.GetCertificates());
@@ -234,10 +234,10 @@ namespace Signing
                 return list;
             }
 
-            RevocationValues revocationValues = RevocationValues.GetInstance(attribute.GetAttrValues().GetObjectAt(0));
+            Asn1Sequence revocationValues = Asn1Sequence.GetInstance(attribute.GetAttrValues().GetObjectAt(0));
             try
             {
-                list.AddRange(revocationValues.GetCertificates().Select(certificate => new CertificateEntry(certificate)));
+                list.AddRange(revocationValues.Cast<Asn1Encodable>().Select(certificate => new CertificateEntry(new Validation.VerificationResult(new CertificateRecord(CertificateStructure.GetInstance(certificate))), null)));
             }
             catch (Exception ex)
             {

@@ -87,7 +87,7 @@ internal static class NameLookup
       EncryptionKeyMap.Add(global::D.k.X.K(), LookupTable.CachedString441());
       EncryptionKeyMap.Add(global::D.r.C.K(), LookupTable.CachedString442());
       EncryptionKeyMap.Add(global::D.n.G.K(), LookupTable.CachedString442());
-      EncryptionKeyMap.Add(global::App.TimeStamp.Settings.L.I, LookupTable.CachedString443());
+      EncryptionKeyMap.Add(Org.BouncyCastle.Cms.CmsSignedGenerator.EncryptionRsaPss, LookupTable.CachedString443());
       EncryptionKeyMap.Add(global::d.b.G.K(), LookupTable.aZ());
       EncryptionKeyMap.Add(global::d.b.g.K(), LookupTable.az());
       EncryptionKeyMap.Add(LookupTable.CachedString446(), LookupTable.az());

@@ -35,7 +35,7 @@ internal class StatusEntry : IEntryRecord
         {
             return false;
         }
-        catch (global::d.SignatureException)
+        catch (SignatureException)
         {
             return false;
         }

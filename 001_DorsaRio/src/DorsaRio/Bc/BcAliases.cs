@@ -86,3 +86,4 @@ global using CertificateDataException = Org.BouncyCastle.Security.Certificates.C
 global using CertificateProcessingException = Org.BouncyCastle.Security.Certificates.CertificateNotYetValidException;
 global using TspValidationException = Org.BouncyCastle.Tsp.TspValidationException;
 global using SigningException = Org.BouncyCastle.Tsp.TspException;
+global using SignatureException = Org.BouncyCastle.Security.SignatureException;

@@ -53,6 +53,10 @@ internal static class BcExtensions
     public static DateTime D(this BasicOcspResp p) => p.ProducedAt;
     public static bool A(this BasicOcspResp p, PublicKey key) => p.Verify(key);
     public static CertificateID d(this SingleResp p) => p.GetCertID();
+    public static RespID c(this BasicOcspResp p) => p.ResponderId;
+    public static CertificateRecord[] H(this BasicOcspResp p) => p.GetCerts();
+    public static Org.BouncyCastle.Asn1.Ocsp.ResponderID A(this RespID p) => p.ToAsn1Object();
+    public static X509Name h(this Org.BouncyCastle.Asn1.Ocsp.ResponderID p) => p.Name;
     public static DateTime C(this SingleResp p) => p.ThisUpdate;
     public static DateTime? c(this SingleResp p) => p.NextUpdate;
     public static object E(this SingleResp p) => p.GetCertStatus();
@@ -77,7 +81,41 @@ internal static class BcExtensions
     public static AttributeTable GetUnsignedAttributes(this Org.BouncyCastle.Tsp.TimeStampToken p) => p.UnsignedAttributes;
     public static DateTime GetGenerationTime(this Org.BouncyCastle.Tsp.TimeStampTokenInfo p) => p.GenTime;
 
+    // CMS / ESF attributes
+    public static CmsAttribute Get(this AttributeTable p, DerObjectIdentifier oid) => p[oid];
+    public static Asn1EncodableVector GetAttributeVector(this AttributeTable p) => p.ToAsn1EncodableVector();
+    public static IEnumerable<Asn1Encodable> GetItems(this Asn1EncodableVector p) => p;
+    public static Asn1Set GetAttrValues(this CmsAttribute p) => p.AttrValues;
+    public static Asn1Set GetAttributeValues(this CmsAttribute p) => p.AttrValues;
+    public static DerObjectIdentifier GetAttrType(this CmsAttribute p) => p.AttrType;
+    public static DerObjectIdentifier GetAttributeType(this CmsAttribute p) => p.AttrType;
+    public static Org.BouncyCastle.Asn1.Esf.OtherHash GetCertHash(this OtherCertificateRef p) => p.OtherCertHash;
+    public static IssuerSerial GetIssuerSerial(this OtherCertificateRef p) => p.IssuerSerial;
+    public static GeneralNames GetIssuer(this IssuerSerial p) => p.Issuer;
+    public static Org.BouncyCastle.Asn1.DerInteger GetSerial(this IssuerSerial p) => p.Serial;
+    public static AlgorithmIdentifier GetHashAlgorithm(this Org.BouncyCastle.Asn1.Esf.OtherHash p) => p.HashAlgorithm;
+    public static Org.BouncyCastle.Asn1.Esf.CrlListID GetCrlRefs(this RevocationRef p) => p.CrlIDs;
+    public static Org.BouncyCastle.Asn1.Esf.OcspListID GetOcspRefs(this RevocationRef p) => p.OcspIDs;
+    public static CrlValidatedID[] GetItems(this Org.BouncyCastle.Asn1.Esf.CrlListID p) => p.GetCrls();
+    public static OcspResponsesID[] GetItems(this Org.BouncyCastle.Asn1.Esf.OcspListID p) => p.GetOcspResponses();
+    public static BasicOcspResponse[] GetOcspResponses(this RevocationValues p) => p.GetOcspVals();
+    public static Org.BouncyCastle.Asn1.Ocsp.ResponseData GetTbsData(this BasicOcspResponse p) => p.TbsResponseData;
+    public static AlgorithmIdentifier GetSignatureAlgorithm(this BasicOcspResponse p) => p.SignatureAlgorithm;
+    public static Org.BouncyCastle.Asn1.DerBitString GetSignatureValue(this BasicOcspResponse p) => p.Signature;
+    public static Asn1Sequence GetCertificates(this BasicOcspResponse p) => p.Certs;
+    public static Org.BouncyCastle.Utilities.Collections.IStore<CertificateRecord> GetCertificateStore(this CmsSignedData p) => p.GetCertificates();
+    public static SignerId GetSignerId(this SignerInformation p) => p.SignerID;
+    public static AttributeTable GetSignedAttributes(this SignerInformation p) => p.SignedAttributes;
+    public static AttributeTable GetUnsignedAttributes(this SignerInformation p) => p.UnsignedAttributes;
+
+    public static IList<T> GetMatches<T>(this Org.BouncyCastle.Utilities.Collections.IStore<T> p, Org.BouncyCastle.Utilities.Collections.ISelector<T> selector) => p.EnumerateMatches(selector).ToList();
+
     // ASN.1
+    public static string GetId(this DerObjectIdentifier p) => p.Id;
+    public static int GetCount(this Asn1Set p) => p.Count;
+    public static Asn1Encodable GetObjectAt(this Asn1Set p, int index) => p[index];
+    public static int GetCount(this Asn1Sequence p) => p.Count;
+    public static Asn1Encodable GetObjectAt(this Asn1Sequence p, int index) => p[index];
     public static byte[] I(this Asn1OctetString p) => p.GetOctets();
     public static Asn1Object a(this Asn1InputStream p) => p.ReadObject();
     public static int K(this Asn1Sequence p) => p.Count;
