@@ -48,7 +48,7 @@ namespace Signing
                         }
                         catch (AccessViolationException ex)
                         {
-                            Logger.Error(LookupTable.GetCachedString964(), new CymeLorException(LookupTable.CachedString602(), ex.Message, CymeLorErrorCodes.UYGULAMA_IC_HATA, exception: ex));
+                            Logger.Error(LookupTable.GetCachedString964(), new CymeLorException(LookupTable.CachedString602(), ex.Message, CymeLorErrorCodes.UYGULAMA_IC_HATA, kokHata: ex));
                             throw;
                         }
                     }, cancellationToken).Wait(TimeSpan.FromSeconds(CymeLorConfigurations.LoadPkcsLibraryTimeout)))
@@ -79,7 +79,7 @@ namespace Signing
                 }
                 catch (AccessViolationException ex)
                 {
-                    Logger.Error(LookupTable.CachedString599(), new CymeLorException(LookupTable.CachedString600(), ex.Message, CymeLorErrorCodes.UYGULAMA_IC_HATA, exception: ex));
+                    Logger.Error(LookupTable.CachedString599(), new CymeLorException(LookupTable.CachedString600(), ex.Message, CymeLorErrorCodes.UYGULAMA_IC_HATA, kokHata: ex));
                 }
                 catch (Exception ex2)
                 {
@@ -181,7 +181,7 @@ namespace Signing
                     {
                         if (ex.RV != CKR.CKR_TOKEN_NOT_RECOGNIZED && ex.RV != CKR.CKR_TOKEN_NOT_PRESENT)
                         {   // TokenNotPresent: Card is not in reader.
-                            Logger.Error(LookupTable.CachedString603(), new CymeLorException(LookupTable.CachedString604(), ex.Message, CymeLorErrorCodes.UYGULAMA_IC_HATA, exception: ex));
+                            Logger.Error(LookupTable.CachedString603(), new CymeLorException(LookupTable.CachedString604(), ex.Message, CymeLorErrorCodes.UYGULAMA_IC_HATA, kokHata: ex));
                         }
                         break;
                     }
@@ -221,7 +221,7 @@ namespace Signing
                         {
                             if (ex.RV != CKR.CKR_TOKEN_NOT_RECOGNIZED && ex.RV != CKR.CKR_TOKEN_NOT_PRESENT)
                             {
-                                Logger.Error(LookupTable.CachedString603(), new CymeLorException(LookupTable.CachedString604(), ex.Message, CymeLorErrorCodes.UYGULAMA_IC_HATA, exception: ex));
+                                Logger.Error(LookupTable.CachedString603(), new CymeLorException(LookupTable.CachedString604(), ex.Message, CymeLorErrorCodes.UYGULAMA_IC_HATA, kokHata: ex));
                             }
                             return null;
                         }
@@ -317,7 +317,7 @@ namespace Signing
                     }
                     catch (AccessViolationException ex)
                     {
-                        Logger.Error(Path.GetFileName(path) + LookupTable.CachedString609(), new CymeLorException(LookupTable.CachedString610(), ex.Message, CymeLorErrorCodes.UYGULAMA_IC_HATA, exception: ex));
+                        Logger.Error(Path.GetFileName(path) + LookupTable.CachedString609(), new CymeLorException(LookupTable.CachedString610(), ex.Message, CymeLorErrorCodes.UYGULAMA_IC_HATA, kokHata: ex));
                     }
                     catch (Exception ex)
                     {
@@ -327,11 +327,11 @@ namespace Signing
             }
             catch (AccessViolationException ex)
             {
-                Logger.Error(LookupTable.CachedString611(), new CymeLorException(LookupTable.CachedString610(), ex.Message, CymeLorErrorCodes.BEKLENMEYEN_HATA_OLUSTU, exception: ex));
+                Logger.Error(LookupTable.CachedString611(), new CymeLorException(LookupTable.CachedString610(), ex.Message, CymeLorErrorCodes.BEKLENMEYEN_HATA_OLUSTU, kokHata: ex));
             }
             catch (Exception ex) when (ex is not CymeLorException)
             {
-                throw new CymeLorException(LookupTable.CachedString612(), ex.Message, CymeLorErrorCodes.KART_KUTUPHANELERI_YUKLENEMDI, exception: ex);
+                throw new CymeLorException(LookupTable.CachedString612(), ex.Message, CymeLorErrorCodes.KART_KUTUPHANELERI_YUKLENEMDI, kokHata: ex);
             }
 
             _pkcs11Libraries = tmpPkcs11Libraries;

@@ -31,6 +31,10 @@ namespace Signing
 
         byte[] IContent.Data { get => SignedData; set => SignedData = value; }
 
+        ICymeLorDocument IContent.GetDocument() => Document;
+
+        ICymeLorDocument IContent.GetSignedFile() => Document;
+
         public ICymeLorDocument Document { get => document; }
         #endregion
 

@@ -5,22 +5,34 @@ using Validation;
 
 namespace Signing2;
 
-interface IAttachedPackaging : IDescribed, ISignatureBinding, ISignatureTypeProvider
+interface IAttachedPackaging : IDescribed, ISignatureBinding, ISignatureTypeProvider, SignatureValidation.ICrlSettings
 {
+    ITimeStampSettings TimeStampSettings { get; }
+
+    string GetOcspUrl();
+
     SignaturePackaging Packaging { get; }
 
     SignatureType SignatureKind { get; }
 }
 
-interface IDetachedPackaging : IDescribed, ISignatureBinding, ISignatureTypeProvider
+interface IDetachedPackaging : IDescribed, ISignatureBinding, ISignatureTypeProvider, SignatureValidation.ICrlSettings
 {
+    ITimeStampSettings TimeStampSettings { get; }
+
+    string GetOcspUrl();
+
     SignaturePackaging PackagingMode { get; }
 
     SignatureType SignatureVariant { get; }
 }
 
-interface IEnvelopingPackaging : IDescribed, ISignatureBinding, ISignatureTypeProvider
+interface IEnvelopingPackaging : IDescribed, ISignatureBinding, ISignatureTypeProvider, SignatureValidation.ICrlSettings
 {
+    ITimeStampSettings TimeStampSettings { get; }
+
+    string GetOcspUrl();
+
     SignaturePackaging PackagingFormat { get; }
 
     SignatureType EnvelopeVariant { get; }

@@ -22,6 +22,9 @@ namespace Signing2
         SignaturePackaging IDetachedPackaging.PackagingMode => PackagingMode();
         SignatureType IDetachedPackaging.SignatureVariant => SignatureVariant();
         string IDescribed.Description => Description();
+        string IDetachedPackaging.GetOcspUrl() => null;
+        string SignatureValidation.ICrlSettings.CrlUrl => null;
+        IList<CrlRecord> SignatureValidation.ICrlSettings.GetCrls() => null;
 
 
         public SignaturePackaging PackagingMode()

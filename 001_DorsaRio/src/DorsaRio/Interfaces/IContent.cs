@@ -28,4 +28,8 @@ public interface IContent
     /// <param name="parameters">Genişletme parametreleri</param>
     /// <returns>Genişletilmiş imza</returns>
     byte[] ExtendSignature(SignatureParameters parameters);
+
+    internal ICymeLorDocument GetDocument();
+
+    internal ICymeLorDocument GetSignedFile();
 }

@@ -33,6 +33,14 @@ namespace App.TimeStamp.Settings
 
         public ITimeStampSettings GetTimeStampSettings() => timeStampSettings;
 
+        ITimeStampSettings IAttachedPackaging.TimeStampSettings => timeStampSettings;
+
+        string IAttachedPackaging.GetOcspUrl() => null;
+
+        string SignatureValidation.ICrlSettings.CrlUrl => null;
+
+        IList<CrlRecord> SignatureValidation.ICrlSettings.GetCrls() => null;
+
         public void SetTimeStampSettings(ITimeStampSettings value)
         {
             timeStampSettings = value;

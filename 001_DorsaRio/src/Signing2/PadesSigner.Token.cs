@@ -1,0 +1,93 @@
+using System.IO;
+using App.TimeStamp.Settings;
+using DevExpress.Office.Tsp;
+using DevExpress.Pdf;
+using DorsaRio;
+using DorsaRio.Interfaces;
+using Net.Pkcs11Interop.HighLevelAPI;
+using Signing;
+using Validation;
+
+namespace Signing2
+{
+	/// <summary>
+	/// PAdES imzası: PkcsExternalSigner ile kartta imzalanan PKCS#7 belgeye yeni bir imza olarak eklenir; genişletme belge zaman damgası ekler.
+	/// </summary>
+	internal partial class PadesSigner
+	{
+		public IContent Sign(IContent content, IObjectHandle signerHandle, ISession session, IMechanism mechanism, SignatureParameters parameters)
+		{
+			signatureParameters = parameters;
+			parameters.SetSignerHandle(signerHandle);
+			PkcsExternalSigner externalSigner = new PkcsExternalSigner(parameters, session, mechanism,
+				parameters.TimeStampSettings == null ? null : new TimeStampClient(parameters.TimeStampSettings), null, null);
+			PdfSignatureBuilder builder = new PdfSignatureBuilder(externalSigner)
+			{
+				Name = parameters.SigningCertificate?.SDNCommonName,
+				Location = parameters.PAdESLocation,
+				Reason = parameters.PAdESReason,
+				ContactInfo = parameters.PAdESContact
+			};
+			content.Data = Save(ApplyAdditionsBeforeSignature(content.GetDocument().ToStream(), parameters), builder);
+			return content;
+		}
+
+		public IContent ExtendSignature(IContent content, SignatureParameters parameters)
+		{
+			signatureParameters = parameters;
+			content.Data = Save(content.GetDocument().ToStream(), new PdfSignatureBuilder(new DocumentTimeStampSigner(new TimeStampClient(parameters.TimeStampSettings))));
+			return content;
+		}
+
+		private static byte[] Save(Stream input, PdfSignatureBuilder builder)
+		{
+			using (input)
+			using (PdfDocumentSigner signer = new PdfDocumentSigner(input))
+			using (MemoryStream output = new MemoryStream())
+			{
+				signer.SaveDocument(output, builder);
+				return output.ToArray();
+			}
+		}
+
+		/// <summary>Zaman damgası sunucusundan (TimeStampSettings) veri özetine RFC 3161 jetonu alır.</summary>
+		private sealed class TimeStampClient : ITsaClient
+		{
+			private readonly ITimeStampSettings settings;
+
+			public TimeStampClient(ITimeStampSettings settings)
+			{
+				this.settings = settings;
+			}
+
+			public byte[] GenerateTimeStamp(Stream stream)
+			{
+				using MemoryStream data = new MemoryStream();
+				stream.CopyTo(data);
+				byte[] digest = DigestHelper.ComputeHash(data.ToArray(), settings.DigestAlgorithm);
+				return new TimeStampSettingsAdapter(settings, null).GetTimeStamp(digest).GetToken().GetEncoded();
+			}
+		}
+
+		/// <summary>Belge zaman damgası (DocTimeStamp): imza yerine imzalanan aralığın zaman damgası jetonu yazılır.</summary>
+		private sealed class DocumentTimeStampSigner : IExternalSigner
+		{
+			private readonly ITsaClient client;
+
+			public DocumentTimeStampSigner(ITsaClient client)
+			{
+				this.client = client;
+			}
+
+			public string Type => "DocTimeStamp";
+
+			public string Filter => "Adobe.PPKLite";
+
+			public string SubFilter => "ETSI.RFC3161";
+
+			public int GetSignatureSize() => 16384;
+
+			public byte[] BuildSignature(Stream stream) => client.GenerateTimeStamp(stream);
+		}
+	}
+}
