@@ -16,6 +16,4 @@ public interface ICymeLorDocument
     byte[]? GetContent() => Content;
 
     System.IO.Stream? GetStream() => Content == null ? null : new System.IO.MemoryStream(Content);
-
-    System.IO.Stream? ToStream() => GetStream();
 }
