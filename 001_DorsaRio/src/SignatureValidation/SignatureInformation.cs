@@ -221,7 +221,7 @@ namespace SignatureValidation
             get
             {
                 var allCerts = UsedCertsWithVerification.Where(c => IsNotExcludedCert(c)).Select(x => x.Certificate).ToList();
-                return CertificateChainBuilder.OrderCertChain(SigningCertificate, allCerts);
+                return CertificateChainBuilder.BuildChain(SigningCertificate, allCerts);
             }
         }
 

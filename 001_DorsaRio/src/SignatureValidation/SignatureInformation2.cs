@@ -129,7 +129,7 @@ namespace SignatureValidation
         public string SignatureId { get; internal set; }
         public FinalConclusions FinalConclusion { get; internal set; }
         public ICymeLorDocument SignedContent { get; set; }
-        public IList<X509Certificate> CertificateChain => SigningCertificate == null ? new List<X509Certificate>() : CertificateChainBuilder.A(SigningCertificate, (UsedCertsWithVerification?.Where(IsNotTimeStampCertificate).Select(l => l.Certificate)?.ToList()) ?? new List<X509Certificate>());
+        public IList<X509Certificate> CertificateChain => SigningCertificate == null ? new List<X509Certificate>() : CertificateChainBuilder.BuildChain(SigningCertificate, (UsedCertsWithVerification?.Where(IsNotTimeStampCertificate).Select(l => l.Certificate)?.ToList()) ?? new List<X509Certificate>());
 
         public SignaturePackaging SignaturePackaging { get; set; }
         public IList<ICounterSignatureInfo> CounterSignatureInfos { get; set; }

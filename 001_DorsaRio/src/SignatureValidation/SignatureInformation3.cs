@@ -407,7 +407,7 @@ namespace SignatureValidation
             get
             {
                 var certificateChain = UsedCertsWithVerification.Where(c => IsEndCertificate(c)).Select(c => c.Certificate).ToList();
-                return CertificateChainBuilder.Merge(SigningCertificate, certificateChain);
+                return CertificateChainBuilder.BuildChain(SigningCertificate, certificateChain);
             }
         }
 

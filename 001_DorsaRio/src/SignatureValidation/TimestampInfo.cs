@@ -64,7 +64,7 @@ namespace SignatureValidation
 						allCerts.Add(cert);
 					}
 				}
-				return CertificateChainBuilder.GetCertificateChain(Signer, new List<X509Certificate>(allCerts));
+				return CertificateChainBuilder.BuildChain(Signer, new List<X509Certificate>(allCerts));
 			}
 		}
 

@@ -47,7 +47,7 @@ internal class PkcsExternalSigner : IExternalSigner
  TimeStampClient = tsaClient;
  OcspClient = ocspClient;
  CrlClient = crlClient;
- IEnumerable<DorsaRio.X509Certificate> chain = Enumerable.Reverse<DorsaRio.X509Certificate>(CertificateChainBuilder.A(parameters.SigningCertificate, Factory.TrustedCertificates));
+ IEnumerable<DorsaRio.X509Certificate> chain = Enumerable.Reverse<DorsaRio.X509Certificate>(CertificateChainBuilder.BuildChain(parameters.SigningCertificate, Factory.TrustedCertificates));
  chainCertificates = chain.Select((DorsaRio.X509Certificate certificate) => new X509Certificate2(certificate.GetCertificateRecord().U())).ToList();
  SetEncodedCrls(new Lazy<IList<byte[]>>(LoadCrlsOrEmpty));
  }
