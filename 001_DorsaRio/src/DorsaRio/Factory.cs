@@ -77,11 +77,11 @@ namespace DorsaRio
             get { return crls; }
             set { crls = value; }
         }
-        internal static readonly System.Lazy<IList<Revocation.CertificateRevocationList>> LazyItems = new System.Lazy<IList<Revocation.CertificateRevocationList>>(delegate
+        internal static readonly System.Lazy<IList<X509Crl>> LazyItems = new System.Lazy<IList<X509Crl>>(delegate
         {
             try
             {
-                return new ReadOnlyCollection<Revocation.CertificateRevocationList>((from crl in Factory.Crls where crl != null && crl.Length != 0 select new Revocation.CertificateRevocationList(crl)).ToList());
+                return new ReadOnlyCollection<X509Crl>((from crl in Factory.Crls where crl != null && crl.Length != 0 select new X509Crl(crl)).ToList());
             }
             catch (Exception innerException)
             {

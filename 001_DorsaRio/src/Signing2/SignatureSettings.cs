@@ -74,7 +74,7 @@ namespace Signing2
             return ((IEnumerable<X509Certificate>)DorsaRio.Factory.TrustedCertificates).Select(cert => cert.GetCertificateRecord()).ToList();
         }
 
-        public IList<global::I.FormatItem> GetAvailableFormats()
+        public IList<X509Crl> GetAvailableFormats()
         {
             return DorsaRio.Factory.LazyItems.Value;
         }

@@ -62,6 +62,6 @@ namespace App.TimeStamp.Settings
 
         public IList<CertificateRecord> TrustedCertificates => Factory.TrustedCertificates.Select(certificate => certificate.GetCertificateRecord()).ToList();
 
-        public IList<TrustedListing> TrustedListings => Factory.LazyItems.Value;
+        public IList<X509Crl> TrustedListings => Factory.LazyItems.Value;
     }
 }
