@@ -1,6 +1,7 @@
 // Starts one stand-in server on 127.0.0.1 for trying the programs by hand:
 //   dotnet run --project stubs/StandIns -- tsa <port>
 //   dotnet run --project stubs/StandIns -- update <port> <folder>
+//   dotnet run --project stubs/StandIns -- ocsp <port>
 namespace StandIns
 {
     public static class Program
@@ -12,11 +13,12 @@ namespace StandIns
             {
                 "tsa" => new TimestampServer(port),
                 "update" => new UpdateServer(port, args.Length > 2 ? args[2] : "."),
+                "ocsp" => new OcspServer(port),
                 _ => null
             };
             if (server == null)
             {
-                Console.WriteLine("usage: StandIns tsa <port> | update <port> <folder>");
+                Console.WriteLine("usage: StandIns tsa <port> | update <port> <folder> | ocsp <port>");
                 return;
             }
             Console.WriteLine("listening on 127.0.0.1:" + port + "; Enter stops");

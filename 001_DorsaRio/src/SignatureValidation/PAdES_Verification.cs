@@ -7,7 +7,7 @@ using App.TimeStamp.Settings;
 using Asn1.Base;
 using Asn1.Core;
 using Asn1.Der;
-using Asn1.Oids;
+using ObjectIdentifier = Org.BouncyCastle.Asn1.DerObjectIdentifier;
 using Asn1.Primitives;
 using Asn1.Streams;
 using Asn1.Structures;
@@ -545,7 +545,7 @@ namespace Signing2
                 List<X509Extension> values = new List<X509Extension>() { new X509Extension(false, nonce) };
                 generator.SetRequestExtensions(new X509Extensions(oids, values));
                 byte[] request = generator.Generate().GetEncoded();
-                OcspResponse response = new OcspResponse((Stream)new Asn1InputStream(Loader.SaveEntry(ServiceUrl, new MemoryStream(request))));
+                Org.BouncyCastle.Ocsp.OcspResp response = new Org.BouncyCastle.Ocsp.OcspResp((Stream)new Asn1InputStream(Loader.SaveEntry(ServiceUrl, new MemoryStream(request))));
                 try
                 {
                     BasicOcspResponse basicResponse = (BasicOcspResponse)response.GetResponseObject();

@@ -23,7 +23,7 @@ using Identifiers;
 
 using SignatureValidation;
 
-using Structures;
+using RevocationValues = Org.BouncyCastle.Asn1.Esf.RevocationValues;
 
 using CymeLor.Globals;
 

@@ -1,5 +1,5 @@
 using Identifiers;
-using Oids;
+using ObjectIdentifier = Org.BouncyCastle.Asn1.DerObjectIdentifier;
 using Signing2;
 
 namespace Signing

@@ -10,7 +10,7 @@ using Certificates;
 using CmsAttributes;
 using CmsStructures;
 using Identifiers;
-using Oids;
+using ObjectIdentifier = Org.BouncyCastle.Asn1.DerObjectIdentifier;
 using CymeLor.Globals;
 using DorsaRio.Helpers;
 using Validation;

@@ -6,7 +6,7 @@ using System.Text;
 using App.TimeStamp.Settings;
 using ArchivalProfiles;
 using Asn1Encoding;
-using Asn1Identifiers;
+using ObjectIdentifier = Org.BouncyCastle.Asn1.DerObjectIdentifier;
 using Asn1Primitives;
 using Asn1Times;
 using Asn1Types;

@@ -26,6 +26,7 @@ internal static class BcExtensions
     public static PublicKey t(this CertificateRecord p) => p.GetPublicKey();
     public static byte[] U(this CertificateRecord p) => p.GetEncoded();
     public static void a(this CertificateRecord p, DateTime time) => p.CheckValidity(time);
+    public static bool IsBetweenDates(this CertificateRecord p) => p.IsValidNow;
     public static X509Name GetIssuerDN(this CertificateRecord p) => p.IssuerDN;
     public static X509Name GetSubjectDN(this CertificateRecord p) => p.SubjectDN;
     public static BigNumber GetSerialNumber(this CertificateRecord p) => p.SerialNumber;
@@ -98,11 +99,11 @@ internal static class BcExtensions
     public static Org.BouncyCastle.Asn1.Esf.OcspListID GetOcspRefs(this RevocationRef p) => p.OcspIDs;
     public static CrlValidatedID[] GetItems(this Org.BouncyCastle.Asn1.Esf.CrlListID p) => p.GetCrls();
     public static OcspResponsesID[] GetItems(this Org.BouncyCastle.Asn1.Esf.OcspListID p) => p.GetOcspResponses();
-    public static BasicOcspResponse[] GetOcspResponses(this RevocationValues p) => p.GetOcspVals();
-    public static Org.BouncyCastle.Asn1.Ocsp.ResponseData GetTbsData(this BasicOcspResponse p) => p.TbsResponseData;
-    public static AlgorithmIdentifier GetSignatureAlgorithm(this BasicOcspResponse p) => p.SignatureAlgorithm;
-    public static Org.BouncyCastle.Asn1.DerBitString GetSignatureValue(this BasicOcspResponse p) => p.Signature;
-    public static Asn1Sequence GetCertificates(this BasicOcspResponse p) => p.Certs;
+    public static ResponseContent[] GetOcspResponses(this Org.BouncyCastle.Asn1.Esf.RevocationValues p) => p.GetOcspVals();
+    public static Org.BouncyCastle.Asn1.Ocsp.ResponseData GetTbsData(this ResponseContent p) => p.TbsResponseData;
+    public static AlgorithmIdentifier GetSignatureAlgorithm(this ResponseContent p) => p.SignatureAlgorithm;
+    public static Org.BouncyCastle.Asn1.DerBitString GetSignatureValue(this ResponseContent p) => p.Signature;
+    public static Asn1Sequence GetCertificates(this ResponseContent p) => p.Certs;
     public static Org.BouncyCastle.Utilities.Collections.IStore<CertificateRecord> GetCertificateStore(this CmsSignedData p) => p.GetCertificates();
     public static SignerId GetSignerId(this SignerInformation p) => p.SignerID;
     public static AttributeTable GetSignedAttributes(this SignerInformation p) => p.SignedAttributes;
@@ -127,4 +128,6 @@ internal static class BcExtensions
     public static DerObjectIdentifier GetAlgorithm(this AlgorithmIdentifier p) => p.Algorithm;
     public static Asn1Encodable GetParameters(this AlgorithmIdentifier p) => p.Parameters;
     public static bool IsEqualTo(this Asn1Object p, Asn1Object other) => p.Equals(other);
+    public static bool IsEquivalent(this Asn1Object p, Asn1Object other) => p.Equals(other);
+    public static Asn1Encodable GetObject(this TaggedObject p) => p.GetBaseObject();
 }
