@@ -267,7 +267,7 @@ namespace Signing
 
                     byte[] digestedContent = DigestHelper.ComputeHash(content.GetSignedFile().Content, parameters.TimeStampSettings.DigestAlgorithm);
 
-                    content.Data = timeStampAPI.GetTimeStamp(digestedContent).GetToken().GetBytes();
+                    content.Data = timeStampAPI.GetTimeStamp(digestedContent).GetToken().GetEncoded();
                     yeniImzalanmisBilgi = content;
                     break;
                 default:
