@@ -4,6 +4,7 @@ using System.Linq;
 using App.Localization;
 using DevExpress.Drawing;
 using DevExpress.Pdf;
+using PdfPage = DevExpress.Pdf.PdfPage;
 using Net.Pkcs11Interop.HighLevelAPI;
 using CymeLor;
 using CymeLor.Globals;
