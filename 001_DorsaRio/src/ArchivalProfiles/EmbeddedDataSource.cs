@@ -15,5 +15,20 @@ namespace ArchivalProfiles
             this._signedData = signedData;
             this._signerId = signerId;
         }
+
+        /// <summary>İmzanın taşıdığı SİL'ler: SignedData'daki ve imzacının revocation-values özniteliğindeki.</summary>
+        public override System.Collections.Generic.IList<CrlData> GetSingleResponses()
+        {
+            var crls = new System.Collections.Generic.List<CrlData>(this._signedData.GetCrls().EnumerateMatches(null));
+            CmsAttribute values = this._signedData.GetSignerInfos().GetFirstSigner(this._signerId)?.UnsignedAttributes?[Org.BouncyCastle.Asn1.Pkcs.PkcsObjectIdentifiers.IdAAEtsRevocationValues];
+            if (values != null)
+            {
+                foreach (Org.BouncyCastle.Asn1.X509.CertificateList crl in RevocationValues.GetInstance(values.AttrValues[0]).GetCrlVals())
+                {
+                    crls.Add(new CrlData(crl));
+                }
+            }
+            return crls;
+        }
     }
 }
