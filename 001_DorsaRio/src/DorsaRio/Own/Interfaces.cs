@@ -29,6 +29,9 @@ namespace Signing2
 
     interface ITimeStampProvider
     {
+        string Location { get; }
+
+        SignatureValidation.TimestampResponse GetTimeStamp(byte[] digest);
     }
 
     interface ISignatureService
