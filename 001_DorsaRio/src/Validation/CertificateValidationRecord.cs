@@ -5,7 +5,7 @@ namespace Validation
 {
 
     [System.Serializable]
-    class CertificateValidationRecord
+    partial class CertificateValidationRecord
     {
         private string subjectName;
         private string issuerName;

@@ -129,7 +129,7 @@ namespace Validation
             {
                 return false;
             }
-            return this._pdfSignatureVerifyResult.IsValid();
+            return this._pdfSignatureVerifyResult.IsValid;
         }
 
         public virtual IList<NamedCertificate> GetAttributeList()
