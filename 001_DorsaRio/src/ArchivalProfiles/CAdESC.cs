@@ -21,11 +21,11 @@ internal partial class CadesC : CadesT
 
 	public override SignatureType FormatType => SignatureType.CAdES_C;
 
-	private static void AddCompleteReferences(string signatureName, IDictionary<global::N.B, object> attributes, CertificateRecord signingCertificate, IEnumerable<VerificationResult> results, ISigningContext context)
+	private static void AddCompleteReferences(string signatureName, IDictionary<DerObjectIdentifier, object> attributes, CertificateRecord signingCertificate, IEnumerable<VerificationResult> results, ISigningContext context)
 	{
-		global::N.B signatureId = new global::N.B(signatureName);
-		List<global::L.f> certificateRefs = new List<global::L.f>();
-		List<global::L.D> revocationRefs = new List<global::L.D>();
+		DerObjectIdentifier signatureId = new DerObjectIdentifier(signatureName);
+		List<OtherCertificateRef> certificateRefs = new List<OtherCertificateRef>();
+		List<RevocationRef> revocationRefs = new List<RevocationRef>();
 		List<VerificationResult> selected = new List<VerificationResult>();
 		List<VerificationResult> all = results.ToList();
 		if (signingCertificate is not null)
@@ -42,25 +42,25 @@ internal partial class CadesC : CadesT
 			if (certificate is not null && !Equals(certificate, signingCertificate))
 				certificateRefs.Add(A(certificate, signatureId));
 
-			List<global::L.d> crlRefs = new List<global::L.d>();
-			List<global::L.F> ocspRefs = new List<global::L.F>();
+			List<CrlValidatedID> crlRefs = new List<CrlValidatedID>();
+			List<OcspResponsesID> ocspRefs = new List<OcspResponsesID>();
 			crlRefs.AddRange(context.A(result).Select(crl => A(crl, signatureId)));
 			ocspRefs.AddRange(context.FindEntries(result).Select(ocsp => A(new global::I.r(CmsExtensions.ToCertificateId(ocsp)), signatureId)));
-			revocationRefs.Add(new global::L.D(crlRefs.Count == 0 || ocspRefs.Count != 0 ? null : new global::L.c(crlRefs.ToArray()), ocspRefs.Count == 0 ? null : new global::L.e(ocspRefs.ToArray()), null));
+			revocationRefs.Add(new RevocationRef(crlRefs.Count == 0 || ocspRefs.Count != 0 ? null : new Org.BouncyCastle.Asn1.Esf.CrlListID(crlRefs.ToArray()), ocspRefs.Count == 0 ? null : new Org.BouncyCastle.Asn1.Esf.OcspListID(ocspRefs.ToArray()), null));
 		}
 
 		if (certificateRefs.Count != 0 && !attributes.ContainsKey(global::D.t.BA))
-			attributes.Add(global::D.t.BA, new global::L.U(global::D.t.BA, new global::n.t(new global::n.T(certificateRefs.Cast<global::g.n>().ToArray()))));
+			attributes.Add(global::D.t.BA, new CmsAttribute(global::D.t.BA, new DerSet(new DerSequence(certificateRefs.Cast<Asn1Encodable>().ToArray()))));
 
 		if (revocationRefs.Count != 0 && !attributes.ContainsKey(global::D.t.Ba))
-			attributes.Add(global::D.t.Ba, new global::L.U(global::D.t.Ba, new global::n.t(new global::n.T(revocationRefs.Cast<global::g.n>().ToArray()))));
+			attributes.Add(global::D.t.Ba, new CmsAttribute(global::D.t.Ba, new DerSet(new DerSequence(revocationRefs.Cast<Asn1Encodable>().ToArray()))));
 	}
 
-	protected static void AddCertificateEntries(IDictionary<global::N.B, object> attributes, CertificateRecord signingCertificate, IEnumerable<VerificationResult> results, ISigningContext context)
+	protected static void AddCertificateEntries(IDictionary<DerObjectIdentifier, object> attributes, CertificateRecord signingCertificate, IEnumerable<VerificationResult> results, ISigningContext context)
 	{
-		List<global::k.C> certificateValues = new List<global::k.C>();
-		List<global::K.m> crlValues = new List<global::K.m>();
-		List<global::k.ResponseContent> ocspValues = new List<global::k.ResponseContent>();
+		List<CertificateStructure> certificateValues = new List<CertificateStructure>();
+		List<Org.BouncyCastle.Asn1.X509.CertificateList> crlValues = new List<Org.BouncyCastle.Asn1.X509.CertificateList>();
+		List<ResponseContent> ocspValues = new List<ResponseContent>();
 		List<VerificationResult> selected = new List<VerificationResult>();
 		List<VerificationResult> all = results.ToList();
 		if (signingCertificate is not null)
@@ -74,15 +74,15 @@ internal partial class CadesC : CadesT
 		foreach (VerificationResult result in selected)
 		{
 			if (result.GetCertificateData() is not null && !Equals(result.GetCertificateData(), signingCertificate))
-				certificateValues.Add(global::k.C.A(global::j.r.A(result.GetCertificateData().U())));
+				certificateValues.Add(CertificateStructure.A(Asn1Object.A(result.GetCertificateData().U())));
 
-			crlValues.AddRange(context.A(result).Select(crl => global::K.m.A(global::j.r.A(crl.i()))));
+			crlValues.AddRange(context.A(result).Select(crl => Org.BouncyCastle.Asn1.X509.CertificateList.A(Asn1Object.A(crl.i()))));
 			ocspValues.AddRange(context.FindEntries(result).Select(ocsp => CmsExtensions.ToCertificateId(ocsp)));
 		}
 
-		global::L.I revocationValues = new global::L.I(crlValues.Count == 0 ? null : crlValues.ToArray(), ocspValues.Count == 0 ? null : ocspValues.ToArray(), null);
-		attributes.Add(global::D.t.Bb, new global::L.U(global::D.t.Bb, new global::n.t(revocationValues)));
-		attributes.Add(global::D.t.BB, new global::L.U(global::D.t.BB, new global::n.t(new global::n.T(certificateValues.Cast<global::g.n>().ToArray()))));
+		Org.BouncyCastle.Asn1.Esf.RevocationValues revocationValues = new Org.BouncyCastle.Asn1.Esf.RevocationValues(crlValues.Count == 0 ? null : crlValues.ToArray(), ocspValues.Count == 0 ? null : ocspValues.ToArray(), null);
+		attributes.Add(global::D.t.Bb, new CmsAttribute(global::D.t.Bb, new DerSet(revocationValues)));
+		attributes.Add(global::D.t.BB, new CmsAttribute(global::D.t.BB, new DerSet(new DerSequence(certificateValues.Cast<Asn1Encodable>().ToArray()))));
 	}
 
 	/// <summary>
@@ -96,7 +96,7 @@ internal partial class CadesC : CadesT
 	/// <param name="originalData">Original document</param>
 	/// <param name="signatureType">Target signature type</param>
 	/// <returns>Signature document and signing context</returns>
-	protected override (App.TimeStamp.Settings.q, ISigningContext?) Sign(App.TimeStamp.Settings.k service, App.TimeStamp.Settings.q document, SignatureParameters parameters, ICymeLorDocument originalData, SignatureType signatureType)
+	protected override (SignerInformation, ISigningContext?) Sign(CmsSignedData service, SignerInformation document, SignatureParameters parameters, ICymeLorDocument originalData, SignatureType signatureType)
 	{
 		//If the signature form already exceeds this form, there is no need to continue operating.
 		if (signatureType >= SignatureType.CAdES_X)
@@ -107,13 +107,13 @@ internal partial class CadesC : CadesT
 
 		(document, var validationData) = base.Sign(service, document, parameters, originalData, signatureType);
 
-		IDictionary<global::N.B, object> attributes = document.f().a();
+		IDictionary<DerObjectIdentifier, object> attributes = document.f().a();
 		SignatureEnvelope envelope = new SignatureEnvelope(service, document.B());
 		CymeLorArgumentNullException.ThrowIfNullOrEmpty(envelope.PrimarySignerInfo, "CymeLor.Engine.Signatures.CAdESC", LookupTable.GetCachedString1020());
 
 		(attributes, validationData) = A(attributes, envelope.PrimarySignerInfo, parameters, envelope.GetSigningTime(), envelope.CreateSignedDataEncoder(), validationData);
 
-		document = App.TimeStamp.Settings.q.A(document, new global::d.d(attributes));
+		document = SignerInformation.A(document, new AttributeTable(attributes));
 
 		return (document, validationData);
 	}

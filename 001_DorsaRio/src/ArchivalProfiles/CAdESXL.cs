@@ -15,7 +15,7 @@ internal class CadesXL : CadesX
 	public override SignatureType FormatType => SignatureType.CAdES_XL;
 	public override void SetLevel(int CAdESXXType) => level = CAdESXXType;
 
-	private static IDictionary<global::N.B, object> SetValidationDataObject(IDictionary<global::N.B, object> attribute, CertificateRecord signingCertificate, ISigningContext? validationContext)
+	private static IDictionary<DerObjectIdentifier, object> SetValidationDataObject(IDictionary<DerObjectIdentifier, object> attribute, CertificateRecord signingCertificate, ISigningContext? validationContext)
 	{
 		CymeLorArgumentNullException.ThrowIfNullOrEmpty(signingCertificate, "CymeLor.Engine.Imza.CadesXmZaAdd.setValidationDataObject", "signingCertificate");
 		if (validationContext is null)
@@ -25,7 +25,7 @@ internal class CadesXL : CadesX
 		return attribute;
 	}
 
-	protected override (App.TimeStamp.Settings.q, ISigningContext?) Sign(App.TimeStamp.Settings.k service, App.TimeStamp.Settings.q document, SignatureParameters parameters, ICymeLorDocument originalData, SignatureType signatureType)
+	protected override (SignerInformation, ISigningContext?) Sign(CmsSignedData service, SignerInformation document, SignatureParameters parameters, ICymeLorDocument originalData, SignatureType signatureType)
 	{
 		CymeLorArgumentNullException.ThrowIfNullOrEmpty(parameters, "CymeLor.Engine.Signatures.CAdESXL", "parameters");
 		ISigningContext? result = null;
@@ -33,11 +33,11 @@ internal class CadesXL : CadesX
 			return (document, result);
 
 		(document, result) = base.Sign(service, document, parameters, originalData, signatureType);
-		IDictionary<global::N.B, object> attributesAr = document.f().a();
+		IDictionary<DerObjectIdentifier, object> attributesAr = document.f().a();
 		SignatureEnvelope envelope = new SignatureEnvelope(service, document.B());
 		attributesAr = SetValidationDataObject(attributesAr, envelope.PrimarySignerInfo, result);
 
-		document = App.TimeStamp.Settings.q.A(document, new global::d.d(attributesAr));
+		document = SignerInformation.A(document, new AttributeTable(attributesAr));
 		return (document, result);
 	}
 }

@@ -21,18 +21,18 @@ namespace ArchivalProfiles
             }
         }
 
-        protected override (App.TimeStamp.Settings.q, ISigningContext) Sign(App.TimeStamp.Settings.k signedData, App.TimeStamp.Settings.q signerInfo, SignatureParameters parameters, ICymeLorDocument originalDocument, SignatureType targetType)
+        protected override (SignerInformation, ISigningContext) Sign(CmsSignedData signedData, SignerInformation signerInfo, SignatureParameters parameters, ICymeLorDocument originalDocument, SignatureType targetType)
         {
             ISigningContext context = null;
             if (targetType <= SignatureType.CAdES_A)
             {
-                (App.TimeStamp.Settings.q, ISigningContext) tuple = base.Sign(signedData, signerInfo, parameters, originalDocument, targetType);
+                (SignerInformation, ISigningContext) tuple = base.Sign(signedData, signerInfo, parameters, originalDocument, targetType);
                 signerInfo = tuple.Item1;
                 context = tuple.Item2;
                 SignatureEnvelope envelope = new SignatureEnvelope(signedData, signerInfo);
-                IDictionary<global::N.B, object> dictionary = signerInfo.f().a();
-                global::N.B attributeOid = global::D.t.Bd;
-                global::L.U attribute;
+                IDictionary<DerObjectIdentifier, object> dictionary = signerInfo.f().a();
+                DerObjectIdentifier attributeOid = global::D.t.Bd;
+                CmsAttribute attribute;
                 if (parameters.UseArchiveTimestampV3)
                 {
                     attributeOid = global::D.t.BE;
@@ -44,14 +44,14 @@ namespace ArchivalProfiles
                     dictionary.Remove(attributeOid);
                 }
                 dictionary.Add(attributeOid, attribute);
-                signerInfo = App.TimeStamp.Settings.q.A(signerInfo, new global::d.d(dictionary));
-                global::K.CertificateKeyId digestAlgorithm = CmsExtensions.CreateAlgorithmIdentifier(DigestAlgorithm.Sha256);
-                signedData = App.TimeStamp.Settings.k.A(signedData, digestAlgorithm);
+                signerInfo = SignerInformation.A(signerInfo, new AttributeTable(dictionary));
+                CertificateKeyId digestAlgorithm = CmsExtensions.CreateAlgorithmIdentifier(DigestAlgorithm.Sha256);
+                signedData = CmsSignedData.A(signedData, digestAlgorithm);
             }
             return (signerInfo, context);
         }
 
-        private global::L.U CreateArchiveTimestamp(SignatureEnvelope envelope, ICymeLorDocument originalDocument, global::N.B attributeOid)
+        private CmsAttribute CreateArchiveTimestamp(SignatureEnvelope envelope, ICymeLorDocument originalDocument, DerObjectIdentifier attributeOid)
         {
             CymeLorArgumentNullException.ThrowIfNullOrEmpty(((SignatureFormatBase)this).Parameters, LookupTable.GetCachedString1027(), LookupTable.GetCachedString1002());
             byte[] array = envelope.A(0, originalDocument);
@@ -59,13 +59,13 @@ namespace ArchivalProfiles
             return SignatureFormatBase.A(attributeOid, ((SignatureFormatBase)this).Parameters, array.ToArray(), false);
         }
 
-        private global::L.U CreateArchiveTimestampV3(SignatureEnvelope envelope, App.TimeStamp.Settings.q signerInfo, SignatureParameters parameters, ICymeLorDocument originalDocument, global::N.B attributeOid)
+        private CmsAttribute CreateArchiveTimestampV3(SignatureEnvelope envelope, SignerInformation signerInfo, SignatureParameters parameters, ICymeLorDocument originalDocument, DerObjectIdentifier attributeOid)
         {
             CymeLorArgumentNullException.ThrowIfNullOrEmpty(((SignatureFormatBase)this).Parameters, LookupTable.GetCachedString1029(), LookupTable.GetCachedString1002());
             DigestAlgorithm digest = parameters.Digest;
             SignedAttributesBuilder2 builder = new SignedAttributesBuilder2(envelope, digest);
-            global::N.B hashIndexOid = global::D.t.Bf;
-            global::L.U hashIndex = builder.BuildSignerInfo(signerInfo, digest, hashIndexOid);
+            DerObjectIdentifier hashIndexOid = global::D.t.Bf;
+            CmsAttribute hashIndex = builder.BuildSignerInfo(signerInfo, digest, hashIndexOid);
             LabeledDigestValue digestValue = builder.A(signerInfo, hashIndex, originalDocument, digest);
             return SignatureFormatBase.A(attributeOid, digestValue.B(), hashIndex, ((SignatureFormatBase)this).Parameters);
         }

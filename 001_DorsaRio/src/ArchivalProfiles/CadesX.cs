@@ -26,7 +26,7 @@ internal class CadesX : CadesC
 		level = CAdESXXType;
 	}
 
-	protected override (App.TimeStamp.Settings.q, ISigningContext?) Sign(App.TimeStamp.Settings.k service, App.TimeStamp.Settings.q document, SignatureParameters parameters, ICymeLorDocument originalData, SignatureType signatureType)
+	protected override (SignerInformation, ISigningContext?) Sign(CmsSignedData service, SignerInformation document, SignatureParameters parameters, ICymeLorDocument originalData, SignatureType signatureType)
 	{
 		ISigningContext? result = null;
 		// If it has already reached the target signature type, return
@@ -38,26 +38,26 @@ internal class CadesX : CadesC
 		if (this.GetLevel() != 2)
 			return (document, result);
 
-		global::N.B oid = global::D.t.Bc;
-		IDictionary<global::N.B, object> attrs = document.f().a();
+		DerObjectIdentifier oid = global::D.t.Bc;
+		IDictionary<DerObjectIdentifier, object> attrs = document.f().a();
 
 		if (attrs.TryGetValue(global::D.t.BA, out object? value))
-			if (value is global::L.U certificateRefs)
+			if (value is CmsAttribute certificateRefs)
 			{
-				ms.Write(((global::g.n)certificateRefs.h()).d());
-				ms.Write(((global::g.n)certificateRefs.I()).d());
+				ms.Write(((Asn1Encodable)certificateRefs.h()).d());
+				ms.Write(((Asn1Encodable)certificateRefs.I()).d());
 			}
 
 		if (attrs.TryGetValue(global::D.t.Ba, out object? value2))
-			if (value2 is global::L.U revocationRefs)
+			if (value2 is CmsAttribute revocationRefs)
 			{
-				ms.Write(((global::g.n)revocationRefs.h()).d());
-				ms.Write(((global::g.n)revocationRefs.I()).d());
+				ms.Write(((Asn1Encodable)revocationRefs.h()).d());
+				ms.Write(((Asn1Encodable)revocationRefs.I()).d());
 			}
 
-		global::L.U attr = SignatureFormatBase.A(oid, ((SignatureFormatBase)this).Parameters, ms.ToArray(), false);
+		CmsAttribute attr = SignatureFormatBase.A(oid, ((SignatureFormatBase)this).Parameters, ms.ToArray(), false);
 		attrs.Add(oid, attr);
-		document = App.TimeStamp.Settings.q.A(document, new global::d.d(attrs));
+		document = SignerInformation.A(document, new AttributeTable(attrs));
 		return (document, result);
 	}
 }

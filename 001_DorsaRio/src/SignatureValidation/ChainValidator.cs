@@ -613,7 +613,7 @@ namespace SignatureValidation
             return response.d().Any((CertificateExtension extension) =>
             {
                 CertificateId id = extension.d();
-                CertificateId expected = new CertificateId(new global::K.CertificateKeyId(new global::N.CertificatePolicy(id.A()), (global::g.NameType)global::n.NameTypeRegistry.A), issuer.GetCertificateData(), certificate.GetCertificateData().d());
+                CertificateId expected = new CertificateId(new CertificateKeyId(new DerObjectIdentifier(id.A()), (global::g.NameType)global::n.NameTypeRegistry.A), issuer.GetCertificateData(), certificate.GetCertificateData().d());
                 return CmsExtensions.IsSameCertificateId(id, expected);
             });
         }

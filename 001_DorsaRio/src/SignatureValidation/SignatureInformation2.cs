@@ -185,7 +185,7 @@ namespace SignatureValidation
 
         private bool IsTimeStampCertificate(CertificateRecord certificate)
         {
-            return certificate.q() != null && certificate.q().Contains((global::N.B)global::n.Z.e);
+            return certificate.q() != null && certificate.q().Contains((DerObjectIdentifier)Org.BouncyCastle.Asn1.X509.KeyPurposeID.e);
         }
 
         internal void ComputeFinalConclusion()

@@ -29,8 +29,8 @@ internal class CompositeRevocationChecker : IValidationProvider
             return null;
         }
 
-        if (((global::d.X509ExtensionBase)p).GetExtension(SharedValues.Sentinel) != null &&
-            p.GetExtendedKeyUsage().Contains(new global::N.DerObjectIdentifier(((global::N.DerObjectIdentifier)global::n.OID.fileSigningMatrix).GetId())))
+        if (((X509ExtensionBase)p).GetExtension(SharedValues.Sentinel) != null &&
+            p.GetExtendedKeyUsage().Contains(new DerObjectIdentifier(((DerObjectIdentifier)global::n.OID.fileSigningMatrix).GetId())))
         {
             return new ValidationResult
             {

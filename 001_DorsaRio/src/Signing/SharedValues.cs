@@ -1,5 +1,5 @@
 /*
- * Exposes one shared static N.B instance built from a cached lookup string.
+ * Exposes one shared static DerObjectIdentifier instance built from a cached lookup string.
  */
 using App.Localization;
 
@@ -7,5 +7,5 @@ namespace Signing;
 
 internal class SharedValues
 {
-   public static readonly global::N.B Sentinel = new(LookupTable.CachedString448());
+   public static readonly DerObjectIdentifier Sentinel = new(LookupTable.CachedString448());
 }

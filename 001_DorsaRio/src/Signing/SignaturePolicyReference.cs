@@ -13,9 +13,9 @@ internal class SignaturePolicyReference
 
     private SignaturePolicyType policyType;
 
-    private readonly global::L.i policyInfo;
+    private readonly Org.BouncyCastle.Asn1.Esf.SignaturePolicyId policyInfo;
 
-    public SignaturePolicyReference(global::L.i p)
+    public SignaturePolicyReference(Org.BouncyCastle.Asn1.Esf.SignaturePolicyId p)
     {
         PolicyInfo = p;
         PolicyId = p.h().K();
@@ -87,7 +87,7 @@ internal class SignaturePolicyReference
 		return PolicyType.ToString();
 	}
 
-	private global::L.i PolicyInfo
+	private Org.BouncyCastle.Asn1.Esf.SignaturePolicyId PolicyInfo
 	{
 		get
 		{

@@ -9,34 +9,34 @@ namespace Signing;
 
 internal partial class SignedAttributesBuilder
 {
-	private static global::L.U CreateSigningTimeAttribute(DorsaRio.SignatureParameters parameters)
+	private static CmsAttribute CreateSigningTimeAttribute(DorsaRio.SignatureParameters parameters)
 	{
-		global::N.B oid = global::D.t.y;
+		DerObjectIdentifier oid = global::D.t.y;
 		System.DateTime? signingTime = parameters.SigningTime;
-		return new global::L.U(oid, new global::n.t(new global::k.B((!signingTime.HasValue) ? System.DateTime.MinValue : signingTime.GetValueOrDefault())));
+		return new CmsAttribute(oid, new DerSet(new Org.BouncyCastle.Asn1.Cms.Time((!signingTime.HasValue) ? System.DateTime.MinValue : signingTime.GetValueOrDefault())));
 	}
 
-	private global::L.U CreateSignerRoleAttribute(DorsaRio.SignatureParameters parameters)
+	private CmsAttribute CreateSignerRoleAttribute(DorsaRio.SignatureParameters parameters)
 	{
 		CymeLorArgumentNullException.ThrowIfNullOrEmpty(parameters.GetSignatureName(), LookupTable.CachedString578(), LookupTable.CachedString579());
-		global::g.n[] roles = new global::g.n[1]
+		Asn1Encodable[] roles = new Asn1Encodable[1]
 		{
-			new global::n.S(System.Text.Encoding.UTF8.GetBytes(parameters.GetSignatureName()))
+			new DerOctetString(System.Text.Encoding.UTF8.GetBytes(parameters.GetSignatureName()))
 		};
-		return new global::L.U(global::D.t.ay, new global::n.t(new global::L.j(new global::n.T(roles))));
+		return new CmsAttribute(global::D.t.ay, new DerSet(new SignerAttribute(new DerSequence(roles))));
 	}
 
-	public virtual IDictionary<global::N.B, object> BuildSignedAttributes(DorsaRio.SignatureParameters parameters)
+	public virtual IDictionary<DerObjectIdentifier, object> BuildSignedAttributes(DorsaRio.SignatureParameters parameters)
 	{
-		Dictionary<global::N.B, object> dictionary = new Dictionary<global::N.B, object>();
-		global::L.U attribute = a(parameters);
+		Dictionary<DerObjectIdentifier, object> dictionary = new Dictionary<DerObjectIdentifier, object>();
+		CmsAttribute attribute = a(parameters);
 		dictionary.Add(attribute.h(), attribute);
 		dictionary.Add(global::D.t.y, CreateSigningTimeAttribute(parameters));
 		return dictionary;
 	}
 
-	public virtual IDictionary<global::N.B, object> BuildUnsignedAttributes(DorsaRio.SignatureParameters parameters)
+	public virtual IDictionary<DerObjectIdentifier, object> BuildUnsignedAttributes(DorsaRio.SignatureParameters parameters)
 	{
-		return new Dictionary<global::N.B, object>();
+		return new Dictionary<DerObjectIdentifier, object>();
 	}
 }

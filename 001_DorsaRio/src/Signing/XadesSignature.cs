@@ -126,9 +126,9 @@ namespace Signing
                 DigestAlgorithm digestAlgorithm = DigestAlgorithm.GetByUri(policy.SignaturePolicyId.SigPolicyHash.DigestMethod.Algorithm);
                 byte[] digestValue = policy.SignaturePolicyId.SigPolicyHash.DigestValue;
                 
-                global::N.ObjectIdentifierValue policyIdentifier = new global::N.ObjectIdentifierValue(identifier.IdentifierUri);
+                DerObjectIdentifier policyIdentifier = new DerObjectIdentifier(identifier.IdentifierUri);
                 global::L.PolicyDigest policyDigest = new global::L.PolicyDigest(
-                    new global::K.CertificateKeyId(new global::N.ObjectIdentifierValue(digestAlgorithm?.OID ?? Messages.Text10)), digestValue);
+                    new CertificateKeyId(new DerObjectIdentifier(digestAlgorithm?.OID ?? Messages.Text10)), digestValue);
 
                 return new SignaturePolicyReference(new global::L.SignaturePolicyInfo(policyIdentifier, policyDigest));
             }

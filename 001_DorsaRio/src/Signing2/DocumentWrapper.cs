@@ -5,7 +5,7 @@ namespace Signing2;
 
 internal class DocumentWrapper : ICymeLorDocument
 {
-    private readonly App.TimeStamp.Settings.k signedData;
+    private readonly CmsSignedData signedData;
 
     private string documentName;
 
@@ -16,7 +16,7 @@ internal class DocumentWrapper : ICymeLorDocument
         get
         {
             MemoryStream memoryStream = new MemoryStream();
-            global::g.P.A(memoryStream).A(global::j.r.A(signedData.e()));
+            global::g.P.A(memoryStream).A(Asn1Object.A(signedData.e()));
             memoryStream.Seek(0L, SeekOrigin.Begin);
             return memoryStream;
         }
@@ -34,14 +34,14 @@ internal class DocumentWrapper : ICymeLorDocument
         }
     }
 
-    public virtual App.TimeStamp.Settings.k SourceDocument()
+    public virtual CmsSignedData SourceDocument()
     {
         return signedData;
     }
 
     public byte[] Content { get => content; set => content = value; }
 
-    public DocumentWrapper(App.TimeStamp.Settings.k i)
+    public DocumentWrapper(CmsSignedData i)
 	{
 		signedData = i;
 	}

@@ -13,15 +13,15 @@ namespace Signing2;
 
 internal partial class SignatureEnvelope : IDocumentModel
 {
-	private readonly App.TimeStamp.Settings.q signature;
+	private readonly SignerInformation signature;
 
-	private readonly App.TimeStamp.Settings.k signedData;
+	private readonly CmsSignedData signedData;
 
 	private IList<TimestampResponse> signatureItems;
 
 	private IList<TimestampResponse> certificates;
 
-	public App.TimeStamp.Settings.q Signature
+	public SignerInformation Signature
 	{
 		get
 		{
@@ -33,7 +33,7 @@ internal partial class SignatureEnvelope : IDocumentModel
 		}
 	}
 
-	public SignatureEnvelope(App.TimeStamp.Settings.k o, App.TimeStamp.Settings.q r)
+	public SignatureEnvelope(CmsSignedData o, SignerInformation r)
 	{
 		signatureItems = new List<TimestampResponse>();
 		certificates = new List<TimestampResponse>();
@@ -41,7 +41,7 @@ internal partial class SignatureEnvelope : IDocumentModel
 		Signature = r;
 	}
 
-	public SignatureEnvelope(App.TimeStamp.Settings.k o, global::G.S r)
+	public SignatureEnvelope(CmsSignedData o, global::G.S r)
 	{
 		signatureItems = new List<TimestampResponse>();
 		certificates = new List<TimestampResponse>();
@@ -49,7 +49,7 @@ internal partial class SignatureEnvelope : IDocumentModel
 		Signature = AlgorithmResolver.ResolveSigner(o, r);
 	}
 
-	public App.TimeStamp.Settings.k Root
+	public CmsSignedData Root
 	{
 		get
 		{
@@ -98,7 +98,7 @@ internal partial class SignatureEnvelope : IDocumentModel
 	{
 		get
 		{
-			global::L.U attribute = Signature.F().A(global::D.t.aX);
+			CmsAttribute attribute = Signature.F().A(global::D.t.aX);
 			if (attribute == null)
 			{
 				return null;
@@ -107,8 +107,8 @@ internal partial class SignatureEnvelope : IDocumentModel
 			{
 				return new SignaturePolicyReference();
 			}
-			global::L.i policyId;
-			if ((policyId = global::L.i.A(attribute.I().B(0))) != null)
+			Org.BouncyCastle.Asn1.Esf.SignaturePolicyId policyId;
+			if ((policyId = Org.BouncyCastle.Asn1.Esf.SignaturePolicyId.A(attribute.I().B(0))) != null)
 			{
 				return new SignaturePolicyReference(policyId);
 			}
@@ -122,7 +122,7 @@ internal partial class SignatureEnvelope : IDocumentModel
 		{
 			return DateTime.MinValue;
 		}
-		global::m.X x = Signature.F().A(global::D.t.y).I();
+		Asn1Set x = Signature.F().A(global::D.t.y).I();
 		try
 		{
 			object obj = x.B(0);
@@ -130,7 +130,7 @@ internal partial class SignatureEnvelope : IDocumentModel
 			{
 				return TimeZoneInfo.ConvertTimeFromUtc(((global::m.Y)v).k(), TimeZoneInfo.Local);
 			}
-			if (obj is global::k.B time)
+			if (obj is Org.BouncyCastle.Asn1.Cms.Time time)
 			{
 				return TimeZoneInfo.ConvertTimeFromUtc(time.h(), TimeZoneInfo.Local);
 			}
@@ -162,12 +162,12 @@ internal partial class SignatureEnvelope : IDocumentModel
 			{
 				return null;
 			}
-			global::L.U attribute = Signature.F().A(global::D.t.ay);
+			CmsAttribute attribute = Signature.F().A(global::D.t.ay);
 			if (attribute == null)
 			{
 				return null;
 			}
-			global::L.j roleAttribute = global::L.j.A(attribute.I().B(0));
+			SignerAttribute roleAttribute = SignerAttribute.A(attribute.I().B(0));
 			if (roleAttribute == null)
 			{
 				return null;
@@ -175,7 +175,7 @@ internal partial class SignatureEnvelope : IDocumentModel
 			string[] array = new string[roleAttribute.h().K()];
 			for (int i = 0; i < roleAttribute.h().K(); i++)
 			{
-				array[i] = ((!(roleAttribute.h().B(i) is global::n.S s)) ? (roleAttribute.h().B(i).ToString() ?? string.Empty) : System.Text.Encoding.UTF8.GetString(((global::m.v)s).I()));
+				array[i] = ((!(roleAttribute.h().B(i) is DerOctetString s)) ? (roleAttribute.h().B(i).ToString() ?? string.Empty) : System.Text.Encoding.UTF8.GetString(((Asn1OctetString)s).I()));
 			}
 			return array;
 		}
@@ -246,7 +246,7 @@ internal partial class SignatureEnvelope : IDocumentModel
 		get
 		{
 			IList<IDocumentModel> list = new List<IDocumentModel>();
-			foreach (App.TimeStamp.Settings.q item in Signature.H().B())
+			foreach (SignerInformation item in Signature.H().B())
 			{
 				SignatureEnvelope value = new SignatureEnvelope(Root, item);
 				list.Add(value);
@@ -327,10 +327,10 @@ internal partial class SignatureEnvelope : IDocumentModel
 		{
 			MemoryStream memoryStream = new MemoryStream();
 			memoryStream.Write(Signature.g());
-			if (Signature.f() != null && Signature.f().A(global::D.t.aw) is global::L.U attribute)
+			if (Signature.f() != null && Signature.f().A(global::D.t.aw) is CmsAttribute attribute)
 			{
-				memoryStream.Write(((global::g.n)attribute.h()).d());
-				memoryStream.Write(((global::g.n)attribute.I()).d());
+				memoryStream.Write(((Asn1Encodable)attribute.h()).d());
+				memoryStream.Write(((Asn1Encodable)attribute.I()).d());
 			}
 			memoryStream.Write(UnsignedAttributesBytes);
 			return memoryStream.ToArray();
@@ -350,13 +350,13 @@ internal partial class SignatureEnvelope : IDocumentModel
 			AppendAttribute(global::D.t.Ba);
 			return buffer.ToArray();
 
-			void AppendAttribute(global::N.B oid)
+			void AppendAttribute(DerObjectIdentifier oid)
 			{
-				global::L.U attribute = Signature.f().A(oid);
+				CmsAttribute attribute = Signature.f().A(oid);
 				if (attribute != null)
 				{
-					buffer.Write(((global::g.n)attribute.h()).d());
-					buffer.Write(((global::g.n)attribute.I()).d());
+					buffer.Write(((Asn1Encodable)attribute.h()).d());
+					buffer.Write(((Asn1Encodable)attribute.I()).d());
 				}
 			}
 		}
@@ -374,10 +374,10 @@ internal partial class SignatureEnvelope : IDocumentModel
 	{
 		try
 		{
-			App.TimeStamp.Settings.q signer;
+			SignerInformation signer;
 			if (o.A() != null)
 			{
-				global::G.k document = new global::G.k(new App.TimeStamp.Settings.m(o.A()), Root.e());
+				CmsSignedData document = new CmsSignedData(new ProcessableByteArray(o.A()), Root.e());
 				document.E().B();
 				signer = AlgorithmResolver.ResolveSigner(document, Signature.B());
 			}
@@ -395,7 +395,7 @@ internal partial class SignatureEnvelope : IDocumentModel
 		{
 			return false;
 		}
-		catch (App.TimeStamp.Settings.i)
+		catch (CmsException)
 		{
 			return false;
 		}
@@ -437,7 +437,7 @@ internal partial class SignatureEnvelope : IDocumentModel
 		}
 	}
 
-	private global::n.T BuildSignerInfoSequence(global::l.H o, global::g.n r)
+	private DerSequence BuildSignerInfoSequence(Org.BouncyCastle.Asn1.Cms.SignerInfo o, Asn1Encodable r)
 	{
 		global::D.a builder = new global::D.a();
 		builder.A(o.h());
@@ -447,21 +447,21 @@ internal partial class SignatureEnvelope : IDocumentModel
 		byte[] array = Signature.h();
 		if (array != null)
 		{
-			global::g.O input = new global::g.O(array);
-			global::j.r signedAttributes = input.a();
+			Asn1InputStream input = new Asn1InputStream(array);
+			Asn1Object signedAttributes = input.a();
 			if (input.Length - input.Position != 0L)
 			{
 				throw new IOException(LookupTable.GetCachedString951());
 			}
-			global::n.u value = new global::n.u(false, 0, signedAttributes);
+			DerTaggedObject value = new DerTaggedObject(false, 0, signedAttributes);
 			sequence.A(value);
 		}
 		sequence.A(o.K());
 		sequence.A(o.j());
 		if (r != null)
 		{
-			sequence.A(new global::n.u(false, 1, r));
+			sequence.A(new DerTaggedObject(false, 1, r));
 		}
-		return new global::n.T(sequence);
+		return new DerSequence(sequence);
 	}
 }

@@ -11,23 +11,23 @@ namespace Signing2;
 /// </summary>
 internal class SignaturePolicyBuilder : SignedAttributesBuilder
 {
-	public override IDictionary<global::N.B, object> BuildSignedAttributes(SignatureParameters parameters)
+	public override IDictionary<DerObjectIdentifier, object> BuildSignedAttributes(SignatureParameters parameters)
 	{
 		try
 		{
-			IDictionary<global::N.B, object> attributes = base.BuildSignedAttributes(parameters);
-			global::L.U attribute;
-			global::L.J policy;
+			IDictionary<DerObjectIdentifier, object> attributes = base.BuildSignedAttributes(parameters);
+			CmsAttribute attribute;
+			Org.BouncyCastle.Asn1.Esf.SignaturePolicyIdentifier policy;
 			switch (parameters.SignaturePolicyType)
 			{
 				case SignaturePolicyType.EXPLICIT:
 					policy = parameters.SignaturePolicyProfile.A(parameters.SignatureType);
-					attribute = new global::L.U(global::D.t.aX, new global::n.t(policy));
+					attribute = new CmsAttribute(global::D.t.aX, new DerSet(policy));
 					attributes.Add(global::D.t.aX, attribute);
 					break;
 				case SignaturePolicyType.IMPLICIT:
-					policy = new global::L.J();
-					attribute = new global::L.U(global::D.t.aX, new global::n.t(policy));
+					policy = new Org.BouncyCastle.Asn1.Esf.SignaturePolicyIdentifier();
+					attribute = new CmsAttribute(global::D.t.aX, new DerSet(policy));
 					attributes.Add(global::D.t.aX, attribute);
 					break;
 				case SignaturePolicyType.NO_POLICY:

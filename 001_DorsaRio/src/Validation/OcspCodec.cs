@@ -12,7 +12,7 @@ namespace Validation
         }
         public static SignatureValidation.Z FromBytes(byte[] encoded)
         {
-            return new SignatureValidation.Z(new k.ResponseEnvelope(new O.a(0), new k.W(D.KnownOids.a, new n.S(encoded))));
+            return new SignatureValidation.Z(new ResponseEnvelope(new O.a(0), new Org.BouncyCastle.Asn1.Ocsp.ResponseBytes(D.KnownOids.a, new DerOctetString(encoded))));
         }
     }
 }

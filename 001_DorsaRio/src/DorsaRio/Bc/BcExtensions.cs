@@ -83,6 +83,14 @@ internal static class BcExtensions
     public static DateTime GetGenerationTime(this Org.BouncyCastle.Tsp.TimeStampTokenInfo p) => p.GenTime;
 
     // CMS / ESF attributes
+    public static DerObjectIdentifier h(this CmsAttribute p) => p.AttrType;
+    public static Asn1Set I(this CmsAttribute p) => p.AttrValues;
+    public static DerObjectIdentifier h(this Org.BouncyCastle.Asn1.Esf.SignaturePolicyId p) => p.SigPolicyIdentifier;
+    public static Org.BouncyCastle.Asn1.Esf.OtherHashAlgAndValue I(this Org.BouncyCastle.Asn1.Esf.SignaturePolicyId p) => p.SigPolicyHash;
+    public static Org.BouncyCastle.Asn1.Esf.SigPolicyQualifierInfo[] i(this Org.BouncyCastle.Asn1.Esf.SignaturePolicyId p) => p.GetSigPolicyQualifiers();
+    public static Asn1Object I(this Org.BouncyCastle.Asn1.Esf.SigPolicyQualifierInfo p) => p.SigQualifier;
+    public static AlgorithmIdentifier h(this Org.BouncyCastle.Asn1.Esf.OtherHashAlgAndValue p) => p.HashAlgorithm;
+    public static byte[] I(this Org.BouncyCastle.Asn1.Esf.OtherHashAlgAndValue p) => p.GetHashValue();
     public static CmsAttribute Get(this AttributeTable p, DerObjectIdentifier oid) => p[oid];
     public static Asn1EncodableVector GetAttributeVector(this AttributeTable p) => p.ToAsn1EncodableVector();
     public static IEnumerable<Asn1Encodable> GetItems(this Asn1EncodableVector p) => p;

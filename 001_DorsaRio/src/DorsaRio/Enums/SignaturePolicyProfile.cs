@@ -3,7 +3,7 @@
  * description, while Level2 to Level4 also carry a policy OID, a SHA-256 policy hash and a
  * qualifier. Profiles are found by OID or by name. CreatePolicyIdentifier checks that the
  * requested SignatureType is allowed for the profile, then packs the OID, hash algorithm, hash and
- * qualifier into an L.J. All comparisons are by reference against the static instances.
+ * qualifier into an Org.BouncyCastle.Asn1.Esf.SignaturePolicyIdentifier. All comparisons are by reference against the static instances.
  */
 using System.Collections.Generic;
 using App.Localization;

@@ -17,23 +17,23 @@ internal class CadesT : SignatureFormatBase
 {
 	public override SignatureType FormatType => SignatureType.CAdES_T;
 
-	protected override (q, ISigningContext?) Sign(k service, q document, SignatureParameters parameters, ICymeLorDocument originalData, SignatureType signatureType)
+	protected override (SignerInformation, ISigningContext?) Sign(CmsSignedData service, SignerInformation document, SignatureParameters parameters, ICymeLorDocument originalData, SignatureType signatureType)
 	{
 		CymeLorArgumentNullException.ThrowIfNullOrEmpty(document, "CymeLor.Engine.Signatures.CAdEST", "document");
 		// If the current signature type already meets or reaches this signature type, there is no need to continue... .
 		if (signatureType >= SignatureType.CAdES_C)
 			return (document, null);
 		CymeLorArgumentNullException.ThrowIfNullOrEmpty(Parameters, "CymeLor.Engine.Signatures.CAdEST", "service");
-		IDictionary<global::N.B, object> attributes;
+		IDictionary<DerObjectIdentifier, object> attributes;
 		if (document.f() is null)
-			attributes = new Dictionary<global::N.B, object>();
+			attributes = new Dictionary<DerObjectIdentifier, object>();
 		else
 			attributes = document.f().a();
 
-		global::L.U attr = SignatureFormatBase.A(global::D.t.aw, Parameters, document.g(), FormatType == SignatureType.CAdES_T ? false : true);
+		CmsAttribute attr = SignatureFormatBase.A(global::D.t.aw, Parameters, document.g(), FormatType == SignatureType.CAdES_T ? false : true);
 		attributes.Add(global::D.t.aw, attr);
 
-		document = q.A(document, new global::d.d(attributes));
+		document = SignerInformation.A(document, new AttributeTable(attributes));
 		return (document, null);
 	}
 }
