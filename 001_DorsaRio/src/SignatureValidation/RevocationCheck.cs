@@ -53,6 +53,8 @@ namespace SignatureValidation
             issuerNotFound = true;
             return null;
         }
+        bool Validation.IEntryRecord.IsValidFor(CertificateRecord certificate) => TryUseCertificate(certificate);
+
         public bool TryUseCertificate(CertificateRecord certificate)
         {
             try

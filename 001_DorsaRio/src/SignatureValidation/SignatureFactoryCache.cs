@@ -36,7 +36,7 @@ namespace SignatureValidation
 			{
 				throw new CymeLorException(LookupTable.GetCachedString772(), LookupTable.GetCachedString773(), CymeLorErrorCodes.UYGULAMA_IC_HATA, null);
 			}
-			var cached = this._contexts.FirstOrDefault(context => context.SignerCertificate.Equals(timestampCertificate) && context.SigningTime == tmp);
+			var cached = this._contexts.FirstOrDefault(context => context.RootCertificate.Equals(timestampCertificate) && context.SigningTime() == tmp);
 			if (cached != null)
 			{
 				return cached;

@@ -40,6 +40,8 @@ namespace SignatureValidation
 		}
 		#endregion
 
+		bool IEntryRecord.IsValidFor(CertificateRecord certificate) => TryValidate(certificate);
+
 		public bool TryValidate(CertificateRecord certificate)
 		{
 			try

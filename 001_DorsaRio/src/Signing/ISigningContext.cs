@@ -35,6 +35,12 @@ interface ISigningContext
 
     IList<TrustResult> FindEntries(VerificationResult result);
 
+    CertificateRecord RootCertificate { get; }
+
+    IList<ChainLink> FindStatusCertificates(VerificationResult result);
+
+    List<VerificationResult> CollectCertificateChain(VerificationResult result, List<VerificationResult> certSet = null);
+
     IList<RevocationCheck> FindConditions(VerificationResult result);
 
     VerificationResult ResolveStep(VerificationResult result);

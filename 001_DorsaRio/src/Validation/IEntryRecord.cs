@@ -9,6 +9,8 @@ interface IEntryRecord
     FailedCertificate GetContent();
 
     AuthorityInfo GetRecord();
+
+    bool IsValidFor(CertificateRecord certificate);
 }
 
 interface ISettingsStore

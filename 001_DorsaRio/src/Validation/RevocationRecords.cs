@@ -21,9 +21,9 @@ namespace Validation
         {
             return this.Records.FirstOrDefault(record =>
             {
-                if (record.A.Equals(certificate))
+                if (record.RootCertificate.Equals(certificate))
                 {
-                    return record.SigningTime.Equals(date);
+                    return record.SigningTime().Equals(date);
                 }
                 return false;
             });

@@ -22,18 +22,18 @@ internal class ValidationFacade
     public static IValidationResult Validate(IContent content, ValidationParameters validationParameters)
     {
         CadesSigner signer = new CadesSigner((IAttachedPackaging)new SignatureOptions());
-        return signer.Validate(content.a(), validationParameters);
+        return signer.Validate(content.GetDocument(), validationParameters);
     }
 
     public static IValidationResult ValidateDefault(IContent content)
     {
         SignatureFactory factory = new SignatureFactory(new App.TimeStamp.Settings.SignatureSettings());
-        return factory.Process(content.a());
+        return factory.Process(content.GetDocument());
     }
 
     public static IValidationResult ValidateWithParameters(IContent content, ValidationParameters validationParameters)
     {
         XadesSigner signer = new XadesSigner(new Signing2.SignatureSettings());
-        return signer.Validate(content.a(), validationParameters);
+        return signer.Validate(content.GetDocument(), validationParameters);
     }
 }
