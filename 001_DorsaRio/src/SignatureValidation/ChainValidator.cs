@@ -83,7 +83,7 @@ namespace SignatureValidation
 
         public IList<CrlData> Steps()
         {
-            return this.Attributes().Select(step => step.b()).ToList();
+            return this.Attributes().Select(step => step.GetRevocationSource()).ToList();
         }
         
         public IList<StatusEntry> Attributes()
@@ -93,7 +93,7 @@ namespace SignatureValidation
         
         public IList<VerificationResult> Certificates()
         {
-            return this.Documents().Select(entry => entry.b()).ToList();
+            return this.Documents().Select(entry => entry.GetSigner()).ToList();
         }
         
         public IList<CertificateEntry> Documents()
@@ -177,9 +177,9 @@ namespace SignatureValidation
         public IList<StatusEntry> FindAttributes(VerificationResult certificate)
         {
             CymeLorArgumentNullException.ThrowIfNullOrEmpty(certificate, LookupTable.GetCachedString780(), LookupTable.GetCachedString752());
-            var crls = this.Properties().Where(entry => entry.Key is CertificateEntry certificateEntry && certificateEntry.b().Equals(certificate) && entry.Value.Value is CrlData)
+            var crls = this.Properties().Where(entry => entry.Key is CertificateEntry certificateEntry && certificateEntry.GetSigner().Equals(certificate) && entry.Value.Value is CrlData)
                 .Select(entry => entry.Value.Value as CrlData).ToList();
-            return this.Attributes().Where(step => crls.Contains(step.b())).ToList();
+            return this.Attributes().Where(step => crls.Contains(step.GetRevocationSource())).ToList();
         }
         
         public IList<ITimeStampResponse> FindEntries(VerificationResult certificate)
@@ -257,7 +257,7 @@ namespace SignatureValidation
         
         public SignatureValidationOutcome BuildChainForStatusEntry(StatusEntry entry)
         {
-            return this.BuildOutcome(this.CollectChainFromCrl(entry.b()));
+            return this.BuildOutcome(this.CollectChainFromCrl(entry.GetRevocationSource()));
         }
 
         public List<VerificationResult> CollectCertificateChain(VerificationResult certificateAndContext, List<VerificationResult> certSet = null)
@@ -329,7 +329,7 @@ namespace SignatureValidation
                         }
                     }
 
-                    if (entry != null && candidate.GetCertificateData() != null && entry.A(candidate.GetCertificateData()))
+                    if (entry != null && candidate.GetCertificateData() != null && entry.IsValidFor(candidate.GetCertificateData()))
                     {
                         this.logWriter?.Write(LookupTable.GetCachedString792() + candidate);
                         return candidate;
@@ -363,7 +363,7 @@ namespace SignatureValidation
                 case CertificateEntry certificateEntry:
                 {
                     var found = false;
-                    VerificationResult certificate = certificateEntry.b();
+                    VerificationResult certificate = certificateEntry.GetSigner();
                     foreach (VerificationResult known in this.Certificates())
                     {
                         if (known.GetCertificateData() != null && certificate.GetCertificateData() != null && known.GetCertificateData().Equals(certificate.GetCertificateData()))
@@ -378,7 +378,7 @@ namespace SignatureValidation
                         break;
                     }
 
-                    if (!certificateEntry.b().GetCertificateData().E().Equals(certificateEntry.b().GetCertificateData().e()))
+                    if (!certificateEntry.GetSigner().GetCertificateData().E().Equals(certificateEntry.GetSigner().GetCertificateData().e()))
                     {
                         this.Documents().Add(certificateEntry);
                     }
@@ -482,7 +482,7 @@ namespace SignatureValidation
 
             if (node is CertificateEntry certificateEntry)
             {
-                var subject = certificateEntry.b();
+                var subject = certificateEntry.GetSigner();
                 if (usedCerts is { } && !usedCerts.Any(used => object.Equals(used.GetCertificateData(), subject.GetCertificateData())))
                 {
                     usedCerts.Add(subject);
@@ -613,7 +613,7 @@ namespace SignatureValidation
             return response.d().Any((CertificateExtension extension) =>
             {
                 CertificateId id = extension.d();
-                CertificateId expected = new CertificateId(new CertificateKeyId(new DerObjectIdentifier(id.A()), (global::g.NameType)global::n.NameTypeRegistry.A), issuer.GetCertificateData(), certificate.GetCertificateData().d());
+                CertificateId expected = new CertificateId(new CertificateKeyId(new DerObjectIdentifier(id.A()), DerNull.Instance), issuer.GetCertificateData(), certificate.GetCertificateData().d());
                 return CmsExtensions.IsSameCertificateId(id, expected);
             });
         }
@@ -663,7 +663,7 @@ namespace SignatureValidation
                 return chain;
             }
 
-            VerificationResult certificate = this.Properties().FirstOrDefault(entry => (entry.Key as StatusEntry)?.b().Equals(crl) ?? false).Value?.Value as VerificationResult;
+            VerificationResult certificate = this.Properties().FirstOrDefault(entry => (entry.Key as StatusEntry)?.GetRevocationSource().Equals(crl) ?? false).Value?.Value as VerificationResult;
             if (certificate != null)
             {
                 chain = chain.Union(this.CollectCertificateChain(certificate, chain)).ToList();
@@ -674,7 +674,7 @@ namespace SignatureValidation
         
         private object GetResolvedValue(VerificationResult certificate)
         {
-            return this.Properties().FirstOrDefault(entry => (entry.Key as CertificateEntry)?.b().Equals(certificate) ?? false).Value?.Value;
+            return this.Properties().FirstOrDefault(entry => (entry.Key as CertificateEntry)?.GetSigner().Equals(certificate) ?? false).Value?.Value;
         }
 
         private Enums.CertificateValidity GetValidity(VerificationResult certificate)

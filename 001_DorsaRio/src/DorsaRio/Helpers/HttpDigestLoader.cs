@@ -17,7 +17,7 @@ namespace App.TimeStamp.Settings
     /// OID is <see cref="Location"/>, authenticating with <see cref="Creator"/> and <see cref="Reason"/> (user and password) when a user is set.
     /// The request goes through the loader when one is given, otherwise over HTTP directly.
     /// </summary>
-    internal abstract class HttpDigestLoader : ITimeStampProvider
+    internal abstract class HttpDigestLoader : ITimeStampProvider, Signing.ISignatureSettings
     {
         private readonly Func<ISettingsStore> loaderFactory;
 

@@ -4,7 +4,8 @@ using System.Collections.Generic;
 
 namespace Signing
 {
-    interface ISignatureSettings
+    // The timestamp source the XAdES upgraders get (XadesSigner gives them its TimeStampSettingsAdapter).
+    interface ISignatureSettings : Signing2.ITimeStampProvider
     {
     }
 
