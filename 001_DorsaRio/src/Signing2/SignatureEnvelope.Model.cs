@@ -39,4 +39,14 @@ internal partial class SignatureEnvelope
 	IList<ChainLink> IDocumentModel.ReferencedObjects() => ReferencedObjects;
 
 	IList<TrustResult> IDocumentModel.Links() => Links;
+
+	CertificateRecord IDocumentModel.SigningCertificate => PrimarySignerInfo;
+
+	DorsaRio.Interfaces.ICymeLorDocument IDocumentModel.Document => SerializedDocument;
+
+	System.DateTime IDocumentModel.SigningTime() => GetSigningTime();
+
+	SignaturePolicyReference IDocumentModel.PolicyReference => SignaturePolicy;
+
+	SignaturePolicyReference IDocumentModel.SignaturePolicyInfoValue => SignaturePolicy;
 }

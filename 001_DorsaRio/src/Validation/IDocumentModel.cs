@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Validation;
 
@@ -39,5 +40,19 @@ interface IDocumentModel
     IList<ChainLink>? ReferencedObjects();
 
     IList<TrustResult>? Links();
+
+    CertificateRecord SigningCertificate { get; }
+
+    global::DorsaRio.Interfaces.ICymeLorDocument Document { get; }
+
+    DateTime GetSigningTime();
+
+    DateTime SigningTime();
+
+    global::Signing.SignaturePolicyReference PolicyReference { get; }
+
+    global::Signing.SignaturePolicyReference SignaturePolicyInfoValue { get; }
+
+    global::Signing.SignaturePolicyReference SignaturePolicy { get; }
 
 }
