@@ -37,6 +37,12 @@ interface ISigningContext
 
     CertificateRecord RootCertificate { get; }
 
+    void SetValidationTime(DateTime time);
+
+    void BuildChain(CertificateRecord certificate, DateTime validationTime, AuthorityInfo authorityInfo, IChainSource optionalCrlSource, IResolver optionalOcspSource, IList<VerificationResult> usedCertificates, DorsaRio.ValidationParameters parameters);
+
+    void BuildChainForStatus(TimestampResponse timestamp, AuthorityInfo authorityInfo, IChainSource optionalCrlSource, IResolver optionalOcpsSource, IList<VerificationResult> usedCertificates, DorsaRio.ValidationParameters parameters);
+
     IList<ChainLink> FindStatusCertificates(VerificationResult result);
 
     List<VerificationResult> CollectCertificateChain(VerificationResult result, List<VerificationResult> certSet = null);

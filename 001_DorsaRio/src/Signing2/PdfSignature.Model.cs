@@ -13,8 +13,12 @@ namespace Signing2
 
 		SignaturePolicyReference IDocumentModel.PolicyReference => Timestamp;
 
-		SignaturePolicyReference IDocumentModel.SignaturePolicyInfoValue => Timestamp;
-
 		SignaturePolicyReference IDocumentModel.SignaturePolicy => Timestamp;
+
+		AuthorityInfo IDocumentModel.CreateSignatureReader() => CreateUnsignedRange();
+
+		IChainSource IDocumentModel.CreateSignatureBuilder() => CreateDictionaryReader();
+
+		IResolver IDocumentModel.CreateSignatureFormatter() => CreateDictionaryWriter();
 	}
 }

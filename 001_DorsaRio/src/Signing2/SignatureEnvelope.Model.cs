@@ -48,5 +48,9 @@ internal partial class SignatureEnvelope
 
 	SignaturePolicyReference IDocumentModel.PolicyReference => SignaturePolicy;
 
-	SignaturePolicyReference IDocumentModel.SignaturePolicyInfoValue => SignaturePolicy;
+	AuthorityInfo IDocumentModel.CreateSignatureReader() => CreateSignedDataEncoder();
+
+	IChainSource IDocumentModel.CreateSignatureBuilder() => CreateContentEncoder();
+
+	IResolver IDocumentModel.CreateSignatureFormatter() => CreateSignerEncoder();
 }

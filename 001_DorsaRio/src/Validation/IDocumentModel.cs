@@ -47,11 +47,15 @@ interface IDocumentModel
 
     DateTime GetSigningTime();
 
+    AuthorityInfo CreateSignatureReader();
+
+    IChainSource CreateSignatureBuilder();
+
+    IResolver CreateSignatureFormatter();
+
     DateTime SigningTime();
 
     global::Signing.SignaturePolicyReference PolicyReference { get; }
-
-    global::Signing.SignaturePolicyReference SignaturePolicyInfoValue { get; }
 
     global::Signing.SignaturePolicyReference SignaturePolicy { get; }
 

@@ -137,7 +137,7 @@ namespace Validation
                         if (((SlotHolderBase)timestampsResult).Slot().Status != ResultStatus.VALID
                             || !timestampsResult.TimestampVerifications.All(x => x.GetUnsignedAttributes().Status == ResultStatus.VALID && x.ReadOnlyAttributes.Status == ResultStatus.VALID))
                         {
-                            context.UpdateValidationTime(DateTime.Now);
+                            context.SetValidationTime(DateTime.Now);
                         }
 
                         return timestampsResult;
@@ -162,7 +162,7 @@ namespace Validation
                             validationContext = this._documentValidationContainerFactory(signature.FirstSignatureField, verificationTime, logWriter);
 
                             certificateChainValidation = ValidateSignature(validationContext);
-                            validationContext.InitializeValidationFields(signature.FirstSignatureField, validationContext.SigningTime(), signature.CreateUnsignedRange(), signature.CreateDictionaryReader(), signature.CreateDictionaryWriter(), usedCertificates, optionalParameteres);
+                            validationContext.BuildChain(signature.SigningCertificate, validationContext.SigningTime(), signature.CreateSignatureReader(), signature.CreateSignatureBuilder(), signature.CreateSignatureFormatter(), usedCertificates, optionalParameteres);
                             Result.Records.Add(validationContext);
                         }
                         else
@@ -193,7 +193,7 @@ namespace Validation
                         }
 
                         signVerificationResult.SignerInfo = new SignatureValidator3(signature, sigBlokResult);
-                        validationContext.InitializeValidationFields(signature.FirstSignatureField, validationContext.SigningTime(), signature.CreateUnsignedRange(), signature.CreateDictionaryReader(), signature.CreateDictionaryWriter(), usedCertificates, optionalParameteres);
+                        validationContext.BuildChain(signature.SigningCertificate, validationContext.SigningTime(), signature.CreateSignatureReader(), signature.CreateSignatureBuilder(), signature.CreateSignatureFormatter(), usedCertificates, optionalParameteres);
                         Result.Records.Add(validationContext);
                         certificateSlots = this.GetCertificateValidation(signature.FirstSignatureField);
                         certificateAttributes = GetCertAuthAttrsVerification(validationContext);
@@ -420,8 +420,8 @@ namespace Validation
         {
             try
             {
-                containerValidationContext.ValidateTimestamp(commitmentTimestamp, signature.CreateUnsignedRange(),
-                    signature.CreateDictionaryReader(), signature.CreateDictionaryWriter(), tcr.Attributes, validationParameters);
+                containerValidationContext.BuildChainForStatus(commitmentTimestamp, signature.CreateSignatureReader(),
+                    signature.CreateSignatureBuilder(), signature.CreateSignatureFormatter(), tcr.Attributes, validationParameters);
 
                 List<Signing.CertificateSource> backedCertificateVerifications =
                     new List<Signing.CertificateSource>();

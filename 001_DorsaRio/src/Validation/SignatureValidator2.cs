@@ -110,7 +110,7 @@ namespace Validation
                 var freshnessCheck = certReferences?.FirstOrDefault()?.GetToken().GetTstInfo().GetGenTime() ?? DateTime.Now;
                 context = loadContext(Signature.SigningCertificate, freshnessCheck, valProvider);
                 tsVerifications = RevalidateTimestamps(Signature, context, validationParameters);
-                context.Load(Signature.SigningCertificate, context.SigningTime(), Signature.GetCertificateSet(), Signature.GetCrlSet(), Signature.GetOcspSet(), successfulRequirements, validationParameters);
+                context.BuildChain(Signature.SigningCertificate, context.SigningTime(), Signature.CreateSignatureReader(), Signature.CreateSignatureBuilder(), Signature.CreateSignatureFormatter(), successfulRequirements, validationParameters);
                 rb.Records().Add(context);
             }
             else
@@ -742,7 +742,7 @@ namespace Validation
         {
             try
             {
-                context.ValidateTimestamp(timestamp, signature.GetCertificateSet(), signature.GetCrlSet(), signature.GetOcspSet(), summary.Attributes, validationParameters);
+                context.BuildChainForStatus(timestamp, signature.CreateSignatureReader(), signature.CreateSignatureBuilder(), signature.CreateSignatureFormatter(), summary.Attributes, validationParameters);
                 var TstCertChainVerSummary = new List<Signing.CertificateSource>();
                 TstCertChainVerSummary.AddRange(summary.Attributes.Select(c => new Signing.CertificateSource(c, context, validationParameters)));
                 summary.SignedAttributes.SetStatus(ResultStatus.VALID, null);

@@ -80,7 +80,7 @@ internal partial class XadesValidator
         CymeLorArgumentNullException.ThrowIfNullOrEmpty(signature.Document, LookupTable.ValidateSignatureSource(),
             LookupTable.DocumentParameterName());
 
-        if (signature.SignaturePolicyInfoValue == null)
+        if (signature.SigningCertificate == null)
         {
             Logger.Error(LookupTable.SigningCertificateSource(),
                 new CymeLorException(LookupTable.MissingSigningCertificateMessage(),
@@ -93,7 +93,7 @@ internal partial class XadesValidator
                                            signature.VerifyReferences(new ByteDocument(validationParameters.ExternalContent))),
             signature.Document, signature.GetSigningTime());
 
-        var context = existedContext ?? records.FindRecord(signature.SignaturePolicyInfoValue, signature.GetSigningTime());
+        var context = existedContext ?? records.FindRecord(signature.SigningCertificate, signature.GetSigningTime());
         IList<VerificationResult> certificates = new List<VerificationResult>();
         TimestampVerification timestampVerification;
 
@@ -101,9 +101,9 @@ internal partial class XadesValidator
         {
             var signingTime = signature.Signatures?.FirstOrDefault()?.GetTokenInfo().GetSignerInfo().GetSigningTime() ??
                               DateTime.Now;
-            context = _temporaryValidationContext(signature.SignaturePolicyInfoValue, signingTime, logWriter);
+            context = _temporaryValidationContext(signature.SigningCertificate, signingTime, logWriter);
             timestampVerification = ValidateWithContext(signature, context, validationParameters);
-            context.AddValidationData(signature.SignaturePolicyInfoValue, context.SigningTime,
+            context.BuildChain(signature.SigningCertificate, context.SigningTime(),
                 signature.CreateSignatureReader(), signature.CreateSignatureBuilder(),
                 signature.CreateSignatureFormatter(), certificates, validationParameters);
             records.Records.Add(context);
@@ -114,7 +114,7 @@ internal partial class XadesValidator
             certificates = new List<VerificationResult>(context.Certificates);
         }
 
-        var certificateSlots = CheckSigningCertificate(signature.SignaturePolicyInfoValue);
+        var certificateSlots = CheckSigningCertificate(signature.SigningCertificate);
         var warningSlots = CheckWarnings(context);
         var summary = new SignatureInfoWrapper(context.Summary ?? new CertificateValidationRecord());
         var pathAnalysis = new CertPathAnalysis(context, summary, certificates, validationParameters);
@@ -192,7 +192,7 @@ internal partial class XadesValidator
         try
         {
             var signingCertificate = new SignatureValidationOutcome();
-            if (signature.SignaturePolicyInfoValue != null)
+            if (signature.SigningCertificate != null)
             {
                 signingCertificate.SetStatus(ResultStatus.VALID, null);
             }
@@ -355,7 +355,7 @@ internal partial class XadesValidator
                 path.SetStatus(ResultStatus.INVALID, ValidationStatement.NoCertificateValues);
             }
             else if (!CertificateValuesMatch(temporaryValidationData, certificateValues,
-                         signature.SignaturePolicyInfoValue))
+                         signature.SigningCertificate))
             {
                 path.SetStatus(ResultStatus.INVALID, ValidationStatement.NoValuesToAllCertificatesNeeded);
             }
@@ -583,7 +583,7 @@ internal partial class XadesValidator
     {
         try
         {
-            validationContext.AddValidationData(timestamp, signature.CreateSignatureReader(),
+            validationContext.BuildChainForStatus(timestamp, signature.CreateSignatureReader(),
                 signature.CreateSignatureBuilder(), signature.CreateSignatureFormatter(), timeStampReport.Attributes,
                 validationConfig);
             var timestampCertificateVerification = new List<CertificateSource>();
