@@ -162,7 +162,7 @@ namespace Validation
                             validationContext = this._documentValidationContainerFactory(signature.FirstSignatureField, verificationTime, logWriter);
 
                             certificateChainValidation = ValidateSignature(validationContext);
-                            validationContext.BuildChain(signature.SigningCertificate, validationContext.SigningTime(), signature.CreateSignatureReader(), signature.CreateSignatureBuilder(), signature.CreateSignatureFormatter(), usedCertificates, optionalParameteres);
+                            validationContext.BuildChain(signature.FirstSignatureField, validationContext.SigningTime(), signature.CreateUnsignedRange(), signature.CreateDictionaryReader(), signature.CreateDictionaryWriter(), usedCertificates, optionalParameteres);
                             Result.Records.Add(validationContext);
                         }
                         else
@@ -193,7 +193,7 @@ namespace Validation
                         }
 
                         signVerificationResult.SignerInfo = new SignatureValidator3(signature, sigBlokResult);
-                        validationContext.BuildChain(signature.SigningCertificate, validationContext.SigningTime(), signature.CreateSignatureReader(), signature.CreateSignatureBuilder(), signature.CreateSignatureFormatter(), usedCertificates, optionalParameteres);
+                        validationContext.BuildChain(signature.FirstSignatureField, validationContext.SigningTime(), signature.CreateUnsignedRange(), signature.CreateDictionaryReader(), signature.CreateDictionaryWriter(), usedCertificates, optionalParameteres);
                         Result.Records.Add(validationContext);
                         certificateSlots = this.GetCertificateValidation(signature.FirstSignatureField);
                         certificateAttributes = GetCertAuthAttrsVerification(validationContext);
