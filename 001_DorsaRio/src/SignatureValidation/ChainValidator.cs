@@ -62,7 +62,7 @@ namespace SignatureValidation
             this.logWriter = logWriter;
             if (rootCertificate != null)
             {
-                this.logWriter?.Write(LookupTable.GetCachedString774() + rootCertificate.e() + LookupTable.CachedString573() + rootCertificate.d().f(16));
+                this.logWriter?.Write(LookupTable.GetCachedString774() + rootCertificate.e() + LookupTable.CachedString573() + rootCertificate.d().ToString(16));
                 this.rootCertificate = rootCertificate;
             }
             SetValidationTime(validationTime);
@@ -163,7 +163,7 @@ namespace SignatureValidation
         {
             CymeLorArgumentNullException.ThrowIfNullOrEmpty(timestamp, LookupTable.GetCachedString777(), LookupTable.GetCachedString778());
             RegisterEntry(timestamp);
-            ProcessChain(timestamp, timestamp.d().A().B(), new CertificateSourceSet(new AuthorityInfo[] { timestamp.GetRecord(), authorityInfo }), optionalCrlSource, optionalOcpsSource, usedCertificates, parameters);
+            ProcessChain(timestamp, timestamp.GetTokenInfo().GenTime, new CertificateSourceSet(new AuthorityInfo[] { timestamp.GetRecord(), authorityInfo }), optionalCrlSource, optionalOcpsSource, usedCertificates, parameters);
         }
 
         public IList<CrlData> FindStatusCertificates(VerificationResult certificate)
@@ -322,7 +322,7 @@ namespace SignatureValidation
 
                     if (candidate != null && candidate.GetStatus() == ResultCode.Partial)
                     {
-                        if (candidate.GetCertificateData() is { } data && candidate.GetDetails() is { } details && ReferenceExtensions.IsEquivalent(data, data) && (time.CompareTo(details.e()) < 0 || time.CompareTo(details.F()) > 0))
+                        if (candidate.GetCertificateData() is { } data && candidate.GetDetails() is { } details && ReferenceExtensions.IsEquivalent(data, data) && (time.CompareTo(details.ValidFrom) < 0 || time.CompareTo(details.ValidTo) > 0))
                         {
                             logWriter?.Write(LookupTable.GetCachedString791());
                             continue;
@@ -466,7 +466,7 @@ namespace SignatureValidation
                                 foreach (StatusEntry step in this.FindAttributes(chained))
                                 {
                                     Logger.Trace(LookupTable.GetCachedString806() + step);
-                                    step.A().Add(source);
+                                    step.GetItems().Add(source);
                                 }
 
                                 foreach (RevocationCheck check in this.FindConditions(chained))
