@@ -45,7 +45,7 @@ internal partial class CadesC : CadesT
 			List<CrlValidatedID> crlRefs = new List<CrlValidatedID>();
 			List<OcspResponsesID> ocspRefs = new List<OcspResponsesID>();
 			crlRefs.AddRange(context.A(result).Select(crl => A(crl, signatureId)));
-			ocspRefs.AddRange(context.FindEntries(result).Select(ocsp => A(new global::I.r(CmsExtensions.ToCertificateId(ocsp)), signatureId)));
+			ocspRefs.AddRange(context.FindEntries(result).Select(ocsp => A(new BasicOcspResponse(CmsExtensions.ToCertificateId(ocsp)), signatureId)));
 			revocationRefs.Add(new RevocationRef(crlRefs.Count == 0 || ocspRefs.Count != 0 ? null : new Org.BouncyCastle.Asn1.Esf.CrlListID(crlRefs.ToArray()), ocspRefs.Count == 0 ? null : new Org.BouncyCastle.Asn1.Esf.OcspListID(ocspRefs.ToArray()), null));
 		}
 

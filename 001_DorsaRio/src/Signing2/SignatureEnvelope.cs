@@ -41,7 +41,7 @@ internal partial class SignatureEnvelope : IDocumentModel
 		Signature = r;
 	}
 
-	public SignatureEnvelope(CmsSignedData o, global::G.S r)
+	public SignatureEnvelope(CmsSignedData o, SignerId r)
 	{
 		signatureItems = new List<TimestampResponse>();
 		certificates = new List<TimestampResponse>();

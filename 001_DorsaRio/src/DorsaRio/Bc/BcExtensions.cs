@@ -82,6 +82,20 @@ internal static class BcExtensions
     public static AttributeTable GetUnsignedAttributes(this Org.BouncyCastle.Tsp.TimeStampToken p) => p.UnsignedAttributes;
     public static DateTime GetGenerationTime(this Org.BouncyCastle.Tsp.TimeStampTokenInfo p) => p.GenTime;
 
+    // CMS signed data and signers
+    public static AttributeTable F(this SignerInformation p) => p.SignedAttributes;
+    public static AttributeTable f(this SignerInformation p) => p.UnsignedAttributes;
+    public static byte[] g(this SignerInformation p) => p.GetSignature();
+    public static SignerId B(this SignerInformation p) => p.SignerID;
+    public static SignerId GetIdentifier(this SignerInformation p) => p.SignerID;
+    public static string GetEncryptionAlgorithmOid(this SignerInformation p) => p.EncryptionAlgOid;
+    public static byte[] e(this CmsSignedData p) => p.GetEncoded();
+    public static Org.BouncyCastle.Cms.CmsProcessable GetSignedContent(this CmsSignedData p) => p.SignedContent;
+    public static CmsAttribute A(this AttributeTable p, DerObjectIdentifier oid) => p[oid];
+    public static IDictionary<DerObjectIdentifier, object> a(this AttributeTable p) => p.ToDictionary();
+    public static byte[] d(this Asn1Encodable p) => p.GetEncoded();
+    public static void A(this Org.BouncyCastle.Asn1.Asn1OutputStream p, Asn1Encodable obj) => p.WriteObject(obj);
+
     // CMS / ESF attributes
     public static DerObjectIdentifier h(this CmsAttribute p) => p.AttrType;
     public static Asn1Set I(this CmsAttribute p) => p.AttrValues;

@@ -14,4 +14,42 @@ internal static class BcStaticExtensions
         // AddDigestAlgorithm
         public static CmsSignedData A(CmsSignedData signedData, AlgorithmIdentifier digestAlgorithm) => CmsSignedData.AddDigestAlgorithm(signedData, digestAlgorithm);
     }
+
+    extension(Asn1Object)
+    {
+        // FromByteArray
+        public static Asn1Object A(byte[] data) => Asn1Object.FromByteArray(data);
+    }
+
+    extension(CertificateStructure)
+    {
+        // GetInstance
+        public static CertificateStructure A(object obj) => CertificateStructure.GetInstance(obj);
+    }
+
+}
+
+internal static class BcResponseEnvelopeStatics
+{
+    extension(ResponseEnvelope)
+    {
+        // GetInstance
+        public static ResponseEnvelope A(object obj) => ResponseEnvelope.GetInstance(obj);
+    }
+
+}
+
+internal static class BcResponseContentStatics
+{
+    extension(ResponseContent)
+    {
+        // GetInstance
+        public static ResponseContent A(object obj) => ResponseContent.GetInstance(obj);
+    }
+
+    extension(Org.BouncyCastle.Asn1.Asn1OutputStream)
+    {
+        // Create
+        public static Org.BouncyCastle.Asn1.Asn1OutputStream A(System.IO.Stream output) => Org.BouncyCastle.Asn1.Asn1OutputStream.Create(output);
+    }
 }
