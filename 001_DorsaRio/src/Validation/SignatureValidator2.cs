@@ -16,6 +16,8 @@ using DorsaRio;
 using DorsaRio.Enums;
 using DorsaRio.Helpers;
 using DorsaRio.Interfaces;
+using PolicyDocument = Org.BouncyCastle.Cms.CmsSignedData;
+using ContainerException = Org.BouncyCastle.Cms.CmsException;
 
 namespace Validation
 {
@@ -712,7 +714,7 @@ namespace Validation
         }
         private static List<SignatureEnvelope> GetSignatures(PolicyDocument document)
         {
-            return document.GetSignedData().GetSigners().Select(q => new SignatureEnvelope(document, q)).ToList();
+            return document.GetSignerInfos().GetSigners().Select(q => new SignatureEnvelope(document, q)).ToList();
         }
         private static SignatureValidationOutcome CheckAllTimeStampResults(IList<SignatureInfo> xMLSignatureTimestampSummary, SignatureValidationOutcome summary)
         {
