@@ -234,33 +234,33 @@ namespace Signing2
             try
             {
                 SignatureVerifier verifier = Validate(document,
-                    new ValidationParameters(false)).GetResults()[0].GetVerifier();
-                if (verifier.ArchiveTimestamps.Slot?.Status == ResultStatus.VALID)
+                    new ValidationParameters(false)).GetCertificateChecks()[0].GetDocumentValidation();
+                if (((SlotHolderBase)verifier.ArchiveTimestamps()).Slot?.Status == ResultStatus.VALID)
                 {
                     return SignatureType.CAdES_A;
                 }
 
-                if (verifier.RevocationChains.Slot?.Status == ResultStatus.VALID)
+                if (((SlotHolderBase)verifier.RevocationChains()).Slot?.Status == ResultStatus.VALID)
                 {
                     return SignatureType.CAdES_XL;
                 }
 
-                if (verifier.CertificateChain.Slot?.Status == ResultStatus.VALID)
+                if (((SlotHolderBase)verifier.CertificateChain()).Slot?.Status == ResultStatus.VALID)
                 {
                     return SignatureType.CAdES_C;
                 }
 
-                if (verifier.TimestampVerification.Slot?.Status == ResultStatus.VALID)
+                if (((SlotHolderBase)verifier.TimestampVerification()).Slot?.Status == ResultStatus.VALID)
                 {
                     return SignatureType.CAdES_T;
                 }
 
-                if (verifier.SignerVerification.Slot?.Status == ResultStatus.VALID)
+                if (((SlotHolderBase)verifier.SignerVerification()).Slot?.Status == ResultStatus.VALID)
                 {
                     return SignatureType.CAdES_EPES;
                 }
 
-                if (verifier.SignatureVerification.Slot?.Status == ResultStatus.VALID)
+                if (((SlotHolderBase)verifier.SignatureVerification()).Slot?.Status == ResultStatus.VALID)
                 {
                     return SignatureType.CAdES_BES;
                 }

@@ -1,6 +1,7 @@
 using global::DorsaRio.Interfaces;
 using global::DorsaRio;
 using global::DorsaRio.Enums;
+using System.Collections.Generic;
 using Validation;
 
 namespace Signing2;
@@ -12,6 +13,8 @@ interface IAttachedPackaging : IDescribed, ISignatureBinding, ISignatureTypeProv
     string GetOcspUrl();
 
     SignaturePackaging Packaging { get; }
+
+    IList<CertificateRecord> TrustedCertificates { get; }
 
     SignatureType SignatureKind { get; }
 }
