@@ -103,7 +103,7 @@ internal partial class SignatureEnvelope : IDocumentModel
 			{
 				return null;
 			}
-			if (attribute.I().B(0) is global::n.Q)
+			if (attribute.I().B(0) is DerNull)
 			{
 				return new SignaturePolicyReference();
 			}
@@ -126,15 +126,15 @@ internal partial class SignatureEnvelope : IDocumentModel
 		try
 		{
 			object obj = x.B(0);
-			if (obj is global::n.v v)
+			if (obj is Org.BouncyCastle.Asn1.DerUtcTime v)
 			{
-				return TimeZoneInfo.ConvertTimeFromUtc(((global::m.Y)v).k(), TimeZoneInfo.Local);
+				return TimeZoneInfo.ConvertTimeFromUtc(((UtcTime)v).k(), TimeZoneInfo.Local);
 			}
 			if (obj is Org.BouncyCastle.Asn1.Cms.Time time)
 			{
 				return TimeZoneInfo.ConvertTimeFromUtc(time.h(), TimeZoneInfo.Local);
 			}
-			if (obj is global::m.Y y)
+			if (obj is UtcTime y)
 			{
 				return TimeZoneInfo.ConvertTimeFromUtc(y.k(), TimeZoneInfo.Local);
 			}
@@ -391,7 +391,7 @@ internal partial class SignatureEnvelope : IDocumentModel
 			}
 			return false;
 		}
-		catch (global::I.N)
+		catch (Org.BouncyCastle.Security.Certificates.CertificateException)
 		{
 			return false;
 		}
@@ -439,11 +439,11 @@ internal partial class SignatureEnvelope : IDocumentModel
 
 	private DerSequence BuildSignerInfoSequence(Org.BouncyCastle.Asn1.Cms.SignerInfo o, Asn1Encodable r)
 	{
-		global::D.a builder = new global::D.a();
+		Asn1EncodableVector builder = new Asn1EncodableVector();
 		builder.A(o.h());
 		builder.A(o.I());
 		builder.A(o.J());
-		global::D.a sequence = builder;
+		Asn1EncodableVector sequence = builder;
 		byte[] array = Signature.h();
 		if (array != null)
 		{

@@ -96,6 +96,27 @@ internal static class BcExtensions
     public static byte[] d(this Asn1Encodable p) => p.GetEncoded();
     public static void A(this Org.BouncyCastle.Asn1.Asn1OutputStream p, Asn1Encodable obj) => p.WriteObject(obj);
 
+    public static Org.BouncyCastle.Cms.CmsProcessable B(this CmsSignedData p) => p.SignedContent;
+    public static void A(this Org.BouncyCastle.Cms.CmsProcessable p, System.IO.Stream output) => p.Write(output);
+    public static Org.BouncyCastle.Cms.SignerInformationStore E(this CmsSignedData p) => p.GetSignerInfos();
+    public static Org.BouncyCastle.Cms.SignerInformationStore H(this SignerInformation p) => p.GetCounterSignatures();
+    public static IList<SignerInformation> B(this Org.BouncyCastle.Cms.SignerInformationStore p) => p.GetSigners();
+    public static SignerId a(this SignerInformation p) => p.SignerID;
+    public static string E(this SignerInformation p) => p.EncryptionAlgOid;
+    public static byte[] h(this SignerInformation p) => p.GetEncodedSignedAttributes();
+    public static bool A(this SignerInformation p, CertificateRecord certificate) => p.Verify(certificate);
+    public static Org.BouncyCastle.Asn1.DerInteger h(this Org.BouncyCastle.Asn1.Cms.SignerInfo p) => p.Version;
+    public static Org.BouncyCastle.Asn1.Cms.SignerIdentifier I(this Org.BouncyCastle.Asn1.Cms.SignerInfo p) => p.SignerID;
+    public static AlgorithmIdentifier J(this Org.BouncyCastle.Asn1.Cms.SignerInfo p) => p.DigestAlgorithm;
+    public static AlgorithmIdentifier K(this Org.BouncyCastle.Asn1.Cms.SignerInfo p) => p.DigestEncryptionAlgorithm;
+    public static Asn1OctetString j(this Org.BouncyCastle.Asn1.Cms.SignerInfo p) => p.EncryptedDigest;
+    public static void A(this Asn1EncodableVector p, Asn1Encodable element) => p.Add(element);
+    public static AttributeTable b(this Org.BouncyCastle.Tsp.TimeStampToken p) => p.UnsignedAttributes;
+    public static Asn1Sequence h(this SignerAttribute p) => p.ClaimedAttributes;
+    public static DateTime h(this Org.BouncyCastle.Asn1.Cms.Time p) => p.ToDateTime();
+    public static DateTime k(this UtcTime p) => p.ToDateTime();
+    public static Asn1Encodable B(this Asn1Set p, int index) => p[index];
+
     // CMS / ESF attributes
     public static DerObjectIdentifier h(this CmsAttribute p) => p.AttrType;
     public static Asn1Set I(this CmsAttribute p) => p.AttrValues;

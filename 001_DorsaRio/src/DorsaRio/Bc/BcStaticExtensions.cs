@@ -53,3 +53,21 @@ internal static class BcResponseContentStatics
         public static Org.BouncyCastle.Asn1.Asn1OutputStream A(System.IO.Stream output) => Org.BouncyCastle.Asn1.Asn1OutputStream.Create(output);
     }
 }
+
+internal static class BcSignaturePolicyIdStatics
+{
+    extension(Org.BouncyCastle.Asn1.Esf.SignaturePolicyId)
+    {
+        // GetInstance
+        public static Org.BouncyCastle.Asn1.Esf.SignaturePolicyId A(object obj) => Org.BouncyCastle.Asn1.Esf.SignaturePolicyId.GetInstance(obj);
+    }
+}
+
+internal static class BcSignerAttributeStatics
+{
+    extension(SignerAttribute)
+    {
+        // GetInstance
+        public static SignerAttribute A(object obj) => SignerAttribute.GetInstance(obj);
+    }
+}
