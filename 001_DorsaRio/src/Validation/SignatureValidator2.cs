@@ -93,7 +93,7 @@ namespace Validation
         {
             CymeLorArgumentNullException.ThrowIfNullOrEmpty(Signature, LookupTable.SignatureIsNull(),
                 LookupTable.CheckArgumentNull());
-            CymeLorArgumentNullException.ThrowIfNullOrEmpty(Signature.Id, LookupTable.SignatureIsNull(),
+            CymeLorArgumentNullException.ThrowIfNullOrEmpty(Signature.Identifier(), LookupTable.SignatureIsNull(),
                 LookupTable.SignatureIdIsNull());
             if (Signature.SigningCertificate == null)
             {
@@ -102,7 +102,7 @@ namespace Validation
                 return null;
             }
             var sigReference = new SignatureVerificationInfo(new SignatureValidationOutcome(!validationParameters.CheckIntegrity ||
-                                         Signature.VerifyIntegrity(new ByteDocument(validationParameters.ExternalContent))), Signature.Id, Signature.GetSigningTime());
+                                         Signature.VerifyIntegrity(new ByteDocument(validationParameters.ExternalContent))), Signature.Identifier(), Signature.GetSigningTime());
             ISigningContext context = existedContext ?? rb.FindRecord(Signature.SigningCertificate, Signature.GetSigningTime());
             IList<VerificationResult> successfulRequirements = new List<VerificationResult>();
             TimestampsVerification tsVerifications;
@@ -171,10 +171,10 @@ namespace Validation
             var contentRefs = new List<SignatureVerificationInfo>();
             foreach (var Xref in X3Refs)
             {
-                if (Xref.Id != null)
+                if (Xref.Identifier() != null)
                 {
                     var refe = new SignatureValidationOutcome(Xref.VerifyIntegrity(externalContent));
-                    var uri = Xref.Id;
+                    var uri = Xref.Identifier();
                     contentRefs.Add(new SignatureVerificationInfo(refe, uri, Xref.GetSigningTime()));
                 }
             }
