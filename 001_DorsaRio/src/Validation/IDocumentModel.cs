@@ -47,6 +47,8 @@ interface IDocumentModel
 
     DateTime GetSigningTime();
 
+    bool Verify(global::DorsaRio.Interfaces.ICymeLorDocument document);
+
     AuthorityInfo CreateSignatureReader();
 
     IChainSource CreateSignatureBuilder();

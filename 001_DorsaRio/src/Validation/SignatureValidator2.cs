@@ -102,7 +102,7 @@ namespace Validation
                 return null;
             }
             var sigReference = new SignatureVerificationInfo(new SignatureValidationOutcome(!validationParameters.CheckIntegrity ||
-                                         Signature.VerifyIntegrity(new ByteDocument(validationParameters.ExternalContent))), Signature.Identifier(), Signature.GetSigningTime());
+                                         Signature.Verify(new ByteDocument(validationParameters.ExternalContent))), Signature.Identifier(), Signature.GetSigningTime());
             ISigningContext context = existedContext ?? rb.FindRecord(Signature.SigningCertificate, Signature.GetSigningTime());
             IList<VerificationResult> successfulRequirements = new List<VerificationResult>();
             TimestampsVerification tsVerifications;
@@ -173,7 +173,7 @@ namespace Validation
             {
                 if (Xref.Identifier() != null)
                 {
-                    var refe = new SignatureValidationOutcome(Xref.VerifyIntegrity(externalContent));
+                    var refe = new SignatureValidationOutcome(Xref.Verify(externalContent));
                     var uri = Xref.Identifier();
                     contentRefs.Add(new SignatureVerificationInfo(refe, uri, Xref.GetSigningTime()));
                 }

@@ -90,7 +90,7 @@ internal partial class XadesValidator
 
         var originalContent = new SignatureVerificationInfo(
             new SignatureValidationOutcome(!validationParameters.CheckIntegrity ||
-                                           signature.VerifyReferences(new ByteDocument(validationParameters.ExternalContent))),
+                                           signature.Verify(new ByteDocument(validationParameters.ExternalContent))),
             signature.Document, signature.GetSigningTime());
 
         var context = existedContext ?? records.FindRecord(signature.SigningCertificate, signature.GetSigningTime());
@@ -156,7 +156,7 @@ internal partial class XadesValidator
         var counterSignatures = signature.Children;
         var results = new List<SignatureVerificationInfo>();
         results.AddRange(counterSignatures.Select(counterSignature => new SignatureVerificationInfo(
-            new SignatureValidationOutcome(counterSignature.VerifyReferences(externalContent)),
+            new SignatureValidationOutcome(counterSignature.Verify(externalContent)),
             counterSignature.Document, counterSignature.GetSigningTime())));
         return results.ToArray();
     }
