@@ -138,11 +138,11 @@ namespace SignatureValidation
 
         public IList<DorsaRio.X509Certificate> Certificates => GetRevisionData().GetSignature().SignatureCertificates().Select(x => new DorsaRio.X509Certificate(x)).ToList();
 
-        public SignaturePolicyProfile SignaturePolicyProfile => GetRevisionData().GetSignature().SignaturePolicyIdentifier != null ? SignaturePolicyProfile.GetSignatureProfileByOid(GetRevisionData().GetSignature().SignaturePolicyIdentifier.GetSigPolicyId()) : SignaturePolicyProfile.None;
+        public SignaturePolicyProfile SignaturePolicyProfile => GetRevisionData().GetSignature().PolicyReference != null ? SignaturePolicyProfile.GetSignatureProfileByOid(GetRevisionData().GetSignature().PolicyReference.PolicyId) : SignaturePolicyProfile.None;
 
         public SignaturePackaging SignaturePackaging { get; set; }
 
-        public SignaturePolicyType SignaturePolicyType => GetRevisionData().GetSignature().SignaturePolicyIdentifier == null ? SignaturePolicyType.NO_POLICY : GetRevisionData().GetSignature().SignaturePolicyIdentifier.GetPolicyType();
+        public SignaturePolicyType SignaturePolicyType => GetRevisionData().GetSignature().PolicyReference == null ? SignaturePolicyType.NO_POLICY : GetRevisionData().GetSignature().PolicyReference.PolicyType;
 
         public ISigningContext GetSigningPolicy()
         {

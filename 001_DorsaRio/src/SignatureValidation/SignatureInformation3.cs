@@ -316,7 +316,7 @@ namespace SignatureValidation
         {
             get
             {
-                return new X509Certificate(GetDocumentValidation().Signature().SignerCertificate);
+                return new X509Certificate(GetDocumentValidation().Signature().SigningCertificate);
             }
         }
 
@@ -340,7 +340,7 @@ namespace SignatureValidation
                     return SignaturePolicyProfile.None;
                 }
 
-                return SignaturePolicyProfile.GetSignatureProfileByOid(GetDocumentValidation().Signature().PolicyIdentifier.Identifier());
+                return SignaturePolicyProfile.GetSignatureProfileByOid(GetDocumentValidation().Signature().PolicyReference.PolicyId);
             }
         }
 
@@ -355,7 +355,7 @@ namespace SignatureValidation
                     return SignaturePolicyType.NO_POLICY;
                 }
 
-                return GetDocumentValidation().Signature().PolicyIdentifier.CreateSignaturePolicyType();
+                return GetDocumentValidation().Signature().PolicyReference.PolicyType;
             }
         }
 
