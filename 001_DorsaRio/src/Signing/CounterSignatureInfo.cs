@@ -56,9 +56,9 @@ namespace Signing
         public IList<DorsaRio.X509Certificate> Certificates => _authorPk.GetCertificates().Select((x) => new DorsaRio.X509Certificate(x)).ToList();
 
         public DorsaRio.Enums.SignaturePolicyProfile SignaturePolicyProfile =>
-            _authorPk.SignatureProfile != null ? DorsaRio.Enums.SignaturePolicyProfile.GetSignatureProfileByOid(_authorPk.SignatureProfile.GetId()) : DorsaRio.Enums.SignaturePolicyProfile.None;
+            _authorPk.PolicyReference != null ? DorsaRio.Enums.SignaturePolicyProfile.GetSignatureProfileByOid(_authorPk.PolicyReference.PolicyId) : DorsaRio.Enums.SignaturePolicyProfile.None;
 
-        public DorsaRio.Enums.SignaturePolicyType SignaturePolicyType => _authorPk.SignatureProfile?.GetPolicyType() ?? DorsaRio.Enums.SignaturePolicyType.NO_POLICY;
+        public DorsaRio.Enums.SignaturePolicyType SignaturePolicyType => _authorPk.PolicyReference?.PolicyType ?? DorsaRio.Enums.SignaturePolicyType.NO_POLICY;
 
         public DateTime SigningTime => _authorPk.GetSigningTime();
 
