@@ -112,6 +112,12 @@ namespace Signing
         /// <summary>
         /// İmza Politikası
         /// </summary>
+        CertificateRecord IDocumentModel.SigningCertificate => GetSignerCertificateData();
+        DateTime IDocumentModel.SigningTime() => GetSigningTime();
+        SignaturePolicyReference IDocumentModel.PolicyReference => SignaturePolicyInfoValue;
+        SignaturePolicyReference IDocumentModel.SignaturePolicy => SignaturePolicyInfoValue;
+        bool IDocumentModel.Verify(ICymeLorDocument document) => GetXadesSignature().CheckSignature();
+
         public SignaturePolicyReference SignaturePolicyInfoValue
         {
             get
@@ -127,10 +133,10 @@ namespace Signing
                 byte[] digestValue = policy.SignaturePolicyId.SigPolicyHash.DigestValue;
                 
                 DerObjectIdentifier policyIdentifier = new DerObjectIdentifier(identifier.IdentifierUri);
-                global::L.PolicyDigest policyDigest = new global::L.PolicyDigest(
+                Org.BouncyCastle.Asn1.Esf.OtherHashAlgAndValue policyDigest = new Org.BouncyCastle.Asn1.Esf.OtherHashAlgAndValue(
                     new CertificateKeyId(new DerObjectIdentifier(digestAlgorithm?.OID ?? Messages.Text10)), digestValue);
 
-                return new SignaturePolicyReference(new global::L.SignaturePolicyInfo(policyIdentifier, policyDigest));
+                return new SignaturePolicyReference(new Org.BouncyCastle.Asn1.Esf.SignaturePolicyId(policyIdentifier, policyDigest));
             }
         }
 
@@ -182,7 +188,7 @@ namespace Signing
             }
             
             var signatureTimeStampCollectionList = new List<TimestampResponse>();
-            signatureTimeStampCollectionList.AddRange(signatureTimeStampCollection.Cast<TimeStamp>().Select(stamp => stamp as TimestampResponse));
+            signatureTimeStampCollectionList.AddRange(signatureTimeStampCollection.Cast<TimeStamp>().Select(stamp => new TimestampResponse(new Org.BouncyCastle.Tsp.TimeStampToken(new Org.BouncyCastle.Cms.CmsSignedData(stamp.EncapsulatedTimeStamp.PkiData)), DorsaRio.Enums.TimestampType.SIGNATURE_TIMESTAMP)));
             
             return signatureTimeStampCollectionList;
         }
@@ -211,7 +217,7 @@ namespace Signing
             }
             
             var signatureTimeStampCollectionList = new List<TimestampResponse>();
-            signatureTimeStampCollectionList.AddRange(signatureTimeStampCollection.Cast<TimeStamp>().Select(stamp => stamp as TimestampResponse));
+            signatureTimeStampCollectionList.AddRange(signatureTimeStampCollection.Cast<TimeStamp>().Select(stamp => new TimestampResponse(new Org.BouncyCastle.Tsp.TimeStampToken(new Org.BouncyCastle.Cms.CmsSignedData(stamp.EncapsulatedTimeStamp.PkiData)), DorsaRio.Enums.TimestampType.ARCHIVE_TIMESTAMP)));
             
             return signatureTimeStampCollectionList;
         }
@@ -225,7 +231,7 @@ namespace Signing
             }
             
             var signatureTimeStampCollectionList = new List<TimestampResponse>();
-            signatureTimeStampCollectionList.AddRange(signatureTimeStampCollection.Cast<TimeStamp>().Select(stamp => stamp as TimestampResponse));
+            signatureTimeStampCollectionList.AddRange(signatureTimeStampCollection.Cast<TimeStamp>().Select(stamp => new TimestampResponse(new Org.BouncyCastle.Tsp.TimeStampToken(new Org.BouncyCastle.Cms.CmsSignedData(stamp.EncapsulatedTimeStamp.PkiData)), DorsaRio.Enums.TimestampType.VALIDATION_DATA_REFSONLY_TIMESTAMP)));
             
             return signatureTimeStampCollectionList;
         }
@@ -239,7 +245,7 @@ namespace Signing
             }
             
             var signatureTimeStampCollectionList = new List<TimestampResponse>();
-            signatureTimeStampCollectionList.AddRange(signatureTimeStampCollection.Cast<TimeStamp>().Select(stamp => stamp as TimestampResponse));
+            signatureTimeStampCollectionList.AddRange(signatureTimeStampCollection.Cast<TimeStamp>().Select(stamp => new TimestampResponse(new Org.BouncyCastle.Tsp.TimeStampToken(new Org.BouncyCastle.Cms.CmsSignedData(stamp.EncapsulatedTimeStamp.PkiData)), DorsaRio.Enums.TimestampType.VALIDATION_DATA_TIMESTAMP)));
             
             return signatureTimeStampCollectionList;
         }
