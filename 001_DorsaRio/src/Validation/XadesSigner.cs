@@ -36,7 +36,7 @@ internal partial class XadesSigner
   private readonly IReportBuilder _signatureServiceFactory;
   private XadesDocument _xmlDocumentHolder;
   private XadesSignedXml _counterSignatureXadesSignedXml;
-  private readonly ITimeStampSettings _timeStampSettings;
+  private readonly ISignatureSettings _timeStampSettings;
 
   /// <summary>
   /// XAdES imzalama ve dogrulama islemlerinin kullanimini kolaylastirmak icin uretilmis kutuphaneyi olusturur
@@ -49,7 +49,7 @@ internal partial class XadesSigner
     FlagState flagState = new FlagState();
     flagState.Enabled = false;
     _flagState = flagState;
-    if (_xadesService.TsConfiguration != null)
+    if (_xadesService.TimeStampSettings != null)
     {
       _timeStampSettings = new TimeStampSettingsAdapter(tsWrapper, null);
     }
