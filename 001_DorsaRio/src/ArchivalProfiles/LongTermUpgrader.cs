@@ -40,7 +40,7 @@ internal class LongTermUpgrader : SignatureTimestampUpgrader
 
             var info = (IssuerAndSerialNumber)revocationKey.KeyInformation.KeyInfo;
 
-            return new X500DistinguishedName(info.Issuer).Name;
+            return new X500DistinguishedName(info.Issuer.GetEncoded()).Name;
         }
 
         if (revocationKeyType == KeyType.SubjectKeyIdentifier)

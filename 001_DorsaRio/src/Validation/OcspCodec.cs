@@ -2,17 +2,17 @@ namespace Validation
 {
     abstract class OcspCodec
     {
-        public static ITimeStampResponse ExtractResponse(SignatureValidation.Z envelope)
+        public static ITimeStampResponse ExtractResponse(Org.BouncyCastle.Ocsp.OcspResp envelope)
         {
             return ((ITimeStampResponse)(object)envelope.a());
         }
-        public static SignatureValidation.Z WrapResponse(ITimeStampResponse response)
+        public static Org.BouncyCastle.Ocsp.OcspResp WrapResponse(ITimeStampResponse response)
         {
             return FromBytes(response.I());
         }
-        public static SignatureValidation.Z FromBytes(byte[] encoded)
+        public static Org.BouncyCastle.Ocsp.OcspResp FromBytes(byte[] encoded)
         {
-            return new SignatureValidation.Z(new ResponseEnvelope(new O.a(0), new Org.BouncyCastle.Asn1.Ocsp.ResponseBytes(D.KnownOids.a, new DerOctetString(encoded))));
+            return new Org.BouncyCastle.Ocsp.OcspResp(new ResponseEnvelope(new Org.BouncyCastle.Asn1.Ocsp.OcspResponseStatus(0), new Org.BouncyCastle.Asn1.Ocsp.ResponseBytes(D.KnownOids.a, new DerOctetString(encoded))));
         }
     }
 }

@@ -51,6 +51,8 @@ internal static class BcExtensions
 
     // OCSP: BasicOcspResp (ITimeStampResponse), SingleResp, CertificateID, RevokedStatus
     public static SingleResp[] d(this BasicOcspResp p) => p.Responses;
+    public static byte[] I(this BasicOcspResp p) => p.GetEncoded();
+    public static object a(this OcspResp p) => p.GetResponseObject();
     public static DateTime D(this BasicOcspResp p) => p.ProducedAt;
     public static bool A(this BasicOcspResp p, PublicKey key) => p.Verify(key);
     public static CertificateID d(this SingleResp p) => p.GetCertID();

@@ -71,3 +71,11 @@ internal static class BcSignerAttributeStatics
         public static SignerAttribute A(object obj) => SignerAttribute.GetInstance(obj);
     }
 }
+
+internal static class BcSubjectKeyIdentifierProperties
+{
+    extension(SubjectKeyIdentifier p)
+    {
+        public byte[] SubjectKeyIdentifierBytes => p.GetKeyIdentifier();
+    }
+}
