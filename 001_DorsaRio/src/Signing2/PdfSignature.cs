@@ -19,6 +19,7 @@ using Signing;
 using DorsaRio;
 using DorsaRio.Interfaces;
 using Validation;
+using CertificateSource = ArchivalProfiles.CertificateSource;
 
 namespace Signing2
 {

@@ -8,6 +8,7 @@ using SignatureValidation;
 using Signing;
 using DorsaRio.Interfaces;
 using Validation;
+using CertificateSource = ArchivalProfiles.CertificateSource;
 
 namespace Signing2;
 
@@ -301,7 +302,7 @@ internal partial class SignatureEnvelope : IDocumentModel
 	{
 		get
 		{
-			return ((EmbeddedDataSource)CreateContentEncoder()).A();
+			return ((EmbeddedDataSource)CreateContentEncoder()).GetSingleResponses();
 		}
 	}
 
