@@ -87,3 +87,4 @@ global using TspValidationException = Org.BouncyCastle.Tsp.TspValidationExceptio
 global using SigningException = Org.BouncyCastle.Tsp.TspException;
 global using SignatureException = Org.BouncyCastle.Security.SignatureException;
 global using IX509ExtensionHolder = Org.BouncyCastle.X509.IX509Extension;
+global using CertificateExtension = Org.BouncyCastle.Ocsp.SingleResp;

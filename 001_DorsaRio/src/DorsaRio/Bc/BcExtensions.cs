@@ -27,6 +27,7 @@ internal static class BcExtensions
     public static byte[] U(this CertificateRecord p) => p.GetEncoded();
     public static void a(this CertificateRecord p, DateTime time) => p.CheckValidity(time);
     public static bool IsBetweenDates(this CertificateRecord p) => p.IsValidNow;
+    public static AlgorithmIdentifier GetSignatureAlgorithm(this CertificateRecord p) => p.SignatureAlgorithm;
     public static X509Name GetIssuerDN(this CertificateRecord p) => p.IssuerDN;
     public static X509Name GetSubjectDN(this CertificateRecord p) => p.SubjectDN;
     public static BigNumber GetSerialNumber(this CertificateRecord p) => p.SerialNumber;
