@@ -5,6 +5,8 @@ using k;
 using SignatureValidation;
 using System;
 using System.Collections.Generic;
+// the timestamp token's serial number, which the signature informations compare with their timestamps' serials
+using TrustAnchorList = Org.BouncyCastle.Math.BigInteger;
 
 namespace Validation
 {
@@ -56,8 +58,8 @@ namespace Validation
 			using var enumerator = pdfSignatureVerifyResult.GetSignedData().GetSignerInfo().GetDigestAlgorithm().GetIdentifiers().GetEnumerator();
 			enumerator.MoveNext();
 			this.SetAlgorithm(DorsaRio.Helpers.SignatureAlgorithm.GetByOids(enumerator.Current.GetOid()));
-			this._trustAnchors = pdfSignatureVerifyResult.GetSignedData().GetTokenInfo().GetTrustAnchors();
-			this.SetSigningTime(pdfSignatureVerifyResult.GetSignedData().GetTokenInfo().GetGenerationTime());
+			this._trustAnchors = pdfSignatureVerifyResult.GetTokenInfo().SerialNumber;
+			this.SetSigningTime(pdfSignatureVerifyResult.GetTokenInfo().GenTime);
 			FailedCertificate failedCertificate = pdfSignatureVerifyResult.GetContent();
 			this.SetDigestName(failedCertificate != null ? failedCertificate.ToString() : LookupTable.GetFallbackText());
 			this.SetSignedContent(pdfSignatureVerifyResult.FindFirstMatch());
