@@ -120,6 +120,11 @@ internal static class BcExtensions
     public static DateTime k(this UtcTime p) => p.ToDateTime();
     public static Asn1Encodable B(this Asn1Set p, int index) => p[index];
 
+    public static SignedDataStructure GetSignerInfo(this CmsSignedData p) => p.SignedData;
+    public static Asn1Set GetDigestAlgorithm(this SignedDataStructure p) => p.DigestAlgorithms;
+    public static IEnumerable<AlgorithmIdentifier> GetIdentifiers(this Asn1Set p) => p.Cast<Asn1Encodable>().Select(AlgorithmIdentifier.GetInstance);
+    public static string GetOid(this AlgorithmIdentifier p) => p.Algorithm.Id;
+
     // CMS / ESF attributes
     public static DerObjectIdentifier h(this CmsAttribute p) => p.AttrType;
     public static Asn1Set I(this CmsAttribute p) => p.AttrValues;
