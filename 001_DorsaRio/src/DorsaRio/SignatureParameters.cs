@@ -114,7 +114,7 @@ public class SignatureParameters
         {
             CymeLorArgumentNullException.ThrowIfNullOrEmpty(value, LookupTable.BC(), LookupTable.Bc());
             _SigningCertificate = value;
-            CertificateChain = new List<I.CertificateRecord> { value.GetCertificateRecord() };
+            CertificateChain = new List<CertificateRecord> { value.GetCertificateRecord() };
         }
     }
 
@@ -167,7 +167,7 @@ public class SignatureParameters
         {
             _SignatureAlgorithm = value;
 
-            string digestString = Signing.G.A(value.ObjectIdentifier().K());
+            string digestString = Signing.NameLookup.Translate(value.ObjectIdentifier().K());
 
             if (digestString.Length > 0)
                 Digest = DigestAlgorithm.GetByName(digestString);
@@ -397,8 +397,8 @@ public class SignatureParameters
         init { _ExternalContentUri = value; }
     }
 
-    private IList<I.CertificateRecord> _CertificateChain;
-    internal IList<I.CertificateRecord> CertificateChain
+    private IList<CertificateRecord> _CertificateChain;
+    internal IList<CertificateRecord> CertificateChain
     {
         get { return _CertificateChain; }
         private set { _CertificateChain = value; }
@@ -419,13 +419,13 @@ public class SignatureParameters
     {
         get
         {
-            string text = Signing.G.A(Digest.OID) + LookupTable.BD() + Signing.G.a(SignatureAlgorithm.ObjectIdentifier().K());
-            return E.f.A.A(text).h().K();
+            string text = Signing.NameLookup.Translate(Digest.OID) + LookupTable.BD() + Signing.NameLookup.GetEncryptionName(SignatureAlgorithm.ObjectIdentifier().K());
+            return new Org.BouncyCastle.Cms.DefaultSignatureAlgorithmIdentifierFinder().Find(text).h().K();
         }
     }
 
-    private readonly IDictionary<string, N.B> _ObjectMappings = new Dictionary<string, N.B>();
-    internal IDictionary<string, N.B> ObjectMappings
+    private readonly IDictionary<string, DerObjectIdentifier> _ObjectMappings = new Dictionary<string, DerObjectIdentifier>();
+    internal IDictionary<string, DerObjectIdentifier> ObjectMappings
     {
         get { return _ObjectMappings; }
     }

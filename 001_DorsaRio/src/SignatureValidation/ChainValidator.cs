@@ -10,6 +10,7 @@ using Signing;
 using CymeLor.Globals;
 using DorsaRio;
 using Validation;
+using Enums = DorsaRio.Enums;
 
 namespace SignatureValidation
 {
@@ -61,7 +62,7 @@ namespace SignatureValidation
             this.logWriter = logWriter;
             if (rootCertificate != null)
             {
-                this.logWriter?.Write(LookupTable.GetCachedString774() + rootCertificate.e() + LookupTable.CachedString573() + rootCertificate.d().f(16));
+                this.logWriter?.Write(LookupTable.GetCachedString774() + rootCertificate.e() + LookupTable.CachedString573() + rootCertificate.d().ToString(16));
                 this.rootCertificate = rootCertificate;
             }
             SetValidationTime(validationTime);
@@ -82,7 +83,7 @@ namespace SignatureValidation
 
         public IList<CrlData> Steps()
         {
-            return this.Attributes().Select(step => step.b()).ToList();
+            return this.Attributes().Select(step => step.GetRevocationSource()).ToList();
         }
         
         public IList<StatusEntry> Attributes()
@@ -92,7 +93,7 @@ namespace SignatureValidation
         
         public IList<VerificationResult> Certificates()
         {
-            return this.Documents().Select(entry => entry.b()).ToList();
+            return this.Documents().Select(entry => entry.GetSigner()).ToList();
         }
         
         public IList<CertificateEntry> Documents()
@@ -162,7 +163,7 @@ namespace SignatureValidation
         {
             CymeLorArgumentNullException.ThrowIfNullOrEmpty(timestamp, LookupTable.GetCachedString777(), LookupTable.GetCachedString778());
             RegisterEntry(timestamp);
-            ProcessChain(timestamp, timestamp.d().A().B(), new CertificateSourceSet(new AuthorityInfo[] { timestamp.GetRecord(), authorityInfo }), optionalCrlSource, optionalOcpsSource, usedCertificates, parameters);
+            ProcessChain(timestamp, timestamp.GetTokenInfo().GenTime, new CertificateSourceSet(new AuthorityInfo[] { timestamp.GetRecord(), authorityInfo }), optionalCrlSource, optionalOcpsSource, usedCertificates, parameters);
         }
 
         public IList<CrlData> FindStatusCertificates(VerificationResult certificate)
@@ -176,9 +177,9 @@ namespace SignatureValidation
         public IList<StatusEntry> FindAttributes(VerificationResult certificate)
         {
             CymeLorArgumentNullException.ThrowIfNullOrEmpty(certificate, LookupTable.GetCachedString780(), LookupTable.GetCachedString752());
-            var crls = this.Properties().Where(entry => entry.Key is CertificateEntry certificateEntry && certificateEntry.b().Equals(certificate) && entry.Value.Value is CrlData)
+            var crls = this.Properties().Where(entry => entry.Key is CertificateEntry certificateEntry && certificateEntry.GetSigner().Equals(certificate) && entry.Value.Value is CrlData)
                 .Select(entry => entry.Value.Value as CrlData).ToList();
-            return this.Attributes().Where(step => crls.Contains(step.b())).ToList();
+            return this.Attributes().Where(step => crls.Contains(step.GetRevocationSource())).ToList();
         }
         
         public IList<ITimeStampResponse> FindEntries(VerificationResult certificate)
@@ -216,8 +217,8 @@ namespace SignatureValidation
                 return null;
             }
 
-            IResolver responderSource = new OcspResponderSource(this.Entries());
-            IChainSource crlProvider = new CrlSourceProvider(this.Steps());
+            IResolver responderSource = new OcspListSource(this.Entries());
+            IChainSource crlProvider = new CrlListSource(this.Steps());
             return this.certificateVerifierFactory(responderSource, crlProvider).Validate(certificate.GetCertificateData(), issuer.GetCertificateData(), this.SigningTime(), parameters);
         }
         
@@ -256,7 +257,7 @@ namespace SignatureValidation
         
         public SignatureValidationOutcome BuildChainForStatusEntry(StatusEntry entry)
         {
-            return this.BuildOutcome(this.CollectChainFromCrl(entry.b()));
+            return this.BuildOutcome(this.CollectChainFromCrl(entry.GetRevocationSource()));
         }
 
         public List<VerificationResult> CollectCertificateChain(VerificationResult certificateAndContext, List<VerificationResult> certSet = null)
@@ -321,14 +322,14 @@ namespace SignatureValidation
 
                     if (candidate != null && candidate.GetStatus() == ResultCode.Partial)
                     {
-                        if (candidate.GetCertificateData() is { } data && candidate.GetDetails() is { } details && ReferenceExtensions.IsEquivalent(data, data) && (time.CompareTo(details.e()) < 0 || time.CompareTo(details.F()) > 0))
+                        if (candidate.GetCertificateData() is { } data && candidate.GetDetails() is { } details && ReferenceExtensions.IsEquivalent(data, data) && (time.CompareTo(details.ValidFrom) < 0 || time.CompareTo(details.ValidTo) > 0))
                         {
                             logWriter?.Write(LookupTable.GetCachedString791());
                             continue;
                         }
                     }
 
-                    if (entry != null && candidate.GetCertificateData() != null && entry.A(candidate.GetCertificateData()))
+                    if (entry != null && candidate.GetCertificateData() != null && entry.IsValidFor(candidate.GetCertificateData()))
                     {
                         this.logWriter?.Write(LookupTable.GetCachedString792() + candidate);
                         return candidate;
@@ -362,7 +363,7 @@ namespace SignatureValidation
                 case CertificateEntry certificateEntry:
                 {
                     var found = false;
-                    VerificationResult certificate = certificateEntry.b();
+                    VerificationResult certificate = certificateEntry.GetSigner();
                     foreach (VerificationResult known in this.Certificates())
                     {
                         if (known.GetCertificateData() != null && certificate.GetCertificateData() != null && known.GetCertificateData().Equals(certificate.GetCertificateData()))
@@ -377,7 +378,7 @@ namespace SignatureValidation
                         break;
                     }
 
-                    if (!certificateEntry.b().GetCertificateData().E().Equals(certificateEntry.b().GetCertificateData().e()))
+                    if (!certificateEntry.GetSigner().GetCertificateData().E().Equals(certificateEntry.GetSigner().GetCertificateData().e()))
                     {
                         this.Documents().Add(certificateEntry);
                     }
@@ -409,7 +410,7 @@ namespace SignatureValidation
             }
 
             Logger.Trace(LookupTable.GetCachedString799() + source.GetType() + LookupTable.GetCachedString800() + node.GetType() + LookupTable.GetCachedString801() + node);
-            AuthorityInfo sources = new CertificateSourceSet(new AuthorityInfo[] { new CertificateCollection(Certificates().Select(certificate => certificate.GetCertificateData()).ToList()), authority, node.GetRecord() });
+            AuthorityInfo sources = new CertificateSourceSet(new AuthorityInfo[] { new CertificateListSource(Certificates().Select(certificate => certificate.GetCertificateData()).ToList()), authority, node.GetRecord() });
             VerificationResult issuer = ResolveIssuerCertificate(node, sources, time);
             ValueContext value;
             if (issuer != null)
@@ -465,7 +466,7 @@ namespace SignatureValidation
                                 foreach (StatusEntry step in this.FindAttributes(chained))
                                 {
                                     Logger.Trace(LookupTable.GetCachedString806() + step);
-                                    step.A().Add(source);
+                                    step.GetItems().Add(source);
                                 }
 
                                 foreach (RevocationCheck check in this.FindConditions(chained))
@@ -481,7 +482,7 @@ namespace SignatureValidation
 
             if (node is CertificateEntry certificateEntry)
             {
-                var subject = certificateEntry.b();
+                var subject = certificateEntry.GetSigner();
                 if (usedCerts is { } && !usedCerts.Any(used => object.Equals(used.GetCertificateData(), subject.GetCertificateData())))
                 {
                     usedCerts.Add(subject);
@@ -612,7 +613,7 @@ namespace SignatureValidation
             return response.d().Any((CertificateExtension extension) =>
             {
                 CertificateId id = extension.d();
-                CertificateId expected = new CertificateId(new global::K.CertificateKeyId(new global::N.CertificatePolicy(id.A()), (global::g.NameType)global::n.NameTypeRegistry.A), issuer.GetCertificateData(), certificate.GetCertificateData().d());
+                CertificateId expected = new CertificateId(new CertificateKeyId(new DerObjectIdentifier(id.A()), DerNull.Instance), issuer.GetCertificateData(), certificate.GetCertificateData().d());
                 return CmsExtensions.IsSameCertificateId(id, expected);
             });
         }
@@ -662,7 +663,7 @@ namespace SignatureValidation
                 return chain;
             }
 
-            VerificationResult certificate = this.Properties().FirstOrDefault(entry => (entry.Key as StatusEntry)?.b().Equals(crl) ?? false).Value?.Value as VerificationResult;
+            VerificationResult certificate = this.Properties().FirstOrDefault(entry => (entry.Key as StatusEntry)?.GetRevocationSource().Equals(crl) ?? false).Value?.Value as VerificationResult;
             if (certificate != null)
             {
                 chain = chain.Union(this.CollectCertificateChain(certificate, chain)).ToList();
@@ -673,7 +674,7 @@ namespace SignatureValidation
         
         private object GetResolvedValue(VerificationResult certificate)
         {
-            return this.Properties().FirstOrDefault(entry => (entry.Key as CertificateEntry)?.b().Equals(certificate) ?? false).Value?.Value;
+            return this.Properties().FirstOrDefault(entry => (entry.Key as CertificateEntry)?.GetSigner().Equals(certificate) ?? false).Value?.Value;
         }
 
         private Enums.CertificateValidity GetValidity(VerificationResult certificate)

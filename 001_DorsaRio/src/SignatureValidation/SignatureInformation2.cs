@@ -129,7 +129,7 @@ namespace SignatureValidation
         public string SignatureId { get; internal set; }
         public FinalConclusions FinalConclusion { get; internal set; }
         public ICymeLorDocument SignedContent { get; set; }
-        public IList<X509Certificate> CertificateChain => SigningCertificate == null ? new List<X509Certificate>() : CertificateChainBuilder.A(SigningCertificate, (UsedCertsWithVerification?.Where(IsNotTimeStampCertificate).Select(l => l.Certificate)?.ToList()) ?? new List<X509Certificate>());
+        public IList<X509Certificate> CertificateChain => SigningCertificate == null ? new List<X509Certificate>() : CertificateChainBuilder.BuildChain(SigningCertificate, (UsedCertsWithVerification?.Where(IsNotTimeStampCertificate).Select(l => l.Certificate)?.ToList()) ?? new List<X509Certificate>());
 
         public SignaturePackaging SignaturePackaging { get; set; }
         public IList<ICounterSignatureInfo> CounterSignatureInfos { get; set; }
@@ -185,7 +185,7 @@ namespace SignatureValidation
 
         private bool IsTimeStampCertificate(CertificateRecord certificate)
         {
-            return certificate.q() != null && certificate.q().Contains((global::N.B)global::n.Z.e);
+            return certificate.q() != null && certificate.q().Contains((DerObjectIdentifier)Org.BouncyCastle.Asn1.X509.KeyPurposeID.e);
         }
 
         internal void ComputeFinalConclusion()

@@ -13,6 +13,7 @@ using CymeLor.TSWrapper.Results;
 using DorsaRio;
 using DorsaRio.Enums;
 using DorsaRio.Helpers;
+using DigestAlgorithm = DorsaRio.Helpers.DigestAlgorithm;
 using DorsaRio.Interfaces;
 using DorsaRio.X509;
 using Validation;
@@ -315,7 +316,7 @@ namespace SignatureValidation
         {
             get
             {
-                return new X509Certificate(GetDocumentValidation().Signature().SignerCertificate);
+                return new X509Certificate(GetDocumentValidation().Signature().SigningCertificate);
             }
         }
 
@@ -339,7 +340,7 @@ namespace SignatureValidation
                     return SignaturePolicyProfile.None;
                 }
 
-                return SignaturePolicyProfile.GetSignatureProfileByOid(GetDocumentValidation().Signature().PolicyIdentifier.Identifier());
+                return SignaturePolicyProfile.GetSignatureProfileByOid(GetDocumentValidation().Signature().PolicyReference.PolicyId);
             }
         }
 
@@ -354,7 +355,7 @@ namespace SignatureValidation
                     return SignaturePolicyType.NO_POLICY;
                 }
 
-                return GetDocumentValidation().Signature().PolicyIdentifier.CreateSignaturePolicyType();
+                return GetDocumentValidation().Signature().PolicyReference.PolicyType;
             }
         }
 
@@ -406,7 +407,7 @@ namespace SignatureValidation
             get
             {
                 var certificateChain = UsedCertsWithVerification.Where(c => IsEndCertificate(c)).Select(c => c.Certificate).ToList();
-                return CertificateChainBuilder.Merge(SigningCertificate, certificateChain);
+                return CertificateChainBuilder.BuildChain(SigningCertificate, certificateChain);
             }
         }
 

@@ -40,6 +40,8 @@ namespace SignatureValidation
 		}
 		#endregion
 
+		bool IEntryRecord.IsValidFor(CertificateRecord certificate) => TryValidate(certificate);
+
 		public bool TryValidate(CertificateRecord certificate)
 		{
 			try
@@ -56,7 +58,7 @@ namespace SignatureValidation
 			{
 				return false;
 			}
-			catch (d.ParseException)
+			catch (TspValidationException)
 			{
 				return false;
 			}
@@ -68,12 +70,12 @@ namespace SignatureValidation
 
 		public AuthorityInfo GetRecord()
 		{
-			return new CertificateSource(this.GetTimestampToken().GetCertificates());
+			return new ArchivalProfiles.CertificateSource(this.GetTimestampToken().ToCmsSignedData());
 		}
 
 		public CertificateRecord FindFirstMatch()
 		{
-			return ((CertificateSource)this.GetRecord()).Items.FirstOrDefault(this.IsSigningCertificate);
+			return ((ArchivalProfiles.CertificateSource)this.GetRecord()).GetCertificates().FirstOrDefault(this.IsSigningCertificate);
 		}
 
 		public TimestampType GetTimestampType()

@@ -9,31 +9,43 @@ namespace Signing;
 
 interface ISigningContext
 {
-    IResolver Configuration { get; }
+    IResolver Configuration();
 
-    AuthorityInfo Profile { get; }
+    AuthorityInfo Profile();
 
-    IList<global::I.TrustResult> Entries { get; }
+    IList<TrustResult> Entries();
 
-    IList<RevocationCheck> Conditions { get; }
+    IList<RevocationCheck> Conditions();
 
-    IList<global::I.ChainLink> Steps { get; }
+    IList<ChainLink> Steps();
 
-    IList<StatusEntry> Attributes { get; }
+    IList<StatusEntry> Attributes();
 
-    IList<VerificationResult> Certificates { get; }
+    IList<VerificationResult> Certificates();
 
-    IList<CertificateEntry> Documents { get; }
+    IList<CertificateEntry> Documents();
 
-    DateTime SigningTime { get; }
+    DateTime SigningTime();
 
-    IDictionary<IEntryRecord, ValueContext> Properties { get; }
+    IDictionary<IEntryRecord, ValueContext> Properties();
 
-    IList<global::k.FailedCertificate> Parts { get; }
+    IList<FailedCertificate> Parts();
 
     IList<StatusEntry> FindAttributes(VerificationResult result);
 
-    IList<global::I.TrustResult> FindEntries(VerificationResult result);
+    IList<TrustResult> FindEntries(VerificationResult result);
+
+    CertificateRecord RootCertificate { get; }
+
+    void SetValidationTime(DateTime time);
+
+    void BuildChain(CertificateRecord certificate, DateTime validationTime, AuthorityInfo authorityInfo, IChainSource optionalCrlSource, IResolver optionalOcspSource, IList<VerificationResult> usedCertificates, DorsaRio.ValidationParameters parameters);
+
+    void BuildChainForStatus(TimestampResponse timestamp, AuthorityInfo authorityInfo, IChainSource optionalCrlSource, IResolver optionalOcpsSource, IList<VerificationResult> usedCertificates, DorsaRio.ValidationParameters parameters);
+
+    IList<ChainLink> FindStatusCertificates(VerificationResult result);
+
+    List<VerificationResult> CollectCertificateChain(VerificationResult result, List<VerificationResult> certSet = null);
 
     IList<RevocationCheck> FindConditions(VerificationResult result);
 

@@ -7,6 +7,7 @@ using DorsaRio.Enums;
 using DorsaRio.Interfaces;
 using Net.Pkcs11Interop.Common;
 using Net.Pkcs11Interop.HighLevelAPI;
+using ISlotInfo = DorsaRio.Interfaces.ISlotInfo;
 using static System.OperatingSystem;
 
 namespace Signing
@@ -47,7 +48,7 @@ namespace Signing
                         }
                         catch (AccessViolationException ex)
                         {
-                            Logger.Error(LookupTable.GetCachedString964(), new CymeLorException(LookupTable.CachedString602(), ex.Message, CymeLorErrorCodes.UYGULAMA_IC_HATA, exception: ex));
+                            Logger.Error(LookupTable.GetCachedString964(), new CymeLorException(LookupTable.CachedString602(), ex.Message, CymeLorErrorCodes.UYGULAMA_IC_HATA, kokHata: ex));
                             throw;
                         }
                     }, cancellationToken).Wait(TimeSpan.FromSeconds(CymeLorConfigurations.LoadPkcsLibraryTimeout)))
@@ -78,7 +79,7 @@ namespace Signing
                 }
                 catch (AccessViolationException ex)
                 {
-                    Logger.Error(LookupTable.CachedString599(), new CymeLorException(LookupTable.CachedString600(), ex.Message, CymeLorErrorCodes.UYGULAMA_IC_HATA, exception: ex));
+                    Logger.Error(LookupTable.CachedString599(), new CymeLorException(LookupTable.CachedString600(), ex.Message, CymeLorErrorCodes.UYGULAMA_IC_HATA, kokHata: ex));
                 }
                 catch (Exception ex2)
                 {
@@ -178,9 +179,9 @@ namespace Signing
                     }
                     catch (Pkcs11Exception ex)
                     {
-                        if (ex.RV != CKR.TokenNotRecognized && ex.RV != CKR.TokenNotPresent)
+                        if (ex.RV != CKR.CKR_TOKEN_NOT_RECOGNIZED && ex.RV != CKR.CKR_TOKEN_NOT_PRESENT)
                         {   // TokenNotPresent: Card is not in reader.
-                            Logger.Error(LookupTable.CachedString603(), new CymeLorException(LookupTable.CachedString604(), ex.Message, CymeLorErrorCodes.UYGULAMA_IC_HATA, exception: ex));
+                            Logger.Error(LookupTable.CachedString603(), new CymeLorException(LookupTable.CachedString604(), ex.Message, CymeLorErrorCodes.UYGULAMA_IC_HATA, kokHata: ex));
                         }
                         break;
                     }
@@ -218,9 +219,9 @@ namespace Signing
                         }
                         catch (Pkcs11Exception ex)
                         {
-                            if (ex.RV != CKR.TokenNotRecognized && ex.RV != CKR.TokenNotPresent)
+                            if (ex.RV != CKR.CKR_TOKEN_NOT_RECOGNIZED && ex.RV != CKR.CKR_TOKEN_NOT_PRESENT)
                             {
-                                Logger.Error(LookupTable.CachedString603(), new CymeLorException(LookupTable.CachedString604(), ex.Message, CymeLorErrorCodes.UYGULAMA_IC_HATA, exception: ex));
+                                Logger.Error(LookupTable.CachedString603(), new CymeLorException(LookupTable.CachedString604(), ex.Message, CymeLorErrorCodes.UYGULAMA_IC_HATA, kokHata: ex));
                             }
                             return null;
                         }
@@ -316,7 +317,7 @@ namespace Signing
                     }
                     catch (AccessViolationException ex)
                     {
-                        Logger.Error(Path.GetFileName(path) + LookupTable.CachedString609(), new CymeLorException(LookupTable.CachedString610(), ex.Message, CymeLorErrorCodes.UYGULAMA_IC_HATA, exception: ex));
+                        Logger.Error(Path.GetFileName(path) + LookupTable.CachedString609(), new CymeLorException(LookupTable.CachedString610(), ex.Message, CymeLorErrorCodes.UYGULAMA_IC_HATA, kokHata: ex));
                     }
                     catch (Exception ex)
                     {
@@ -326,11 +327,11 @@ namespace Signing
             }
             catch (AccessViolationException ex)
             {
-                Logger.Error(LookupTable.CachedString611(), new CymeLorException(LookupTable.CachedString610(), ex.Message, CymeLorErrorCodes.BEKLENMEYEN_HATA_OLUSTU, exception: ex));
+                Logger.Error(LookupTable.CachedString611(), new CymeLorException(LookupTable.CachedString610(), ex.Message, CymeLorErrorCodes.BEKLENMEYEN_HATA_OLUSTU, kokHata: ex));
             }
             catch (Exception ex) when (ex is not CymeLorException)
             {
-                throw new CymeLorException(LookupTable.CachedString612(), ex.Message, CymeLorErrorCodes.KART_KUTUPHANELERI_YUKLENEMDI, exception: ex);
+                throw new CymeLorException(LookupTable.CachedString612(), ex.Message, CymeLorErrorCodes.KART_KUTUPHANELERI_YUKLENEMDI, kokHata: ex);
             }
 
             _pkcs11Libraries = tmpPkcs11Libraries;
@@ -379,7 +380,7 @@ namespace Signing
                         Logger.Error(LookupTable.GetCachedString965() + p, new CymeLorException(LookupTable.CachedString615(), ex.Message, CymeLorErrorCodes.BEKLENMEYEN_HATA_OLUSTU, ex));
                         throw;
                     }
-                    catch (Pkcs11Exception ex) when (ex.RV == CKR.ArgumentsBad)
+                    catch (Pkcs11Exception ex) when (ex.RV == CKR.CKR_ARGUMENTS_BAD)
                     {
                         library = factories.Pkcs11LibraryFactory.LoadPkcs11Library(factories, p, AppType.SingleThreaded);
                         ThreadType = ThreadType.SignleThread;
@@ -557,12 +558,12 @@ namespace Signing
             {
                 return item.GetTokenInfo();
             }
-            catch (Pkcs11Exception exp) when (exp.RV == CKR.SlotIdInvalid || exp.RV == CKR.TokenNotPresent)
+            catch (Pkcs11Exception exp) when (exp.RV == CKR.CKR_SLOT_ID_INVALID || exp.RV == CKR.CKR_TOKEN_NOT_PRESENT)
             {
                 Logger.Warning($"{item.SlotId}{LookupTable.CachedString636()}");
                 return null;
             }
-            catch (Pkcs11Exception p11Ex) when (p11Ex.RV == CKR.FunctionFailed)
+            catch (Pkcs11Exception p11Ex) when (p11Ex.RV == CKR.CKR_FUNCTION_FAILED)
             {
                 Logger.Warning(LookupTable.CachedString637());
                 return null;

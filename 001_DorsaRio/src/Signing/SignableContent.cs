@@ -29,6 +29,12 @@ namespace Signing
 
         public byte[] SignedData { get => signedData; set => signedData = value; }
 
+        byte[] IContent.Data { get => SignedData; set => SignedData = value; }
+
+        ICymeLorDocument IContent.GetDocument() => Document;
+
+        ICymeLorDocument IContent.GetSignedFile() => Document;
+
         public ICymeLorDocument Document { get => document; }
         #endregion
 

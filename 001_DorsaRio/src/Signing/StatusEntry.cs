@@ -19,7 +19,7 @@ internal class StatusEntry : IEntryRecord
         return _extensions;
     }
 
-    public global::k.FailedCertificate GetContent()
+    public FailedCertificate GetContent()
     {
         return _crl.GetIssuerDN();
     }
@@ -35,7 +35,7 @@ internal class StatusEntry : IEntryRecord
         {
             return false;
         }
-        catch (global::d.SignatureException)
+        catch (SignatureException)
         {
             return false;
         }

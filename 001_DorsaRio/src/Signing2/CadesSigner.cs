@@ -160,9 +160,9 @@ namespace Signing2
             return new ChainValidator(certificate,
                 validationTime,
                 log,
-                new OcspSourceResolver(packaging, CreateOcspLoader),
+                new OcspSource(packaging, CreateOcspLoader),
                 new TimeStampSourceProvider(packaging, CreateCrlLoader),
-                new TrustedCertificateSource(packaging),
+                new SignatureFormatCertificateSource(packaging),
                 CreateValidationProvider,
                 CreateCertificateEntry);
         }
@@ -170,8 +170,8 @@ namespace Signing2
         private static IValidationProvider CreateValidationProvider(IResolver resolver,
             IChainSource chainSource)
         {
-            return new CombinedValidationProvider(new OcspValidator(resolver),
-                new ChainSourceValidator(chainSource));
+            return new CompositeRevocationChecker(new OcspValidator(resolver),
+                new CrlRevocationChecker(chainSource));
         }
 
         private CertificateEntry CreateCertificateEntry(VerificationResult result)
@@ -234,33 +234,33 @@ namespace Signing2
             try
             {
                 SignatureVerifier verifier = Validate(document,
-                    new ValidationParameters(false)).GetResults()[0].GetVerifier();
-                if (verifier.ArchiveTimestamps.Slot?.Status == ResultStatus.VALID)
+                    new ValidationParameters(false)).GetCertificateChecks()[0].GetDocumentValidation();
+                if (((SlotHolderBase)verifier.ArchiveTimestamps()).Slot?.Status == ResultStatus.VALID)
                 {
                     return SignatureType.CAdES_A;
                 }
 
-                if (verifier.RevocationChains.Slot?.Status == ResultStatus.VALID)
+                if (((SlotHolderBase)verifier.RevocationChains()).Slot?.Status == ResultStatus.VALID)
                 {
                     return SignatureType.CAdES_XL;
                 }
 
-                if (verifier.CertificateChain.Slot?.Status == ResultStatus.VALID)
+                if (((SlotHolderBase)verifier.CertificateChain()).Slot?.Status == ResultStatus.VALID)
                 {
                     return SignatureType.CAdES_C;
                 }
 
-                if (verifier.TimestampVerification.Slot?.Status == ResultStatus.VALID)
+                if (((SlotHolderBase)verifier.TimestampVerification()).Slot?.Status == ResultStatus.VALID)
                 {
                     return SignatureType.CAdES_T;
                 }
 
-                if (verifier.SignerVerification.Slot?.Status == ResultStatus.VALID)
+                if (((SlotHolderBase)verifier.SignerVerification()).Slot?.Status == ResultStatus.VALID)
                 {
                     return SignatureType.CAdES_EPES;
                 }
 
-                if (verifier.SignatureVerification.Slot?.Status == ResultStatus.VALID)
+                if (((SlotHolderBase)verifier.SignatureVerification()).Slot?.Status == ResultStatus.VALID)
                 {
                     return SignatureType.CAdES_BES;
                 }

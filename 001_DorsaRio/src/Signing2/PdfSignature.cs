@@ -6,7 +6,7 @@ using System.Text;
 using App.TimeStamp.Settings;
 using ArchivalProfiles;
 using Asn1Encoding;
-using Asn1Identifiers;
+using ObjectIdentifier = Org.BouncyCastle.Asn1.DerObjectIdentifier;
 using Asn1Primitives;
 using Asn1Times;
 using Asn1Types;
@@ -19,6 +19,7 @@ using Signing;
 using DorsaRio;
 using DorsaRio.Interfaces;
 using Validation;
+using CertificateSource = ArchivalProfiles.CertificateSource;
 
 namespace Signing2
 {
@@ -319,12 +320,12 @@ namespace Signing2
 			return list;
 		}
 
-		public IList<RevocationEntry> ReferencedObjects()
+		public IList<ChainLink> ReferencedObjects()
 		{
 			return ((EmbeddedDataSource)this.CreateDictionaryReader()).GetSingleResponses();
 		}
 
-		public IList<OcspResponseRecord> Links()
+		public IList<TrustResult> Links()
 		{
 			return ((OcspResponseSource)this.CreateDictionaryWriter()).GetResponses();
 		}

@@ -19,6 +19,13 @@ namespace Signing2
         string _claimedSignerRole;
         #endregion
         #region Implementation of ISignatureConfiguration
+        SignaturePackaging IDetachedPackaging.PackagingMode => PackagingMode();
+        SignatureType IDetachedPackaging.SignatureVariant => SignatureVariant();
+        string IDescribed.Description => Description();
+        string IDetachedPackaging.GetOcspUrl() => null;
+        string SignatureValidation.ICrlSettings.CrlUrl => null;
+        IList<CrlRecord> SignatureValidation.ICrlSettings.GetCrls() => null;
+
 
         public SignaturePackaging PackagingMode()
         {
@@ -62,12 +69,12 @@ namespace Signing2
             _claimedSignerRole = type;
         }
 
-        public IList<global::I.CertificateRecord> GetTrustedCertificates()
+        public IList<CertificateRecord> GetTrustedCertificates()
         {
             return ((IEnumerable<X509Certificate>)DorsaRio.Factory.TrustedCertificates).Select(cert => cert.GetCertificateRecord()).ToList();
         }
 
-        public IList<global::I.FormatItem> GetAvailableFormats()
+        public IList<X509Crl> GetAvailableFormats()
         {
             return DorsaRio.Factory.LazyItems.Value;
         }

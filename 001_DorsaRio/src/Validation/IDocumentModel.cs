@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Validation;
 
@@ -5,40 +6,59 @@ namespace Validation;
 
 interface IDocumentModel
 {
-    string Identifier { get; }
+    string Identifier();
 
-    IList<global::SignatureValidation.TimestampResponse>? Signatures { get; }
+    IList<global::SignatureValidation.TimestampResponse>? Signatures();
 
-    IList<global::SignatureValidation.TimestampResponse>? SignatureItems { get; }
+    IList<global::SignatureValidation.TimestampResponse>? SignatureItems();
 
-    IList<global::SignatureValidation.TimestampResponse>? Certificates { get; }
+    IList<global::SignatureValidation.TimestampResponse>? Certificates();
 
-    IList<global::SignatureValidation.TimestampResponse>? CertificateItems { get; }
+    IList<global::SignatureValidation.TimestampResponse>? CertificateItems();
 
     /// <summary>
     /// Digest edilmiş hash değeri.
     /// </summary>
-    byte[]? Digest { get; }
+    byte[]? Digest();
 
-    IList<global::SignatureValidation.TimestampResponse>? Timestamps { get; }
+    IList<global::SignatureValidation.TimestampResponse>? Timestamps();
 
-    IList<global::SignatureValidation.TimestampResponse> Revisions { get; }
+    IList<global::SignatureValidation.TimestampResponse> Revisions();
 
-    IList<global::SignatureValidation.TimestampResponse>? RevisionItems { get; }
+    IList<global::SignatureValidation.TimestampResponse>? RevisionItems();
 
-    IList<global::SignatureValidation.TimestampResponse> Fields { get; }
+    IList<global::SignatureValidation.TimestampResponse> Fields();
 
-    IList<IDocumentModel>? Children { get; }
+    IList<IDocumentModel>? Children();
 
-    IList<global::Signing.SignedAttributeData> Annotations { get; }
+    IList<global::Signing.SignedAttributeData> Annotations();
 
-    IList<global::Signing.DigestInfo> AnnotationItems { get; }
+    IList<global::Signing.DigestInfo> AnnotationItems();
 
-    IList<global::Signing.SignatureDigestInfo> Attachments { get; }
+    IList<global::Signing.SignatureDigestInfo> Attachments();
 
-    IList<global::I.ChainLink>? ReferencedObjects { get; }
+    IList<ChainLink>? ReferencedObjects();
 
-    IList<global::I.TrustResult>? Links { get; }
+    IList<TrustResult>? Links();
 
-    global::App.TimeStamp.Settings.PolicyDocument Root { get; }
+    CertificateRecord SigningCertificate { get; }
+
+    global::DorsaRio.Interfaces.ICymeLorDocument Document { get; }
+
+    DateTime GetSigningTime();
+
+    bool Verify(global::DorsaRio.Interfaces.ICymeLorDocument document);
+
+    AuthorityInfo CreateSignatureReader();
+
+    IChainSource CreateSignatureBuilder();
+
+    IResolver CreateSignatureFormatter();
+
+    DateTime SigningTime();
+
+    global::Signing.SignaturePolicyReference PolicyReference { get; }
+
+    global::Signing.SignaturePolicyReference SignaturePolicy { get; }
+
 }

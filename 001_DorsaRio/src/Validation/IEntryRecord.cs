@@ -6,9 +6,11 @@ namespace Validation;
 
 interface IEntryRecord
 {
-    global::k.FailedCertificate GetContent();
+    FailedCertificate GetContent();
 
     AuthorityInfo GetRecord();
+
+    bool IsValidFor(CertificateRecord certificate);
 }
 
 interface ISettingsStore
@@ -51,10 +53,4 @@ interface IDocumentMetadata
     string? Reason { get; }
 
     string? Location { get; }
-
-    int Revision();
-
-    global::Signing2.SignatureStep? Signer();
-
-    byte[] Transform(byte[] data);
 }

@@ -17,13 +17,13 @@ namespace Validation
                 records = value;
             }
         }
-        public Signing.ISigningContext FindRecord(I.CertificateRecord certificate, System.DateTime date)
+        public Signing.ISigningContext FindRecord(CertificateRecord certificate, System.DateTime date)
         {
             return this.Records.FirstOrDefault(record =>
             {
-                if (record.A.Equals(certificate))
+                if (record.RootCertificate.Equals(certificate))
                 {
-                    return record.SigningTime.Equals(date);
+                    return record.SigningTime().Equals(date);
                 }
                 return false;
             });

@@ -16,6 +16,8 @@ using DorsaRio;
 using DorsaRio.Enums;
 using DorsaRio.Helpers;
 using DorsaRio.Interfaces;
+using PolicyDocument = Org.BouncyCastle.Cms.CmsSignedData;
+using ContainerException = Org.BouncyCastle.Cms.CmsException;
 
 namespace Validation
 {
@@ -91,7 +93,7 @@ namespace Validation
         {
             CymeLorArgumentNullException.ThrowIfNullOrEmpty(Signature, LookupTable.SignatureIsNull(),
                 LookupTable.CheckArgumentNull());
-            CymeLorArgumentNullException.ThrowIfNullOrEmpty(Signature.Id, LookupTable.SignatureIsNull(),
+            CymeLorArgumentNullException.ThrowIfNullOrEmpty(Signature.Identifier(), LookupTable.SignatureIsNull(),
                 LookupTable.SignatureIdIsNull());
             if (Signature.SigningCertificate == null)
             {
@@ -100,7 +102,7 @@ namespace Validation
                 return null;
             }
             var sigReference = new SignatureVerificationInfo(new SignatureValidationOutcome(!validationParameters.CheckIntegrity ||
-                                         Signature.VerifyIntegrity(new ByteDocument(validationParameters.ExternalContent))), Signature.Id, Signature.GetSigningTime());
+                                         Signature.Verify(new ByteDocument(validationParameters.ExternalContent))), Signature.Identifier(), Signature.GetSigningTime());
             ISigningContext context = existedContext ?? rb.FindRecord(Signature.SigningCertificate, Signature.GetSigningTime());
             IList<VerificationResult> successfulRequirements = new List<VerificationResult>();
             TimestampsVerification tsVerifications;
@@ -110,7 +112,7 @@ namespace Validation
                 var freshnessCheck = certReferences?.FirstOrDefault()?.GetToken().GetTstInfo().GetGenTime() ?? DateTime.Now;
                 context = loadContext(Signature.SigningCertificate, freshnessCheck, valProvider);
                 tsVerifications = RevalidateTimestamps(Signature, context, validationParameters);
-                context.Load(Signature.SigningCertificate, context.SigningTime(), Signature.GetCertificateSet(), Signature.GetCrlSet(), Signature.GetOcspSet(), successfulRequirements, validationParameters);
+                context.BuildChain(Signature.SigningCertificate, context.SigningTime(), Signature.CreateSignatureReader(), Signature.CreateSignatureBuilder(), Signature.CreateSignatureFormatter(), successfulRequirements, validationParameters);
                 rb.Records().Add(context);
             }
             else
@@ -131,7 +133,7 @@ namespace Validation
                 VerifyValidationDataTimestamps(Signature, context, validationParameters), revocationValuesVerification,
                 VerifyTimestamps(Signature, context, validationParameters));
             return new SignatureInformation3(sigReference, certPathAnalysis, verifier, unsignedPropertiesCheck, certificateSlots,
-                context.Certificates().Select(c => new CertificateSummary(c, context, validationParameters)), context, start, this, Signature.Document);
+                context.Certificates().Select(c => new Signing.CertificateSource(c, context, validationParameters)), context, start, this, Signature.Document);
         }
         /// <summary>
         ///     Loads the signed container from the document
@@ -169,10 +171,10 @@ namespace Validation
             var contentRefs = new List<SignatureVerificationInfo>();
             foreach (var Xref in X3Refs)
             {
-                if (Xref.Id != null)
+                if (Xref.Identifier() != null)
                 {
-                    var refe = new SignatureValidationOutcome(Xref.VerifyIntegrity(externalContent));
-                    var uri = Xref.Id;
+                    var refe = new SignatureValidationOutcome(Xref.Verify(externalContent));
+                    var uri = Xref.Identifier();
                     contentRefs.Add(new SignatureVerificationInfo(refe, uri, Xref.GetSigningTime()));
                 }
             }
@@ -712,7 +714,7 @@ namespace Validation
         }
         private static List<SignatureEnvelope> GetSignatures(PolicyDocument document)
         {
-            return document.GetSignedData().GetSigners().Select(q => new SignatureEnvelope(document, q)).ToList();
+            return document.GetSignerInfos().GetSigners().Select(q => new SignatureEnvelope(document, q)).ToList();
         }
         private static SignatureValidationOutcome CheckAllTimeStampResults(IList<SignatureInfo> xMLSignatureTimestampSummary, SignatureValidationOutcome summary)
         {
@@ -742,9 +744,9 @@ namespace Validation
         {
             try
             {
-                context.ValidateTimestamp(timestamp, signature.GetCertificateSet(), signature.GetCrlSet(), signature.GetOcspSet(), summary.Attributes, validationParameters);
-                var TstCertChainVerSummary = new List<CertificateSummary>();
-                TstCertChainVerSummary.AddRange(summary.Attributes.Select(c => new CertificateSummary(c, context, validationParameters)));
+                context.BuildChainForStatus(timestamp, signature.CreateSignatureReader(), signature.CreateSignatureBuilder(), signature.CreateSignatureFormatter(), summary.Attributes, validationParameters);
+                var TstCertChainVerSummary = new List<Signing.CertificateSource>();
+                TstCertChainVerSummary.AddRange(summary.Attributes.Select(c => new Signing.CertificateSource(c, context, validationParameters)));
                 summary.SignedAttributes.SetStatus(ResultStatus.VALID, null);
                 if (TstCertChainVerSummary.Count != 0)
                 {

@@ -36,7 +36,7 @@ internal partial class XadesSigner
   private readonly IReportBuilder _signatureServiceFactory;
   private XadesDocument _xmlDocumentHolder;
   private XadesSignedXml _counterSignatureXadesSignedXml;
-  private readonly ITimeStampSettings _timeStampSettings;
+  private readonly ISignatureSettings _timeStampSettings;
 
   /// <summary>
   /// XAdES imzalama ve dogrulama islemlerinin kullanimini kolaylastirmak icin uretilmis kutuphaneyi olusturur
@@ -49,7 +49,7 @@ internal partial class XadesSigner
     FlagState flagState = new FlagState();
     flagState.Enabled = false;
     _flagState = flagState;
-    if (_xadesService.TsConfiguration != null)
+    if (_xadesService.TimeStampSettings != null)
     {
       _timeStampSettings = new TimeStampSettingsAdapter(tsWrapper, null);
     }
@@ -430,10 +430,10 @@ internal partial class XadesSigner
     }
 
     SignatureType signatureLevel = ((!isCounterSigned) ? SignatureType.XAdES_X : SignatureLevel(document));
-    (ICymeLorDocument, ICollection<ISigningContext>) tuple = signatureService.BuildSignature(document, originalDocument, signatureParameters, signatureLevel, _signatureServiceFactory, isCounterSigned);
+    (ICymeLorDocument, ICollection<ISignatureBuilder>) tuple = signatureService.BuildSignature(document, originalDocument, signatureParameters, signatureLevel, _signatureServiceFactory, isCounterSigned);
     ICymeLorDocument item = tuple.Item1;
-    ICollection<ISigningContext> item2 = tuple.Item2;
-    if (item2 != null && !item2.All((ISigningContext message) => message == null))
+    ICollection<ISignatureBuilder> item2 = tuple.Item2;
+    if (item2 != null && !item2.All((ISignatureBuilder message) => message == null))
     {
       _flagState.Enabled = true;
     }
@@ -723,12 +723,12 @@ internal partial class XadesSigner
   private ChainValidator CreateSigningContext(CertificateRecord certificateRecord, DateTime validationTime, ILogWriter logWriter)
   {
     CymeLorArgumentNullException.ThrowIfNullOrEmpty((object)_xadesService, LookupTable.TsWrapperArgumentSource(), LookupTable.TsWrapperNotNull());
-    return new ChainValidator(certificateRecord, validationTime, logWriter, new OcspSource(_xadesService, CreateOcspLoader), new TimeStampSourceProvider(_xadesService, CreateCrlLoader), new TrustedCertificateSource(_xadesService), CreateValidationProvider, CreateCertificateEntry);
+    return new ChainValidator(certificateRecord, validationTime, logWriter, new OcspSource(_xadesService, CreateOcspLoader), new TimeStampSourceProvider(_xadesService, CreateCrlLoader), new SignatureFormatCertificateSource(_xadesService), CreateValidationProvider, CreateCertificateEntry);
   }
 
-  private static RevocationValidator CreateValidationProvider(IResolver ocspSource, IChainSource crlSource)
+  private static CompositeRevocationChecker CreateValidationProvider(IResolver ocspSource, IChainSource crlSource)
   {
-    return new RevocationValidator(new OcspValidator(ocspSource), new CrlValidator(crlSource));
+    return new CompositeRevocationChecker(new OcspValidator(ocspSource), new CrlRevocationChecker(crlSource));
   }
 
   private CertificateEntry CreateCertificateEntry(VerificationResult verificationResult)

@@ -3,7 +3,7 @@
  * description, while Level2 to Level4 also carry a policy OID, a SHA-256 policy hash and a
  * qualifier. Profiles are found by OID or by name. CreatePolicyIdentifier checks that the
  * requested SignatureType is allowed for the profile, then packs the OID, hash algorithm, hash and
- * qualifier into an L.J. All comparisons are by reference against the static instances.
+ * qualifier into an Org.BouncyCastle.Asn1.Esf.SignaturePolicyIdentifier. All comparisons are by reference against the static instances.
  */
 using System.Collections.Generic;
 using App.Localization;
@@ -31,6 +31,9 @@ public class SignaturePolicyProfile
 
     public static readonly SignaturePolicyProfile Level4 = new(LookupTable.CachedString505(),
         LookupTable.CachedString515(), DigestAlgorithm.Sha256, LookupTable.CachedString516(), LookupTable.CachedString519());
+
+    /// <summary>The P1 profile (no policy) under its other name.</summary>
+    public static readonly SignaturePolicyProfile P11 = Level1;
 
     /// <summary>
     /// A null hash string is replaced by LookupTable.F() before being passed to
@@ -89,7 +92,9 @@ public class SignaturePolicyProfile
         return policyName == LookupTable.CachedString509() ? Level4 : None;
     }
 
-    internal global::L.J CreatePolicyIdentifier(SignatureType signatureType)
+    internal Org.BouncyCastle.Asn1.Esf.SignaturePolicyIdentifier A(SignatureType signatureType) => CreatePolicyIdentifier(signatureType);
+
+    internal Org.BouncyCastle.Asn1.Esf.SignaturePolicyIdentifier CreatePolicyIdentifier(SignatureType signatureType)
     {
         // The allowed sets are rebuilt on each call. Example: Level3 with CAdES_T throws with
         // LookupTable.CachedString511(), while Level3 with CAdES_XL passes the checks.
@@ -150,16 +155,16 @@ public class SignaturePolicyProfile
 
         // The hash algorithm is resolved by name to its OID before it is wrapped, and the single
         // qualifier is attached under D.t.Bi.
-        return new global::L.J(
-            new global::L.i(new global::N.B(Oid),
-                new global::L.g(
-                    new global::K.CertificateKeyId(new global::N.B(
+        return new Org.BouncyCastle.Asn1.Esf.SignaturePolicyIdentifier(
+            new Org.BouncyCastle.Asn1.Esf.SignaturePolicyId(new DerObjectIdentifier(Oid),
+                new Org.BouncyCastle.Asn1.Esf.OtherHashAlgAndValue(
+                    new CertificateKeyId(new DerObjectIdentifier(
                         DorsaRio.Helpers.DigestAlgorithm.GetByName(SignaturePolicyHashAlgorithm.Name).OID)),
-                    new global::n.S(SignaturePolicyHashValue)),
+                    new DerOctetString(SignaturePolicyHashValue)),
                 new[]
                 {
-                    new global::L.K(global::D.t.Bi,
-                        new global::n.P(SignaturePolicyQualifier))
+                    new Org.BouncyCastle.Asn1.Esf.SigPolicyQualifierInfo(Org.BouncyCastle.Asn1.Pkcs.PkcsObjectIdentifiers.IdSpqEtsUri,
+                        new DerIA5String(SignaturePolicyQualifier))
                 }));
     }
 

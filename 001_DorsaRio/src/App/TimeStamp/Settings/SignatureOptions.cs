@@ -33,6 +33,14 @@ namespace App.TimeStamp.Settings
 
         public ITimeStampSettings GetTimeStampSettings() => timeStampSettings;
 
+        ITimeStampSettings IAttachedPackaging.TimeStampSettings => timeStampSettings;
+
+        string IAttachedPackaging.GetOcspUrl() => null;
+
+        string SignatureValidation.ICrlSettings.CrlUrl => null;
+
+        IList<CrlRecord> SignatureValidation.ICrlSettings.GetCrls() => null;
+
         public void SetTimeStampSettings(ITimeStampSettings value)
         {
             timeStampSettings = value;
@@ -54,6 +62,6 @@ namespace App.TimeStamp.Settings
 
         public IList<CertificateRecord> TrustedCertificates => Factory.TrustedCertificates.Select(certificate => certificate.GetCertificateRecord()).ToList();
 
-        public IList<TrustedListing> TrustedListings => Factory.LazyItems.Value;
+        public IList<X509Crl> TrustedListings => Factory.LazyItems.Value;
     }
 }
