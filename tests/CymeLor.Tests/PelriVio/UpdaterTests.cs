@@ -30,8 +30,8 @@ namespace CymeLor.Tests.Updater
         // One application per test process, as in PelriVio: its App starts the pipe server once and it keeps listening.
         private static readonly Lazy<HeadlessUnitTestSession> Session = new Lazy<HeadlessUnitTestSession>(() =>
         {
-            BasicConfigurator.Configure(log4net.LogManager.GetRepository(typeof(App).Assembly), Log);
-            return HeadlessUnitTestSession.StartNew(typeof(App), AvaloniaTestIsolationLevel.PerAssembly);
+            BasicConfigurator.Configure(log4net.LogManager.GetRepository(typeof(PelriVio.App).Assembly), Log);
+            return HeadlessUnitTestSession.StartNew(typeof(PelriVio.App), AvaloniaTestIsolationLevel.PerAssembly);
         });
 
         [Fact]
