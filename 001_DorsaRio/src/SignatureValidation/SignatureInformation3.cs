@@ -17,7 +17,7 @@ using DigestAlgorithm = DorsaRio.Helpers.DigestAlgorithm;
 using DorsaRio.Interfaces;
 using DorsaRio.X509;
 using Validation;
-using OID = N.OID;
+using OID = Org.BouncyCastle.Asn1.DerObjectIdentifier;
 using X509Certificate = DorsaRio.X509Certificate;
 
 

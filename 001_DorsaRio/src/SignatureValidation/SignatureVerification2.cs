@@ -29,11 +29,11 @@ namespace SignatureValidation
             this.timestampsVerifications = timestampsVerification;
             if (signature != null)
             {
-                this.certificateChain = signature.b();
-                this.signingCertificate = signature.a;
-                this.signingTime = signature.d();
-                this.signatureAlgorithm = signature.b;
-                this.references = signature.C;
+                this.certificateChain = signature.GetCertificates();
+                this.signingCertificate = signature.SigningCertificate;
+                this.signingTime = signature.SigningTime();
+                this.signatureAlgorithm = signature.SignatureAlgorithm;
+                this.references = signature.ReferenceUris;
                 this.signatureDigest = signature.Identifier();
             }
         }

@@ -117,6 +117,14 @@ namespace Signing
         SignaturePolicyReference IDocumentModel.PolicyReference => SignaturePolicyInfoValue;
         SignaturePolicyReference IDocumentModel.SignaturePolicy => SignaturePolicyInfoValue;
         bool IDocumentModel.Verify(ICymeLorDocument document) => GetXadesSignature().CheckSignature();
+        IList<CertificateRecord> IDocumentModel.GetCertificates() => ((SignedXml)GetXadesSignature()).KeyInfo.OfType<KeyInfoX509Data>().SelectMany(d => d.Certificates.Cast<System.Security.Cryptography.X509Certificates.X509Certificate>()).Select(c => new CertificateRecord(c.GetRawCertData())).ToList();
+        IList<CertificateRecord> IDocumentModel.Signers() => new List<CertificateRecord> { GetSignerCertificateData() };
+        CertificateRecord IDocumentModel.Signer => GetSignerCertificateData();
+        string IDocumentModel.SignerName => GetSignerCertificateData().SubjectDN.ToString();
+        string[] IDocumentModel.ReferenceUris => ((SignedXml)GetXadesSignature()).SignedInfo.References.Cast<Reference>().Select(r => r.Uri).ToArray();
+        string IDocumentModel.DigestAlgorithm => ((SignedXml)GetXadesSignature()).SignedInfo.References.Cast<Reference>().Select(r => r.DigestMethod).FirstOrDefault();
+        string IDocumentModel.SignatureAlgorithm => SignatureMethodName;
+        string[] IDocumentModel.PolicyIdentifiers => SignaturePolicyInfoValue?.PolicyId == null ? Array.Empty<string>() : new[] { SignaturePolicyInfoValue.PolicyId };
 
         public SignaturePolicyReference SignaturePolicyInfoValue
         {

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Signing;
 using Validation;
 
@@ -20,5 +22,21 @@ namespace Signing2
 		IChainSource IDocumentModel.CreateSignatureBuilder() => CreateDictionaryReader();
 
 		IResolver IDocumentModel.CreateSignatureFormatter() => CreateDictionaryWriter();
+
+		IList<CertificateRecord> IDocumentModel.GetCertificates() => Root().GetCertificates().EnumerateMatches(null).ToList();
+
+		IList<CertificateRecord> IDocumentModel.Signers() => Root().GetCertificates().EnumerateMatches(null).Where(c => Root().GetSignerInfos().GetSigners().Any(s => s.SignerID.Match(c))).ToList();
+
+		CertificateRecord IDocumentModel.Signer => FirstSignatureField;
+
+		string IDocumentModel.SignerName => FirstSignatureField?.SubjectDN.ToString();
+
+		string[] IDocumentModel.ReferenceUris => Array.Empty<string>();
+
+		string IDocumentModel.DigestAlgorithm => SignatureObject().DigestAlgOid;
+
+		string IDocumentModel.SignatureAlgorithm => SignatureObject().EncryptionAlgOid;
+
+		string[] IDocumentModel.PolicyIdentifiers => Timestamp?.PolicyId == null ? Array.Empty<string>() : new[] { Timestamp.PolicyId };
 	}
 }

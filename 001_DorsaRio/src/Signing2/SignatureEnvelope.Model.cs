@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using SignatureValidation;
 using Signing;
 using Validation;
@@ -53,4 +54,20 @@ internal partial class SignatureEnvelope
 	IChainSource IDocumentModel.CreateSignatureBuilder() => CreateContentEncoder();
 
 	IResolver IDocumentModel.CreateSignatureFormatter() => CreateSignerEncoder();
+
+	IList<CertificateRecord> IDocumentModel.GetCertificates() => Root.GetCertificates().EnumerateMatches(null).ToList();
+
+	IList<CertificateRecord> IDocumentModel.Signers() => Root.GetCertificates().EnumerateMatches(null).Where(c => Root.GetSignerInfos().GetSigners().Any(s => s.SignerID.Match(c))).ToList();
+
+	CertificateRecord IDocumentModel.Signer => PrimarySignerInfo;
+
+	string IDocumentModel.SignerName => PrimarySignerInfo?.SubjectDN.ToString();
+
+	string[] IDocumentModel.ReferenceUris => System.Array.Empty<string>();
+
+	string IDocumentModel.DigestAlgorithm => Signature.DigestAlgOid;
+
+	string IDocumentModel.SignatureAlgorithm => Signature.EncryptionAlgOid;
+
+	string[] IDocumentModel.PolicyIdentifiers => SignaturePolicy?.PolicyId == null ? System.Array.Empty<string>() : new[] { SignaturePolicy.PolicyId };
 }

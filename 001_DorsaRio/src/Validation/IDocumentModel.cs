@@ -61,4 +61,20 @@ interface IDocumentModel
 
     global::Signing.SignaturePolicyReference SignaturePolicy { get; }
 
+    IList<CertificateRecord> GetCertificates();
+
+    IList<CertificateRecord> Signers();
+
+    CertificateRecord Signer { get; }
+
+    string SignerName { get; }
+
+    string[] ReferenceUris { get; }
+
+    string DigestAlgorithm { get; }
+
+    string SignatureAlgorithm { get; }
+
+    string[] PolicyIdentifiers { get; }
+
 }

@@ -66,10 +66,10 @@ namespace Validation
       if (result == null)
         return false;
       if (!previousValid)
-        result.Slot()?.SetStatus(ResultStatus.INVALID, ValidationStatement.PreviousLevelHasErrors);
+        result.Slot?.SetStatus(ResultStatus.INVALID, ValidationStatement.PreviousLevelHasErrors);
       if (!previousValid)
         return false;
-      return result.Slot()?.Status == ResultStatus.VALID;
+      return result.Slot?.Status == ResultStatus.VALID;
     }
   }
 }

@@ -98,10 +98,10 @@ namespace Validation
 
             if(!validationStatus)
             {
-                result.Slot()?.SetStatus(DorsaRio.Enums.ResultStatus.INVALID, DorsaRio.Enums.ValidationStatement.PreviousLevelHasErrors);
+                result.Slot?.SetStatus(DorsaRio.Enums.ResultStatus.INVALID, DorsaRio.Enums.ValidationStatement.PreviousLevelHasErrors);
             }
 
-            return validationStatus && result.Slot()?.Status == DorsaRio.Enums.ResultStatus.VALID;
+            return validationStatus && result.Slot?.Status == DorsaRio.Enums.ResultStatus.VALID;
         }
     }
 }

@@ -72,9 +72,9 @@ namespace Validation
             {
                 if (!previousValid)
                 {
-                    verification.Slot().SetStatus(ResultStatus.INVALID, ValidationStatement.PreviousLevelHasErrors);
+                    verification.Slot.SetStatus(ResultStatus.INVALID, ValidationStatement.PreviousLevelHasErrors);
                 }
-                return previousValid && verification.Slot().Status == ResultStatus.VALID;
+                return previousValid && verification.Slot.Status == ResultStatus.VALID;
             }
             return false;
         }
