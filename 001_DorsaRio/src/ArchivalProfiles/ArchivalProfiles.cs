@@ -11,6 +11,9 @@ using CymeLor.Globals;
 
 namespace ArchivalProfiles
 {
+    using G = Org.BouncyCastle.X509.X509Crl;
+    using r = Org.BouncyCastle.Ocsp.BasicOcspResp;
+    using O = Org.BouncyCastle.Asn1.Asn1InputStream;
     internal class CertificateExtractor : EntryMatcherBase
     {
 		

@@ -8,6 +8,7 @@ namespace ArchivalProfiles
     using I;
 
     using Microsoft.Xades;
+    using CRL = Org.BouncyCastle.X509.X509Crl;
 
 
     class CrlValuesProvider : ResponseMatcherBase

@@ -30,7 +30,7 @@ namespace ArchivalProfiles
             var signer = AlgorithmResolver.ResolveSigner(this._signedData, this._signerId);
             List<OcspResponseRecord> responses = signer is null
                 ? null
-                : CmsExtensions.GetCertificateValues(signer.GetUnsignedAttributes())?.ToList();
+                : CmsExtensions.GetOcspResponses(signer.GetUnsignedAttributes())?.ToList();
             if (responses == null)
             {
                 responses = new List<OcspResponseRecord>();
@@ -46,7 +46,7 @@ namespace ArchivalProfiles
                 var timestampAttributes = timestamp.GetTimeStampToken().GetUnsignedAttributes();
                 IList<OcspResponseRecord> timestampResponses = timestampAttributes is null
                     ? null
-                    : CmsExtensions.GetCertificateValues(timestampAttributes);
+                    : CmsExtensions.GetOcspResponses(timestampAttributes);
                 responses.AddRange(timestampResponses ?? new List<OcspResponseRecord>());
             }
 

@@ -13,6 +13,8 @@ namespace ArchivalProfiles
     using SignatureValidation;
 
     using Validation;
+    using OCSPValidationResponse = Org.BouncyCastle.Ocsp.BasicOcspResp;
+    using OCSPResponse = Org.BouncyCastle.Ocsp.OcspResp;
 
 
     class OcspValuesProvider : ChainMatcherBase

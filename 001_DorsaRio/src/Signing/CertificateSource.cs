@@ -38,7 +38,7 @@ internal class CertificateSource : ICertificateVerification
                 _chainValidityStatus = new SignatureValidationOutcome(ResultStatus.INVALID, ValidationStatement.CertificateNotYetValid);
             }
 
-            var st = s.GetIssuer(p, aa);
+            var st = s.ValidateCertificate(p, aa);
 
             if (st != null)
             {

@@ -51,6 +51,8 @@ interface ISigningContext
 
     VerificationResult ResolveStep(VerificationResult result);
 
+    ValidationResult ValidateCertificate(VerificationResult certificate, DorsaRio.ValidationParameters parameters);
+
     IList<string> Warnings();
 
     CertificateValidationRecord Summary();

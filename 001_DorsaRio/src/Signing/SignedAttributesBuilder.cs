@@ -29,7 +29,7 @@ internal partial class SignedAttributesBuilder
 	public virtual IDictionary<DerObjectIdentifier, object> BuildSignedAttributes(DorsaRio.SignatureParameters parameters)
 	{
 		Dictionary<DerObjectIdentifier, object> dictionary = new Dictionary<DerObjectIdentifier, object>();
-		CmsAttribute attribute = a(parameters);
+		CmsAttribute attribute = CreateSignerRoleAttribute(parameters);
 		dictionary.Add(attribute.h(), attribute);
 		dictionary.Add(global::D.t.y, CreateSigningTimeAttribute(parameters));
 		return dictionary;

@@ -170,6 +170,13 @@ internal static class BcExtensions
     public static Asn1Encodable GetObjectAt(this Asn1Sequence p, int index) => p[index];
     public static byte[] I(this Asn1OctetString p) => p.GetOctets();
     public static Asn1Object a(this Asn1InputStream p) => p.ReadObject();
+    public static Org.BouncyCastle.Asn1.Ocsp.ResponseBytes I(this ResponseEnvelope p) => p.ResponseBytes;
+    public static Org.BouncyCastle.Asn1.Ocsp.OcspResponseStatus h(this ResponseEnvelope p) => p.ResponseStatus;
+    public static BigNumber j(this Org.BouncyCastle.Asn1.DerEnumerated p) => p.Value;
+    public static int c(this BigNumber p) => p.IntValue;
+    public static DerObjectIdentifier h(this Org.BouncyCastle.Asn1.Ocsp.ResponseBytes p) => p.ResponseType;
+    public static Asn1OctetString I(this Org.BouncyCastle.Asn1.Ocsp.ResponseBytes p) => p.Response;
+    public static bool B(this DerObjectIdentifier p, DerObjectIdentifier other) => p.Equals(other);
     public static int K(this Asn1Sequence p) => p.Count;
     public static Asn1Encodable B(this Asn1Sequence p, int index) => p[index];
     public static DerObjectIdentifier h(this PolicyInformation p) => p.PolicyIdentifier;

@@ -42,6 +42,7 @@ namespace DorsaRio.X509 { }
 namespace D { }
 namespace d { }
 namespace E { }
+namespace g { }
 namespace I { }
 namespace k { }
 namespace L { }

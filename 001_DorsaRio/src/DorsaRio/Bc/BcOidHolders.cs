@@ -121,6 +121,10 @@ namespace D
         public static readonly DerObjectIdentifier e = RosstandartObjectIdentifiers.id_tc26_signwithdigest_gost_3410_12_512;
     }
 
+    internal static class u
+    {
+        public static readonly DerObjectIdentifier a = OcspObjectIdentifiers.PkixOcspBasic;
+    }
     internal static class KnownOids
     {
         public static readonly DerObjectIdentifier a = OcspObjectIdentifiers.PkixOcspBasic;
