@@ -98,7 +98,7 @@ namespace SignatureValidation
                             timeStampInfo = AddTimestampReferences(timeStamp, timeStampInfo, GetRevisionData().GetArchiveTimestampVerification().ArchiveTimestamps);
                             break;
                         case TimestampType.CONTENT_TIMESTAMP:
-                            timeStampInfo = AddTimestampReferences(timeStamp, timeStampInfo, GetRevisionData().GetSignatureVerification().GetContentReferences());
+                            timeStampInfo = AddTimestampReferences(timeStamp, timeStampInfo, GetRevisionData().GetSignatureVerification().TimestampsVerifications());
                             break;
                     }
 
@@ -114,7 +114,7 @@ namespace SignatureValidation
             get
             {
                 SignatureType type = SignatureType.NONE;
-                if (GetRevisionData().GetArchiveTimestampVerification().Slot().Status == ResultStatus.VALID)
+                if (GetRevisionData().GetArchiveTimestampVerification().Slot.Status == ResultStatus.VALID)
                 {
                     type = SignatureType.XAdES_A;
                 }
@@ -153,7 +153,7 @@ namespace SignatureValidation
 
         public ICertPathRevocationAnalysis CertPathRevocationAnalysis { get; private set; }
 
-        public ResultStatus VerifiedCertificateValues => GetRevisionData().GetChainVerification().First().Status;
+        public ResultStatus VerifiedCertificateValues => GetRevisionData().GetChainVerification().First.Status;
 
         public ResultStatus VerifiedRevocationValues => GetRevisionData().GetChainVerification().Second().Status;
 
@@ -197,7 +197,7 @@ namespace SignatureValidation
                 foreach (IDocumentModel counterSignature in GetRevisionData().GetSignature().Children())
                 {
                     var signature = new CounterSignatureInfo(counterSignature, GetVerificationOptions(), GetRevisionData().GetSignature());
-                    foreach (SignatureVerificationInfo verification in GetRevisionData().GetSignatureVerification().GetVerifications())
+                    foreach (SignatureVerificationInfo verification in GetRevisionData().GetSignatureVerification().CounterSignatureVerifications())
                     {
                         if (verification.SigningTime == counterSignature.SigningTime())
                         {
@@ -281,19 +281,19 @@ namespace SignatureValidation
 
             if (certPathRevAnalysis.TrustedListInformation.IsTrustedListChainWorking() && trustedListResult != null)
             {
-                if (trustedListResult.First()?.Status == ResultStatus.VALID)
+                if (trustedListResult.First?.Status == ResultStatus.VALID)
                 {
                     iTemp = 1;
                 }
-                else if (trustedListResult.Second()?.Status == ResultStatus.VALID)
+                else if (trustedListResult.Second?.Status == ResultStatus.VALID)
                 {
                     iTemp = 2;
                 }
-                else if (trustedListResult.Third()?.Status == ResultStatus.VALID)
+                else if (trustedListResult.Third?.Status == ResultStatus.VALID)
                 {
                     iTemp = 3;
                 }
-                else if (trustedListResult.Fourth()?.Status == ResultStatus.VALID)
+                else if (trustedListResult.Fourth?.Status == ResultStatus.VALID)
                 {
                     iTemp = 4;
                 }
@@ -315,16 +315,16 @@ namespace SignatureValidation
             var iTemp2 = -1;
             if (revocationResult != null)
             {
-                var third = revocationResult.Third();
+                var third = revocationResult.Third;
                 if (third != null && third.Status != ResultStatus.VALID)
                 {
-                    var second = revocationResult.Second();
+                    var second = revocationResult.Second;
                     if (second != null && second.Status != ResultStatus.VALID)
                     {
-                        var first = revocationResult.First();
+                        var first = revocationResult.First;
                         if (first != null && first.Status == ResultStatus.VALID)
                         {
-                            var fourth = revocationResult.Fourth();
+                            var fourth = revocationResult.Fourth;
                             if (fourth != null && fourth.Status != ResultStatus.VALID)
                             {
                                 iTemp2 = 0;
@@ -339,10 +339,10 @@ namespace SignatureValidation
             }
             else
             {
-                var thirdValid = revocationResult.Third().Status == ResultStatus.VALID;
-                var secondValid = revocationResult.Second().Status == ResultStatus.VALID;
-                var firstValid = revocationResult.First().Status == ResultStatus.VALID;
-                var fourthValid = revocationResult.Fourth().Status == ResultStatus.VALID;
+                var thirdValid = revocationResult.Third.Status == ResultStatus.VALID;
+                var secondValid = revocationResult.Second.Status == ResultStatus.VALID;
+                var firstValid = revocationResult.First.Status == ResultStatus.VALID;
+                var fourthValid = revocationResult.Fourth.Status == ResultStatus.VALID;
                 iTemp2 = thirdValid switch
                 {
                     false when !secondValid && !firstValid => fourthValid ? 7 : 3,
@@ -423,7 +423,7 @@ namespace SignatureValidation
             sbTemp.Add(LookupTable.GetCachedString861() + SignatureVerification.SigningTime.ToString(CultureInfo.InvariantCulture));
             sbTemp.Add(LookupTable.GetCachedString862() + GetRevisionData().GetChainVerification().Third().Status.ToString());
             sbTemp.Add(LookupTable.GetCachedString863() + GetRevisionData().GetChainVerification().Fourth().Status.ToString());
-            sbTemp.Add(LookupTable.GetCachedString864() + GetRevisionData().GetChainVerification().First().Status.ToString());
+            sbTemp.Add(LookupTable.GetCachedString864() + GetRevisionData().GetChainVerification().First.Status.ToString());
             sbTemp.Add(LookupTable.GetCachedString865() + GetRevisionData().GetChainVerification().Second().Status.ToString());
             sbTemp.Add(LookupTable.GetCachedString866() + FinalConclusion.ToString());
             sbTemp.Add(LookupTable.GetCachedString867());

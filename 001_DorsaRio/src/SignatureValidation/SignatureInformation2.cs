@@ -22,7 +22,7 @@ namespace SignatureValidation
         public IEnumerable<ILogEntry> ValidationPath { get; set; } = new List<ILogEntry>();
         public DigestAlgorithm DigestAlgorithm { get; internal set; }
 
-        public SignatureAlgorithm SignatureAlgorithm => SignatureAlgorithm.GetByOids(SignerInfo?.GetSignature()?.A ?? string.Empty);
+        public SignatureAlgorithm SignatureAlgorithm => SignatureAlgorithm.GetByOids(SignerInfo?.GetSignature()?.SignatureAlgorithm ?? string.Empty);
 
         public IList<ITimeStampInfo> TimeStampInfos
         {
@@ -35,7 +35,7 @@ namespace SignatureValidation
                     return list;
                 }
 
-                foreach (TimestampResponse timestampInfo in SignerInfo.GetSignature().K())
+                foreach (TimestampResponse timestampInfo in SignerInfo.GetSignature().Timestamps())
                 {
                     TimestampInfo trustedPKInfo = new TimestampInfo
                     {
@@ -46,17 +46,17 @@ namespace SignatureValidation
                         Certificates = timestampInfo.d().c().A(null).ToList().Select(l => new X509Certificate(l)).ToList()
                     };
 
-                    trustedPKInfo = ApplyMatchingTimestamp(timestampInfo, trustedPKInfo, SignerInfo.GetTimestampsResult().A);
+                    trustedPKInfo = ApplyMatchingTimestamp(timestampInfo, trustedPKInfo, SignerInfo.GetTimestampsResult().TimestampVerifications);
 
                     list.Add(trustedPKInfo);
                 }
 
-                if (SignerInfo.GetSignatureTimestamps() == null || SignerInfo.GetSignatureTimestamps().Slot().Status == ResultStatus.INVALID)
+                if (SignerInfo.GetSignatureTimestamps() == null || SignerInfo.GetSignatureTimestamps().Slot.Status == ResultStatus.INVALID)
                 {
                     return list;
                 }
 
-                foreach (SignatureInfo item in SignerInfo.GetSignatureTimestamps().A)
+                foreach (SignatureInfo item in SignerInfo.GetSignatureTimestamps().TimestampVerifications)
                 {
                     TimestampInfo trustedPKInfo2 = new TimestampInfo
                     {
@@ -67,7 +67,7 @@ namespace SignatureValidation
                         Certificates = item.GetTimestamp().d().c().A(null).ToList().Select(l => new X509Certificate(l)).ToList()
                     };
 
-                    list.Add(ApplyMatchingTimestamp(item.GetTimestamp(), trustedPKInfo2, SignerInfo.GetSignatureTimestamps().A));
+                    list.Add(ApplyMatchingTimestamp(item.GetTimestamp(), trustedPKInfo2, SignerInfo.GetSignatureTimestamps().TimestampVerifications));
                 }
 
                 return list;
@@ -84,7 +84,7 @@ namespace SignatureValidation
                     return result;
                 }
 
-                if (SignerInfo.GetSignatureTimestamps().Slot().Status == ResultStatus.VALID)
+                if (SignerInfo.GetSignatureTimestamps().Slot.Status == ResultStatus.VALID)
                 {
                     result = SignatureType.PAdES_LTA;
                 }
@@ -92,11 +92,11 @@ namespace SignatureValidation
                 {
                     result = SignatureType.PAdES_LT;
                 }
-                else if (SignerInfo.GetTimestampsResult().Slot().Status == ResultStatus.VALID)
+                else if (SignerInfo.GetTimestampsResult().Slot.Status == ResultStatus.VALID)
                 {
                     result = SignatureType.PAdES_T;
                 }
-                else if (SignerInfo.GetPolicyResult().Slot().Status == ResultStatus.VALID)
+                else if (((SlotHolderBase)SignerInfo.GetPolicyResult()).Slot.Status == ResultStatus.VALID)
                 {
                     result = SignatureType.PAdES_EPES;
                 }
@@ -112,9 +112,9 @@ namespace SignatureValidation
         public X509Certificate SigningCertificate { get; internal set; }
         public IList<X509Certificate> Certificates { get; internal set; } = new List<X509Certificate>();
 
-        public SignaturePolicyProfile SignaturePolicyProfile => SignerInfo?.GetPolicyResult()?.A() ?? SignaturePolicyProfile.None;
+        public SignaturePolicyProfile SignaturePolicyProfile => SignerInfo?.GetPolicyResult()?.Slot() ?? SignaturePolicyProfile.None;
 
-        public SignaturePolicyType SignaturePolicyType => SignerInfo?.GetSignature()?.B?.B() ?? default(SignaturePolicyType);
+        public SignaturePolicyType SignaturePolicyType => SignerInfo?.GetSignature()?.PolicyReference?.PolicyType ?? default(SignaturePolicyType);
 
         public ISigningContext SignatureDictionary { get; internal set; }
         public IEnumerable<ICertificateVerification> UsedCertsWithVerification { get; internal set; }
@@ -196,19 +196,19 @@ namespace SignatureValidation
             if (certPathVerificationResult != null && certPathVerificationResult.HasInner() && ValidationData != null)
             {
                 ReadonlyCertificateSlots validationData = ValidationData;
-                if (validationData.First()?.Status == ResultStatus.VALID)
+                if (validationData.First?.Status == ResultStatus.VALID)
                 {
                     row = 1;
                 }
-                else if (validationData.Second()?.Status == ResultStatus.VALID)
+                else if (validationData.Second?.Status == ResultStatus.VALID)
                 {
                     row = 2;
                 }
-                else if (validationData.Third()?.Status == ResultStatus.VALID)
+                else if (validationData.Third?.Status == ResultStatus.VALID)
                 {
                     row = 3;
                 }
-                else if (validationData.Fourth()?.Status == ResultStatus.VALID)
+                else if (validationData.Fourth?.Status == ResultStatus.VALID)
                 {
                     row = 4;
                 }
@@ -236,10 +236,10 @@ namespace SignatureValidation
             }
             else
             {
-                bool thirdValid = ValidationSummary.Third().Status == ResultStatus.VALID;
-                bool secondValid = ValidationSummary.Second().Status == ResultStatus.VALID;
-                bool firstValid = ValidationSummary.First().Status == ResultStatus.VALID;
-                bool fourthValid = ValidationSummary.Fourth().Status == ResultStatus.VALID;
+                bool thirdValid = ValidationSummary.Third.Status == ResultStatus.VALID;
+                bool secondValid = ValidationSummary.Second.Status == ResultStatus.VALID;
+                bool firstValid = ValidationSummary.First.Status == ResultStatus.VALID;
+                bool fourthValid = ValidationSummary.Fourth.Status == ResultStatus.VALID;
 
                 if (!secondValid && !firstValid)
                 {

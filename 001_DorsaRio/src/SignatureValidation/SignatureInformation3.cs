@@ -44,10 +44,10 @@ namespace SignatureValidation
             int trustedListIndex = -1;
             if (certPathAnalysis.TrustedListInformation.IsAvailable() && trustedListResult != null)
             {
-                trustedListIndex = trustedListResult.First()?.Status == ResultStatus.VALID ? 1
-                    : trustedListResult.Second()?.Status == ResultStatus.VALID ? 2
-                    : trustedListResult.Third()?.Status == ResultStatus.VALID ? 3
-                    : trustedListResult.Fourth()?.Status == ResultStatus.VALID ? 4
+                trustedListIndex = trustedListResult.First?.Status == ResultStatus.VALID ? 1
+                    : trustedListResult.Second?.Status == ResultStatus.VALID ? 2
+                    : trustedListResult.Third?.Status == ResultStatus.VALID ? 3
+                    : trustedListResult.Fourth?.Status == ResultStatus.VALID ? 4
                     : 0;
             }
 
@@ -70,10 +70,10 @@ namespace SignatureValidation
             }
             else
             {
-                bool third = pathValidationResult.Third().Status == ResultStatus.VALID;
-                bool second = pathValidationResult.Second().Status == ResultStatus.VALID;
-                bool first = pathValidationResult.First().Status == ResultStatus.VALID;
-                bool fourth = pathValidationResult.Fourth().Status == ResultStatus.VALID;
+                bool third = pathValidationResult.Third.Status == ResultStatus.VALID;
+                bool second = pathValidationResult.Second.Status == ResultStatus.VALID;
+                bool first = pathValidationResult.First.Status == ResultStatus.VALID;
+                bool fourth = pathValidationResult.Fourth.Status == ResultStatus.VALID;
 
                 pathValidationIndex = (third, second, first, fourth) switch
                 {
@@ -259,7 +259,7 @@ namespace SignatureValidation
                             info = Verification(time, info, (IList<SignatureInfo>)GetDocumentValidation().SignatureTimestamps().ParseSigAndRefsValues());
                             break;
                         case TimestampType.CONTENT_TIMESTAMP:
-                            info = Verification(time, info, GetDocumentValidation().SignatureVerification().ContentTimestamps());
+                            info = Verification(time, info, GetDocumentValidation().SignatureVerification().Timestamps());
                             break;
                         case TimestampType.VALIDATION_DATA_REFSONLY_TIMESTAMP:
                             info = Verification(time, info, (IList<SignatureInfo>)GetDocumentValidation().SignatureTimestamps().ParseSigAndRefsValues());
@@ -381,7 +381,7 @@ namespace SignatureValidation
                     var info = new CounterSignatureInfo(signatures, _SignatureInformation,
                         GetDocumentValidation().Signature());
 
-                    foreach (SignatureVerificationInfo verification in GetDocumentValidation().SignatureVerification().GetSignatureVerifications())
+                    foreach (SignatureVerificationInfo verification in GetDocumentValidation().SignatureVerification().CounterSignatureResults())
                     {
                         if (verification.SigningTime == signatures.SigningTime())
                         {

@@ -134,7 +134,7 @@ namespace Validation
                     TimestampsResult ValidateSignature(ISigningContext context)
                     {
                         TimestampsResult timestampsResult = GetCertificateChainValidation(signature, context, optionalParameteres);
-                        if (((SlotHolderBase)timestampsResult).Slot().Status != ResultStatus.VALID
+                        if (((SlotHolderBase)timestampsResult).Slot.Status != ResultStatus.VALID
                             || !timestampsResult.TimestampVerifications.All(x => x.GetUnsignedAttributes().Status == ResultStatus.VALID && x.ReadOnlyAttributes.Status == ResultStatus.VALID))
                         {
                             context.SetValidationTime(DateTime.Now);
@@ -184,7 +184,7 @@ namespace Validation
                         validationContext = this._documentValidationContainerFactory(signature.FirstSignatureField, signVerificationResult.CreationTime, logWriter);
                         SignatureTimestampsResult sigBlokResult = GetCertificateRevocationValidation(signature, signVerificationResult, validationContext, optionalParameteres, pkcs7);
 
-                        if (((SlotHolderBase)sigBlokResult).Slot()?.Status == ResultStatus.VALID)
+                        if (((SlotHolderBase)sigBlokResult).Slot?.Status == ResultStatus.VALID)
                         {
                             foreach (var item in signVerificationResults.Where(x => !x.IsDocumentTimeStamp))
                             {

@@ -113,7 +113,7 @@ namespace Validation
                 context = loadContext(Signature.SigningCertificate, freshnessCheck, valProvider);
                 tsVerifications = RevalidateTimestamps(Signature, context, validationParameters);
                 context.BuildChain(Signature.SigningCertificate, context.SigningTime(), Signature.CreateSignatureReader(), Signature.CreateSignatureBuilder(), Signature.CreateSignatureFormatter(), successfulRequirements, validationParameters);
-                rb.Records().Add(context);
+                rb.Records.Add(context);
             }
             else
             {
@@ -126,7 +126,7 @@ namespace Validation
             var certPathAnalysis = new CertPathAnalysis(context, summaryWrapper, successfulRequirements, validationParameters);
             var revocationValuesVerification = CheckCRLOCSPPresence(Signature, context);
             var revRefsIncluded = CheckCompleteCertificateRefsPresence(Signature, context,
-                ((SlotHolderBase)revocationValuesVerification).Slot()?.Status ?? ResultStatus.INVALID, rootSignature);
+                ((SlotHolderBase)revocationValuesVerification).Slot?.Status ?? ResultStatus.INVALID, rootSignature);
             var verifier = new SignatureVerifier(Signature,
                 VerifySignatureCryptographicIntegrity(Signature, context, new ByteDocument(validationParameters.ExternalContent), validationParameters),
                 CheckSignerPublicKey(Signature), tsVerifications, revRefsIncluded,
@@ -297,7 +297,7 @@ namespace Validation
         private static TimestampsVerification RevalidateTimestamps(IDocumentModel signature, ISigningContext context, ValidationParameters validationParameters)
         {
             var verification = VerifyTimestampTokens(signature, context, validationParameters);
-            var summary = ((SlotHolderBase)verification).Slot();
+            var summary = ((SlotHolderBase)verification).Slot;
             if (summary == null || summary.Status != ResultStatus.VALID ||
                 !verification.Slot().All(t => t.GetUnsignedAttributes()?.Status == ResultStatus.VALID && t.ReadOnlyAttributes.Status == ResultStatus.VALID))
             {
