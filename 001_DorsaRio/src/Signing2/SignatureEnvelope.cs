@@ -77,7 +77,7 @@ internal partial class SignatureEnvelope : IDocumentModel
 	{
 		get
 		{
-			return ((IEnumerable<CertificateRecord>)b()).FirstOrDefault(A);
+			return ((IEnumerable<CertificateRecord>)Root.GetCertificates().EnumerateMatches(null)).FirstOrDefault(Signature.SignerID.Match);
 		}
 	}
 
@@ -376,9 +376,9 @@ internal partial class SignatureEnvelope : IDocumentModel
 		try
 		{
 			SignerInformation signer;
-			if (o.A() != null)
+			if (o.GetContent() != null)
 			{
-				CmsSignedData document = new CmsSignedData(new ProcessableByteArray(o.A()), Root.e());
+				CmsSignedData document = new CmsSignedData(new ProcessableByteArray(o.GetContent()), Root.e());
 				document.E().B();
 				signer = AlgorithmResolver.ResolveSigner(document, Signature.B());
 			}
