@@ -250,10 +250,10 @@ namespace SignatureValidation
                     switch (time.GetTimestampType())
                     {
                         case TimestampType.SIGNATURE_TIMESTAMP:
-                            info = Verification(time, info, GetDocumentValidation().TimestampVerification().Timestamps());
+                            info = Verification(time, info, GetDocumentValidation().TimestampVerification().Slot());
                             break;
                         case TimestampType.ARCHIVE_TIMESTAMP:
-                            info = Verification(time, info, GetDocumentValidation().ArchiveTimestamps().Timestamps());
+                            info = Verification(time, info, GetDocumentValidation().ArchiveTimestamps().Slot());
                             break;
                         case TimestampType.VALIDATION_DATA_TIMESTAMP:
                             info = Verification(time, info, (IList<SignatureInfo>)GetDocumentValidation().SignatureTimestamps().ParseSigAndRefsValues());
@@ -361,13 +361,13 @@ namespace SignatureValidation
 
         public DigestAlgorithm DigestAlgorithm => global::DorsaRio.Helpers.DigestAlgorithm.GetByOid(SignatureVerification.SignatureAlgorithm);
 
-        public SignatureAlgorithm SignatureAlgorithm => SignatureAlgorithm.GetByOids(GetDocumentValidation().Signature().AlgorithmOids);
+        public SignatureAlgorithm SignatureAlgorithm => SignatureAlgorithm.GetByOids(GetDocumentValidation().Signature().SignatureAlgorithm);
 
         public IEnumerable<ICertificateVerification> UsedCertsWithVerification => _CertificateVerifications;
 
-        public ResultStatus VerifiedCertificateValues => GetDocumentValidation().RevocationChains().CertificateValues().Status;
+        public ResultStatus VerifiedCertificateValues => GetDocumentValidation().RevocationChains().Slot().Status;
 
-        public ResultStatus VerifiedRevocationValues => GetDocumentValidation().RevocationChains().RevocationValues().Status;
+        public ResultStatus VerifiedRevocationValues => GetDocumentValidation().RevocationChains().SecondChain().Status;
 
         public FinalConclusions FinalConclusion { get; }
 
@@ -393,9 +393,9 @@ namespace SignatureValidation
                 return listInfos;
             }
         }
-        public ResultStatus VerifiedCertificateReferences => GetDocumentValidation().CertificateChain().CertificateReferences().Status;
+        public ResultStatus VerifiedCertificateReferences => GetDocumentValidation().CertificateChain().Slot().Status;
 
-        public ResultStatus VerifiedRevocationReferences => GetDocumentValidation().CertificateChain().RevocationReferences().Status;
+        public ResultStatus VerifiedRevocationReferences => GetDocumentValidation().CertificateChain().SecondCertificate().Status;
 
         public DorsaRio.Interfaces.ICymeLorDocument SignedContent => _SignedContent;
 

@@ -250,7 +250,7 @@ namespace Validation
             CymeLorArgumentNullException.ThrowIfNullOrEmpty(signature, LookupTable.PolicyParameterName(), LookupTable.NullOrEmptyMessage());
             try
             {
-                return new PolicyValidationResult(new SignatureValidationOutcome(ResultStatus.VALID, ValidationStatement.LevelReachedInvalid), signature.SignaturePolicy?.GetProfile() ?? SignaturePolicyProfile.None);
+                return new PolicyValidationResult(new SignatureValidationOutcome(ResultStatus.VALID, ValidationStatement.LevelReachedInvalid), signature.SignaturePolicy?.Profile ?? SignaturePolicyProfile.None);
             }
             catch (Exception)
             {
