@@ -44,7 +44,7 @@ internal partial class CadesC : CadesT
 
 			List<CrlValidatedID> crlRefs = new List<CrlValidatedID>();
 			List<OcspResponsesID> ocspRefs = new List<OcspResponsesID>();
-			crlRefs.AddRange(context.A(result).Select(crl => A(crl, signatureId)));
+			crlRefs.AddRange(context.FindStatusCertificates(result).Select(crl => A(crl, signatureId)));
 			ocspRefs.AddRange(context.FindEntries(result).Select(ocsp => A(new BasicOcspResponse(CmsExtensions.ToCertificateId(ocsp)), signatureId)));
 			revocationRefs.Add(new RevocationRef(crlRefs.Count == 0 || ocspRefs.Count != 0 ? null : new Org.BouncyCastle.Asn1.Esf.CrlListID(crlRefs.ToArray()), ocspRefs.Count == 0 ? null : new Org.BouncyCastle.Asn1.Esf.OcspListID(ocspRefs.ToArray()), null));
 		}
@@ -76,7 +76,7 @@ internal partial class CadesC : CadesT
 			if (result.GetCertificateData() is not null && !Equals(result.GetCertificateData(), signingCertificate))
 				certificateValues.Add(CertificateStructure.A(Asn1Object.A(result.GetCertificateData().U())));
 
-			crlValues.AddRange(context.A(result).Select(crl => Org.BouncyCastle.Asn1.X509.CertificateList.A(Asn1Object.A(crl.i()))));
+			crlValues.AddRange(context.FindStatusCertificates(result).Select(crl => Org.BouncyCastle.Asn1.X509.CertificateList.A(Asn1Object.A(crl.i()))));
 			ocspValues.AddRange(context.FindEntries(result).Select(ocsp => CmsExtensions.ToCertificateId(ocsp)));
 		}
 

@@ -20,7 +20,7 @@ internal class CadesXL : CadesX
 		CymeLorArgumentNullException.ThrowIfNullOrEmpty(signingCertificate, "CymeLor.Engine.Imza.CadesXmZaAdd.setValidationDataObject", "signingCertificate");
 		if (validationContext is null)
 			return attribute;
-		AddCertificateEntries(attribute, signingCertificate, validationContext.A(validationContext.Certificates().First(result => Equals(result.GetCertificateData(), signingCertificate)), null), validationContext);
+		AddCertificateEntries(attribute, signingCertificate, validationContext.CollectCertificateChain(validationContext.Certificates().First(result => Equals(result.GetCertificateData(), signingCertificate)), null), validationContext);
 
 		return attribute;
 	}

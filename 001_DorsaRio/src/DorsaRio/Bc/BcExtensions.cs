@@ -47,6 +47,7 @@ internal static class BcExtensions
     public static X509Name D(this X509Crl p) => p.IssuerDN;
     public static X509Name GetIssuerDN(this X509Crl p) => p.IssuerDN;
     public static DateTime GetThisUpdate(this X509Crl p) => p.ThisUpdate;
+    public static byte[] i(this X509Crl p) => p.GetEncoded();
     public static DateTime? GetNextUpdate(this X509Crl p) => p.NextUpdate;
     public static DateTime GetRevocationDate(this Org.BouncyCastle.X509.X509CrlEntry p) => p.RevocationDate;
 
