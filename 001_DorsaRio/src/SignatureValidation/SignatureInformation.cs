@@ -69,7 +69,7 @@ namespace SignatureValidation
         }
 
         public DigestAlgorithm DigestAlgorithm => DigestAlgorithm.GetByUri(SignatureVerification.SignatureAlgorithm);
-        public SignatureAlgorithm SignatureAlgorithm => SignatureAlgorithm.GetByUri(GetRevisionData().GetSignature().Algorithm);
+        public SignatureAlgorithm SignatureAlgorithm => SignatureAlgorithm.GetByUri(GetRevisionData().GetSignature().SignatureAlgorithm);
 
         public IList<ITimeStampInfo> TimeStampInfos
         {
@@ -92,7 +92,7 @@ namespace SignatureValidation
                     switch (timeStamp.GetTimestampType())
                     {
                         case TimestampType.SIGNATURE_TIMESTAMP:
-                            timeStampInfo = AddTimestampReferences(timeStamp, timeStampInfo, GetRevisionData().GetTimestampVerification().GetReferences());
+                            timeStampInfo = AddTimestampReferences(timeStamp, timeStampInfo, GetRevisionData().GetTimestampVerification().Slot());
                             break;
                         case TimestampType.ARCHIVE_TIMESTAMP:
                             timeStampInfo = AddTimestampReferences(timeStamp, timeStampInfo, GetRevisionData().GetArchiveTimestampVerification().ArchiveTimestamps);
@@ -122,7 +122,7 @@ namespace SignatureValidation
                 {
                     type = SignatureType.XAdES_XL;
                 }
-                else if (GetRevisionData().GetTimestampVerification().Slot().Status == ResultStatus.VALID)
+                else if (((SlotHolderBase)GetRevisionData().GetTimestampVerification()).Slot.Status == ResultStatus.VALID)
                 {
                     type = SignatureType.XAdES_T;
                 }
@@ -136,7 +136,7 @@ namespace SignatureValidation
 
         public DorsaRio.X509Certificate SigningCertificate => new DorsaRio.X509Certificate(GetRevisionData().GetSignature().SigningCertificate);
 
-        public IList<DorsaRio.X509Certificate> Certificates => GetRevisionData().GetSignature().SignatureCertificates().Select(x => new DorsaRio.X509Certificate(x)).ToList();
+        public IList<DorsaRio.X509Certificate> Certificates => GetRevisionData().GetSignature().GetCertificates().Select(x => new DorsaRio.X509Certificate(x)).ToList();
 
         public SignaturePolicyProfile SignaturePolicyProfile => GetRevisionData().GetSignature().PolicyReference != null ? SignaturePolicyProfile.GetSignatureProfileByOid(GetRevisionData().GetSignature().PolicyReference.PolicyId) : SignaturePolicyProfile.None;
 
@@ -153,9 +153,9 @@ namespace SignatureValidation
 
         public ICertPathRevocationAnalysis CertPathRevocationAnalysis { get; private set; }
 
-        public ResultStatus VerifiedCertificateValues => GetRevisionData().GetChainVerification().First.Status;
+        public ResultStatus VerifiedCertificateValues => GetRevisionData().GetChainVerification().Slot().Status;
 
-        public ResultStatus VerifiedRevocationValues => GetRevisionData().GetChainVerification().Second().Status;
+        public ResultStatus VerifiedRevocationValues => GetRevisionData().GetChainVerification().GetRootCertificate().Status;
 
         public ReadonlyCertificateSlots GetTrustedListResult()
         {
@@ -210,9 +210,9 @@ namespace SignatureValidation
             }
         }
 
-        public ResultStatus VerifiedCertificateReferences => GetRevisionData().GetChainVerification().Third().Status;
+        public ResultStatus VerifiedCertificateReferences => GetRevisionData().GetChainVerification().GetIntermediateCertificate().Status;
 
-        public ResultStatus VerifiedRevocationReferences => GetRevisionData().GetChainVerification().Fourth().Status;
+        public ResultStatus VerifiedRevocationReferences => GetRevisionData().GetChainVerification().GetTrustCertificate().Status;
 
         public ICymeLorDocument SignedContent => _SignedContent;
 
@@ -421,10 +421,10 @@ namespace SignatureValidation
             sbTemp.Add(LookupTable.GetCachedString858() + SignatureAlgorithm.Name);
             sbTemp.Add(LookupTable.GetCachedString859() + SignaturePolicyProfile.SignaturePolicyDescription + LookupTable.GetCachedString860() + SignaturePolicyType.ToString());
             sbTemp.Add(LookupTable.GetCachedString861() + SignatureVerification.SigningTime.ToString(CultureInfo.InvariantCulture));
-            sbTemp.Add(LookupTable.GetCachedString862() + GetRevisionData().GetChainVerification().Third().Status.ToString());
-            sbTemp.Add(LookupTable.GetCachedString863() + GetRevisionData().GetChainVerification().Fourth().Status.ToString());
-            sbTemp.Add(LookupTable.GetCachedString864() + GetRevisionData().GetChainVerification().First.Status.ToString());
-            sbTemp.Add(LookupTable.GetCachedString865() + GetRevisionData().GetChainVerification().Second().Status.ToString());
+            sbTemp.Add(LookupTable.GetCachedString862() + GetRevisionData().GetChainVerification().GetIntermediateCertificate().Status.ToString());
+            sbTemp.Add(LookupTable.GetCachedString863() + GetRevisionData().GetChainVerification().GetTrustCertificate().Status.ToString());
+            sbTemp.Add(LookupTable.GetCachedString864() + GetRevisionData().GetChainVerification().Slot().Status.ToString());
+            sbTemp.Add(LookupTable.GetCachedString865() + GetRevisionData().GetChainVerification().GetRootCertificate().Status.ToString());
             sbTemp.Add(LookupTable.GetCachedString866() + FinalConclusion.ToString());
             sbTemp.Add(LookupTable.GetCachedString867());
             sbTemp.Add($"{LookupTable.GetCachedString868()}{DateTime.Now.ToString(CultureInfo.InvariantCulture)}{LookupTable.GetCachedString869()}{SigningCertificate.GetCertificateRecord().IsValidCurrently()}{LookupTable.GetCachedString870()}{SigningCertificate.GetCertificateRecord().GetIssuerDN()}{LookupTable.GetCachedString871()}{SigningCertificate.GetCertificateRecord().GetSubjectDN()}");
