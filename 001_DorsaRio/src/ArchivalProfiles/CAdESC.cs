@@ -17,7 +17,7 @@ namespace ArchivalProfiles;
 /// </summary>
 internal partial class CadesC : CadesT
 {
-	public new required IReportBuilder Parameters { get; init; }
+	public new IReportBuilder Parameters { get; set; }
 
 	public override SignatureType FormatType => SignatureType.CAdES_C;
 

@@ -79,3 +79,12 @@ internal static class BcSubjectKeyIdentifierProperties
         public byte[] SubjectKeyIdentifierBytes => p.GetKeyIdentifier();
     }
 }
+
+internal static class BcCertificateListStatics
+{
+    extension(CertificateList)
+    {
+        // GetInstance
+        public static CertificateList A(object obj) => CertificateList.GetInstance(obj);
+    }
+}
