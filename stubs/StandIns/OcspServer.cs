@@ -14,74 +14,27 @@ using Org.BouncyCastle.X509;
 
 namespace StandIns
 {
-    public sealed class OcspServer : IDisposable
+    public sealed class OcspServer : PostResponder
     {
-        private readonly HttpListener listener = new HttpListener();
         private readonly X509Certificate responderCertificate;
         private readonly AsymmetricKeyParameter responderKey;
 
         public OcspServer(int port, X509Certificate responderCertificate, AsymmetricKeyParameter responderKey)
+            : base(port, "ocsp", "application/ocsp-response")
         {
             this.responderCertificate = responderCertificate;
             this.responderKey = responderKey;
-            Url = $"http://127.0.0.1:{port}/ocsp/";
-            listener.Prefixes.Add(Url);
-            listener.Start();
-            _ = Task.Run(ServeAsync);
         }
 
         // With a self-made responder certificate (for starting it by hand).
-        public OcspServer(int port) : this(port, MakeResponder(out var key), key)
+        public OcspServer(int port) : this(port, MakeSelfSigned("Test OCSP", KeyPurposeID.id_kp_OCSPSigning, out var key), key)
         {
         }
-
-        public string Url { get; }
 
         // Serial numbers answered as revoked, with their revocation time.
         public Dictionary<BigInteger, DateTime> Revoked { get; } = new Dictionary<BigInteger, DateTime>();
 
-        private static X509Certificate MakeResponder(out AsymmetricKeyParameter key)
-        {
-            var keyGen = new RsaKeyPairGenerator();
-            keyGen.Init(new KeyGenerationParameters(new SecureRandom(), 2048));
-            var pair = keyGen.GenerateKeyPair();
-            key = pair.Private;
-            var gen = new X509V3CertificateGenerator();
-            var name = new X509Name("CN=Test OCSP,O=Stand-in,C=TR");
-            gen.SetSerialNumber(BigInteger.ValueOf(DateTime.UtcNow.Ticks));
-            gen.SetIssuerDN(name);
-            gen.SetSubjectDN(name);
-            gen.SetNotBefore(DateTime.UtcNow.AddDays(-1));
-            gen.SetNotAfter(DateTime.UtcNow.AddYears(1));
-            gen.SetPublicKey(pair.Public);
-            gen.AddExtension(X509Extensions.ExtendedKeyUsage, true, new ExtendedKeyUsage(KeyPurposeID.id_kp_OCSPSigning));
-            return gen.Generate(new Asn1SignatureFactory("SHA256WITHRSA", pair.Private));
-        }
-
-        private async Task ServeAsync()
-        {
-            while (listener.IsListening)
-            {
-                HttpListenerContext context;
-                try { context = await listener.GetContextAsync(); }
-                catch { return; }
-                try
-                {
-                    using var body = new MemoryStream();
-                    await context.Request.InputStream.CopyToAsync(body);
-                    byte[] reply = Answer(body.ToArray());
-                    context.Response.ContentType = "application/ocsp-response";
-                    await context.Response.OutputStream.WriteAsync(reply);
-                }
-                catch (Exception)
-                {
-                    context.Response.StatusCode = 400;
-                }
-                context.Response.Close();
-            }
-        }
-
-        private byte[] Answer(byte[] encodedRequest)
+        protected override byte[] Answer(byte[] encodedRequest)
         {
             var request = new OcspReq(encodedRequest);
             var generator = new BasicOcspRespGenerator(new RespID(responderCertificate.SubjectDN));
@@ -103,12 +56,6 @@ namespace StandIns
             }
             BasicOcspResp basic = generator.Generate(new Asn1SignatureFactory("SHA256WITHRSA", responderKey), new[] { responderCertificate }, DateTime.UtcNow);
             return new OCSPRespGenerator().Generate(OCSPRespGenerator.Successful, basic).GetEncoded();
-        }
-
-        public void Dispose()
-        {
-            listener.Stop();
-            listener.Close();
         }
     }
 }

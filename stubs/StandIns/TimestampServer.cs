@@ -12,73 +12,25 @@ using Org.BouncyCastle.X509;
 
 namespace StandIns
 {
-    public sealed class TimestampServer : IDisposable
+    public sealed class TimestampServer : PostResponder
     {
-        private readonly HttpListener listener = new HttpListener();
-        private readonly AsymmetricCipherKeyPair keyPair;
+        private readonly AsymmetricKeyParameter key;
         private long serial;
 
-        public TimestampServer(int port)
+        public TimestampServer(int port) : base(port, "tsa", "application/timestamp-reply")
         {
-            var keyGen = new RsaKeyPairGenerator();
-            keyGen.Init(new KeyGenerationParameters(new SecureRandom(), 2048));
-            keyPair = keyGen.GenerateKeyPair();
-            Certificate = MakeCertificate(keyPair);
-            Url = $"http://127.0.0.1:{port}/tsa/";
-            listener.Prefixes.Add(Url);
-            listener.Start();
-            _ = Task.Run(ServeAsync);
+            Certificate = MakeSelfSigned("Test TSA", KeyPurposeID.id_kp_timeStamping, out key);
         }
 
-        public string Url { get; }
         public X509Certificate Certificate { get; }
 
-        private static X509Certificate MakeCertificate(AsymmetricCipherKeyPair pair)
-        {
-            var gen = new X509V3CertificateGenerator();
-            var name = new X509Name("CN=Test TSA,O=Stand-in,C=TR");
-            gen.SetSerialNumber(BigInteger.ValueOf(DateTime.UtcNow.Ticks));
-            gen.SetIssuerDN(name);
-            gen.SetSubjectDN(name);
-            gen.SetNotBefore(DateTime.UtcNow.AddDays(-1));
-            gen.SetNotAfter(DateTime.UtcNow.AddYears(1));
-            gen.SetPublicKey(pair.Public);
-            gen.AddExtension(X509Extensions.ExtendedKeyUsage, true, new ExtendedKeyUsage(KeyPurposeID.id_kp_timeStamping));
-            return gen.Generate(new Asn1SignatureFactory("SHA256WITHRSA", pair.Private));
-        }
-
-        private async Task ServeAsync()
-        {
-            while (listener.IsListening)
-            {
-                HttpListenerContext context;
-                try { context = await listener.GetContextAsync(); }
-                catch { return; }
-                try
-                {
-                    using var body = new MemoryStream();
-                    await context.Request.InputStream.CopyToAsync(body);
-                    byte[] reply = Answer(body.ToArray());
-                    context.Response.ContentType = "application/timestamp-reply";
-                    await context.Response.OutputStream.WriteAsync(reply);
-                }
-                catch (Exception)
-                {
-                    context.Response.StatusCode = 400;
-                }
-                context.Response.Close();
-            }
-        }
-
-        private byte[] Answer(byte[] query)
+        protected override byte[] Answer(byte[] query)
         {
             var request = new TimeStampRequest(query);
-            var tokenGen = new TimeStampTokenGenerator(keyPair.Private, Certificate, TspAlgorithms.Sha256, "1.2.3.4.1");
+            var tokenGen = new TimeStampTokenGenerator(key, Certificate, TspAlgorithms.Sha256, "1.2.3.4.1");
             tokenGen.SetCertificates(Org.BouncyCastle.Utilities.Collections.CollectionUtilities.CreateStore(new[] { Certificate }));
             var responseGen = new TimeStampResponseGenerator(tokenGen, TspAlgorithms.Allowed);
             return responseGen.Generate(request, BigInteger.ValueOf(Interlocked.Increment(ref serial)), DateTime.UtcNow).GetEncoded();
         }
-
-        public void Dispose() => listener.Close();
     }
 }
