@@ -5,6 +5,8 @@ using Signing2;
 
 namespace Signing
 {
+    using ContentDigest = Org.BouncyCastle.Crypto.Digests.Sha256Digest;
+
     internal class DigestStream : IContentDigest
     {
         private readonly ContentDigest digest;

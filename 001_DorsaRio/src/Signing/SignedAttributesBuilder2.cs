@@ -16,6 +16,7 @@ using DorsaRio.Helpers;
 using Validation;
 using Convert = System.Convert;
 using IOException = System.IO.IOException;
+using SignedDataWrapper = Signing2.SignatureEnvelope;
 
 namespace Signing
 {
