@@ -29,7 +29,7 @@ internal class CompositeRevocationChecker : IValidationProvider
             return null;
         }
 
-        if (((X509ExtensionBase)p).GetExtension(SharedValues.Sentinel) != null &&
+        if (SharedValues.Sentinel != null && ((X509ExtensionBase)p).GetExtension(SharedValues.Sentinel) != null &&
             p.GetExtendedKeyUsage().Contains(new DerObjectIdentifier(((DerObjectIdentifier)global::n.OID.fileSigningMatrix).GetId())))
         {
             return new ValidationResult

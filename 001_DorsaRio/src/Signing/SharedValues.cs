@@ -7,5 +7,6 @@ namespace Signing;
 
 internal class SharedValues
 {
-   public static readonly DerObjectIdentifier Sentinel = new(LookupTable.CachedString448());
+   // null while the table's slot gives its placeholder (not an OID) instead of breaking the type initializer
+   public static readonly DerObjectIdentifier Sentinel = DerObjectIdentifier.TryFromID(LookupTable.CachedString448(), out DerObjectIdentifier oid) ? oid : null;
 }
