@@ -17,6 +17,12 @@ namespace SignatureValidation
 {
     internal class SignatureInformation2 : ISignatureInformation
     {
+        // the QCStatement ids (ETSI EN 319 412-5) that the informations look for
+        internal static class QcStatementOid
+        {
+            public static readonly Org.BouncyCastle.Asn1.DerObjectIdentifier Compliance = Org.BouncyCastle.Asn1.X509.Qualified.EtsiQCObjectIdentifiers.IdEtsiQcsQcCompliance;
+        }
+
         public DateTime SigningTime { get; internal set; }
         public ISignatureVerification SignatureVerification { get; internal set; }
         public IEnumerable<ILogEntry> ValidationPath { get; set; } = new List<ILogEntry>();

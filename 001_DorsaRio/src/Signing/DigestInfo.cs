@@ -28,4 +28,6 @@ internal class DigestInfo
 		algorithm = p;
 		digestValue = s;
 	}
+
+	public bool Matches(X509Crl crl) => crl != null && BcXades.DigestMatches(algorithm, digestValue, crl.GetEncoded());
 }

@@ -30,4 +30,6 @@ internal class SignatureDigestInfo
 		digestValue = s;
 		flag = aa;
 	}
+
+	public bool Matches(TrustResult response) => BcXades.DigestMatches(algorithm, digestValue, response);
 }

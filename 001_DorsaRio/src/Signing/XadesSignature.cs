@@ -125,6 +125,10 @@ namespace Signing
         string IDocumentModel.DigestAlgorithm => ((SignedXml)GetXadesSignature()).SignedInfo.References.Cast<Reference>().Select(r => r.DigestMethod).FirstOrDefault();
         string IDocumentModel.SignatureAlgorithm => SignatureMethodName;
         string[] IDocumentModel.PolicyIdentifiers => SignaturePolicyInfoValue?.PolicyId == null ? Array.Empty<string>() : new[] { SignaturePolicyInfoValue.PolicyId };
+        ICymeLorDocument IDocumentModel.SignedContent => GetXadesSignature().GetContentReference() is Reference content && (string.IsNullOrEmpty(content.Uri) || content.Uri.StartsWith('#'))
+            ? new ByteDocument(string.IsNullOrEmpty(content.Uri) ? GetReferencedBytes(content, GetXadesDocument(), null) : Encoding.UTF8.GetBytes(GetXadesSignature().GetIdElement(GetXadesDocument().GetXmlDocument(), content.Uri.Substring(1))?.OuterXml ?? string.Empty))
+            : null;
+        IList<CertificateRecord> IDocumentModel.GetCertificateValues() => GetXadesSignature().UnsignedProperties.UnsignedSignatureProperties.CertificateValues.EncapsulatedX509CertificateCollection.Cast<EncapsulatedX509Certificate>().Select(c => new CertificateRecord(c.PkiData)).ToList();
 
         public SignaturePolicyReference SignaturePolicyInfoValue
         {

@@ -38,5 +38,9 @@ namespace Signing2
 		string IDocumentModel.SignatureAlgorithm => SignatureObject().EncryptionAlgOid;
 
 		string[] IDocumentModel.PolicyIdentifiers => Timestamp?.PolicyId == null ? Array.Empty<string>() : new[] { Timestamp.PolicyId };
+
+		DorsaRio.Interfaces.ICymeLorDocument IDocumentModel.SignedContent => Root().SignedContent == null ? null : new ByteDocument(Root().SignedContent.ToByteArray());
+
+		IList<CertificateRecord> IDocumentModel.GetCertificateValues() => CmsExtensions.GetCertificateValues(SignatureObject().UnsignedAttributes).Select(e => e.GetSigner().GetCertificateData()).ToList();
 	}
 }

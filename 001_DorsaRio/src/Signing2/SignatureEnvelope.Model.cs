@@ -70,4 +70,8 @@ internal partial class SignatureEnvelope
 	string IDocumentModel.SignatureAlgorithm => Signature.EncryptionAlgOid;
 
 	string[] IDocumentModel.PolicyIdentifiers => SignaturePolicy?.PolicyId == null ? System.Array.Empty<string>() : new[] { SignaturePolicy.PolicyId };
+
+	DorsaRio.Interfaces.ICymeLorDocument IDocumentModel.SignedContent => Root.SignedContent == null ? null : new ByteDocument(Root.SignedContent.ToByteArray());
+
+	IList<CertificateRecord> IDocumentModel.GetCertificateValues() => CmsExtensions.GetCertificateValues(Signature.UnsignedAttributes).Select(e => e.GetSigner().GetCertificateData()).ToList();
 }

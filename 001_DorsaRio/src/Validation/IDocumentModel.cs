@@ -77,4 +77,8 @@ interface IDocumentModel
 
     string[] PolicyIdentifiers { get; }
 
+    global::DorsaRio.Interfaces.ICymeLorDocument SignedContent { get; }
+
+    IList<CertificateRecord> GetCertificateValues();
+
 }

@@ -17,6 +17,13 @@ namespace Validation
             return this._pdfSignatureVerifyResult != null;
         }
 
+        // the trusted-list record is there (the chain to a trusted list could be built) / it names the certificate as qualified
+        public virtual bool IsAvailable() => HasInner();
+
+        public virtual bool IsTrustedListChainWorking() => HasInner();
+
+        public virtual bool HasQualifiedCertificate() => IsValid();
+
         public virtual string GetSubjectName()
         {
             if (this._pdfSignatureVerifyResult == null)

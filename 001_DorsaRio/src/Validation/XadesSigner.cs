@@ -85,7 +85,7 @@ internal partial class XadesSigner
           }
           else if (document != null)
           {
-            SetStreamDocument(document.GetContent());
+            SetStreamDocument(document.GetStream());
           }
           break;
         }
@@ -516,7 +516,7 @@ internal partial class XadesSigner
     SignatureType result = SignatureType.XAdES_BES;
     try
     {
-      ValidationResult validationResult = Validate(document, new ValidationParameters(false)).GetSignatureValidations()[0].GetGenericValidates();
+      ValidationResult validationResult = Validate(document, new ValidationParameters(false)).GetTimeStampChecks()[0].GetRevisionData();
       if (((SlotHolderBase)validationResult.GetArchiveTimestampVerification()).Slot?.Status == ResultStatus.VALID)
       {
         result = SignatureType.XAdES_A;
@@ -864,7 +864,7 @@ internal partial class XadesSigner
       Id = LookupTable.SignatureInfo() + xadesSignedXml.Signature.Id
     };
 
-    keyInfo.AddClause(new KeyInfoX509Data(new X509Certificate2(signatureParametres.SigningCertificate.GetCertificate().GetEncoded())));
+    keyInfo.AddClause(new KeyInfoX509Data(new X509Certificate2(signatureParametres.SigningCertificate.GetCertificateRecord().GetEncoded())));
 
     if (key != null)
     {

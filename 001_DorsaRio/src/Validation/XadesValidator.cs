@@ -10,6 +10,7 @@ using SignatureValidation;
 using Signing;
 using DorsaRio.Enums;
 using Certificate = Org.BouncyCastle.X509.X509Certificate;
+using OcspRecord = Org.BouncyCastle.Ocsp.BasicOcspResp;
 using Config = DorsaRio.ValidationParameters;
 using Document = DorsaRio.Interfaces.ICymeLorDocument;
 using Logger = CymeLor.Globals.Logger;
@@ -91,7 +92,7 @@ internal partial class XadesValidator
         var originalContent = new SignatureVerificationInfo(
             new SignatureValidationOutcome(!validationParameters.CheckIntegrity ||
                                            signature.Verify(new ByteDocument(validationParameters.ExternalContent))),
-            signature.Document, signature.GetSigningTime());
+            signature.SignatureAlgorithm, signature.GetSigningTime());
 
         var context = existedContext ?? records.FindRecord(signature.SigningCertificate, signature.GetSigningTime());
         IList<VerificationResult> certificates = new List<VerificationResult>();
@@ -99,7 +100,7 @@ internal partial class XadesValidator
 
         if (context == null)
         {
-            var signingTime = signature.Signatures?.FirstOrDefault()?.GetTokenInfo().GetSignerInfo().GetSigningTime() ??
+            var signingTime = signature.Signatures()?.FirstOrDefault()?.GetTokenInfo().GetGenTime() ??
                               DateTime.Now;
             context = _temporaryValidationContext(signature.SigningCertificate, signingTime, logWriter);
             timestampVerification = ValidateWithContext(signature, context, validationParameters);
@@ -111,12 +112,12 @@ internal partial class XadesValidator
         else
         {
             timestampVerification = ValidateWithContext(signature, context, validationParameters);
-            certificates = new List<VerificationResult>(context.Certificates);
+            certificates = new List<VerificationResult>(context.Certificates());
         }
 
         var certificateSlots = CheckSigningCertificate(signature.SigningCertificate);
         var warningSlots = CheckWarnings(context);
-        var summary = new SignatureInfoWrapper(context.Summary ?? new CertificateValidationRecord());
+        var summary = new SignatureInfoWrapper(context.Summary() ?? new CertificateValidationRecord());
         var pathAnalysis = new CertPathAnalysis(context, summary, certificates, validationParameters);
         var chainVerification = VerifyChain(signature, context, rootSignature);
         var validationResult = new ValidationResult(signature,
@@ -125,7 +126,7 @@ internal partial class XadesValidator
             VerifyArchiveTimestamps(signature, context, validationParameters));
 
         return new SignatureInformation(originalContent, pathAnalysis, validationResult, warningSlots, certificateSlots,
-            context.Certificates.Select(certificate => new CertificateSource(certificate, context, validationParameters)),
+            context.Certificates().Select(certificate => new CertificateSource(certificate, context, validationParameters)),
             context, validationTime, this, signature.SignedContent);
     }
 
@@ -133,7 +134,7 @@ internal partial class XadesValidator
         Config validationParameters)
     {
         var verification = VerifySignatureTimestamps(signature, context, validationParameters);
-        var summary = ((SlotHolderBase)verification).Slot();
+        var summary = ((SlotHolderBase)verification).Slot;
         if (summary == null || summary.Status != ResultStatus.VALID ||
             !verification.Slot().All(timestamp =>
                 timestamp.GetUnsignedAttributes()?.Status == ResultStatus.VALID &&
@@ -148,16 +149,16 @@ internal partial class XadesValidator
     private static SignatureVerificationInfo[]? VerifyCounterSignatures(IDocumentModel signature,
         Document externalContent)
     {
-        if (signature.Children == null)
+        if (signature.Children() == null)
         {
             return null;
         }
 
-        var counterSignatures = signature.Children;
+        var counterSignatures = signature.Children();
         var results = new List<SignatureVerificationInfo>();
         results.AddRange(counterSignatures.Select(counterSignature => new SignatureVerificationInfo(
             new SignatureValidationOutcome(counterSignature.Verify(externalContent)),
-            counterSignature.Document, counterSignature.GetSigningTime())));
+            counterSignature.SignatureAlgorithm, counterSignature.GetSigningTime())));
         return results.ToArray();
     }
 
@@ -173,7 +174,7 @@ internal partial class XadesValidator
         foreach (var timestamp in timestamps)
         {
             var timeStampReport = new SignatureInfo(timestamp);
-            timeStampReport.SetDataVerification(timestamp.MatchesData(data)
+            timeStampReport.SetUnsignedAttributes(timestamp.MatchesData(data)
                 ? new SignatureValidationOutcome(ResultStatus.VALID, ValidationStatement.TimestampDataIsValid)
                 : new SignatureValidationOutcome(ResultStatus.INVALID, ValidationStatement.TimestampDataDoesNotMatch));
             VerifyTimestampCertificates(timestamp, timeStampReport, context, signature, validationConfig);
@@ -203,7 +204,7 @@ internal partial class XadesValidator
 
             var counterSignatures = VerifyCounterSignatures(signature, externalContent);
             var summary = new SignatureValidationOutcome(signingCertificate.Status == ResultStatus.VALID);
-            var contentTimestamps = signature.CertificateItems;
+            var contentTimestamps = signature.CertificateItems();
             var timestamps = VerifyTimestamps(signature, context, contentTimestamps, signature.SignedContent?.Content,
                 validationConfig);
             return new SignatureVerification2(summary, signature, signingCertificate, counterSignatures, timestamps);
@@ -223,8 +224,8 @@ internal partial class XadesValidator
         CymeLorArgumentNullException.ThrowIfNullOrEmpty(signature, LookupTable.VerifyTimestampsSource(),
             LookupTable.SignatureParameterName());
 
-        var timestamps = signature.Signatures;
-        var timestampverification = VerifyTimestamps(signature, context, timestamps, signature.Digest, validationConfig);
+        var timestamps = signature.Signatures();
+        var timestampverification = VerifyTimestamps(signature, context, timestamps, signature.Digest(), validationConfig);
         return new TimestampVerification(SummarizeTimestamps(timestampverification, new SignatureValidationOutcome()),
             timestampverification);
     }
@@ -232,7 +233,7 @@ internal partial class XadesValidator
     private static bool CertificateValuesMatch(ISigningContext validationContext, IList<Certificate>? certificates,
         Certificate signingCertificate)
     {
-        foreach (var certificate in validationContext.Certificates)
+        foreach (var certificate in validationContext.Certificates())
         {
             var certificateData = certificate.GetCertificateData();
             if (certificateData != null && !certificateData.Equals(signingCertificate) &&
@@ -272,9 +273,9 @@ internal partial class XadesValidator
         CymeLorArgumentNullException.ThrowIfNullOrEmpty(references, LookupTable.OcspReferencesSource(),
             LookupTable.ReferencesParameterName());
 
-        foreach (var check in validationContext.Conditions)
+        foreach (var check in validationContext.Conditions())
         {
-            var response = new OcspRecord(CmsExtensions.ParseAs(check.GetResponse()));
+            var response = check.GetResponse();
             Logger.Info(response.GetIdentifier().ToString() + LookupTable.OcspLogSuffix());
             var isGood = false;
             foreach (var reference in references)
@@ -306,9 +307,9 @@ internal partial class XadesValidator
 
     private static bool CrlReferencesMatch<T>(ISigningContext validationContext, IList<T> references)
     {
-        foreach (var entry in validationContext.Attributes)
+        foreach (var entry in validationContext.Attributes())
         {
-            var crl = entry.GetCrl();
+            var crl = entry.GetRevocationSource();
             Logger.Info(crl.GetIdentifier()?.ToString() + LookupTable.CrlLogSuffix());
             var isGood = false;
             foreach (var reference in references)
@@ -362,7 +363,7 @@ internal partial class XadesValidator
 
             Logger.Info(LookupTable.CertificateValuesLogPrefix() + path);
             var counter = 0;
-            var revocations = signature.Links;
+            var revocations = signature.Links();
             if (revocations != null)
             {
                 counter += revocations.Count;
@@ -373,7 +374,7 @@ internal partial class XadesValidator
                 }
             }
 
-            var crls = signature.ReferencedObjects;
+            var crls = signature.ReferencedObjects();
             if (crls != null)
             {
                 counter += crls.Count;
@@ -416,13 +417,13 @@ internal partial class XadesValidator
 
         try
         {
-            var certificateRefs = signature.Annotations;
+            var certificateRefs = signature.Annotations();
             var certs = new SignatureValidationOutcome();
             if (certificateRefs == null || !certificateRefs.Any())
             {
                 certs.SetStatus(ResultStatus.INVALID, ValidationStatement.NoCertificateRefs);
             }
-            else if (CertificateRefsMatch(existedContext, certificateRefs, signature.Fields))
+            else if (CertificateRefsMatch(existedContext, certificateRefs, signature.Fields()))
             {
                 certs.SetStatus(ResultStatus.VALID, null);
             }
@@ -434,11 +435,11 @@ internal partial class XadesValidator
             Logger.Info(LookupTable.CertificateRefsLogPrefix() + certs);
 
             IList<SignatureDigestInfo> ocspRefPackages = rootSignature == null
-                ? signature.Attachments
-                : signature.Attachments.Concat(rootSignature.Attachments).ToList();
+                ? signature.Attachments()
+                : signature.Attachments().Concat(rootSignature.Attachments()).ToList();
             IList<DigestInfo> crlRefPackages = rootSignature == null
-                ? signature.AnnotationItems
-                : signature.AnnotationItems.Concat(rootSignature.AnnotationItems).ToList();
+                ? signature.AnnotationItems()
+                : signature.AnnotationItems().Concat(rootSignature.AnnotationItems()).ToList();
 
             var verificationNumbers = 0;
             var verificationReferences =
@@ -490,9 +491,9 @@ internal partial class XadesValidator
             IList<SignatureInfo> timestamps = new List<SignatureInfo>();
             try
             {
-                var archiveTimestamps = signature.RevisionItems;
+                var archiveTimestamps = signature.RevisionItems();
                 timestamps = VerifyTimestamps(signature, existedContext, archiveTimestamps,
-                    signature.ComputeSignedDataBytes(0,
+                    ((XadesSignature)signature).ComputeSignedDataBytes(0,
                         validationConfig.ExternalContent == null
                             ? null
                             : new ByteDocument(validationConfig.ExternalContent)),
@@ -522,7 +523,7 @@ internal partial class XadesValidator
         var fedTree = new SignatureValidationOutcome();
         var fedTreeRoot = new SignatureValidationOutcome();
 
-        var policies = existedContext.Warnings;
+        var policies = existedContext.Warnings();
         if (policies == null)
             return new ReadonlyCertificateSlots(summary, valueValidation, fedTree, fedTreeRoot);
         summary = new SignatureValidationOutcome(policies.Contains(LookupTable.FirstWarningKey()));
