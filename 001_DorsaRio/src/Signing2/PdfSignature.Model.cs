@@ -9,6 +9,11 @@ namespace Signing2
 	// IDocumentModel members that the validators call, under this class's own names.
 	internal partial class PdfSignature
 	{
+		// The certificates the signed data carries, and whether one is the signer's (its SignerID matches).
+		public IList<CertificateRecord> GetSignerCertificates() => Root().GetCertificates().EnumerateMatches(null).ToList();
+
+		public bool IsSignerCertificate(CertificateRecord certificate) => SignatureObject().SignerID.Match(certificate);
+
 		CertificateRecord IDocumentModel.SigningCertificate => FirstSignatureField;
 
 		DateTime IDocumentModel.GetSigningTime() => SigningTime();

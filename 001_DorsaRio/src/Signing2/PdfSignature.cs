@@ -20,6 +20,9 @@ using DorsaRio;
 using DorsaRio.Interfaces;
 using Validation;
 using CertificateSource = ArchivalProfiles.CertificateSource;
+using SignaturePolicyIdentifier = Org.BouncyCastle.Asn1.Esf.SignaturePolicyId;
+using Asn1Time = Org.BouncyCastle.Asn1.Asn1UtcTime;
+using CertificateValidityException = Org.BouncyCastle.Security.Certificates.CertificateException;
 
 namespace Signing2
 {
@@ -243,7 +246,7 @@ namespace Signing2
 				bool flag = document.GetContent() != null;
 				if (flag)
 				{
-					SignedDataParser parser = new SignedDataParser(new ProcessableByteArray(document.GetContent()), this.signedData.GetEncoded());
+					SignedDataParser parser = new SignedDataParser(new Org.BouncyCastle.Cms.CmsTypedStream(new MemoryStream(document.GetContent())), this.signedData.GetEncoded());
 					parser.GetSignedContent().Drain();
 					signerInformation = AlgorithmResolver.ResolveSigner(parser, this.SignatureObject().GetSignerId());
 				}
