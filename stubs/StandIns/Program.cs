@@ -2,6 +2,7 @@
 //   dotnet run --project stubs/StandIns -- tsa <port>
 //   dotnet run --project stubs/StandIns -- update <port> <folder>
 //   dotnet run --project stubs/StandIns -- ocsp <port>
+//   dotnet run --project stubs/StandIns -- hub <port>
 namespace StandIns
 {
     public static class Program
@@ -14,11 +15,12 @@ namespace StandIns
                 "tsa" => new TimestampServer(port),
                 "update" => new UpdateServer(port, args.Length > 2 ? args[2] : "."),
                 "ocsp" => new OcspServer(port),
+                "hub" => new RemoteSignHub(port),
                 _ => null
             };
             if (server == null)
             {
-                Console.WriteLine("usage: StandIns tsa <port> | update <port> <folder> | ocsp <port>");
+                Console.WriteLine("usage: StandIns tsa <port> | update <port> <folder> | ocsp <port> | hub <port>");
                 return;
             }
             Console.WriteLine("listening on 127.0.0.1:" + port + "; Enter stops");
