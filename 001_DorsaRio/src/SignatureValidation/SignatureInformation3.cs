@@ -256,13 +256,13 @@ namespace SignatureValidation
                             info = Verification(time, info, GetDocumentValidation().ArchiveTimestamps().Slot());
                             break;
                         case TimestampType.VALIDATION_DATA_TIMESTAMP:
-                            info = Verification(time, info, (IList<SignatureInfo>)GetDocumentValidation().SignatureTimestamps().ParseSigAndRefsValues());
+                            info = Verification(time, info, (IList<SignatureInfo>)GetDocumentValidation().SignatureTimestamps().Slot());
                             break;
                         case TimestampType.CONTENT_TIMESTAMP:
                             info = Verification(time, info, GetDocumentValidation().SignatureVerification().Timestamps());
                             break;
                         case TimestampType.VALIDATION_DATA_REFSONLY_TIMESTAMP:
-                            info = Verification(time, info, (IList<SignatureInfo>)GetDocumentValidation().SignatureTimestamps().ParseSigAndRefsValues());
+                            info = Verification(time, info, (IList<SignatureInfo>)GetDocumentValidation().SignatureTimestamps().Slot());
                             break;
                         default:
                             break;
@@ -279,7 +279,7 @@ namespace SignatureValidation
             {
                 var signatureType = SignatureType.NONE;
 
-                if (GetDocumentValidation().ArchiveTimestamps().Slot().Status == ResultStatus.VALID)
+                if (((SlotHolderBase)GetDocumentValidation().ArchiveTimestamps()).Slot.Status == ResultStatus.VALID)
                 {
                     signatureType = SignatureType.CAdES_A;
                 }
@@ -291,11 +291,11 @@ namespace SignatureValidation
                 {
                     signatureType = SignatureType.CAdES_C;
                 }
-                else if (GetDocumentValidation().TimestampVerification().Slot().Status == ResultStatus.VALID)
+                else if (((SlotHolderBase)GetDocumentValidation().TimestampVerification()).Slot.Status == ResultStatus.VALID)
                 {
                     signatureType = SignatureType.CAdES_T;
                 }
-                else if (GetDocumentValidation().SignerVerification().Slot().Status == ResultStatus.VALID)
+                else if (((SlotHolderBase)GetDocumentValidation().SignerVerification()).Slot.Status == ResultStatus.VALID)
                 {
                     signatureType = SignatureType.CAdES_EPES;
                 }
@@ -327,7 +327,7 @@ namespace SignatureValidation
         {
             get
             {
-                return GetDocumentValidation().Signature().AllCertificates().Select(c => new X509Certificate(c)).ToList();
+                return GetDocumentValidation().Signature().GetCertificates().Select(c => new X509Certificate(c)).ToList();
             }
         }
 
@@ -335,7 +335,7 @@ namespace SignatureValidation
         {
             get
             {
-                if (GetDocumentValidation().SignerVerification().Slot().Status != ResultStatus.VALID)
+                if (((SlotHolderBase)GetDocumentValidation().SignerVerification()).Slot.Status != ResultStatus.VALID)
                 {
                     return SignaturePolicyProfile.None;
                 }
@@ -350,7 +350,7 @@ namespace SignatureValidation
         {
             get
             {
-                if (GetDocumentValidation().SignerVerification().Slot().Status != ResultStatus.VALID)
+                if (((SlotHolderBase)GetDocumentValidation().SignerVerification()).Slot.Status != ResultStatus.VALID)
                 {
                     return SignaturePolicyType.NO_POLICY;
                 }

@@ -21,5 +21,8 @@ namespace SignatureValidation
     public IList<ISignatureInformation> SignatureInformationList => this.signatureInformationList;
 
     public IValidationReport ValidationReport => this.validationReport;
+
+    // The signer info's version (the base's result code slot).
+    public void SetVersion(int version) => this.SetResultCode(version);
   }
 }

@@ -24,7 +24,7 @@ namespace Signing
 
             if (si != null)
             {
-                si.SetValidationContext(s.ContextProvider.Invoke().GetContext());
+                si.SetTimeStampTokens(s.ContextProvider.Invoke().ReadEntries());
             }
 
             _signatureDetails = si;
@@ -44,13 +44,13 @@ namespace Signing
 
             if (si != null)
             {
-                si.SetVerificationOptions(s.SignerFactory.Invoke().GetContext());
+                si.SetCertificateEntries(s.SignerFactory.Invoke().ReadEntries());
             }
 
             _signatureDetails = si;
         }
 
-        public DigestAlgorithm SignatureDigestAlgorithm => _authorPk.DigestAlgorithmOid == null ? null : DigestAlgorithm.GetByOid(_authorPk.DigestAlgorithmOid);
+        public DigestAlgorithm SignatureDigestAlgorithm => _authorPk.DigestAlgorithm == null ? null : DigestAlgorithm.GetByOid(_authorPk.DigestAlgorithm);
         public DorsaRio.X509Certificate SigningCertificate => (_authorPk.SigningCertificate == null) ? null : new DorsaRio.X509Certificate(_authorPk.SigningCertificate);
 
         public IList<DorsaRio.X509Certificate> Certificates => _authorPk.GetCertificates().Select((x) => new DorsaRio.X509Certificate(x)).ToList();

@@ -42,5 +42,16 @@ namespace Signing2
 		DorsaRio.Interfaces.ICymeLorDocument IDocumentModel.SignedContent => Root().SignedContent == null ? null : new ByteDocument(Root().SignedContent.ToByteArray());
 
 		IList<CertificateRecord> IDocumentModel.GetCertificateValues() => CmsExtensions.GetCertificateValues(SignatureObject().UnsignedAttributes).Select(e => e.GetSigner().GetCertificateData()).ToList();
+
+		PublicKey IDocumentModel.PublicKey => FirstSignatureField?.GetPublicKey();
+
+		byte[] IDocumentModel.ValidationData => GetSignedBytes();
+
+		byte[] IDocumentModel.ArchiveData => GetOptionalBytes();
+
+		SignerInformation IDocumentModel.GetSignerInfo() => SignatureObject();
+
+		// A PDF signature carries no CAdES archive timestamp (v2); its document timestamps stand in for them.
+		byte[] IDocumentModel.GetSignatureData(int archiveTimestampIndex, DorsaRio.Interfaces.ICymeLorDocument originalDocument) => null;
 	}
 }

@@ -74,4 +74,14 @@ internal partial class SignatureEnvelope
 	DorsaRio.Interfaces.ICymeLorDocument IDocumentModel.SignedContent => Root.SignedContent == null ? null : new ByteDocument(Root.SignedContent.ToByteArray());
 
 	IList<CertificateRecord> IDocumentModel.GetCertificateValues() => CmsExtensions.GetCertificateValues(Signature.UnsignedAttributes).Select(e => e.GetSigner().GetCertificateData()).ToList();
+
+	PublicKey IDocumentModel.PublicKey => PrimarySignerInfo?.GetPublicKey();
+
+	byte[] IDocumentModel.ValidationData => EncodedSignedAttributes;
+
+	byte[] IDocumentModel.ArchiveData => UnsignedAttributesBytes;
+
+	SignerInformation IDocumentModel.GetSignerInfo() => Signature;
+
+	byte[] IDocumentModel.GetSignatureData(int archiveTimestampIndex, DorsaRio.Interfaces.ICymeLorDocument originalDocument) => A(archiveTimestampIndex, originalDocument);
 }

@@ -81,4 +81,14 @@ interface IDocumentModel
 
     IList<CertificateRecord> GetCertificateValues();
 
+    PublicKey PublicKey { get; }
+
+    byte[] ValidationData { get; }
+
+    byte[] ArchiveData { get; }
+
+    SignerInformation GetSignerInfo();
+
+    byte[] GetSignatureData(int archiveTimestampIndex, global::DorsaRio.Interfaces.ICymeLorDocument originalDocument);
+
 }

@@ -385,7 +385,7 @@ namespace Validation
             {
                 var timestampVerification = new SignatureInfo(commitmentTimestamp);
 
-                timestampVerification.SetUnsignedAttributes(commitmentTimestamp.CheckMatch(signedHash) ? new SignatureValidationOutcome(ResultStatus.VALID, null) : new SignatureValidationOutcome(ResultStatus.INVALID, ValidationStatement.TimestampDataDoesNotMatch));
+                timestampVerification.SetUnsignedAttributes(commitmentTimestamp.MatchesData(signedHash) ? new SignatureValidationOutcome(ResultStatus.VALID, null) : new SignatureValidationOutcome(ResultStatus.INVALID, ValidationStatement.TimestampDataDoesNotMatch));
                 GetTimestampVerification(commitmentTimestamp, timestampVerification, containerValidationContext, signature, validationParameters);
 
                 timestampVerifications.Add(timestampVerification);
@@ -502,7 +502,7 @@ namespace Validation
             CymeLorArgumentNullException.ThrowIfNullOrEmpty(responses, LookupTable.ContextParameterName(), LookupTable.ListNullMessage());
             foreach (RevocationCheck check in context.Conditions())
             {
-                OcspResponseRecord response = new OcspResponseRecord(CmsExtensions.GetEncodedBytes(check.GetResponse()));
+                OcspResponseRecord response = new OcspResponseRecord(ResponseContent.GetInstance(check.GetResponse().GetEncoded()));
                 Logger.Info(LookupTable.OcspResponseLog() + response.GetProducedAt().ToString());
                 bool found = false;
                 foreach (T item in responses)
@@ -540,7 +540,7 @@ namespace Validation
         {
             foreach (StatusEntry entry in context.Attributes())
             {
-                CrlRecord crl = entry.GetCrl();
+                CrlRecord crl = entry.GetRevocationSource();
                 Logger.Info(crl.GetIssuer()?.ToString() + LookupTable.CrlLog());
                 bool found = false;
                 foreach (T item in crls)
