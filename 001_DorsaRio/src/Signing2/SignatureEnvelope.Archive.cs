@@ -42,3 +42,25 @@ internal partial class SignatureEnvelope
 		return data.ToArray();
 	}
 }
+
+/// <summary>
+/// The CAdES signature's data that the CAdES validator (SignatureValidator2) reads from its document model, which is a
+/// <see cref="SignatureEnvelope"/> there.
+/// </summary>
+internal static class CadesDocumentModel
+{
+	extension(Validation.IDocumentModel p)
+	{
+		public SignerInformation GetSignerInfo() => ((SignatureEnvelope)p).Signature;
+
+		public PublicKey PublicKey => p.SigningCertificate?.GetPublicKey();
+
+		// CAdES-X type 1 (ES-C timestamp): the signature value, its signature timestamp and the complete references
+		public byte[] ValidationData => ((SignatureEnvelope)p).EncodedSignedAttributes;
+
+		// CAdES-X type 2 (refs-only timestamp): the complete certificate and revocation references
+		public byte[] ArchiveData => ((SignatureEnvelope)p).UnsignedAttributesBytes;
+
+		public byte[] GetSignatureData(int archiveTimestampIndex, ICymeLorDocument originalDocument) => ((SignatureEnvelope)p).A(archiveTimestampIndex, originalDocument);
+	}
+}
