@@ -33,7 +33,11 @@ namespace Signing
                 {
                     foreach (Asn1Encodable value in attribute.AttrValues)
                     {
-                        list.Add(new TimestampResponse(new TimeStampToken(ContentInfo.GetInstance(value)), type));
+                        TimestampResponse response = new TimestampResponse(new TimeStampToken(ContentInfo.GetInstance(value)), type);
+                        // archive timestamps: v3 (ETSI) or the older forms the validator checks against the archived data
+                        if (type == TimestampType.ARCHIVE_TIMESTAMP)
+                            response.SetVersion(oid.Equals(AttributeOids.ArchiveTimestampV3) ? TimeStampVersion.V3 : TimeStampVersion.V2);
+                        list.Add(response);
                     }
                 }
             }

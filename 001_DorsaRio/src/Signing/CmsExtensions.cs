@@ -255,7 +255,7 @@ namespace Signing
                 return list;
             }
 
-            CmsAttribute attribute = p.Get(AttributeOids.CertificateValues);
+            CmsAttribute attribute = p.Get(AttributeOids.RevocationValues);
             Asn1Set values = attribute?.GetAttrValues();
             if (values == null || values.GetCount() <= 0)
             {

@@ -8,7 +8,7 @@ internal partial class SignatureEnvelope
 	/// <summary>
 	/// The data an archive timestamp (v2) of this signature covers: the content (encapsulated, or the original document when
 	/// detached), the certificates and CRLs of the signed data, every field of the signer info and its unsigned attributes
-	/// up to the archive timestamp with the given index (0: before the first one).
+	/// but the archive timestamps from the given index on (0: none of them).
 	/// </summary>
 	public byte[] A(int archiveTimestampIndex, ICymeLorDocument originalDocument)
 	{
@@ -36,7 +36,7 @@ internal partial class SignatureEnvelope
 		{
 			CmsAttribute attribute = CmsAttribute.GetInstance(element);
 			if (global::D.t.Bd.Equals(attribute.AttrType) && archiveTimestamps++ >= archiveTimestampIndex)
-				break;
+				continue;
 			data.Write(attribute.GetEncoded(Asn1Encodable.Der));
 		}
 		return data.ToArray();

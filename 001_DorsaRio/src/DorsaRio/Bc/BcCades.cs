@@ -1,6 +1,3 @@
-global using QualifierValue = Org.BouncyCastle.Asn1.Cms.Attribute;
-global using OcspValue = Org.BouncyCastle.Ocsp.BasicOcspResp;
-global using CrlValue = Org.BouncyCastle.X509.X509Crl;
 using Org.BouncyCastle.Asn1.X509;
 
 // BouncyCastle members under the names the CAdES-C/-X/-XL/-A files call them by.
@@ -27,12 +24,8 @@ internal static class BcCades
     public static byte[] GetValue(this Validation.DigestValue p) => p.GetBytes();
 
     // What the CAdES validator (SignatureValidator2) reads
-    public static Org.BouncyCastle.Cms.CmsProcessable GetContent(this CmsSignedData p) => p.SignedContent;
-    public static AttributeTable GetSignedAttributes(this Org.BouncyCastle.Tsp.TimeStampToken p) => p.SignedAttributes;
-    public static CmsAttribute Find(this AttributeTable p, DerObjectIdentifier oid) => p?[oid];
     public static X509Name GetSubject(this CertificateRecord p) => p.SubjectDN;
-    public static Org.BouncyCastle.Asn1.Ocsp.ResponderID GetIssuer(this OcspValue p) => p.ResponderId.ToAsn1Object();
-    public static CrlValue GetCrl(this Signing.StatusEntry p) => p.GetRevocationSource();
+    public static X509Crl GetCrl(this Signing.StatusEntry p) => p.GetRevocationSource();
 }
 
 namespace n

@@ -9,7 +9,7 @@ using Validation;
 
 namespace App.TimeStamp.Settings
 {
-    internal class SignatureOptions : IAttachedPackaging, IDescribed, IPolicySource, ITrustSource
+    internal class SignatureOptions : IAttachedPackaging, IDescribed, IPolicySource, ITrustSource, ICertificateContainer
     {
         private SignaturePackaging packaging;
         private SignatureType signatureKind;
@@ -39,7 +39,9 @@ namespace App.TimeStamp.Settings
 
         string SignatureValidation.ICrlSettings.CrlUrl => null;
 
-        IList<CrlRecord> SignatureValidation.ICrlSettings.GetCrls() => null;
+        IList<CrlRecord> SignatureValidation.ICrlSettings.GetCrls() => TrustedListings;
+
+        IList<CertificateRecord> ICertificateContainer.GetCertificates() => TrustedCertificates;
 
         public void SetTimeStampSettings(ITimeStampSettings value)
         {

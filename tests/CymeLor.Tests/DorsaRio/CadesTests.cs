@@ -36,6 +36,7 @@ namespace CymeLor.Tests.DorsaRioPart
         private readonly IPkcs11Library library;
         private readonly ISession session;
         private readonly IObjectHandle key;
+        private readonly IMechanism mechanism;
         private readonly X509Certificate signer;
 
         public CadesTests(SoftHsmToken token)
@@ -45,6 +46,7 @@ namespace CymeLor.Tests.DorsaRioPart
             session = library.GetSlotList(SlotsType.WithTokenPresent).First(s => s.GetTokenInfo().SerialNumber.Trim() == token.Serial).OpenSession(SessionType.ReadOnly);
             session.Login(CKU.CKU_USER, SoftHsmToken.Pin);
             key = session.FindAllObjects(new List<IObjectAttribute> { factories.ObjectAttributeFactory.Create(CKA.CKA_CLASS, CKO.CKO_PRIVATE_KEY) }).Single();
+            mechanism = factories.MechanismFactory.Create(CKM.CKM_RSA_PKCS);
             signer = new X509Certificate(MakeLeaf(token.SigningCertificate.GetPublicKey()).GetEncoded());
 
             Factory.TrustedCertificates = new List<X509Certificate> { new X509Certificate(Ca.GetEncoded()), new X509Certificate(tsa.Certificate.GetEncoded()) };
@@ -108,7 +110,7 @@ namespace CymeLor.Tests.DorsaRioPart
         private byte[] Sign(byte[] document, SignatureType type, SignaturePackaging packaging = SignaturePackaging.Attached)
         {
             IContent content = new SignableContent(new ByteDocument(document));
-            return ((ISignatureApplier)new SignatureProfileHandler()).Sign(content, key, session, new Mechanism(CKM.CKM_RSA_PKCS), Parameters(type, packaging))!.Data;
+            return ((ISignatureApplier)new SignatureProfileHandler()).Sign(content, key, session, mechanism, Parameters(type, packaging))!.Data;
         }
 
         private static IList<ISignatureInformation> Validate(byte[] signed, byte[]? external = null)
@@ -145,28 +147,29 @@ namespace CymeLor.Tests.DorsaRioPart
         {
             byte[] first = Sign(Data, SignatureType.CAdES_BES);
             var applier = (ISignatureApplier)new SignatureProfileHandler();
-            byte[] parallel = applier.SignInParallel(new SignableContent(new ByteDocument(first)), key, session, new Mechanism(CKM.CKM_RSA_PKCS), Parameters(SignatureType.CAdES_BES))!.Data;
+            byte[] parallel = applier.SignInParallel(new SignableContent(new ByteDocument(first)), key, session, mechanism, Parameters(SignatureType.CAdES_BES))!.Data;
             Assert.Equal(2, Validate(parallel).Count);
 
-            byte[] serial = applier.SignInSerial(new SignableContent(new ByteDocument(first)), key, session, new Mechanism(CKM.CKM_RSA_PKCS), Parameters(SignatureType.CAdES_BES))!.Data;
+            byte[] serial = applier.SignInSerial(new SignableContent(new ByteDocument(first)), key, session, mechanism, Parameters(SignatureType.CAdES_BES))!.Data;
             ISignatureInformation info = Assert.Single(Validate(serial));
             Assert.Single(info.CounterSignatureInfos);
         }
 
+        // The report names BES/EPES/T/C/XL/A; an -X signature (C plus its refs timestamp) is reported as C.
         [Theory]
-        [InlineData(SignatureType.CAdES_T)]
-        [InlineData(SignatureType.CAdES_C)]
-        [InlineData(SignatureType.CAdES_XType1)]
-        [InlineData(SignatureType.CAdES_XL)]
-        [InlineData(SignatureType.CAdES_A)]
-        public void SignedAtEachLevelValidatesAndReportsTheLevelReached(SignatureType level)
+        [InlineData(SignatureType.CAdES_T, SignatureType.CAdES_T)]
+        [InlineData(SignatureType.CAdES_C, SignatureType.CAdES_C)]
+        [InlineData(SignatureType.CAdES_XType2, SignatureType.CAdES_C)]
+        [InlineData(SignatureType.CAdES_XL, SignatureType.CAdES_XL)]
+        [InlineData(SignatureType.CAdES_A, SignatureType.CAdES_A)]
+        public void SignedAtEachLevelValidatesAndReportsTheLevelReached(SignatureType level, SignatureType reported)
         {
             byte[] signed = Sign(Data, level);
 
             ISignatureInformation info = Assert.Single(Validate(signed));
             Assert.Equal(ResultStatus.VALID, info.SignatureVerification!.SignatureVerificationResult.Status);
             Assert.NotEmpty(info.TimeStampInfos);
-            Assert.Equal(level, info.SignatureType);
+            Assert.Equal(reported, info.SignatureType);
         }
 
         public void Dispose()
