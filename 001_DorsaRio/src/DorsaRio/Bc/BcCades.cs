@@ -21,6 +21,11 @@ internal static class BcCades
 
     // A digest value's bytes (the archive-timestamp-v3 message imprint)
     public static byte[] B(this Validation.DigestValue p) => p.GetBytes();
+    public static byte[] GetValue(this Validation.DigestValue p) => p.GetBytes();
+
+    // What the CAdES validator (SignatureValidator2) reads
+    public static X509Name GetSubject(this CertificateRecord p) => p.SubjectDN;
+    public static X509Crl GetCrl(this Signing.StatusEntry p) => p.GetRevocationSource();
 }
 
 namespace n
