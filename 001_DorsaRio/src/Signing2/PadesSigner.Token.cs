@@ -1,4 +1,7 @@
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using Org.BouncyCastle.Cms;
 using App.TimeStamp.Settings;
 using DevExpress.Office.Tsp;
 using DevExpress.Pdf;
@@ -35,8 +38,58 @@ namespace Signing2
 		public IContent ExtendSignature(IContent content, SignatureParameters parameters)
 		{
 			signatureParameters = parameters;
-			content.Data = Save(content.GetDocument().ToStream(), new PdfSignatureBuilder(new DocumentTimeStampSigner(new TimeStampClient(parameters.TimeStampSettings))));
+			content.Data = Save(new MemoryStream(AddValidationData(content.GetDocument().ToStream())), new PdfSignatureBuilder(new DocumentTimeStampSigner(new TimeStampClient(parameters.TimeStampSettings))));
 			return content;
+		}
+
+		/// <summary>
+		/// Uzun dönem (LT): belgedeki imzaların ve imza zaman damgalarının taşıdığı sertifikalar ve CRL'ler belge güvenlik
+		/// deposuna (/DSS) artımlı güncellemeyle yazılır; belge zaman damgası bunların üstüne gelir.
+		/// </summary>
+		private static byte[] AddValidationData(Stream input)
+		{
+			byte[] data;
+			using (input)
+			using (MemoryStream buffer = new MemoryStream())
+			{
+				input.CopyTo(buffer);
+				data = buffer.ToArray();
+			}
+			using (PdfDocumentSigner signer = new PdfDocumentSigner(data))
+			{
+				List<byte[]> certificates = new List<byte[]>();
+				List<byte[]> crls = new List<byte[]>();
+				void Collect(CmsSignedData signed)
+				{
+					certificates.AddRange(signed.GetCertificates().EnumerateMatches(null).Select(certificate => certificate.GetEncoded()));
+					crls.AddRange(signed.GetCrls().EnumerateMatches(null).Select(crl => crl.GetEncoded()));
+					foreach (SignerInformation signerInformation in signed.GetSignerInfos().GetSigners())
+					{
+						CmsAttribute timestamp = signerInformation.UnsignedAttributes?[Org.BouncyCastle.Asn1.Pkcs.PkcsObjectIdentifiers.IdAASignatureTimeStampToken];
+						if (timestamp != null)
+						{
+							Collect(new CmsSignedData(timestamp.AttrValues[0].ToAsn1Object().GetEncoded()));
+						}
+					}
+				}
+				foreach (PdfSignatureInfo info in signer.GetSignatureInfo())
+				{
+					if (info.Contents != null && info.Contents.Length > 0)
+					{
+						Collect(new CmsSignedData(info.Contents));
+					}
+				}
+				if (certificates.Count == 0 && crls.Count == 0)
+				{
+					return data;
+				}
+				signer.AddToDss(certificates.DistinctBy(Convert.ToHexString), crls.DistinctBy(Convert.ToHexString), null);
+				using (MemoryStream output = new MemoryStream())
+				{
+					signer.SaveDocument(output);
+					return output.ToArray();
+				}
+			}
 		}
 
 		private static byte[] Save(Stream input, PdfSignatureBuilder builder)
