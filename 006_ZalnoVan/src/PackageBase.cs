@@ -43,7 +43,8 @@ namespace ZalnoVan
             YazmaKontrol();
             if (paket.PartExists(uri))
                 paket.DeletePart(uri);
-            var parca = paket.CreatePart(uri, icerikTuru, CompressionOption.Normal);
+            // A MIME name the package cannot take (not type/subtype, e.g. a hidden string's placeholder) is stored as binary.
+            var parca = paket.CreatePart(uri, icerikTuru?.Contains('/') == true ? icerikTuru : IkiliTuru, CompressionOption.Normal);
             using (var s = parca.GetStream(FileMode.Create, FileAccess.Write))
                 yaz(s);
         }
