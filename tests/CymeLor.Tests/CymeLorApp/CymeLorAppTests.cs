@@ -127,6 +127,33 @@ namespace CymeLor.Tests.CymeLorApp
             Assert.StartsWith(nameof(UpdateState.CheckNow), await heard.WaitAsync(TimeSpan.FromSeconds(10)));
         }
 
+        // `CymeLorApp <file.eyp>` opens the viewer: the page loads and the package reaches it (in debug mode Navigate keeps the
+        // bytes it hands to the page as 00000000-0000-0000-0000-000000000000.eyp in the working folder); a file that is no package
+        // stops in UnPack, inside the window's task, and the window stays open on the empty page.
+        [Fact]
+        public void ViewerOpensAPackageAndStaysOpenOnAFileThatIsNone()
+        {
+            using var folder = new PublishedFolder(new Dictionary<string, string> { ["EypViewerDebugMode"] = "true" });
+            string eyp = Path.Combine(folder.Bin, "sample.eyp"), bad = Path.Combine(folder.Bin, "bad.eyp"), shown = Path.Combine(folder.Bin, Guid.Empty + ".eyp");
+            File.WriteAllBytes(eyp, EypJobsTests.SamplePackage());
+            File.WriteAllText(bad, "no package");
+
+            var viewer = folder.Start(eyp);
+            var until = DateTime.UtcNow.AddSeconds(30);
+            while (!File.Exists(shown) && DateTime.UtcNow < until && !viewer.HasExited)
+                Thread.Sleep(200);
+            Assert.True(File.Exists(shown), viewer.HasExited ? viewer.StandardError.ReadToEnd() : "the package did not reach the page");
+            Assert.False(viewer.HasExited);
+            viewer.Kill();
+            viewer.WaitForExit(5000);
+            File.Delete(shown);
+
+            var none = folder.Start(bad);
+            Thread.Sleep(8000);
+            Assert.False(none.HasExited);
+            Assert.False(File.Exists(shown));
+        }
+
         // A temp folder laid out like publish.sh's out/ (bin + Config) with a free port and its own CymeLorAppGuid, run under Xvfb.
         private sealed class PublishedFolder : IDisposable
         {
@@ -138,13 +165,13 @@ namespace CymeLor.Tests.CymeLorApp
             public string AppGuid { get; } = Guid.NewGuid().ToString().ToUpperInvariant();
             public int Port { get; } = TestPorts.Free();
 
-            public PublishedFolder()
+            public PublishedFolder(Dictionary<string, string>? settings = null)
             {
                 Directory.CreateDirectory(Bin);
                 Directory.CreateDirectory(Path.Combine(_root, "Config"));
                 var from = AppContext.BaseDirectory;
                 using var deps = JsonDocument.Parse(File.ReadAllText(Path.Combine(from, "CymeLorApp.deps.json")));
-                var files = new List<string> { "CymeLorApp", "CymeLorApp.dll", "CymeLorApp.deps.json", "CymeLorApp.runtimeconfig.json" };
+                var files = new List<string> { "CymeLorApp", "CymeLorApp.dll", "CymeLorApp.deps.json", "CymeLorApp.runtimeconfig.json", "EypViewer/index.html", "EypViewer/Html.cshtml" };
                 foreach (var library in deps.RootElement.GetProperty("targets").EnumerateObject().First().Value.EnumerateObject())
                 {
                     if (library.Value.TryGetProperty("runtime", out var runtime))
@@ -160,7 +187,7 @@ namespace CymeLor.Tests.CymeLorApp
 
                 const string configName = "cymelorglobalconfig.1.0.0.0.config";
                 var config = XDocument.Load(Path.Combine(from, "..", "Config", configName));
-                var values = new Dictionary<string, string> { ["CymeLorAppGuid"] = AppGuid, ["PrimarySocketPort"] = Port.ToString() };
+                var values = new Dictionary<string, string>(settings ?? new()) { ["CymeLorAppGuid"] = AppGuid, ["PrimarySocketPort"] = Port.ToString() };
                 foreach (var setting in config.Descendants("add").Where(a => values.ContainsKey((string)a.Attribute("key")!)))
                     setting.SetAttributeValue("value", values[(string)setting.Attribute("key")!]);
                 config.Save(Path.Combine(_root, "Config", configName));
@@ -169,7 +196,7 @@ namespace CymeLor.Tests.CymeLorApp
                 _display = ":" + xvfb.StandardOutput.ReadLine();
             }
 
-            public Process Start() => Track(Process.Start(new ProcessStartInfo(Path.Combine(Bin, "CymeLorApp"))
+            public Process Start(params string[] args) => Track(Process.Start(new ProcessStartInfo(Path.Combine(Bin, "CymeLorApp"), args)
             {
                 WorkingDirectory = Bin,
                 RedirectStandardOutput = true,

@@ -49,6 +49,14 @@ namespace CymeLor.Tests.CymeLorApp
 
         private static requestPaketEK KagitEki(ushort sirano) => new requestPaketEK { tur = "Kagit", sirano = sirano, adi = "Kağıt ek", belgeNo = "K" + sirano };
 
+        internal static byte[] SamplePackage()
+        {
+            using var processor = new PackageProcessor();
+            using var built = new MemoryStream();
+            processor.BuildPackage(Paket(DosyaEki(1, Pdf), KagitEki(2)), built, true);
+            return built.ToArray();
+        }
+
         [Fact]
         public async Task PackageBuiltFromARequestOpensAgainWithItsPartsAndParaphStopsAtTheLicence()
         {
