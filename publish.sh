@@ -10,6 +10,9 @@ mkdir -p "$OUT/bin" "$OUT/Config"
 for project in $(cat programs.txt); do
   dotnet publish "$project" -c Release -o "$OUT/bin" --nologo -v quiet
 done
+# The remote-sign plug-in stand-in, under the file name CymeLorApp's loader looks for.
+dotnet build stubs/RemoteSignPlugin -c Release --nologo -v quiet
+cp "stubs/RemoteSignPlugin/bin/Release/net10.0/LazyStringTable[469]" "$OUT/bin/"
 CONFIG=cymelorglobalconfig.1.0.0.0.config
 [ -f "$OUT/Config/$CONFIG" ] || cp 004_CymeLorGlobals/Config/$CONFIG "$OUT/Config/$CONFIG"
 ln -sf ../Config/$CONFIG "$OUT/bin/$CONFIG"
