@@ -540,7 +540,7 @@ namespace Validation
         {
             foreach (StatusEntry entry in context.Attributes())
             {
-                CrlRecord crl = entry.GetCrl();
+                CrlRecord crl = entry.GetRevocationSource();
                 Logger.Info(crl.GetIssuer()?.ToString() + LookupTable.CrlLog());
                 bool found = false;
                 foreach (T item in crls)

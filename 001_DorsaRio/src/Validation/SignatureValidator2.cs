@@ -18,6 +18,9 @@ using DorsaRio.Helpers;
 using DorsaRio.Interfaces;
 using PolicyDocument = Org.BouncyCastle.Cms.CmsSignedData;
 using ContainerException = Org.BouncyCastle.Cms.CmsException;
+using QualifierValue = Org.BouncyCastle.Asn1.Cms.Attribute;
+using OcspValue = Org.BouncyCastle.Ocsp.BasicOcspResp;
+using CrlValue = Org.BouncyCastle.X509.X509Crl;
 
 namespace Validation
 {
@@ -223,7 +226,7 @@ namespace Validation
                     xMLSTSigningCertObj,
                     cymeLorDocument, digestAlg);
                 var timestampContent = timestamp.GetToken().GetTstInfo().GetHashedMessage();
-                var tst = digitalSignatureCerthash.GetValue();
+                var tst = digitalSignatureCerthash.GetBytes();
                 var stampVerificationResult = new SignatureInfo(timestamp);
                 stampVerificationResult.SetUnsignedAttributes(tst.AsSpan().SequenceEqual(timestampContent) ?
                     new SignatureValidationOutcome(ResultStatus.VALID, ValidationStatement.TimestampDataIsValid)
@@ -498,7 +501,7 @@ namespace Validation
                     var isChainElementFound = false;
                     foreach (var refe in certificates)
                     {
-                        Logger.Info(LookupTable.References() + refe.GetSubject()?.ToString());
+                        Logger.Info(LookupTable.References() + refe.GetSubjectName()?.ToString());
                         if (refe.Equals(chainElement.GetCertificateData()))
                         {
                             isChainElementFound = true;
@@ -521,7 +524,7 @@ namespace Validation
             CymeLorArgumentNullException.ThrowIfNullOrEmpty(refs, LookupTable.NoData(), LookupTable.ReferenceListIsNull());
             foreach (var element in context.Conditions())
             {
-                var elementToFind = new OcspValue(CmsExtensions.ParseAs(element.GetResponse()));
+                var elementToFind = new OcspValue(ResponseContent.GetInstance(element.GetResponse().GetEncoded()));
 
                 Logger.Info(elementToFind.GetIssuer().ToString() + LookupTable.IsLookingForInRefs());
 
@@ -557,7 +560,7 @@ namespace Validation
         {
             foreach (var chainElement in context.Attributes())
             {
-                var elementToFind = chainElement.GetCrl();
+                var elementToFind = chainElement.GetRevocationSource();
 
                 Logger.Info(elementToFind.GetIssuer()?.ToString() + LookupTable.IsLookingForCrlInRefs());
 
