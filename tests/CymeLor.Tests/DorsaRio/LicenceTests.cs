@@ -1,4 +1,5 @@
 using System.Threading.Manager;
+using CymeLor.Globals;
 using DorsaRio;
 using Xunit;
 
@@ -21,6 +22,24 @@ namespace CymeLor.Tests.DorsaRioPart
                 Assert.False(Factory.LicenseManager.A(LicenseFeatures.Pkcs11));
                 Assert.False(Factory._instance.HasPermission(ValuePair.CAdES));
                 Assert.Empty(Factory._instance.Modules());
+            }
+            finally
+            {
+                Factory.SetLicense(null);
+            }
+        }
+
+        [Fact]
+        public void FactoryRefusesWithoutAReadableLicence()
+        {
+            Action[] jobs = { () => Factory.CreateSigner(), () => Factory.CreatePkcs11Manager(), () => Factory.CreateContent(new byte[] { 1 }) };
+            try
+            {
+                Factory.SetLicense(null);
+                Assert.All(jobs, job => Assert.Equal(CymeLorErrorCodes.LISANS_GEREKIYOR, Assert.Throws<CymeLorException>(job).CymeLorErrorCode));
+
+                Factory.SetLicense(UnreadableKey());
+                Assert.All(jobs, job => Assert.Equal(CymeLorErrorCodes.LISANS_SURESI_BITMIS, Assert.Throws<CymeLorException>(job).CymeLorErrorCode));
             }
             finally
             {
