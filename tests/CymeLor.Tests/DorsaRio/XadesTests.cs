@@ -13,7 +13,13 @@ using SignatureValidation;
 using Signing;
 using StandIns;
 using Xunit;
+using DorsaRio;
+using DorsaRio.Interfaces;
+using Net.Pkcs11Interop.Common;
+using Net.Pkcs11Interop.HighLevelAPI;
+using Validation;
 using DigestInfo = Signing.DigestInfo;
+using X509Certificate = DorsaRio.X509Certificate;
 
 namespace CymeLor.Tests.DorsaRioPart
 {
@@ -73,5 +79,100 @@ namespace CymeLor.Tests.DorsaRioPart
         }
 
         public void Dispose() => tsa.Dispose();
+    }
+
+    /// <summary>
+    /// XAdES jobs behind the licence check: the softhsm2 token's key signs through DocumentTimestamper (the XAdES ISignatureApplier,
+    /// as TokenSigner calls it), the timestamp stand-in runs on 127.0.0.1 and reaches the code through SignatureParameters.TimeStampSettings;
+    /// validation is ValidationFacade.ValidateWithParameters (as IContent.Validate calls it for XML).
+    /// </summary>
+    [Collection(SoftHsmToken.Collection)]
+    public sealed class XadesJobTests : IDisposable
+    {
+        // XadesSigner takes every ds:Reference URI (local "#id" prefix, enveloped "", the KeyInfo reference) and XadesValidator the
+        // ds:Signature name and namespace from hidden LookupTable slots; their data is not in the repository, so SignedXml cannot
+        // resolve the references and the validator finds no signature. Run through DocumentTimestamper.Sign with every held-out file in:
+        // XadesSigner.Sign -> XadesSignedXml.ComputeSignature throws "Unable to resolve Uri EmptyString" (the enveloped reference's URI).
+        private const string HiddenStrings = "XAdES reference URIs and element names come from hidden LookupTable slots (no data)";
+
+        private static readonly byte[] Xml = Encoding.UTF8.GetBytes("<belge><konu>imzalanacak belge</konu></belge>");
+        private readonly TimestampServer tsa = new TimestampServer(TestPorts.Free());
+        private readonly IPkcs11Library library;
+        private readonly ISession session;
+        private readonly IObjectHandle key;
+        private readonly X509Certificate certificate;
+        private readonly ISignatureApplier applier = new DocumentTimestamper();
+
+        public XadesJobTests(SoftHsmToken token)
+        {
+            var factories = new Pkcs11InteropFactories();
+            library = factories.Pkcs11LibraryFactory.LoadPkcs11Library(factories, SoftHsmToken.Library, AppType.MultiThreaded);
+            session = library.GetSlotList(SlotsType.WithTokenPresent).First(s => s.GetTokenInfo().SerialNumber.Trim() == token.Serial).OpenSession(SessionType.ReadOnly);
+            session.Login(CKU.CKU_USER, SoftHsmToken.Pin);
+            key = session.FindAllObjects(new List<IObjectAttribute> { factories.ObjectAttributeFactory.Create(CKA.CKA_CLASS, CKO.CKO_PRIVATE_KEY) }).Single();
+            certificate = new X509Certificate(token.SigningCertificate.GetEncoded());
+            Factory.TrustedCertificates = new List<X509Certificate> { certificate, new X509Certificate(tsa.Certificate.GetEncoded()) };
+        }
+
+        private SignatureParameters Parameters(SignatureType type) => new SignatureParameters
+        {
+            SignatureType = type,
+            SigningCertificate = certificate,
+            SignaturePackaging = SignaturePackaging.Attached,
+            SignaturePolicyType = SignaturePolicyType.NO_POLICY,
+            TimeStampSettings = new TimeStampSettings(tsa.Url, "kullanici", "parola", DorsaRio.Helpers.DigestAlgorithm.Sha256)
+        };
+
+        private static IList<ISignatureInformation> Validate(byte[] signed) =>
+            ValidationFacade.ValidateWithParameters(new SignableContent(new ByteDocument(signed)), new ValidationParameters()).SignatureInformationList;
+
+        private static IContent Content(byte[] data) => new SignableContent(new ByteDocument(data));
+
+        private IMechanism Rsa => session.Factories.MechanismFactory.Create(CKM.CKM_RSA_PKCS);
+
+        private byte[] Sign(SignatureType type) => applier.Sign(Content(Xml), key, session, Rsa, Parameters(type))!.Data;
+
+        [Theory(Skip = HiddenStrings)]
+        [InlineData(SignatureType.XAdES_BES)]
+        [InlineData(SignatureType.XAdES_T)]
+        public void SignedOnTheTokenValidates(SignatureType type)
+        {
+            ISignatureInformation info = Assert.Single(Validate(Sign(type)));
+            Assert.Equal(ResultStatus.VALID, info.SignatureVerification.SignatureVerificationResult.Status);
+            Assert.Equal(type, info.SignatureType);
+        }
+
+        [Fact(Skip = HiddenStrings)]
+        public void OneChangedByteFailsValidation()
+        {
+            byte[] signed = Sign(SignatureType.XAdES_BES);
+            signed[Encoding.UTF8.GetString(signed).IndexOf("imzalanacak", StringComparison.Ordinal) + 2] ^= 0x01;
+            ISignatureInformation info = Assert.Single(Validate(signed));
+            Assert.NotEqual(ResultStatus.VALID, info.SignatureVerification.SignatureVerificationResult.Status);
+        }
+
+        [Fact(Skip = HiddenStrings)]
+        public void ParallelAndSerialSignaturesReportEverySigner()
+        {
+            byte[] first = Sign(SignatureType.XAdES_BES);
+            Assert.Equal(2, Validate(applier.SignInParallel(Content(first), key, session, Rsa, Parameters(SignatureType.XAdES_BES))!.Data).Count);
+            byte[] serial = applier.SignInSerial(Content(first), key, session, Rsa, Parameters(SignatureType.XAdES_BES))!.Data;
+            Assert.Single(Assert.Single(Validate(serial)).CounterSignatureInfos);
+        }
+
+        [Fact(Skip = HiddenStrings)]
+        public void UpgradedToArchiveLevel()
+        {
+            byte[] upgraded = applier.ExtendSignature(Content(Sign(SignatureType.XAdES_T)), Parameters(SignatureType.XAdES_A))!.Data;
+            Assert.Equal(SignatureType.XAdES_A, Assert.Single(Validate(upgraded)).SignatureType);
+        }
+
+        public void Dispose()
+        {
+            session.Logout();
+            session.Dispose();
+            library.Dispose();
+            tsa.Dispose();
+        }
     }
 }
