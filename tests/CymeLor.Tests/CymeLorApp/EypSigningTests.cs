@@ -23,7 +23,7 @@ namespace CymeLor.Tests.CymeLorApp
     // and 001's signature applier reached directly, as PackageProcessor's AddInitialsAsync/AddSignatureAsync/AddSealAsync add them to the
     // package), then opens again in PackageProcessor as sealed, with every summary and signature verified.
     [Collection(SoftHsmToken.Collection)]
-    public class EypSigningTests
+    public class EypSigningTests : IDisposable
     {
         private readonly SoftHsmToken token;
         private readonly ISession session;
@@ -36,10 +36,12 @@ namespace CymeLor.Tests.CymeLorApp
             var factories = new Pkcs11InteropFactories();
             var library = factories.Pkcs11LibraryFactory.LoadPkcs11Library(factories, SoftHsmToken.Library, AppType.MultiThreaded);
             session = library.GetSlotList(SlotsType.WithTokenPresent).First(s => s.GetTokenInfo().SerialNumber.Trim() == token.Serial).OpenSession(SessionType.ReadOnly);
-            session.Login(CKU.CKU_USER, SoftHsmToken.Pin);
+            SoftHsmToken.LogIn(session);
             mechanism = factories.MechanismFactory.Create(CKM.CKM_RSA_PKCS);
             key = session.FindAllObjects(new List<IObjectAttribute> { factories.ObjectAttributeFactory.Create(CKA.CKA_CLASS, CKO.CKO_PRIVATE_KEY) }).Single();
         }
+
+        public void Dispose() => session.Logout();
 
         [Fact]
         public void PackageParaphedSignedAndSealedOpensAgainWithEveryPartVerified()

@@ -88,6 +88,13 @@ namespace CymeLor.Tests.DorsaRioPart
             session.Logout();
         }
 
+        /// <summary>Logs a test's own session in; softhsm2 keeps one login per process, which another test class may hold already.</summary>
+        internal static void LogIn(ISession session)
+        {
+            try { session.Login(CKU.CKU_USER, Pin); }
+            catch (Pkcs11Exception e) when (e.RV == CKR.CKR_USER_ALREADY_LOGGED_IN) { }
+        }
+
         /// <summary>A logged-in session on the token through 001's own slot manager.</summary>
         internal ICymeLorSigner OpenSigner()
         {

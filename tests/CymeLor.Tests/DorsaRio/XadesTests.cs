@@ -108,7 +108,7 @@ namespace CymeLor.Tests.DorsaRioPart
             var factories = new Pkcs11InteropFactories();
             library = factories.Pkcs11LibraryFactory.LoadPkcs11Library(factories, SoftHsmToken.Library, AppType.MultiThreaded);
             session = library.GetSlotList(SlotsType.WithTokenPresent).First(s => s.GetTokenInfo().SerialNumber.Trim() == token.Serial).OpenSession(SessionType.ReadOnly);
-            session.Login(CKU.CKU_USER, SoftHsmToken.Pin);
+            SoftHsmToken.LogIn(session);
             key = session.FindAllObjects(new List<IObjectAttribute> { factories.ObjectAttributeFactory.Create(CKA.CKA_CLASS, CKO.CKO_PRIVATE_KEY) }).Single();
             certificate = new X509Certificate(token.SigningCertificate.GetEncoded());
             Factory.TrustedCertificates = new List<X509Certificate> { certificate, new X509Certificate(tsa.Certificate.GetEncoded()) };
