@@ -66,12 +66,12 @@ namespace CymeLor.Tests.DorsaRioPart
 
         private byte[] Sign(byte[] pdf, SignatureParameters parameters)
         {
-            return ((ISignatureApplier)new PadesSigner()).Sign(new SignableContent(new ByteDocument(pdf)), key, session, new Mechanism(CKM.CKM_RSA_PKCS), parameters)!.Data;
+            return ((ISignatureApplier)new PadesSigner()).Sign(new SignableContent(new ByteDocument(pdf)), key, session, new Pkcs11InteropFactories().MechanismFactory.Create(CKM.CKM_RSA_PKCS), parameters)!.Data;
         }
 
         private static IList<ISignatureInformation> Validate(byte[] pdf)
         {
-            IValidationResult result = ValidationFacade.Validate(new SignableContent(new ByteDocument(pdf)), new ValidationParameters(null));
+            IValidationResult result = ValidationFacade.ValidateDefault(new SignableContent(new ByteDocument(pdf)));
             return ((SignatureValidationResult2)result).SignatureInformationList;
         }
 
