@@ -12,7 +12,7 @@ namespace Validation;
 // digest is the digest of that certificate.
 internal partial class XadesValidator
 {
-    private static bool CertificateRefsMatch(ISigningContext validationContext, IList<SignedAttributeData> references,
+    internal static bool CertificateRefsMatch(ISigningContext validationContext, IList<SignedAttributeData> references,
         IList<TimestampResponse> timestamps)
     {
         foreach (var certificate in validationContext.Certificates())

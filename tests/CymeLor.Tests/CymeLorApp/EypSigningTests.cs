@@ -33,12 +33,8 @@ namespace CymeLor.Tests.CymeLorApp
         public EypSigningTests(SoftHsmToken token)
         {
             this.token = token;
-            var factories = new Pkcs11InteropFactories();
-            var library = factories.Pkcs11LibraryFactory.LoadPkcs11Library(factories, SoftHsmToken.Library, AppType.MultiThreaded);
-            session = library.GetSlotList(SlotsType.WithTokenPresent).First(s => s.GetTokenInfo().SerialNumber.Trim() == token.Serial).OpenSession(SessionType.ReadOnly);
-            SoftHsmToken.LogIn(session);
-            mechanism = factories.MechanismFactory.Create(CKM.CKM_RSA_PKCS);
-            key = session.FindAllObjects(new List<IObjectAttribute> { factories.ObjectAttributeFactory.Create(CKA.CKA_CLASS, CKO.CKO_PRIVATE_KEY) }).Single();
+            (_, session, key) = token.OpenKey();
+            mechanism = session.Factories.MechanismFactory.Create(CKM.CKM_RSA_PKCS);
         }
 
         public void Dispose() => session.Logout();

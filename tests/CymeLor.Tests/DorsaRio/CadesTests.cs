@@ -41,12 +41,8 @@ namespace CymeLor.Tests.DorsaRioPart
 
         public CadesTests(SoftHsmToken token)
         {
-            var factories = new Pkcs11InteropFactories();
-            library = factories.Pkcs11LibraryFactory.LoadPkcs11Library(factories, SoftHsmToken.Library, AppType.MultiThreaded);
-            session = library.GetSlotList(SlotsType.WithTokenPresent).First(s => s.GetTokenInfo().SerialNumber.Trim() == token.Serial).OpenSession(SessionType.ReadOnly);
-            SoftHsmToken.LogIn(session);
-            key = session.FindAllObjects(new List<IObjectAttribute> { factories.ObjectAttributeFactory.Create(CKA.CKA_CLASS, CKO.CKO_PRIVATE_KEY) }).Single();
-            mechanism = factories.MechanismFactory.Create(CKM.CKM_RSA_PKCS);
+            (library, session, key) = token.OpenKey();
+            mechanism = session.Factories.MechanismFactory.Create(CKM.CKM_RSA_PKCS);
             signer = new X509Certificate(MakeLeaf(token.SigningCertificate.GetPublicKey()).GetEncoded());
 
             Factory.TrustedCertificates = new List<X509Certificate> { new X509Certificate(Ca.GetEncoded()), new X509Certificate(tsa.Certificate.GetEncoded()) };

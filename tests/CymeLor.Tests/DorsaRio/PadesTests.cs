@@ -34,11 +34,7 @@ namespace CymeLor.Tests.DorsaRioPart
 
         public PadesTests(SoftHsmToken token)
         {
-            var factories = new Pkcs11InteropFactories();
-            library = factories.Pkcs11LibraryFactory.LoadPkcs11Library(factories, SoftHsmToken.Library, AppType.MultiThreaded);
-            session = library.GetSlotList(SlotsType.WithTokenPresent).First(s => s.GetTokenInfo().SerialNumber.Trim() == token.Serial).OpenSession(SessionType.ReadOnly);
-            session.Login(CKU.CKU_USER, SoftHsmToken.Pin);
-            key = session.FindAllObjects(new List<IObjectAttribute> { factories.ObjectAttributeFactory.Create(CKA.CKA_CLASS, CKO.CKO_PRIVATE_KEY) }).Single();
+            (library, session, key) = token.OpenKey();
             signer = new X509Certificate(token.SigningCertificate.GetEncoded());
             Factory.TrustedCertificates = new List<X509Certificate> { signer, new X509Certificate(tsa.Certificate.GetEncoded()) };
         }
@@ -66,7 +62,7 @@ namespace CymeLor.Tests.DorsaRioPart
 
         private byte[] Sign(byte[] pdf, SignatureParameters parameters)
         {
-            return ((ISignatureApplier)new PadesSigner()).Sign(new SignableContent(new ByteDocument(pdf)), key, session, new Pkcs11InteropFactories().MechanismFactory.Create(CKM.CKM_RSA_PKCS), parameters)!.Data;
+            return ((ISignatureApplier)new PadesSigner()).Sign(new SignableContent(new ByteDocument(pdf)), key, session, session.Factories.MechanismFactory.Create(CKM.CKM_RSA_PKCS), parameters)!.Data;
         }
 
         private static IList<ISignatureInformation> Validate(byte[] pdf)

@@ -95,6 +95,16 @@ namespace CymeLor.Tests.DorsaRioPart
             catch (Pkcs11Exception e) when (e.RV == CKR.CKR_USER_ALREADY_LOGGED_IN) { }
         }
 
+        /// <summary>A test's own library handle and logged-in session on the token with its private key (tests that sign behind the licence check).</summary>
+        internal (IPkcs11Library Library, ISession Session, IObjectHandle Key) OpenKey()
+        {
+            var factories = new Pkcs11InteropFactories();
+            IPkcs11Library library = factories.Pkcs11LibraryFactory.LoadPkcs11Library(factories, Library, AppType.MultiThreaded);
+            ISession session = library.GetSlotList(SlotsType.WithTokenPresent).First(s => s.GetTokenInfo().SerialNumber.Trim() == Serial).OpenSession(SessionType.ReadOnly);
+            LogIn(session);
+            return (library, session, session.FindAllObjects(new List<IObjectAttribute> { factories.ObjectAttributeFactory.Create(CKA.CKA_CLASS, CKO.CKO_PRIVATE_KEY) }).Single());
+        }
+
         /// <summary>A logged-in session on the token through 001's own slot manager.</summary>
         internal ICymeLorSigner OpenSigner()
         {

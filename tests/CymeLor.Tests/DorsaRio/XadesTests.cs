@@ -105,11 +105,7 @@ namespace CymeLor.Tests.DorsaRioPart
 
         public XadesJobTests(SoftHsmToken token)
         {
-            var factories = new Pkcs11InteropFactories();
-            library = factories.Pkcs11LibraryFactory.LoadPkcs11Library(factories, SoftHsmToken.Library, AppType.MultiThreaded);
-            session = library.GetSlotList(SlotsType.WithTokenPresent).First(s => s.GetTokenInfo().SerialNumber.Trim() == token.Serial).OpenSession(SessionType.ReadOnly);
-            SoftHsmToken.LogIn(session);
-            key = session.FindAllObjects(new List<IObjectAttribute> { factories.ObjectAttributeFactory.Create(CKA.CKA_CLASS, CKO.CKO_PRIVATE_KEY) }).Single();
+            (library, session, key) = token.OpenKey();
             certificate = new X509Certificate(token.SigningCertificate.GetEncoded());
             Factory.TrustedCertificates = new List<X509Certificate> { certificate, new X509Certificate(tsa.Certificate.GetEncoded()) };
         }
