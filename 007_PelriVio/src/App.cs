@@ -127,8 +127,7 @@ namespace PelriVio
                         _inProcess = true;
                         var mainMenu = new MainWindow
                         {
-                            // Update and AutoUpdate both take the window's patch path (zip from updates/, unpacked here).
-                            UpdateState = UpdateState.Preferred
+                            UpdateState = updateState
                         };
                         mainMenu.Closed += (_, _) =>
                         {

@@ -285,8 +285,8 @@ public partial class MainWindow : Window
                 foreach (var entry in zip.Entries)
                 {
                     if ((OperatingSystem.IsWindows() && entry.FullName.EndsWith("/")) ||
-                        (OperatingSystem.IsLinux() && entry.FullName.EndsWith(@"\")) ||
-                        (OperatingSystem.IsMacOS() && entry.FullName.EndsWith(@"\")))
+                        (OperatingSystem.IsLinux() && entry.FullName.EndsWith("/")) ||
+                        (OperatingSystem.IsMacOS() && entry.FullName.EndsWith("/")))
                     {
                         Directory.CreateDirectory(entry.FullName);
                     }

@@ -42,7 +42,7 @@ public class DalriRoServerGate
             {
                 var errorMessageCode = exception?.KokHata?.HResult == unchecked((int)0x80004005)
                     ? CymeLorErrorCodes.ISTEMCIDE_CYMELOR_KURULU_DEGIL
-                    : exception.CymeLorErrorCode;
+                    : CymeLorErrorCodes.BEKLENMEYEN_HATA_OLUSTU;
 
                 var errorMessageData = CreateErrorMessageData(errorMessageCode);
 

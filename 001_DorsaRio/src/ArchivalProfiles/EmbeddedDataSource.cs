@@ -23,7 +23,7 @@ namespace ArchivalProfiles
             CmsAttribute values = this._signedData.GetSignerInfos().GetFirstSigner(this._signerId)?.UnsignedAttributes?[Org.BouncyCastle.Asn1.Pkcs.PkcsObjectIdentifiers.IdAAEtsRevocationValues];
             if (values != null)
             {
-                foreach (Org.BouncyCastle.Asn1.X509.CertificateList crl in Org.BouncyCastle.Asn1.Esf.RevocationValues.GetInstance(values.AttrValues[0]).GetCrlVals())
+                foreach (Org.BouncyCastle.Asn1.X509.CertificateList crl in Org.BouncyCastle.Asn1.Esf.RevocationValues.GetInstance(values.AttrValues[0]).GetCrlVals() ?? System.Array.Empty<Org.BouncyCastle.Asn1.X509.CertificateList>())
                 {
                     crls.Add(new CrlData(crl));
                 }

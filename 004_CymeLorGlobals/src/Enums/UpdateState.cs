@@ -18,11 +18,12 @@ namespace CymeLor.Globals.Enums
         /// Javascript sürümü artık uyumsuz uygulama çağırdığı Javascript dosyası üzerinde çalışamyacak. Zorunlu olarak güncelleme yapılmalı
         /// </summary>
         JsNoUpToDate,
-        // PelriVio (007) acts on these names, sent over its named pipe:
-        Update,
-        AutoUpdate,
+        // PelriVio (007) acts on these names, sent over its named pipe: Update is the update the user may take (Preferred),
+        // AutoUpdate the mandatory one (Necessary).
+        Update = Preferred,
+        AutoUpdate = Necessary,
         // CymeLorApp (009) compares the requested version with its own and sends these names over the same pipe:
-        ReqVersionNoUpdate,
+        ReqVersionNoUpdate = JsNoUpToDate + 1,
         ReqVersionLower,
         ReqVersionHasUpdateOld,
         ReqVersionHasUpdateNotSetOldVersion,

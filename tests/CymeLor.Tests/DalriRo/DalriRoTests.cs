@@ -55,7 +55,7 @@ namespace CymeLor.Tests.DalriRo
         }
 
         [Fact]
-        public async Task ClientGetsProcessCouldNotStartWhenCymeLorAppCannotBeStarted()
+        public async Task ClientGetsUnexpectedErrorWhenCymeLorAppCannotBeStarted()
         {
             // Another program's CymeLorApp on this machine would be used instead of starting one.
             if (Process.GetProcessesByName("CymeLorApp").Length != 0)
@@ -70,7 +70,7 @@ namespace CymeLor.Tests.DalriRo
 
             var reply = XDocument.Parse(await ReceiveTextAsync(client)).Root!;
             Assert.Equal("ERROR", reply.Element("State")!.Value);
-            Assert.Equal(CymeLorErrorCodes.PROCESS_BASLATILAMADI.ErrorCode.ToString(), reply.Element("Result")!.Value);
+            Assert.Equal(CymeLorErrorCodes.BEKLENMEYEN_HATA_OLUSTU.ErrorCode.ToString(), reply.Element("Result")!.Value);
         }
 
         [Fact]

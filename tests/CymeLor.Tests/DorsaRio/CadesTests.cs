@@ -168,6 +168,35 @@ namespace CymeLor.Tests.DorsaRioPart
             Assert.Equal(reported, info.SignatureType);
         }
 
+        [Fact]
+        public void TSignatureUpgradedToXlAndThenToAValidatesAtEachLevel()
+        {
+            byte[] signed = Sign(Data, SignatureType.CAdES_T);
+            foreach (SignatureType level in new[] { SignatureType.CAdES_XL, SignatureType.CAdES_A })
+            {
+                signed = ((ISignatureApplier)new SignatureProfileHandler()).ExtendSignature(new SignableContent(new ByteDocument(signed)), Parameters(level))!.Data;
+
+                ISignatureInformation info = Assert.Single(Validate(signed));
+                Assert.Equal(ResultStatus.VALID, info.SignatureVerification!.SignatureVerificationResult.Status);
+                Assert.Equal(level, info.SignatureType);
+            }
+        }
+
+        [Fact]
+        public void XlSignatureWhoseRevocationValuesHoldNoCrlValidatesToAReport()
+        {
+            // The revocation values keep their OCSP answers only (none here), as for a certificate with an OCSP address alone.
+            var signedData = new Org.BouncyCastle.Cms.CmsSignedData(Sign(Data, SignatureType.CAdES_XL));
+            var signerInfo = signedData.GetSignerInfos().GetSigners().Single();
+            var revocationValues = Org.BouncyCastle.Asn1.Pkcs.PkcsObjectIdentifiers.IdAAEtsRevocationValues;
+            var unsigned = signerInfo.UnsignedAttributes.Remove(revocationValues).Add(revocationValues, new Org.BouncyCastle.Asn1.Esf.RevocationValues(null, null, null));
+            byte[] signed = Org.BouncyCastle.Cms.CmsSignedData.ReplaceSigners(signedData, new Org.BouncyCastle.Cms.SignerInformationStore(
+                Org.BouncyCastle.Cms.SignerInformation.ReplaceUnsignedAttributes(signerInfo, unsigned))).GetEncoded();
+
+            ISignatureInformation info = Assert.Single(Validate(signed));
+            Assert.Equal(ResultStatus.VALID, info.SignatureVerification!.SignatureVerificationResult.Status);
+        }
+
         public void Dispose()
         {
             session.Logout();

@@ -108,6 +108,9 @@ namespace CymeLor.Tests.Updater
                     using var writer = new StreamWriter(zip.CreateEntry(app).Open());
                     writer.Write(Script("echo \"$$ " + app + "\" >> " + started));
                 }
+                zip.CreateEntry("NewDir/");
+                using var added = new StreamWriter(zip.CreateEntry("NewDir/new.txt").Open());
+                added.Write("yeni");
             }
             // The test's own folder may hold a built DalriRo that other tests run: put it back afterwards.
             var kept = Apps.ToDictionary(app => app, app => File.Exists(Path.Combine(Bin, app)) ? File.ReadAllBytes(Path.Combine(Bin, app)) : null);
@@ -132,9 +135,11 @@ namespace CymeLor.Tests.Updater
                 Assert.All(old, p => Assert.True(p.HasExited));
                 Wait(() => File.Exists(started) && File.ReadAllLines(started).Length == 2);
                 Assert.Equal(Apps.OrderBy(a => a), File.ReadAllLines(started).Select(l => l.Split(' ')[1]).OrderBy(a => a));
+                Assert.Equal("yeni", File.ReadAllText(Path.Combine(Bin, "NewDir", "new.txt")));
             }
             finally
             {
+                if (Directory.Exists(Path.Combine(Bin, "NewDir"))) Directory.Delete(Path.Combine(Bin, "NewDir"), true);
                 old.ForEach(p => { if (!p.HasExited) p.Kill(); });
                 if (File.Exists(started))
                     foreach (string line in File.ReadAllLines(started))
@@ -148,6 +153,40 @@ namespace CymeLor.Tests.Updater
                         File.SetUnixFileMode(Path.Combine(Bin, app), (UnixFileMode)0x1ED);
                     }
                 }
+            }
+        }
+
+        [Fact]
+        public async Task AutoUpdateDownloadsTheSetupAndHandsItToTheInstaller()
+        {
+            string served = Directory.CreateTempSubdirectory().FullName;
+            Directory.CreateDirectory(Path.Combine(served, "setup"));
+            File.WriteAllText(Path.Combine(served, "setup", "linux"), "kurulum paketi");
+            // The installer runs as "sudo dpkg -i <file>": a sudo of the test's own, first on PATH, keeps what it was given.
+            string tools = Directory.CreateTempSubdirectory().FullName;
+            string given = Path.Combine(tools, "given");
+            File.WriteAllText(Path.Combine(tools, "sudo"), "#!/bin/sh\necho \"$*\" > " + given + ".args\ncp \"$3\" " + given + "\n");
+            File.SetUnixFileMode(Path.Combine(tools, "sudo"), (UnixFileMode)0x1ED);
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", tools + ":" + path);
+            using var server = Serve(served);
+            try
+            {
+                await OnUi(async () =>
+                {
+                    MainWindow window = await OpenUpdateWindow("AutoUpdate");
+                    window.btnYes.RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+                    await Until(() => File.Exists(given), 60);
+                    window.Close();
+                });
+                string[] args = File.ReadAllText(given + ".args").Trim().Split(' ');
+                Assert.Equal(new[] { "dpkg", "-i" }, args.Take(2));
+                Assert.EndsWith(".deb", args[2]);
+                Assert.Equal("kurulum paketi", File.ReadAllText(given));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
             }
         }
 
@@ -169,12 +208,12 @@ namespace CymeLor.Tests.Updater
         private static Task OnUi(Func<Task> test) =>
             Session.Value.Dispatch(async () => { await test(); return true; }, CancellationToken.None);
 
-        private static async Task<MainWindow> OpenUpdateWindow()
+        private static async Task<MainWindow> OpenUpdateWindow(string state = "Update")
         {
             MainWindow opened = null;
             using (Window.WindowOpenedEvent.AddClassHandler<MainWindow>((w, _) => opened = w))
             {
-                await Task.Run(() => Send("Update#" + CymeLorConfigurations.NamedPipeServerKey));
+                await Task.Run(() => Send(state + "#" + CymeLorConfigurations.NamedPipeServerKey));
                 await Until(() => opened != null);
             }
             return opened;

@@ -2,7 +2,7 @@
  * The cache and the loaders that the accessors of the partial LookupTable call, and the accessors that
  * callers use but the table lacks. The packed store that the offsets point into is not in the repository,
  * and neither are the offsets of the slots added here, so a loader fills the slot with a placeholder:
- * "LookupTable[n]" for a numbered slot, the accessor's name for a named one, keeping distinct entries distinct.
+ * "LookupTable[n]" for a numbered slot, "LookupTable." and the accessor's name for a named one, keeping distinct entries distinct.
  */
 namespace App.Localization
 {
@@ -17,7 +17,7 @@ namespace App.Localization
 
         internal static string LoadString(int index, string name)
         {
-            return Cache[index] = name;
+            return Cache[index] = "LookupTable." + name;
         }
 
         public static string GetCachedString750()

@@ -21,7 +21,7 @@ internal class CadesT : SignatureFormatBase
 	{
 		CymeLorArgumentNullException.ThrowIfNullOrEmpty(document, "CymeLor.Engine.Signatures.CAdEST", "document");
 		// If the current signature type already meets or reaches this signature type, there is no need to continue... .
-		if (signatureType >= SignatureType.CAdES_C)
+		if (signatureType >= SignatureType.CAdES_T)
 			return (document, null);
 		CymeLorArgumentNullException.ThrowIfNullOrEmpty(Parameters, "CymeLor.Engine.Signatures.CAdEST", "service");
 		IDictionary<DerObjectIdentifier, object> attributes;
