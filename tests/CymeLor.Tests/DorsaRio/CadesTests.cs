@@ -3,13 +3,6 @@ using DorsaRio.Enums;
 using DorsaRio.Interfaces;
 using Net.Pkcs11Interop.Common;
 using Net.Pkcs11Interop.HighLevelAPI;
-using Org.BouncyCastle.Asn1.X509;
-using Org.BouncyCastle.Crypto;
-using Org.BouncyCastle.Crypto.Generators;
-using Org.BouncyCastle.Crypto.Operators;
-using Org.BouncyCastle.Math;
-using Org.BouncyCastle.Security;
-using Org.BouncyCastle.X509;
 using Signing;
 using Signing2;
 using StandIns;
@@ -30,8 +23,6 @@ namespace CymeLor.Tests.DorsaRioPart
     public sealed class CadesTests : IDisposable
     {
         private static readonly byte[] Data = "imzalanacak belge"u8.ToArray();
-        private static readonly AsymmetricCipherKeyPair CaKeys = NewKeys();
-        private static readonly Org.BouncyCastle.X509.X509Certificate Ca = MakeCa();
         private readonly TimestampServer tsa = new TimestampServer(TestPorts.Free());
         private readonly IPkcs11Library library;
         private readonly ISession session;
@@ -43,55 +34,10 @@ namespace CymeLor.Tests.DorsaRioPart
         {
             (library, session, key) = token.OpenKey();
             mechanism = session.Factories.MechanismFactory.Create(CKM.CKM_RSA_PKCS);
-            signer = new X509Certificate(MakeLeaf(token.SigningCertificate.GetPublicKey()).GetEncoded());
+            signer = new X509Certificate(CertificateRevocationTests.MakeLeaf(1001, token.SigningCertificate.GetPublicKey()).GetEncoded());
 
-            Factory.TrustedCertificates = new List<X509Certificate> { new X509Certificate(Ca.GetEncoded()), new X509Certificate(tsa.Certificate.GetEncoded()) };
-            Factory.Crls = new List<byte[]> { MakeCrl().GetEncoded() };
-        }
-
-        private static AsymmetricCipherKeyPair NewKeys()
-        {
-            var generator = new RsaKeyPairGenerator();
-            generator.Init(new KeyGenerationParameters(new SecureRandom(), 2048));
-            return generator.GenerateKeyPair();
-        }
-
-        private static Org.BouncyCastle.X509.X509Certificate MakeCa()
-        {
-            var generator = new X509V3CertificateGenerator();
-            var name = new X509Name("CN=Cades Test CA,C=TR");
-            generator.SetSerialNumber(BigInteger.One);
-            generator.SetIssuerDN(name);
-            generator.SetSubjectDN(name);
-            generator.SetNotBefore(DateTime.UtcNow.AddDays(-10));
-            generator.SetNotAfter(DateTime.UtcNow.AddYears(2));
-            generator.SetPublicKey(CaKeys.Public);
-            generator.AddExtension(X509Extensions.BasicConstraints, true, new BasicConstraints(true));
-            generator.AddExtension(X509Extensions.KeyUsage, true, new KeyUsage(KeyUsage.KeyCertSign | KeyUsage.CrlSign));
-            return generator.Generate(new Asn1SignatureFactory("SHA256WITHRSA", CaKeys.Private));
-        }
-
-        private static Org.BouncyCastle.X509.X509Certificate MakeLeaf(AsymmetricKeyParameter publicKey)
-        {
-            var generator = new X509V3CertificateGenerator();
-            generator.SetSerialNumber(BigInteger.ValueOf(1001));
-            generator.SetIssuerDN(Ca.SubjectDN);
-            generator.SetSubjectDN(new X509Name("CN=Ayse Yilmaz,SERIALNUMBER=12345678901,C=TR"));
-            generator.SetNotBefore(DateTime.UtcNow.AddDays(-1));
-            generator.SetNotAfter(DateTime.UtcNow.AddYears(1));
-            generator.SetPublicKey(publicKey);
-            generator.AddExtension(X509Extensions.KeyUsage, true, new KeyUsage(KeyUsage.DigitalSignature | KeyUsage.NonRepudiation));
-            return generator.Generate(new Asn1SignatureFactory("SHA256WITHRSA", CaKeys.Private));
-        }
-
-        private static X509Crl MakeCrl()
-        {
-            var generator = new X509V2CrlGenerator();
-            generator.SetIssuerDN(Ca.SubjectDN);
-            generator.SetThisUpdate(DateTime.UtcNow.AddHours(-1));
-            generator.SetNextUpdate(DateTime.UtcNow.AddDays(1));
-            generator.AddCrlEntry(BigInteger.ValueOf(4040), DateTime.UtcNow.AddHours(-2), CrlReason.KeyCompromise);
-            return generator.Generate(new Asn1SignatureFactory("SHA256WITHRSA", CaKeys.Private));
+            Factory.TrustedCertificates = new List<X509Certificate> { new X509Certificate(CertificateRevocationTests.Ca.GetEncoded()), new X509Certificate(tsa.Certificate.GetEncoded()) };
+            Factory.Crls = new List<byte[]> { CertificateRevocationTests.MakeCrl(CertificateRevocationTests.CaKeys.Private, DateTime.UtcNow.AddDays(1), 4040).GetEncoded() };
         }
 
         private SignatureParameters Parameters(SignatureType type, SignaturePackaging packaging = SignaturePackaging.Attached) => new SignatureParameters

@@ -12,14 +12,14 @@ using BcCertificate = Org.BouncyCastle.X509.X509Certificate;
 
 namespace CymeLor.Tests.DorsaRioPart
 {
-    // Certificates, CRLs and OCSP answers made here with BouncyCastle, read through 001's own classes.
+    // Certificates, CRLs and OCSP answers made here with BouncyCastle, read through 001's own classes (CadesTests takes the same CA).
     public class CertificateRevocationTests
     {
         private static readonly DateTime Now = new DateTime(DateTime.UtcNow.Ticks / TimeSpan.TicksPerSecond * TimeSpan.TicksPerSecond, DateTimeKind.Utc);
-        private static readonly AsymmetricCipherKeyPair CaKeys = NewKeys();
-        private static readonly BcCertificate Ca = MakeCa(CaKeys);
+        internal static readonly AsymmetricCipherKeyPair CaKeys = NewKeys();
+        internal static readonly BcCertificate Ca = MakeCa(CaKeys);
 
-        private static AsymmetricCipherKeyPair NewKeys()
+        internal static AsymmetricCipherKeyPair NewKeys()
         {
             var keyGen = new RsaKeyPairGenerator();
             keyGen.Init(new KeyGenerationParameters(new SecureRandom(), 2048));
@@ -41,7 +41,7 @@ namespace CymeLor.Tests.DorsaRioPart
             return gen.Generate(new Asn1SignatureFactory("SHA256WITHRSA", keys.Private));
         }
 
-        private static BcCertificate MakeLeaf(long serial, AsymmetricKeyParameter publicKey, string ocspUrl = null)
+        internal static BcCertificate MakeLeaf(long serial, AsymmetricKeyParameter publicKey, string ocspUrl = null)
         {
             var gen = new X509V3CertificateGenerator();
             gen.SetSerialNumber(BigInteger.ValueOf(serial));
@@ -59,7 +59,7 @@ namespace CymeLor.Tests.DorsaRioPart
             return gen.Generate(new Asn1SignatureFactory("SHA256WITHRSA", CaKeys.Private));
         }
 
-        private static X509Crl MakeCrl(AsymmetricKeyParameter signingKey, DateTime nextUpdate, params long[] revoked)
+        internal static X509Crl MakeCrl(AsymmetricKeyParameter signingKey, DateTime nextUpdate, params long[] revoked)
         {
             var gen = new X509V2CrlGenerator();
             gen.SetIssuerDN(Ca.SubjectDN);
