@@ -3,6 +3,7 @@ using DorsaRio.Enums;
 using DorsaRio.Interfaces;
 using Net.Pkcs11Interop.Common;
 using Net.Pkcs11Interop.HighLevelAPI;
+using Org.BouncyCastle.Cms;
 using Signing;
 using Signing2;
 using StandIns;
@@ -132,12 +133,12 @@ namespace CymeLor.Tests.DorsaRioPart
         public void XlSignatureWhoseRevocationValuesHoldNoCrlValidatesToAReport()
         {
             // The revocation values keep their OCSP answers only (none here), as for a certificate with an OCSP address alone.
-            var signedData = new Org.BouncyCastle.Cms.CmsSignedData(Sign(Data, SignatureType.CAdES_XL));
+            var signedData = new CmsSignedData(Sign(Data, SignatureType.CAdES_XL));
             var signerInfo = signedData.GetSignerInfos().GetSigners().Single();
             var revocationValues = Org.BouncyCastle.Asn1.Pkcs.PkcsObjectIdentifiers.IdAAEtsRevocationValues;
             var unsigned = signerInfo.UnsignedAttributes.Remove(revocationValues).Add(revocationValues, new Org.BouncyCastle.Asn1.Esf.RevocationValues(null, null, null));
-            byte[] signed = Org.BouncyCastle.Cms.CmsSignedData.ReplaceSigners(signedData, new Org.BouncyCastle.Cms.SignerInformationStore(
-                Org.BouncyCastle.Cms.SignerInformation.ReplaceUnsignedAttributes(signerInfo, unsigned))).GetEncoded();
+            byte[] signed = CmsSignedData.ReplaceSigners(signedData, new SignerInformationStore(
+                SignerInformation.ReplaceUnsignedAttributes(signerInfo, unsigned))).GetEncoded();
 
             ISignatureInformation info = Assert.Single(Validate(signed));
             Assert.Equal(ResultStatus.VALID, info.SignatureVerification!.SignatureVerificationResult.Status);
