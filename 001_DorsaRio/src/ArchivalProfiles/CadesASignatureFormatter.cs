@@ -37,6 +37,7 @@ namespace ArchivalProfiles
                 {
                     attributeOid = global::D.t.BE;
                     attribute = CreateArchiveTimestampV3(envelope, signerInfo, parameters, originalDocument, attributeOid);
+                    dictionary.Remove(attributeOid);
                 }
                 else
                 {
