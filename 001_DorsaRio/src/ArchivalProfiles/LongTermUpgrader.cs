@@ -19,7 +19,7 @@ internal class LongTermUpgrader : SignatureTimestampUpgrader
         foreach (EncapsulatedX509Certificate encapsulatedX509Certificate in certificateValues
                      .EncapsulatedX509CertificateCollection)
         {
-            var x509Certificate2 = new X509Certificate2(encapsulatedX509Certificate.PkiData);
+            using var x509Certificate2 = new X509Certificate2(encapsulatedX509Certificate.PkiData);
 
             if (x509Certificate2.Thumbprint == certificate.Thumbprint)
             {
