@@ -22,6 +22,8 @@ internal class SignaturePolicyBuilder : SignedAttributesBuilder
 			{
 				case SignaturePolicyType.EXPLICIT:
 					policy = parameters.SignaturePolicyProfile.A(parameters.SignatureType);
+					if (policy == null)
+						break;
 					attribute = new CmsAttribute(global::D.t.aX, new DerSet(policy));
 					attributes.Add(global::D.t.aX, attribute);
 					break;

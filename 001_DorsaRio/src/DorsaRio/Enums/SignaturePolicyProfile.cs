@@ -147,8 +147,8 @@ public class SignaturePolicyProfile
             throw new global::System.Exception(LookupTable.CachedString513());
         }
 
-        // None produces no identifier at all, so callers must handle a null result.
-        if (this == None)
+        // None and Level1 produce no identifier at all, so callers must handle a null result.
+        if (this == None || this == Level1)
         {
             return null;
         }
