@@ -84,8 +84,9 @@ namespace SignatureValidation
                 this.OnNoMatch(certificate, issuer);
                 return null;
             }
-            catch (Y)
+            catch (Y ex)
             {
+                CymeLor.Globals.Logger.Trace("Resolve failed: " + ex);
                 return null;
             }
         }
