@@ -202,6 +202,7 @@ namespace Signing2
                 {
                     return response.GetResponseStream();
                 }
+                response.Close();
                 return new MemoryStream(new byte[0]);
             }
             catch (Exception ex)
