@@ -349,6 +349,7 @@ namespace SignatureValidation
                     true => secondValid
                         ? (firstValid ? throw new InvalidOperationException(LookupTable.GetCachedString850()) : (fourthValid ? 5 : 4))
                         : (firstValid ? (fourthValid ? 2 : 1) : (fourthValid ? 8 : 6)),
+                    _ => iTemp2,
                 };
             }
 
