@@ -86,6 +86,7 @@ namespace SignatureValidation
                     (true, true, false, false) => 4,
                     (true, true, false, true) => 5,
                     (true, true, true, _) => throw new InvalidOperationException(LookupTable.GetCachedString850()),
+                    _ => -1,
                 };
             }
 
@@ -406,7 +407,7 @@ namespace SignatureValidation
         {
             get
             {
-                var certificateChain = UsedCertsWithVerification.Where(c => IsEndCertificate(c)).Select(c => c.Certificate).ToList();
+                var certificateChain = UsedCertsWithVerification.Where(c => !IsEndCertificate(c)).Select(c => c.Certificate).ToList();
                 return CertificateChainBuilder.BuildChain(SigningCertificate, certificateChain);
             }
         }
