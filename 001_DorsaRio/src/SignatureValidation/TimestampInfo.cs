@@ -75,7 +75,7 @@ namespace SignatureValidation
 				if (x == null && y == null) return true;
 				if (x == null || y == null) return false;
 
-				return x.GetHashCode() == y.GetHashCode();
+				return x.GetCertificateRecord().Equals(y.GetCertificateRecord());
 			}
 
 			public int GetHashCode(X509Certificate obj)
