@@ -198,6 +198,11 @@ internal class ValidationReport : IValidationReport
                 Statements.Add(new ValidationStatement(test.SigningCertificate.SDNCommonName + LookupTable.GetCachedString826(), StatementType.DENIED));
                 hasInvalidSignature = true;
                 break;
+            case ResultStatus.CONDITIANALLY_VALID:
+            case ResultStatus.UNDETERMINED:
+                ConditionallyValidSignatureCount++;
+                hasCertificateIssue = true;
+                break;
         }
 
         bool flag2 = false;
@@ -386,6 +391,11 @@ internal class ValidationReport : IValidationReport
                         InvalidSignatureCount++;
                         Statements.Add(new ValidationStatement(counterSignatureInfo.SignatureInformation.SigningCertificate?.SDNCommonName + LookupTable.GetCachedString840(), StatementType.DENIED));
                         hasInvalidSignature = true;
+                        break;
+                    case ResultStatus.CONDITIANALLY_VALID:
+                    case ResultStatus.UNDETERMINED:
+                        ConditionallyValidSignatureCount++;
+                        hasCertificateIssue = true;
                         break;
                 }
             }
@@ -584,6 +594,11 @@ internal class ValidationReport : IValidationReport
                 Statements.Add(new ValidationStatement(detachedTest.SigningCertificate?.SDNCommonName + LookupTable.GetCachedString826(), StatementType.DENIED));
                 hasInvalidSignature = true;
                 break;
+            case ResultStatus.CONDITIANALLY_VALID:
+            case ResultStatus.UNDETERMINED:
+                ConditionallyValidSignatureCount++;
+                hasCertificateIssue = true;
+                break;
         }
 
         bool flag2 = false;
@@ -773,6 +788,11 @@ internal class ValidationReport : IValidationReport
                 InvalidSignatureCount++;
                 Statements.Add(new ValidationStatement(xadesTest.SigningCertificate.SDNCommonName + LookupTable.GetCachedString826(), StatementType.DENIED));
                 hasInvalidSignature = true;
+                break;
+            case ResultStatus.CONDITIANALLY_VALID:
+            case ResultStatus.UNDETERMINED:
+                ConditionallyValidSignatureCount++;
+                hasCertificateIssue = true;
                 break;
         }
 
@@ -972,6 +992,11 @@ internal class ValidationReport : IValidationReport
                         InvalidSignatureCount++;
                         Statements.Add(new ValidationStatement(counterSignatureInfo.SignatureInformation.SigningCertificate?.SDNCommonName + LookupTable.GetCachedString840(), StatementType.DENIED));
                         hasInvalidSignature = true;
+                        break;
+                    case ResultStatus.CONDITIANALLY_VALID:
+                    case ResultStatus.UNDETERMINED:
+                        ConditionallyValidSignatureCount++;
+                        hasCertificateIssue = true;
                         break;
                 }
             }
