@@ -50,7 +50,10 @@ internal partial class DocumentTimestamper : ISignatureApplier
             }
         }
 
-        content.Data = signedDocument?.Content;
+        if (signedDocument != null)
+        {
+            content.Data = signedDocument.Content;
+        }
 
         return content;
     }
