@@ -24,6 +24,11 @@ internal static class NameLookup
    private static readonly global::System.Collections.Hashtable PrimaryKeyMap = new();
 
    /// <summary>
+   /// Serializes the emptiness check and the filling done by InitDigestMap.
+   /// </summary>
+   private static readonly object InitLock = new();
+
+   /// <summary>
    /// Registers every known identifier once. Hashtable.Add throws ArgumentException on a repeated
    /// key, so an identifier may appear only once per map; a duplicate makes the first lookup fail.
    /// Several identifiers share one name; for example, several keys map to LookupTable.ad().
@@ -116,6 +121,7 @@ internal static class NameLookup
    /// </summary>
    public static string Translate(string p)
    {
+      lock (InitLock)
       if (PrimaryKeyMap.Count == 0)
       {
          InitDigestMap();
@@ -134,6 +140,7 @@ internal static class NameLookup
    {
       // Checks PrimaryKeyMap rather than EncryptionKeyMap because InitDigestMap fills both
       // together.
+      lock (InitLock)
       if (PrimaryKeyMap.Count == 0)
       {
          InitDigestMap();
