@@ -132,7 +132,9 @@ internal class PkcsSlot : ISlotInfo
     {
         try
         {
-            _session?.GetSessionInfo();
+            if (_session is null)
+                return false;
+            _session.GetSessionInfo();
             return true;
         }
         catch (Pkcs11Exception ex) when (ex.RV == CKR.CKR_SESSION_HANDLE_INVALID)
