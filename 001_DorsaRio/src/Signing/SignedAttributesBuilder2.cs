@@ -174,7 +174,7 @@ namespace Signing
 
         private static byte[] GetEncapsulatedContent(SignedDataWrapper wrapper)
         {
-            return CmsExtensions.GetEncodedBytes(SignedDataStructure.GetInstance(wrapper.GetSignedCms().GetContentInfo()).GetEncapsulatedContentInfo().GetContent());
+            return CmsExtensions.GetEncodedBytes(SignedDataStructure.GetInstance(wrapper.GetSignedCms().GetContentInfo().GetContent()).GetEncapsulatedContentInfo().GetContent());
         }
 
         private static void UpdateDigest(
