@@ -205,7 +205,7 @@ namespace Signing
 
             #region Mekanizma Seçimi ve Parametre Düzeni    
             IMechanism? signingMechanism = new Mechanism(CKM.CKM_RSA_PKCS);
-            if (parameters.TimeStampSettings is null && !(parameters.SignatureType == SignatureType.CAdES_BES || parameters.SignatureType == SignatureType.CAdES_T || parameters.SignatureType == SignatureType.PAdES_B || parameters.SignatureType == SignatureType.XAdES_BES))
+            if (parameters.TimeStampSettings is null && !(parameters.SignatureType == SignatureType.CAdES_BES || parameters.SignatureType == SignatureType.PAdES_B || parameters.SignatureType == SignatureType.XAdES_BES))
                 throw new CymeLorException(Resource.CymeLorSignerPKCS11, Resource.Eksik_Zaman_Damgasi_Parametresi, CymeLorErrorCodes.EKSIK_PARAMETRE_DEGERI);
 
             #endregion
@@ -329,7 +329,7 @@ namespace Signing
                 parameters.SignaturePolicyType = SignaturePolicyType.NO_POLICY;
 
 
-            if (parameters.TimeStampSettings is null && !(parameters.SignatureType == SignatureType.CAdES_BES || parameters.SignatureType == SignatureType.CAdES_T || parameters.SignatureType == SignatureType.PAdES_B || parameters.SignatureType == SignatureType.XAdES_BES))
+            if (parameters.TimeStampSettings is null && !(parameters.SignatureType == SignatureType.CAdES_BES || parameters.SignatureType == SignatureType.PAdES_B || parameters.SignatureType == SignatureType.XAdES_BES))
                 throw new CymeLorException(Resource.CymeLorSignerPKCS11, Resource.Eksik_Zaman_Damgasi_Parametresi, CymeLorErrorCodes.EKSIK_PARAMETRE_DEGERI);
 
             if (LoginRequired || ConfigDegisiklikKontrol(parameters))
@@ -417,7 +417,7 @@ namespace Signing
                 parameters.SignaturePolicyType = SignaturePolicyType.NO_POLICY;
 
 
-            if (parameters.TimeStampSettings is null && !(parameters.SignatureType == SignatureType.CAdES_BES || parameters.SignatureType == SignatureType.CAdES_T || parameters.SignatureType == SignatureType.PAdES_B || parameters.SignatureType == SignatureType.XAdES_BES))
+            if (parameters.TimeStampSettings is null && !(parameters.SignatureType == SignatureType.CAdES_BES || parameters.SignatureType == SignatureType.PAdES_B || parameters.SignatureType == SignatureType.XAdES_BES))
                 throw new CymeLorException(Resource.CymeLorSignerPKCS11, Resource.Eksik_Zaman_Damgasi_Parametresi, CymeLorErrorCodes.EKSIK_PARAMETRE_DEGERI);
 
             if (LoginRequired || ConfigDegisiklikKontrol(parameters))
