@@ -1,6 +1,7 @@
 using System;
 using Microsoft.Xades;
 using System.IO;
+using System.Linq;
 using System.Security.Cryptography.Xml;
 using System.Text;
 using System.Xml;
@@ -134,7 +135,7 @@ internal class XadesDocument : ICymeLorDocument
                         var timeCounters = counterSignature.SelectNodes(CymeLorConstants.TimeStampCounterAndFiller,nsm);
                         if (timeCounters is not null)
                         {
-                            foreach (XmlNode timeStampNode in timeCounters)
+                            foreach (XmlNode timeStampNode in timeCounters.Cast<XmlNode>().ToList())
                             {
                                 counterSignature.RemoveChild(timeStampNode);
                             }
@@ -168,7 +169,7 @@ internal class XadesDocument : ICymeLorDocument
                             {
 
                                 var xmlElement = GetXmlDocument()!.CreateElement(XadesSignedXml.XmlXadesPrefix,
-                                    "CounterSignature", CymeLorConstants.XmlDsigNamespaceUrl);
+                                    "CounterSignature", CymeLorConstants.XadesNamespaceUrl);
 
                                 counterSignature.AppendChild(
                                     xmlElement
@@ -199,7 +200,7 @@ internal class XadesDocument : ICymeLorDocument
                 doc.LoadXml(xmlString);
                 var importNode = GetXmlDocument()!.ImportNode(doc.DocumentElement, true);
 
-                GetSignedXml().GetSignatureElement().AppendChild(importNode);
+                GetXmlDocument()!.DocumentElement!.AppendChild(importNode);
             }
         }
         else
