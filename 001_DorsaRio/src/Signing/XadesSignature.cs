@@ -380,30 +380,30 @@ namespace Signing
         {
             try
             {
-                CymeLorArgumentNullException.ThrowIfNullOrEmpty(((SignedXml)GetXadesDocument().GetSignedXml()).SignedInfo, LookupTable.CachedString704(),
+                CymeLorArgumentNullException.ThrowIfNullOrEmpty(((SignedXml)GetXadesSignature()).SignedInfo, LookupTable.CachedString704(),
                     LookupTable.CachedString705());
 
-                Transform canonicalizationMethod = ((SignedXml)GetXadesDocument().GetSignedXml()).SignedInfo.CanonicalizationMethodObject;
+                Transform canonicalizationMethod = ((SignedXml)GetXadesSignature()).SignedInfo.CanonicalizationMethodObject;
                 using var ms = new MemoryStream();
 
-                foreach (Reference reference in ((SignedXml)GetXadesDocument().GetSignedXml()).SignedInfo.References)
+                foreach (Reference reference in ((SignedXml)GetXadesSignature()).SignedInfo.References)
                 {
                     byte[] referencedBytes = GetReferencedBytes(reference, GetXadesDocument(), document);
-                    WriteReferencedBytes(GetXadesDocument().GetSignedXml(), ms, reference, referencedBytes, canonicalizationMethod);
+                    WriteReferencedBytes(GetXadesSignature(), ms, reference, referencedBytes, canonicalizationMethod);
                 }
 
                 var list = new ArrayList()
                 {
                     LookupTable.CachedString706(), LookupTable.CachedString703(), LookupTable.CachedString707()
                 };
-                byte[] signedInfoCanonicalBytes = SignatureHelper.GetCanonicalBytes(GetXadesDocument().GetSignedXml(), list, canonicalizationMethod);
+                byte[] signedInfoCanonicalBytes = SignatureHelper.GetCanonicalBytes(GetXadesSignature(), list, canonicalizationMethod);
                 ms.Write(signedInfoCanonicalBytes, 0, signedInfoCanonicalBytes.Length);
 
                 XmlNamespaceManager manager = new XmlNamespaceManager(GetXadesDocument().GetXmlDocument().NameTable);
                 manager.AddNamespace(LookupTable.CachedString451(), LookupTable.DsNamespace());
                 manager.AddNamespace(LookupTable.CachedString452(), LookupTable.XadesNamespace());
 
-                XmlNode completeSignatureReferencesNode = GetXadesDocument().GetSignedXml().GetSignatureElement()
+                XmlNode completeSignatureReferencesNode = GetXadesSignature().GetSignatureElement()
                     .SelectSingleNode(LookupTable.CachedString708(), manager);
                 if (completeSignatureReferencesNode != null)
                 {
@@ -413,18 +413,18 @@ namespace Signing
                         {
                             if (node.LocalName == LookupTable.CachedString710()) break;
                             
-                            signedInfoCanonicalBytes = SignatureHelper.GetCanonicalBytes(GetXadesDocument().GetSignedXml(), node, canonicalizationMethod);
+                            signedInfoCanonicalBytes = SignatureHelper.GetCanonicalBytes(GetXadesSignature(), node, canonicalizationMethod);
                             ms.Write(signedInfoCanonicalBytes, 0, signedInfoCanonicalBytes.Length);
                         }
                     }
                 }
 
-                foreach (DataObject dataObject in ((SignedXml)GetXadesDocument().GetSignedXml()).Signature.ObjectList)
+                foreach (DataObject dataObject in ((SignedXml)GetXadesSignature()).Signature.ObjectList)
                 {
                     XmlElement objectElement = dataObject.GetXml();
                     if (!objectElement.ChildNodes.Cast<XmlNode>().Any(n => n.LocalName == LookupTable.GetCachedString966() && n.NamespaceURI == LookupTable.XadesNamespace()))
                     {
-                        signedInfoCanonicalBytes = SignatureHelper.GetCanonicalBytes(GetXadesDocument().GetSignedXml(), objectElement, canonicalizationMethod);
+                        signedInfoCanonicalBytes = SignatureHelper.GetCanonicalBytes(GetXadesSignature(), objectElement, canonicalizationMethod);
                         ms.Write(signedInfoCanonicalBytes, 0, signedInfoCanonicalBytes.Length);
                     }
                 }
