@@ -2,7 +2,7 @@
 // only what 001's PadesSigner calls; PdfGraphics hands them on to PDFsharp's XFont and XSolidBrush.
 namespace DevExpress.Drawing
 {
-    public class DXFont
+    public class DXFont : IDisposable
     {
         public DXFont(string name, float size)
         {
@@ -14,6 +14,10 @@ namespace DevExpress.Drawing
         public string Name { get; }
 
         public float Size { get; }
+
+        public void Dispose()
+        {
+        }
     }
 
     public class DXSolidBrush : IDisposable

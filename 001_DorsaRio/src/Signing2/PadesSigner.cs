@@ -64,7 +64,7 @@ namespace Signing2
 								if (flag2)
 								{
 									string text = PadesSigner.ReplacePlaceholders(overlay.Text, parameters);
-									DXFont font = new DXFont(string.IsNullOrEmpty(overlay.Fontfilename) ? LookupTable.GetCachedString932() : overlay.Fontfilename, overlay.FontSize);
+									using (DXFont font = new DXFont(string.IsNullOrEmpty(overlay.Fontfilename) ? LookupTable.GetCachedString932() : overlay.Fontfilename, overlay.FontSize))
 									using (DXSolidBrush brush = new DXSolidBrush(System.Drawing.Color.FromArgb((int)(overlay.Opacity * 2.55), overlay.FontColorR, overlay.FontColorG, overlay.FontColorB)))
 									{
 										pdfGraphics.DrawString(text, font, brush, overlay.LocationLeft, overlay.LocationBottom);
