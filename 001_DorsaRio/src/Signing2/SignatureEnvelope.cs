@@ -143,7 +143,7 @@ internal partial class SignatureEnvelope : IDocumentModel
 		}
 		catch (Exception)
 		{
-			return DateTime.Now;
+			return DateTime.MinValue;
 		}
 	}
 
