@@ -313,7 +313,7 @@ internal class PkcsExternalSigner : IExternalSigner
  }
  }
  }
- IList<byte[]> list3 = GetEncodedCrlValues();
+ IList<byte[]>? list3 = GetEncodedCrlValues() is { Count: > 0 } crls ? crls : null;
  if (list.Count > 0 || list3 != null)
  {
  global::System.Formats.Asn1.AsnWriter asnWriter = new global::System.Formats.Asn1.AsnWriter(global::System.Formats.Asn1.AsnEncodingRules.DER);
