@@ -85,7 +85,7 @@ namespace Validation
 
                     pkcs7 = signer.GetPdfPkcs7Signature(signatureInfo.FieldName);
                     CertificateRecord signerCertificate = new CertificateRecord(pkcs7.signCert.RawData);
-                    signVerificationResult.CreationTime = signatureInfo.SigningTime.HasValue ? signatureInfo.SigningTime.Value.DateTime.ToLocalTime() : DateTime.MinValue;
+                    signVerificationResult.CreationTime = signatureInfo.SigningTime.HasValue ? signatureInfo.SigningTime.Value.LocalDateTime : DateTime.MinValue;
                     signVerificationResult.DocumentStatus = pkcs7.VerifySignature() ? ResultStatus.VALID : ResultStatus.INVALID;
                     signVerificationResult.DigestAlgorithm = DigestAlgorithm.GetByOid(pkcs7.SignerInfo.DigestAlgorithm.Value ?? DigestAlgorithm.Sha256.OID);
                     signVerificationResult.SignerName = signerCertificate.GetNameInfo();
@@ -180,9 +180,10 @@ namespace Validation
                     }
                     else
                     {
-                        CymeLorArgumentNullException.ThrowIfNullOrEmpty(pkcs7, LookupTable.SignatureParameterName(), LookupTable.SignatureNullMessage());
+                        PdfPkcs7Signature timestampPkcs7 = signer.GetPdfPkcs7Signature(signVerificationResult.SignatureName);
+                        CymeLorArgumentNullException.ThrowIfNullOrEmpty(timestampPkcs7, LookupTable.SignatureParameterName(), LookupTable.SignatureNullMessage());
                         validationContext = this._documentValidationContainerFactory(signature.FirstSignatureField, signVerificationResult.CreationTime, logWriter);
-                        SignatureTimestampsResult sigBlokResult = GetCertificateRevocationValidation(signature, signVerificationResult, validationContext, optionalParameteres, pkcs7);
+                        SignatureTimestampsResult sigBlokResult = GetCertificateRevocationValidation(signature, signVerificationResult, validationContext, optionalParameteres, timestampPkcs7);
 
                         if (((SlotHolderBase)sigBlokResult).Slot?.Status == ResultStatus.VALID)
                         {
