@@ -154,7 +154,7 @@ namespace Validation
                 {
                     try
                     {
-                        CymeLorArgumentNullException.ThrowIfNullOrEmpty(cymeLorDocument.GetStream(), LookupTable.InvalidTSDocument(), LookupTable.SignedDocumentIsFullyNull());
+                        CymeLorArgumentNullException.ThrowIfNullOrEmpty(inputStream, LookupTable.InvalidTSDocument(), LookupTable.SignedDocumentIsFullyNull());
                         return new PolicyDocument(cymeLorDocument.GetStream());
                     }
                     catch (ContainerException)
@@ -656,6 +656,7 @@ namespace Validation
             {
                 var validatePropertyMatch = new SignatureValidationOutcome();
                 var combinedResult = new List<SignatureInfo>();
+                var verificationFailed = false;
                 try
                 {
                     var xAdESTS = signature.RevisionItems();
@@ -677,8 +678,12 @@ namespace Validation
                     Logger.Error(LookupTable.SigAndRefsTimeStampVerificationError(),
                         new CymeLorException(LookupTable.SigAndRefsTimeStampVerificationErrorOccurred(), ex.Message, CymeLorErrorCodes.UYGULAMA_IC_HATA, ex));
                     validatePropertyMatch.SetStatus(ResultStatus.UNDETERMINED, ValidationStatement.ExceptionWhileVerifying);
+                    verificationFailed = true;
                 }
-                return new ArchiveTimestampsVerification2(CheckAllTimeStampResults(combinedResult, validatePropertyMatch), combinedResult);
+                var checkedSummary = CheckAllTimeStampResults(combinedResult, validatePropertyMatch);
+                if (verificationFailed && (checkedSummary.Status != ResultStatus.INVALID || combinedResult.Count == 0))
+                    checkedSummary.SetStatus(ResultStatus.UNDETERMINED, ValidationStatement.ExceptionWhileVerifying);
+                return new ArchiveTimestampsVerification2(checkedSummary, combinedResult);
             }
             catch (Exception)
             {
