@@ -72,6 +72,9 @@ public class RollingDateAppender : RollingFileAppender
         if (string.IsNullOrEmpty(dir))
             return;
 
+        if (MaxAgeRollBackups <= TimeSpan.Zero)
+            return;
+
         DateTime cutoff = DateTime.Now.Subtract(MaxAgeRollBackups);
 
         foreach (var file in Directory.GetFiles(dir, StringTable.GetText70()))
