@@ -18,7 +18,7 @@ namespace PelriVio
     {
 
 
-        private static bool _inProcess;
+        private static volatile bool _inProcess;
         public override void Initialize()
         {
             AvaloniaXamlLoader.Load(this);
@@ -50,6 +50,7 @@ namespace PelriVio
                             continue;
                         }
                         Program.WriteLog("App / StartServer", "Güncelleme isteği alındı", LogTypes.Warning);
+                        _inProcess = true;
                         Update(updateState);
                     }
                 }
@@ -120,9 +121,9 @@ namespace PelriVio
         {
             try
             {
-                await Task.Run(() =>
+                await Task.Run(async () =>
                 {
-                    Dispatcher.UIThread.InvokeAsync(() =>
+                    await Dispatcher.UIThread.InvokeAsync(() =>
                     {
                         _inProcess = true;
                         var mainMenu = new MainWindow
@@ -143,6 +144,7 @@ namespace PelriVio
             catch (Exception ex)
             {
                 Program.WriteLog("Program / Update", ex.Message, LogTypes.Error, ex);
+                _inProcess = false;
                 return false;
             }
         }
