@@ -319,9 +319,10 @@ public static class CymeLorConfigurations
     }
 
     /// <summary>
-    /// Shared by ReadKey and WriteKey across all callers; it counts retries and is cleared only
-    /// when it reaches four.
+    /// Shared by ReadKey and WriteKey on the same thread; it counts retries and is cleared when a
+    /// call ends or when it reaches four.
     /// </summary>
+    [ThreadStatic]
     private static int _tryCount = 0;
 
     /// <summary>
@@ -358,7 +359,7 @@ public static class CymeLorConfigurations
                 .Descendants("add")
                 .FirstOrDefault(e => e.Attribute("key")?.Value == key);
 
-            if (valueElement is not null) return valueElement.LastAttribute.Value;
+            if (valueElement is not null) { _tryCount = 0; return valueElement.LastAttribute.Value; }
 
             // The catch below wraps this missing-key exception again, into a
             // CONFIG_DEGERI_OKUNAMADI exception that keeps it as the inner exception.
@@ -370,6 +371,7 @@ public static class CymeLorConfigurations
             // including a missing key, ends the read with a CymeLorException.
             if (e.HResult != -2147024864)
             {
+                _tryCount = 0;
                 throw new CymeLorException("PelriVio / CymeLorConfigurations / ReadKey {Config Key : UserClosed}", 
                     e.Message, CymeLorErrorCodes.CONFIG_DEGERI_OKUNAMADI, e);
             }
@@ -419,6 +421,7 @@ public static class CymeLorConfigurations
                 valueElement?.SetAttributeValue("value", value);
                 
                 config.Save(filePath);   
+                _tryCount = 0;
             }
         }
         catch (Exception e)
@@ -427,6 +430,7 @@ public static class CymeLorConfigurations
             // recursive retry, and it shares the same counter.
             if (e.HResult != -2147024864)
             {
+                _tryCount = 0;
                 throw new CymeLorException("PelriVio / CymeLorConfigurations / WriteKey {Config Key : UserClosed}", 
                     e.Message, CymeLorErrorCodes.CONFIG_DEGERI_YAZILAMADI, e);
             }
