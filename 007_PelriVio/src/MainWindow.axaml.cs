@@ -68,6 +68,7 @@ public partial class MainWindow : Window
     {
         try
         {
+            PointerPressed -= OnPointerPressed;
             PointerPressed += OnPointerPressed;
             progressPanel.IsVisible = true;
             btnYes.IsEnabled = false;
@@ -77,13 +78,13 @@ public partial class MainWindow : Window
 
             _webClient.DownloadProgressChanged += (_, e) => { progressBar1.Value = e.ProgressPercentage; };
 
-            _webClient.DownloadFileCompleted += (_, e) =>
+            _webClient.DownloadFileCompleted += async (_, e) =>
                {
                    if (e.Cancelled)
                    {
                        lblProgressBar.Text = "İndirme İptal Edildi.";
                        Program.WriteLog("InitializeWebClient", "İndirme İptal Edildi", LogTypes.Info);
-                       Thread.Sleep(2000);
+                       await Task.Delay(2000);
                        Close();
                        return;
                    }
@@ -95,11 +96,14 @@ public partial class MainWindow : Window
                        return;
                    }
 
-                   if (UpdateState == UpdateState.Necessary && KillCurrentProcecss())
+                   if (UpdateState == UpdateState.Necessary && await Task.Run(() => KillCurrentProcecss()))
                    {
-                       StartUpdate();
+                       if (!StartUpdate())
+                       {
+                           ShowErrorPanel();
+                       }
                    }
-                   else if (UpdateState == UpdateState.Preferred && KillCurrentProcecss())
+                   else if (UpdateState == UpdateState.Preferred && await Task.Run(() => KillCurrentProcecss()))
                    {
                        if (StartUpdate())
                        {
