@@ -87,7 +87,7 @@ public static class Operations
                 UseShellExecute = false,
             };
 
-            Process.Start(startInfo);
+            Process.Start(startInfo)?.Dispose();
         }
         else if (OperatingSystem.IsLinux() || OperatingSystem.IsMacOS())
         {
@@ -98,15 +98,15 @@ public static class Operations
 
             // Runs chmod before the launch and waits for it to exit, so the execute bit is set
             // first.
-            GiveExecutePermissionsForOsxAndLinux(processName);
+            GiveExecutePermissionsForOsxAndLinux(paylodFilePath);
 
             ProcessStartInfo info = new ProcessStartInfo
             {
-                FileName = processName,
+                FileName = paylodFilePath,
                 UseShellExecute = false
             };
 
-            Process process = new Process
+            using Process process = new Process
             {
                 StartInfo = info
             };
@@ -124,10 +124,10 @@ public static class Operations
         ProcessStartInfo startInfo = new ProcessStartInfo
         {
             FileName = "/bin/chmod",
-            Arguments = "+x " + filePath,
+            ArgumentList = { "+x", filePath },
             UseShellExecute = false
         };
-        Process chmodProcess = new Process
+        using Process chmodProcess = new Process
         {
             StartInfo = startInfo
         };
