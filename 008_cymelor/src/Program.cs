@@ -73,6 +73,7 @@ namespace cymelor
 
             string keyToFind = args[1];
             string newValue = args[2];
+            bool saved = false;
 
             try
             {
@@ -115,6 +116,7 @@ namespace cymelor
                 {
                     targetElement.SetAttributeValue("value", newValue);
                     doc.Save(targetConfig);
+                    saved = true;
                     Console.WriteLine($"Key '{keyToFind}' anahtar değeri '{newValue}' olarak güncellendi.");
                 }
                 else
@@ -129,11 +131,13 @@ namespace cymelor
                 Console.WriteLine("Hata: " + ex.Message);
                 return;
             } finally {
-                StopProcess("DalriRo");
-                StopProcess("PelriVio");
-                StopProcess("CymeLorApp");
+                if (saved) {
+                    StopProcess("DalriRo");
+                    StopProcess("PelriVio");
+                    StopProcess("CymeLorApp");
 
-                StartProcess("CymeLorApp");
+                    StartProcess("CymeLorApp");
+                }
             }
         }
 
