@@ -482,7 +482,7 @@ namespace CymeLorApp
                             try
                             {
                                 if (request!.paket == null)
-                                    break;
+                                    throw new CymeLorException(GetString75(), nameof(request.paket), CymeLorErrorCodes.EKSIK_PARAMETRE_DEGERI);
                                 using (var mgr = new PackageProcessor())
                                 using (var ms = new MemoryStream())
                                 {
@@ -510,7 +510,7 @@ namespace CymeLorApp
                             try
                             {
                                 if (request!.paket == null)
-                                    break;
+                                    throw new CymeLorException(GetString75(), nameof(request.paket), CymeLorErrorCodes.EKSIK_PARAMETRE_DEGERI);
                                 if (request.terminal.Trim().Length == 0)
                                     throw new CymeLorException(GetString75(), GetString540(), CymeLorErrorCodes.EKSIK_PARAMETRE_DEGERI);
                                 if (request.pin.Trim().Length == 0)
@@ -549,7 +549,7 @@ namespace CymeLorApp
                             try
                             {
                                 if (request!.paket == null)
-                                    break;
+                                    throw new CymeLorException(GetString75(), nameof(request.paket), CymeLorErrorCodes.EKSIK_PARAMETRE_DEGERI);
                                 if (request.terminal.Trim().Length == 0)
                                     throw new CymeLorException(GetString75(), GetString540(), CymeLorErrorCodes.EKSIK_PARAMETRE_DEGERI);
                                 if (request.pin.Trim().Length == 0)
@@ -591,7 +591,7 @@ namespace CymeLorApp
                             try
                             {
                                 if (request!.paket == null)
-                                    break;
+                                    throw new CymeLorException(GetString75(), nameof(request.paket), CymeLorErrorCodes.EKSIK_PARAMETRE_DEGERI);
                                 if (request.terminal.Trim().Length == 0)
                                     throw new CymeLorException(GetString75(), GetString540(), CymeLorErrorCodes.EKSIK_PARAMETRE_DEGERI);
                                 if (request.pin.Trim().Length == 0)
@@ -630,7 +630,7 @@ namespace CymeLorApp
                             try
                             {
                                 if (request!.paket == null)
-                                    break;
+                                    throw new CymeLorException(GetString75(), nameof(request.paket), CymeLorErrorCodes.EKSIK_PARAMETRE_DEGERI);
                                 if (request.terminal.Trim().Length == 0)
                                     throw new CymeLorException(GetString75(), GetString540(), CymeLorErrorCodes.EKSIK_PARAMETRE_DEGERI);
                                 if (request.pin.Trim().Length == 0)
@@ -672,7 +672,7 @@ namespace CymeLorApp
                             try
                             {
                                 if (request!.paket == null)
-                                    break;
+                                    throw new CymeLorException(GetString75(), nameof(request.paket), CymeLorErrorCodes.EKSIK_PARAMETRE_DEGERI);
                                 if (request.terminal.Trim().Length == 0)
                                     throw new CymeLorException(GetString75(), GetString540(), CymeLorErrorCodes.EKSIK_PARAMETRE_DEGERI);
                                 if (request.pin.Trim().Length == 0)
@@ -745,7 +745,7 @@ namespace CymeLorApp
             var result = Version.TryParse(apiVersion, out var id);
             if (!result)
             {
-                Log(GetString351(), GetString357() + id, LogTypes.LOG_ERROR);
+                Log(GetString351(), GetString357() + apiVersion, LogTypes.LOG_ERROR);
                 return UpdateState.ReqVersionHasUpdateNotSetOldVersion;
             }
 
