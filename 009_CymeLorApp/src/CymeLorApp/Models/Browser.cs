@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -39,7 +40,16 @@ public partial class Browser : Window
             WebView.NavigationCompleted += NavigationIndex_Completed;
             WebView.Source = new Uri(htmlFullPath);
             
-            ViewDocument(eypFilePath);
+            ViewDocument(eypFilePath).ContinueWith(t =>
+            {
+                if (!CymeLorConfigurations.EypViewerDebugMode)
+                    return;
+                Exception? err = t.Exception?.InnerException;
+                if (err is CymeLorException cex)
+                    Bootstrapper.Log(cex.HataYeri, cex.Message, LogTypes.Error, cex);
+                else if (err != null)
+                    Bootstrapper.Log("Eyp Okuyucu", err.Message, LogTypes.Error, err);
+            }, TaskContinuationOptions.OnlyOnFaulted);
         }
         catch (CymeLorException ex)
         {
@@ -220,6 +230,7 @@ public partial class Browser : Window
                     }
                     
                     string[] mainTags = ["bims", "kep", "emsal"];
+                    var createdIndexNames = new HashSet<string>();
                     
                     foreach (var tag in mainTags)
                     {
@@ -240,8 +251,10 @@ public partial class Browser : Window
                             if (!task.IsFaulted)
                             {
                                 string htmlText = task.Result;
-                                var newEntryName = Path.Combine(Path.GetDirectoryName(entry.FullName) ?? String.Empty,
-                                    "index.html");
+                                var newEntryName = entry.FullName.Substring(0, entry.FullName.LastIndexOf('/') + 1) +
+                                    "index.html";
+                                if (!createdIndexNames.Add(newEntryName))
+                                    continue;
                                 var newEntry = unpacked.CreateEntry(newEntryName);
                                 await using var newEntryStream = newEntry.Open();
                                 await using var writer = new StreamWriter(newEntryStream);
