@@ -32,7 +32,7 @@ using X509Certificate = DorsaRio.X509Certificate;
 namespace Pairs{internal partial class Bootstrapper{private static readonly ILog log=LogManager.GetLogger(typeof(Bootstrapper));private
 static CymeLorApp.App app=null;private static RollingDateAppender appender=null;private static readonly
 ManagementEventWatcher managementWatcher=null;private static ManagementEventWatcher deviceWatcher;public static event EventHandler CertificatesLoaded;private static
-readonly object watcherLock=new object();private static readonly object reloadLock=new object();private
+readonly object watcherLock=new object();private static readonly object reloadLock=new object();private static readonly object refreshLock=new object();private
 static CancellationTokenSource reloadCancellation;private static Mutex instanceMutex;private static
 IDictionary<string,SlotSession>slotSessions=new Dictionary<string,SlotSession>();
 #nullable enable
@@ -47,7 +47,7 @@ te){Log(te.HataYeri,te.Message,LogTypes.Error,te);}if(!OperatingSystem.IsWindows
 CymeLorAppContext.CreateWebServer(hostsFileOk);
 BuildAvaloniaApp().StartWithClassicDesktopLifetime(args);}else{if(CymeLorConfigurations.EypViewerDebugMode){InitializeLogging();Logger.OnLog+=new
 Logger.LogEventHandler(OnLoggerLog);}LoadTrustedCertificates();BuildAvaloniaApp().Start(RunViewer,args);}Logger.OnLog-=new
-Logger.LogEventHandler(OnLoggerLog);if(OperatingSystem.IsWindows()){managementWatcher?.Stop();}}
+Logger.LogEventHandler(OnLoggerLog);if(OperatingSystem.IsWindows()){managementWatcher?.Stop();lock(watcherLock){deviceWatcher?.Stop();deviceWatcher?.Dispose();deviceWatcher=null;}}}
 #nullable disable
 private static void RunViewer(Avalonia.Application application,string[]args){if(application is
 CymeLorApp.App viewerApp) {viewerApp.TrayIconMenu?.Dispose();viewerApp.Run(new
@@ -63,13 +63,13 @@ logDirectory=Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Us
 layout=new PatternLayout(CymeLorConfigurations.Log4NetPattern);RollingDateAppender rollingAppender=new
 RollingDateAppender();rollingAppender.File=logFile;rollingAppender.AppendToFile=true;rollingAppender.RollingStyle=RollingFileAppender.RollingMode.Composite;rollingAppender.DatePattern=LazyStringTable.GetString84();rollingAppender.MaxSizeRollBackups=10;rollingAppender.MaxFileSize=CymeLorConfigurations.Log4NetMaxFileSize;rollingAppender.StaticLogFileName=false;rollingAppender.PreserveLogFileNameExtension=true;rollingAppender.Layout=layout;rollingAppender.MaxAgeRollBackups=TimeSpan.FromDays(CymeLorConfigurations.LogFileAgeOfDeath);appender=rollingAppender;appender.ActivateOptions();BasicConfigurator.Configure(appender);if(initError!=null){Log(LazyStringTable.GetString85(),$"{LazyStringTable.GetString86()}{failedDirectory}{LazyStringTable.GetString87()}{logFile}{LazyStringTable.GetString88()}{LazyStringTable.GetString89()}{Environment.GetEnvironmentVariable(LazyStringTable.GetString90())}{LazyStringTable.GetString91()}{LazyStringTable.GetString92()}{Environment.GetEnvironmentVariable(LazyStringTable.GetString93())}{LazyStringTable.GetString91()}{LazyStringTable.GetString94()}{initError.Message}",LogTypes.Error,initError);}}private
 static void LoadTrustedCertificates(){var baseDirectory=Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);try{string[]
-extensions;if(string.IsNullOrEmpty(baseDirectory)||!Directory.Exists(Path.Combine(baseDirectory,LazyStringTable.GetString95(),LazyStringTable.GetString96()))){return;}DirectoryInfo
+extensions;if(!string.IsNullOrEmpty(baseDirectory)&&Directory.Exists(Path.Combine(baseDirectory,LazyStringTable.GetString95(),LazyStringTable.GetString96()))){DirectoryInfo
 certificateDirectory=new
 DirectoryInfo(Path.Combine(baseDirectory,LazyStringTable.GetString95(),LazyStringTable.GetString96()));extensions=new string[]{LazyStringTable.GetString97()
 };foreach(var
 file in certificateDirectory.GetFiles().Where(f=>extensions.Contains(f.Extension.ToLower())).ToArray()){foreach(var
 encoded in Operations.DecryptData(File.ReadAllBytes(file.FullName),Operations.Osolominyo(LazyStringTable.GetString98())).Split(new[]
-{LazyStringTable.GetString99()},StringSplitOptions.None)){Factory.TrustedCertificates.Add(new X509Certificate(Convert.FromBase64String(encoded)));}}}catch(Exception
+{LazyStringTable.GetString99()},StringSplitOptions.None)){Factory.TrustedCertificates.Add(new X509Certificate(Convert.FromBase64String(encoded)));}}}}catch(Exception
 ex) {Log(LazyStringTable.GetString100(),ex.Message,LogTypes.Error);}try{if(string.IsNullOrEmpty(baseDirectory)||!Directory.Exists(Path.Combine(baseDirectory,LazyStringTable.GetString95(),LazyStringTable.GetString101()))){return;}DirectoryInfo
 crlDirectory=new
 DirectoryInfo(Path.Combine(baseDirectory,LazyStringTable.GetString95(),LazyStringTable.GetString101()));foreach(var
@@ -103,16 +103,16 @@ static void OnCheckUpdatesClick(object sender,EventArgs e){try{SendUpdateState(U
 te) {Log(LazyStringTable.GetString124(),te.Message,LogTypes.Error,te);}catch(Exception ex) {Log(LazyStringTable.GetString124(),ex.Message,LogTypes.Error,ex);}}public
 static void ScheduleShutdown(){try{if(Avalonia.Application.Current==null){return;}app=(CymeLorApp.App)Avalonia.Application.Current;Dispatcher.UIThread.Post(()=>{app.Suicide();});}catch(Exception
 ex) {Log(LazyStringTable.GetString125(),ex.Message,LogTypes.Error,ex);}}private static async Task
-ListenForUpdaterAsync(){var
+ListenForUpdaterAsync(){try{while(true){var
 server=new NamedPipeServerStream(CymeLorConfigurations.CymeLorAppGuid);
 Log(LazyStringTable.GetString462(),LazyStringTable.GetString463(),LogTypes.Debug);await server.WaitForConnectionAsync();Log(LazyStringTable.GetString462(),LazyStringTable.GetString464(),LogTypes.Debug);using(var
-reader=new StreamReader(server)){string line;while((line=await reader.ReadLineAsync())!=CymeLorConfigurations.PelriVioGuid){if(line==null){return;}}
+reader=new StreamReader(server)){string line;while((line=await reader.ReadLineAsync())!=CymeLorConfigurations.PelriVioGuid){if(line==null){break;}}if(line==null){continue;}
 Log(LazyStringTable.GetString462(),LazyStringTable.GetString465(),LogTypes.Debug);server.Close();Log(LazyStringTable.GetString466(),LazyStringTable.GetString467(),LogTypes.Error);Log(LazyStringTable.GetString7(),LazyStringTable.GetString468(),LogTypes.Info);appender.Close();
 Environment.Exit(0);
-}}
+}}}catch(Exception ex){Log(LazyStringTable.GetString462(),ex.Message,LogTypes.Error,ex);}}
 #nullable enable
 public static IDictionary<string,SlotSession> SlotSessions{get{return slotSessions;}set{slotSessions=value;}}public
-static async Task RefreshCertificatesAsync(bool onlySigning){await Task.CompletedTask;try{Log(LazyStringTable.GetString460(), LazyStringTable.GetString461(), LogTypes.Debug);SlotSessions.Clear();using(var
+static async Task RefreshCertificatesAsync(bool onlySigning){await Task.CompletedTask;try{lock(refreshLock){Log(LazyStringTable.GetString460(), LazyStringTable.GetString461(), LogTypes.Debug);SlotSessions.Clear();using(var
 manager=Factory.CreatePkcs11Manager()){var
 slots=manager.Slots();Dictionary<ISlotInfo,List<X509Certificate>> certificatesBySlot=new Dictionary<ISlotInfo,List<X509Certificate>>();foreach(var
 slot in slots){try{var
@@ -120,7 +120,7 @@ session=slot.OpenSession();var
 certificates=CymeLorConfigurations.OnlySigningCertificates?session.SigningCertificates(onlySigning):session.Certificates(onlySigning);certificatesBySlot.Add(slot,certificates);}catch(Exception
 ex) {Log(LazyStringTable.GetString460(),ex.Message,LogTypes.Error,ex);}}foreach(var
 entry in certificatesBySlot){SlotSessions.Add(entry.Key.TokenSerialNumber,new SlotSession(entry.Key,entry.Value));}CertificatesLoaded?.Invoke(null,EventArgs.Empty);
-}}catch(Exception e) {Log(LazyStringTable.GetString460(),e.Message,LogTypes.Error,e);}} private static void StartDeviceWatcher(){try{if(!OperatingSystem.IsWindows()){return;}lock(watcherLock){if(deviceWatcher!=null){return;}deviceWatcher=new
+}}}catch(Exception e) {Log(LazyStringTable.GetString460(),e.Message,LogTypes.Error,e);}} private static void StartDeviceWatcher(){try{if(!OperatingSystem.IsWindows()){return;}lock(watcherLock){if(deviceWatcher!=null){return;}deviceWatcher=new
 ManagementEventWatcher(new WqlEventQuery(LazyStringTable.GetString126()));deviceWatcher.EventArrived+=OnDeviceArrived;deviceWatcher.Start();
  }Log(LazyStringTable.GetString127(),LazyStringTable.GetString128(),LogTypes.Info);
 }catch(Exception ex) {Log(LazyStringTable.GetString129(),ex.Message,LogTypes.Error,ex);}}private static void OnDeviceArrived(object sender,EventArrivedEventArgs e){CancellationToken token;lock(reloadLock){reloadCancellation?.Cancel();reloadCancellation?.Dispose();reloadCancellation=new
