@@ -69,6 +69,9 @@ namespace CymeLor.Tests.CymeLorApp
                                               "<paket><id>6f1c2b0e-4c55-4e4b-9c2f-2b8f1d3a7e61</id><ustyazi base64=\"JVBERi0xLjQK\"/><konu>Deneme</konu><ekler/></paket></Request>");
 
             Assert.Equal(CymeLorErrorCodes.BEKLENMEYEN_HATA_OLUSTU.ErrorCode.ToString(), reply);
+            // A request without a package is answered too.
+            Assert.Equal(CymeLorErrorCodes.EKSIK_PARAMETRE_DEGERI.ErrorCode.ToString(),
+                await folder.AskAsync($"<Request kod=\"{kod}\" origin=\"x\" version=\"1.0.0.0\"><terminal>t1</terminal><sertifika>1</sertifika><pin>1234</pin>{Licence}</Request>"));
         }
 
         [Fact]

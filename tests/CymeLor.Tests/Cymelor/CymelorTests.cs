@@ -124,10 +124,15 @@ namespace CymeLor.Tests.Cymelor
         {
             string config = WriteConfig("1.0.0.0");
             byte[] before = File.ReadAllBytes(config);
+            Run("start", "DalriRo");
+            Assert.True(WaitFor(() => Running("DalriRo").Length == 1));
+            int[] worker = Running("DalriRo");
 
             Assert.Contains("Key 'NoSuchKey' anahtar değeri cymelorglobalconfig.1.0.0.0.config de bulunamadı", Run("scv", "NoSuchKey", "1"));
 
             Assert.Equal(before, File.ReadAllBytes(config));
+            Assert.Equal(worker, Running("DalriRo"));
+            Assert.Empty(Running("CymeLorApp"));
         }
 
         [Fact]

@@ -41,8 +41,9 @@ namespace CymeLor.Tests.DorsaRioPart
             Factory.Crls = new List<byte[]> { CertificateRevocationTests.MakeCrl(CertificateRevocationTests.CaKeys.Private, DateTime.UtcNow.AddDays(1), 4040).GetEncoded() };
         }
 
-        private SignatureParameters Parameters(SignatureType type, SignaturePackaging packaging = SignaturePackaging.Attached) => new SignatureParameters
+        private SignatureParameters Parameters(SignatureType type, SignaturePackaging packaging = SignaturePackaging.Attached, bool archiveTimestampV3 = false) => new SignatureParameters
         {
+            UseArchiveTimestampV3 = archiveTimestampV3,
             SignatureType = type,
             SigningCertificate = signer,
             SignaturePackaging = packaging,
@@ -127,6 +128,18 @@ namespace CymeLor.Tests.DorsaRioPart
                 Assert.Equal(ResultStatus.VALID, info.SignatureVerification!.SignatureVerificationResult.Status);
                 Assert.Equal(level, info.SignatureType);
             }
+        }
+
+        [Fact]
+        public void ASignatureWithAnArchiveTimestampV3IsArchivedAgain()
+        {
+            var parameters = Parameters(SignatureType.CAdES_A, archiveTimestampV3: true);
+            byte[] signed = Sign(Data, SignatureType.CAdES_A);
+            for (int round = 0; round < 2; round++)
+                signed = ((ISignatureApplier)new SignatureProfileHandler()).ExtendSignature(new SignableContent(new ByteDocument(signed)), parameters)!.Data;
+
+            ISignatureInformation info = Assert.Single(Validate(signed));
+            Assert.Equal(ResultStatus.VALID, info.SignatureVerification!.SignatureVerificationResult.Status);
         }
 
         [Fact]
