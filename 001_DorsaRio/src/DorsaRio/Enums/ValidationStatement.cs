@@ -1,264 +1,63 @@
-using DorsaRio.Resources;
-using System.ComponentModel.DataAnnotations;
+using App.Localization;
 
 namespace DorsaRio.Enums
 {
-    /// <summary>
-    /// Stan walidacji
-    /// </summary>
-    public enum ValidationStatementCode
+    public class ValidationStatement
     {
-        /// <summary>
-        /// Podpis jest prawidlowy i spelnia politykę
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "STANDARD_SIGNATURE_CORRECT_POLICY_SIGNATURE")]
-        StandardSignatureCorrectPolicySignature,
-        /// <summary>
-        /// Niepoprawna złożenie podpisu
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "INCORRECT_SIGNING_THE_SIGNATURE")]
-        IncorrectSigningTheSignature,
-        /// <summary>
-        /// Podpis jest prawidlowy i nie spelnia polityki
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "STANDARD_SIGNATURE_DOES_NOT_POLICY_SIGNATURE")]
-        StandardSignatureDoesNotPolicySignature,
-        /// <summary>
-        /// Podpis nie błędny
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "TOTAL_PASSED")]
-        TotalPassed,
-        /// <summary>
-        /// Certyfikat jest nieprawidlowy
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "CERTIFICATE_IS_NOT_VALID")]
-        CertificateIsNotValid,
-        /// <summary>
-        /// Format podpisu nie wspierany
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "UNSUPPORT_FORMAT")]
-        UnsupportFormat,
-        /// <summary>
-        /// Nie mozna przetworzyc podpisu
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "FAILED_TO_PROCESS_YOUR_DOCUMENT")]
-        FailedToProcessYourDocument,
-        /// <summary>
-        /// Zoptymalizowana walidacja
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "OPTIMIZED_VALIDATION")]
-        OptimizedValidation,
-        /// <summary>
-        /// Certyfikat jest prawidłowy
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "CERTIFICATE_IS_VALID")]
-        CertificateIsValid,
-        /// <summary>
-        /// Certyfikat jest nieaktywny
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "CERTIFICATE_NOT_YET_VALID")]
-        CertificateNotYetValid,
-        /// <summary>
-        /// Certyfikat wygasl
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "CERTIFICATE_EXPIRED")]
-        CertificateExpired,
-        /// <summary>
-        /// Certyfikat unieważniony
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "CERTIFICATE_REVOKED")]
-        CertificateRevoked,
-        /// <summary>
-        /// Jakas akcja nie zostala wykonana
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "ACTION_WAS_NOT_PERFORMED")]
-        ActionWasNotPerformed,
-        /// <summary>
-        /// Nie określono statusu unieważnienia certyfikatu
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "NOT_DETERMINED_REVOCATION_CERTIFICATE")]
-        NotDeterminedRevocationCertificate,
-        /// <summary>
-        /// Nie znaleziono wystawcy certyfikatu
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "CERTIFICATE_ISSUER_NOT_FOUND")]
-        CertificateIssuerNotFound,
-        /// <summary>
-        /// Nie znaleziono źródło Danych o unieważnieniu
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "REVOCATION_SOURCE_NOT_FOUND")]
-        RevocationSourceNotFound,
-        /// <summary>
-        /// Podpis uzyskuje wiarygodność kryptograficzną, ale nie spełnia profilu polityki
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "NOT_SATISFY_SIGNATURE_POLICY_PROFILE")]
-        NotSatisfySignaturePolicyProfile,
+        private readonly string statement;
+        private readonly StatementType statementType;
 
-        /// <summary>
-        /// Brak danych unieważnienia certyfikatu
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "NO_REVOCATION_DATA")]
-        NoRevocationData,
+        public ValidationStatement(string statement)
+        {
+            Statement = statement;
+        }
 
-        /// <summary>
-        /// Nie mozna określić statusu unieważnienia certyfikatu
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "REVOCATION_UNKNOWN")]
-        RevocationUnknown,
-        /// <summary>
-        /// Ogólny błąd
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "GENERAL_ERROR")]
-        GeneralError,
-        /// <summary>
-        /// Ogólny błąd formatu
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "GENERAL_FORMAT_ERROR")]
-        GeneralFormatError,
-        /// <summary>
-        /// Podpis ma zmienioną wartość
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "SIGNATURE_REFFERENCE_DATA_LEAST_ONE_WAS_NOT_INTACT")]
-        SignatureReferenceDataLeastOneWasNotIntact,
+        public ValidationStatement(string statement,
+            StatementType statementType)
+        {
+            Statement = statement;
+            StatementType = statementType;
+        }
 
-        /// <summary>
-        /// Brak wymaganego podpisu wewnetrznego podpisu CAdES
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "NO_SIGNING_CERTIFICATE_ATTRIBUTE_PRESENT")]
-        NoSigningCertificateAttributePresent,
+        public string Statement
+        {
+            get => statement;
+            init => statement = value;
+        }
 
-        /// <summary>
-        /// Brak atrybutu SigningTime w wewnetrznym podpisie CAdES
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "NO_SIGNING_TIME_PRESENT")]
-        NoSigningTimePresent,
+        public StatementType StatementType
+        {
+            get => statementType;
+            init => statementType = value;
+        }
 
-
-        /// <summary>
-        /// Brak requiredSignedAttributes atrybutu w wewnetrznym podpisie CAdES
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "REQUIRED_SIGNED_ATTRIBUTE_PRESENT")]
-        RequiredSignedAttributePresent,
-
-        /// <summary>
-        /// Brak signingCertificateRef w odczytywanym znaczniku czasu
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "SIGNING_CERTIFICATE_REFERENCE")]
-        SigningCertificateReference,
-        /// <summary>
-        /// SignerInfoDigestAlgorithmValue jest nieaktualny
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "SIGNERINFO_DIGEST_ALGORITHM_NOT_CURRENT")]
-        SignerInfoDigestAlgorithmValueNotCurrent,
-        /// <summary>
-        /// SignerInfoDigestAlgorithmValue jest nieodpowiedni
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "SIGNERINFO_DIGEST_ALGORITHM_NOT_APPROPRIATE")]
-        SignerInfoDigestAlgorithmValueNotAppropriate,
-        /// <summary>
-        /// SignerInfoDigestAlgorithmValue jest nieadekwatny
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "SIGNERINFO_DIGEST_ALGORITHM_NOT_ADEQUATE")]
-        SignerInfoDigestAlgorithmValueNotAdequate,
-
-        /// <summary>
-        /// CertDigestAlgorithmValue jest nieaktualny
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "CERT_DIGEST_ALGORITHM_NOT_CURRENT")]
-        CertDigestAlgorithmValueNotCurrent,
-        /// <summary>
-        /// CertDigestAlgorithmValue jest nieodpowiedni
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "CERT_DIGEST_ALGORITHM_NOT_APPROPRIATE")]
-        CertDigestAlgorithmValueNotAppropriate,
-        /// <summary>
-        /// CertDigestAlgorithmValue jest nieadekwatny
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "CERT_DIGEST_ALGORITHM_NOT_ADEQUATE")]
-        CertDigestAlgorithmValueNotAdequate,
-
-        /// <summary>
-        /// Nieprawidłowe hasło lub zabezpieczenie ochrony dostępu do urządzenia
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "INCORRECT_PASSWORD_OR_PROTECTION_DEVICE")]
-        IncorrectPasswordOrProtectionDevice,
-        /// <summary>
-        /// Nie znaleziono niektórych certyfikatów w zaufanej liście
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "CHAIN_VERIFICATION_FAILED_NO_CERTIFICATE")]
-        CertificateChainVerificationFailedMissingCertificate,
-        /// <summary>
-        /// Nie znaleziono certyfikatu w zaufanej liście
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "CERTIFICATE_NOT_IN_TRUSTED_LIST")]
-        CertificateUntrust,
-
-        /// <summary>
-        /// Nie znaleziono źródaeł weryfikacji CRL
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "CRL_YOU_NEED_THIS_TO_VERIFY")]
-        CrlYouNeedThisToVerify,
-
-        /// <summary>
-        /// Przekroczono czas walidacji czasu
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "REQUEST_TIMESTAMP_VALIDATION_HAS_EXPIRED")]
-        RequestTimestampTimestampValidationHasExpired,
-        /// <summary>
-        /// Nie znaleziono źródła zaufania
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "CERTIFICATE_SIGNER_NOT_FOUND")]
-        CertificateSignerNotFound,
-
-        /// <summary>
-        /// Nie znaleziono certyfikatu weryfikowanego
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "CERTIFICATE_VERIFIED_NOT_FOUND")]
-        CertificateVerifiedNotFound,
-
-        /// <summary>
-        /// Usługa zaufania nie znaleziona
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "TRUSTED_LISTING_SERVICE_NOT_FOUND")]
-        TrustedListingServiceNotFound,
-
-        /// <summary>
-        /// Nie można pobrać z sieci wystawcy certyfikatu
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "ISSUER_CERTIFICATE_CANNOT_BE_RETRIEVED_FROM_NETWORK")]
-        IssuerCertificateCannotBeRetrievedFromNetwork,
-        /// <summary>
-        /// Weryfikacja podpisu powiodła się natomiast weryfikacja znacznika czasu poprzedniego sygnatariusza nie
-        /// </summary>
-        SignatureVerificationOkayPreviousTimestampFailed,
-        /// <summary>
-        /// Podpis ma odpowiedni podpis wewnętrzny, natomiast weryfikacja wewnętrzenego podpisu filed
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "REQUIRE_SIGNED_ATTRIBUTES_ARE_PRESENT")]
-        RequireSignedAttributesArePresent,
-        /// <summary>
-        /// Podpis zostal złożony po ustalonym czasie
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "SIGNATURE_CREATED_AFTER_SET_TIME")]
-        SignatureCreatedAfterSetTime,
-
-        /// <summary>
-        /// Podpis jest poprawny. Wartość hashowa trzyma w pamięci sesji użytkownika
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "SIGNATURE_INTEGRITY_CHECKED_LOCALY_HASH_PRESENT_CHECK_MEMORY_USERS_SESIION")]
-        SignatureIntegrityCheckedLocaly,
-
-        /// <summary>
-        /// Brak certyfikatu
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "CERTIFICATE_IS_NULL")]
-        CertificateIsNull,
-
-        /// <summary>
-        /// Digest podpisania się nie zgadza z certyfikatem
-        /// </summary>
-        [Display(ResourceType = typeof(ResultResources), Name = "SIGNERINFO_DIGEST_WRONG")]
-        SignerInfoDigestWrong
-
+        public static readonly ValidationStatement None = new ValidationStatement(LookupTable.GetNoneText());
+        public static readonly ValidationStatement NoSigningCertificate = new ValidationStatement(LookupTable.GetNoSigningCertificateText());
+        public static readonly ValidationStatement CertificateIsValid = new ValidationStatement(LookupTable.CachedString522());
+        public static readonly ValidationStatement Unknown = new ValidationStatement(LookupTable.CachedString523());
+        public static readonly ValidationStatement CertificateExpired = new ValidationStatement(LookupTable.CachedString524());
+        public static readonly ValidationStatement CertificateIsNotValid = new ValidationStatement(LookupTable.CachedString525());
+        public static readonly ValidationStatement CertificateNotYetValid = new ValidationStatement(LookupTable.CachedString526());
+        public static readonly ValidationStatement CertificateRevoked = new ValidationStatement(LookupTable.CachedString527());
+        public static readonly ValidationStatement RevocationUnknown = new ValidationStatement(LookupTable.CachedString528());
+        public static readonly ValidationStatement NoRevocationData = new ValidationStatement(LookupTable.CachedString529());
+        public static readonly ValidationStatement NoRevocationDataRefs = new ValidationStatement(LookupTable.CachedString530());
+        public static readonly ValidationStatement AtLeastOneRef = new ValidationStatement(LookupTable.CachedString531());
+        public static readonly ValidationStatement NoTimeStamp = new ValidationStatement(LookupTable.CachedString532());
+        public static readonly ValidationStatement TrustedListingServiceNotFound = new ValidationStatement(LookupTable.CachedString533());
+        public static readonly ValidationStatement TimestampDataDoesNotMatch = new ValidationStatement(LookupTable.CachedString534());
+        public static readonly ValidationStatement TimestampDataIsValid = new ValidationStatement(LookupTable.CachedString534());
+        public static readonly ValidationStatement OneTimestampDigestUndetermined = new ValidationStatement(LookupTable.CachedString535());
+        public static readonly ValidationStatement ExceptionWhileVerifying = new ValidationStatement(LookupTable.CachedString536());
+        public static readonly ValidationStatement NoCertificateRefs = new ValidationStatement(LookupTable.CachedString537());
+        public static readonly ValidationStatement NoReferenceToAllCertificatesNeeded = new ValidationStatement(LookupTable.CachedString538());
+        public static readonly ValidationStatement NoValuesToAllCertificatesNeeded = new ValidationStatement(LookupTable.CachedString539());
+        public static readonly ValidationStatement NoReferenceToAllOCSPCertificatesNeeded = new ValidationStatement(LookupTable.CachedString540());
+        public static readonly ValidationStatement NoValuesToAllOCSPCertificatesNeeded = new ValidationStatement(LookupTable.CachedString541());
+        public static readonly ValidationStatement NoReferenceToAllCRLCertificatesNeeded = new ValidationStatement(LookupTable.CachedString542());
+        public static readonly ValidationStatement NoValuesToAllCRLCertificatesNeeded = new ValidationStatement(LookupTable.CachedString543());
+        public static readonly ValidationStatement NoCertificateValues = new ValidationStatement(LookupTable.CachedString544());
+        public static readonly ValidationStatement LevelReachedInvalid = new ValidationStatement(LookupTable.CachedString545());
+        public static readonly ValidationStatement PreviousLevelHasErrors = new ValidationStatement(LookupTable.CachedString546());
     }
 }
