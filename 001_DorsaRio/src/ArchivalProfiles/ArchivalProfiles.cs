@@ -95,10 +95,10 @@ namespace ArchivalProfiles
             {
                 try
                 {
-                    ResponseEnvelope envelope = ResponseEnvelope.A(new O(pdfPrimitive2.AsBytes()).a());
+                    OcspResponse envelope = OcspResponse.A(new O(pdfPrimitive2.AsBytes()).a());
                     if (envelope.h().j().c() == 0)
                     {
-                        ResponseContent content = this.ResolveResponse(envelope) as ResponseContent;
+                        BasicOcspResponse content = this.ResolveResponse(envelope) as BasicOcspResponse;
                         if (content != null)
                         {
                             list.Add(new r(content));
@@ -113,7 +113,7 @@ namespace ArchivalProfiles
             return list;
         }
 		
-        public object ResolveResponse(ResponseEnvelope envelope)
+        public object ResolveResponse(OcspResponse envelope)
         {
             if (envelope.I() == null)
             {
@@ -125,7 +125,7 @@ namespace ArchivalProfiles
                 try
                 {
                     O input = new O(new global::System.IO.MemoryStream(envelope.I().I().I(), false), envelope.I().I().I().Length);
-                    obj = ResponseContent.A(input.a());
+                    obj = BasicOcspResponse.A(input.a());
                 }
                 catch (Exception ex)
                 {

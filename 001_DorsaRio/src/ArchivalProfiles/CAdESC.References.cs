@@ -44,7 +44,7 @@ internal partial class CadesC
 		return new CrlValidatedID(A(crl.GetEncoded(), digestOid), identifier);
 	}
 
-	private static OcspResponsesID A(BasicOcspResponse response, DerObjectIdentifier digestOid)
+	private static OcspResponsesID A(BasicOcspResp response, DerObjectIdentifier digestOid)
 	{
 		OcspIdentifier identifier = new OcspIdentifier(response.ResponderId.ToAsn1Object(), response.ProducedAt);
 		return new OcspResponsesID(identifier, A(response.GetEncoded(), digestOid));

@@ -45,7 +45,7 @@ internal partial class CadesC : CadesT
 			List<CrlValidatedID> crlRefs = new List<CrlValidatedID>();
 			List<OcspResponsesID> ocspRefs = new List<OcspResponsesID>();
 			crlRefs.AddRange(context.FindStatusCertificates(result).Select(crl => A(crl, signatureId)));
-			ocspRefs.AddRange(context.FindEntries(result).Select(ocsp => A(new BasicOcspResponse(CmsExtensions.ToCertificateId(ocsp)), signatureId)));
+			ocspRefs.AddRange(context.FindEntries(result).Select(ocsp => A(new BasicOcspResp(CmsExtensions.ToCertificateId(ocsp)), signatureId)));
 			revocationRefs.Add(new RevocationRef(crlRefs.Count == 0 || ocspRefs.Count != 0 ? null : new Org.BouncyCastle.Asn1.Esf.CrlListID(crlRefs.ToArray()), ocspRefs.Count == 0 ? null : new Org.BouncyCastle.Asn1.Esf.OcspListID(ocspRefs.ToArray()), null));
 		}
 
@@ -60,7 +60,7 @@ internal partial class CadesC : CadesT
 	{
 		List<CertificateStructure> certificateValues = new List<CertificateStructure>();
 		List<Org.BouncyCastle.Asn1.X509.CertificateList> crlValues = new List<Org.BouncyCastle.Asn1.X509.CertificateList>();
-		List<ResponseContent> ocspValues = new List<ResponseContent>();
+		List<BasicOcspResponse> ocspValues = new List<BasicOcspResponse>();
 		List<VerificationResult> selected = new List<VerificationResult>();
 		List<VerificationResult> all = results.ToList();
 		if (signingCertificate is not null)

@@ -25,15 +25,15 @@ namespace ArchivalProfiles
             this._signerId = signerId;
         }
 
-        public override IList<OcspResponseRecord> GetResponses()
+        public override IList<BasicOcspResp> GetResponses()
         {
             var signer = AlgorithmResolver.ResolveSigner(this._signedData, this._signerId);
-            List<OcspResponseRecord> responses = signer is null
+            List<BasicOcspResp> responses = signer is null
                 ? null
                 : CmsExtensions.GetOcspResponses(signer.GetUnsignedAttributes())?.ToList();
             if (responses == null)
             {
-                responses = new List<OcspResponseRecord>();
+                responses = new List<BasicOcspResp>();
             }
 
             if (signer is null)
@@ -44,10 +44,10 @@ namespace ArchivalProfiles
             foreach (TimestampResponse timestamp in CmsExtensions.GetAllTimestamps(signer))
             {
                 var timestampAttributes = timestamp.GetTimeStampToken().GetUnsignedAttributes();
-                IList<OcspResponseRecord> timestampResponses = timestampAttributes is null
+                IList<BasicOcspResp> timestampResponses = timestampAttributes is null
                     ? null
                     : CmsExtensions.GetOcspResponses(timestampAttributes);
-                responses.AddRange(timestampResponses ?? new List<OcspResponseRecord>());
+                responses.AddRange(timestampResponses ?? new List<BasicOcspResp>());
             }
 
             return responses;

@@ -69,7 +69,7 @@ namespace SignatureValidation
             this.certificateVerifierFactory = certificateVerifierFactory;
         }
         
-        public IList<ITimeStampResponse> Entries()
+        public IList<BasicOcspResp> Entries()
         {
             return this.Conditions().Select(check => check.GetResponse()).ToList();
         }
@@ -182,10 +182,10 @@ namespace SignatureValidation
             return this.Attributes().Where(step => crls.Contains(step.GetRevocationSource())).ToList();
         }
         
-        public IList<ITimeStampResponse> FindEntries(VerificationResult certificate)
+        public IList<BasicOcspResp> FindEntries(VerificationResult certificate)
         {
             CymeLorArgumentNullException.ThrowIfNullOrEmpty(certificate, LookupTable.GetCachedString781(), LookupTable.GetCachedString752());
-            List<ITimeStampResponse> result = new List<ITimeStampResponse>();
+            List<BasicOcspResp> result = new List<BasicOcspResp>();
             result.AddRange(this.Entries().Where(response => IsOcspResponseForCertificate(response, certificate)));
             return result;
         }
@@ -250,7 +250,7 @@ namespace SignatureValidation
             return details?.FindMatchingKeys(new VerificationResult(this.RootCertificate));
         }
 
-        public SignatureValidationOutcome BuildChainForCertificate(ITimeStampResponse response)
+        public SignatureValidationOutcome BuildChainForCertificate(BasicOcspResp response)
         {
             return this.BuildOutcome(this.CollectChainFromResponse(response));
         }
@@ -271,7 +271,7 @@ namespace SignatureValidation
 
             chain.Add(certificate);
             object value = this.GetResolvedValue(certificate);
-            chain = value is ITimeStampResponse response ? chain.Union(this.CollectChainFromResponse(response, chain)).ToList() : (value is CrlData crl ? chain.Union(this.CollectChainFromCrl(crl, chain)).ToList() : chain);
+            chain = value is BasicOcspResp response ? chain.Union(this.CollectChainFromResponse(response, chain)).ToList() : (value is CrlData crl ? chain.Union(this.CollectChainFromCrl(crl, chain)).ToList() : chain);
             chain = chain.Union(this.CollectCertificateChain(certificate.GetInnerResult(), chain)).ToList();
             return chain;
         }
@@ -499,7 +499,7 @@ namespace SignatureValidation
                     {
                         this.RegisterEntry(new StatusEntry(crl, source));
                     }
-                    else if (result.StatusSource is ITimeStampResponse response)
+                    else if (result.StatusSource is BasicOcspResp response)
                     {
                         this.RegisterEntry(new RevocationCheck(response, source));
                     }
@@ -597,7 +597,7 @@ namespace SignatureValidation
             return false;
         }
 
-        private static bool IsOcspResponseForCertificate(ITimeStampResponse response, VerificationResult certificate)
+        private static bool IsOcspResponseForCertificate(BasicOcspResp response, VerificationResult certificate)
         {
             if (certificate.GetCertificateData() == null)
             {
@@ -610,10 +610,10 @@ namespace SignatureValidation
                 return false;
             }
 
-            return response.d().Any((CertificateExtension extension) =>
+            return response.d().Any((SingleResp extension) =>
             {
-                CertificateId id = extension.d();
-                CertificateId expected = new CertificateId(new CertificateKeyId(new DerObjectIdentifier(id.A()), DerNull.Instance), issuer.GetCertificateData(), certificate.GetCertificateData().d());
+                CertificateID id = extension.d();
+                CertificateID expected = new CertificateID(new CertificateKeyId(new DerObjectIdentifier(id.A()), DerNull.Instance), issuer.GetCertificateData(), certificate.GetCertificateData().d());
                 return CmsExtensions.IsSameCertificateId(id, expected);
             });
         }
@@ -638,7 +638,7 @@ namespace SignatureValidation
             return outcome;
         }
         
-        private List<VerificationResult> CollectChainFromResponse(ITimeStampResponse response, List<VerificationResult> certSet = null)
+        private List<VerificationResult> CollectChainFromResponse(BasicOcspResp response, List<VerificationResult> certSet = null)
         {
             var chain = certSet ?? new List<VerificationResult>();
             if (response == null)

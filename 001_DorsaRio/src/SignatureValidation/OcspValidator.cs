@@ -27,7 +27,7 @@ namespace SignatureValidation
             }
             try
             {
-                ITimeStampResponse response = responseResolver.Resolve(certificate, issuer);
+                BasicOcspResp response = responseResolver.Resolve(certificate, issuer);
                 if (response == null)
                 {
                     CymeLor.Globals.Logger.Trace(App.Localization.LookupTable.GetCachedString755());
@@ -36,8 +36,8 @@ namespace SignatureValidation
                 // Naturally, this will search through all single responses and check the ones that match the certificate.
                 foreach (var singleResponse in response.d())
                 {
-                    CertificateId responseId = singleResponse.d();
-                    if (Signing.CmsExtensions.IsSameCertificateId(new CertificateId(responseId.A(), issuer, certificate.d()), responseId))
+                    CertificateID responseId = singleResponse.d();
+                    if (Signing.CmsExtensions.IsSameCertificateId(new CertificateID(responseId.A(), issuer, certificate.d()), responseId))
                     {
                         DateTime thisUpdate = singleResponse.C();
                         CymeLor.Globals.Logger.Trace(App.Localization.LookupTable.GetCachedString756() + thisUpdate.ToString());
@@ -86,7 +86,7 @@ namespace SignatureValidation
                 CymeLor.Globals.Logger.Error(App.Localization.LookupTable.GetCachedString764(), new CymeLor.Globals.CymeLorException(App.Localization.LookupTable.GetCachedString765(), ex.Message, CymeLor.Globals.CymeLorErrorCodes.UYGULAMA_IC_HATA, ex, null));
                 return null;
             }
-            catch (Y ex)
+            catch (OcspException ex)
             {
                 CymeLor.Globals.Logger.Error(App.Localization.LookupTable.GetCachedString764(), new CymeLor.Globals.CymeLorException(App.Localization.LookupTable.GetCachedString765(), ex.Message, CymeLor.Globals.CymeLorErrorCodes.UYGULAMA_IC_HATA, ex, null));
                 throw;

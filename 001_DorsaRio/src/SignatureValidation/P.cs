@@ -63,8 +63,8 @@ namespace SignatureValidation
     abstract class ChainValidatorBase : Validation.IResolver
     {
 
-        public abstract IList<ITimeStampResponse> GetResponses();
-        public ITimeStampResponse Resolve(CertificateRecord certificate, CertificateRecord issuer)
+        public abstract IList<BasicOcspResp> GetResponses();
+        public BasicOcspResp Resolve(CertificateRecord certificate, CertificateRecord issuer)
         {
             try
             {
@@ -74,7 +74,7 @@ namespace SignatureValidation
                     foreach (var singleResponse in response.d())
                     {
                         var responseId = singleResponse.d();
-                        var expectedId = new CertificateId(responseId.A(), issuer, certificate.d());
+                        var expectedId = new CertificateID(responseId.A(), issuer, certificate.d());
                         if (Signing.CmsExtensions.IsSameCertificateId(responseId, expectedId))
                         {
                             return response;
@@ -84,7 +84,7 @@ namespace SignatureValidation
                 this.OnNoMatch(certificate, issuer);
                 return null;
             }
-            catch (Y ex)
+            catch (OcspException ex)
             {
                 CymeLor.Globals.Logger.Trace("Resolve failed: " + ex);
                 return null;

@@ -524,7 +524,7 @@ namespace Signing2
             set { serviceUrl = value; }
         }
 
-        public BasicOcspResponse Resolve(CertificateRecord certificate, CertificateRecord issuer)
+        public BasicOcspResp Resolve(CertificateRecord certificate, CertificateRecord issuer)
         {
             try
             {
@@ -536,9 +536,9 @@ namespace Signing2
                     return null;
                 }
                 OcspRequestGenerator generator = new OcspRequestGenerator();
-                CertificateId certificateId = new CertificateId(new CertificateKeyId(HashOids.Sha1), issuer, certificate.SerialNumber);
-                CertId certId = certificateId.ToAsn1Object();
-                certificateId = new CertificateId(new CertId(new CertificateKeyId(certId.HashAlgorithm.Algorithm), certId.IssuerNameHash, certId.IssuerKeyHash, certId.SerialNumber));
+                CertificateID certificateId = new CertificateID(new CertificateKeyId(HashOids.Sha1), issuer, certificate.SerialNumber);
+                CertID certId = certificateId.ToAsn1Object();
+                certificateId = new CertificateID(new CertID(new CertificateKeyId(certId.HashAlgorithm.Algorithm), certId.IssuerNameHash, certId.IssuerKeyHash, certId.SerialNumber));
                 generator.AddRequest(certificateId);
                 NonceGenerator random = NonceGenerator.Create(DateTime.Now.Ticks + Environment.TickCount);
                 List<ObjectIdentifier> oids = new List<ObjectIdentifier>() { OcspOids.Nonce };
@@ -549,7 +549,7 @@ namespace Signing2
                 Org.BouncyCastle.Ocsp.OcspResp response = new Org.BouncyCastle.Ocsp.OcspResp((Stream)new Asn1InputStream(Loader.SaveEntry(ServiceUrl, new MemoryStream(request))));
                 try
                 {
-                    BasicOcspResponse basicResponse = (BasicOcspResponse)response.GetResponseObject();
+                    BasicOcspResp basicResponse = (BasicOcspResp)response.GetResponseObject();
                     return IsNonceValid(basicResponse, nonce) ? basicResponse : null;
                 }
                 catch (ArgumentNullException)
@@ -593,7 +593,7 @@ namespace Signing2
             return null;
         }
 
-        private static bool IsNonceValid(BasicOcspResponse response, DerOctetString nonce)
+        private static bool IsNonceValid(BasicOcspResp response, DerOctetString nonce)
         {
             ArgumentNullException.ThrowIfNull(response, LookupTable.GetCachedString916());
             ArgumentNullException.ThrowIfNull(nonce, LookupTable.GetCachedString917());

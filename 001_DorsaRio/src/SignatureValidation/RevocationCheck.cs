@@ -5,13 +5,13 @@ namespace SignatureValidation
 
     class RevocationCheck : Validation.IEntryRecord
     {
-        private readonly ITimeStampResponse response;
+        private readonly BasicOcspResp response;
         private bool issuerNotFound;
         private CertificateRecord issuerCertificate;
         private FailedCertificate issuerName;
         private readonly System.Collections.Generic.List<object> items;
 
-        public RevocationCheck(ITimeStampResponse source, object item)
+        public RevocationCheck(BasicOcspResp source, object item)
         {
             items = new System.Collections.Generic.List<object>();
             response = source;
@@ -66,7 +66,7 @@ namespace SignatureValidation
                 }
                 return matched;
             }
-            catch (Y)
+            catch (OcspException)
             {
                 return false;
             }
@@ -75,7 +75,7 @@ namespace SignatureValidation
         {
             return new App.TimeStamp.Settings.ResponseCertificateProvider(response);
         }
-        public ITimeStampResponse GetResponse()
+        public BasicOcspResp GetResponse()
         {
             return response;
         }

@@ -3,9 +3,9 @@ namespace Signing
     internal static partial class CmsExtensions
     {
         /// <summary>An OCSP response's ASN.1 BasicOCSPResponse.</summary>
-        public static ResponseContent ParseAs(ITimeStampResponse p)
+        public static BasicOcspResponse ParseAs(BasicOcspResp p)
         {
-            return ResponseContent.GetInstance(p.GetEncoded());
+            return BasicOcspResponse.GetInstance(p.GetEncoded());
         }
     }
 }

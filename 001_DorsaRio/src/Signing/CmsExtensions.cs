@@ -34,16 +34,16 @@ namespace Signing
 {
     internal static partial class CmsExtensions
     {
-        public static ResponseContent ToCertificateId(this ITimeStampResponse p)
+        public static BasicOcspResponse ToCertificateId(this BasicOcspResp p)
         {
-            ResponseContent content = ResponseContent.GetInstance((Asn1Sequence)Asn1Object.FromByteArray(p.GetEncoded()));
-            return new ResponseContent(content.GetTbsData(), content.GetSignatureAlgorithm(), content.GetSignatureValue(), content.GetCertificates());
+            BasicOcspResponse content = BasicOcspResponse.GetInstance((Asn1Sequence)Asn1Object.FromByteArray(p.GetEncoded()));
+            return new BasicOcspResponse(content.GetTbsData(), content.GetSignatureAlgorithm(), content.GetSignatureValue(), content.GetCertificates());
         }
 
-        public static bool IsSameCertificateId(this CertificateReference p, CertificateReference s)
+        public static bool IsSameCertificateId(this CertificateID p, CertificateID s)
         {
-            CertificateReferenceData aa = p?.GetData();
-            CertificateReferenceData ab = s?.GetData();
+            CertID aa = p?.GetData();
+            CertID ab = s?.GetData();
             if (aa == null)
             {
                 return ab == null;
@@ -247,9 +247,9 @@ namespace Signing
             return list;
         }
 
-        public static IList<OcspResponse> GetOcspResponses(this AttributeTable p)
+        public static IList<BasicOcspResp> GetOcspResponses(this AttributeTable p)
         {
-            List<OcspResponse> list = new List<OcspResponse>();
+            List<BasicOcspResp> list = new List<BasicOcspResp>();
             if (p == null)
             {
                 return list;
@@ -265,7 +265,7 @@ namespace Signing
             RevocationValues revocationValues = RevocationValues.GetInstance(attribute.GetAttrValues().GetObjectAt(0));
             try
             {
-                list.AddRange(revocationValues.GetOcspResponses().Select(response => new OcspResponse(response)));
+                list.AddRange(revocationValues.GetOcspResponses().Select(response => new BasicOcspResp(response)));
             }
             catch (Exception ex)
             {

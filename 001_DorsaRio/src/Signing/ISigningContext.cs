@@ -13,7 +13,7 @@ interface ISigningContext
 
     AuthorityInfo Profile();
 
-    IList<TrustResult> Entries();
+    IList<BasicOcspResp> Entries();
 
     IList<RevocationCheck> Conditions();
 
@@ -33,7 +33,7 @@ interface ISigningContext
 
     IList<StatusEntry> FindAttributes(VerificationResult result);
 
-    IList<TrustResult> FindEntries(VerificationResult result);
+    IList<BasicOcspResp> FindEntries(VerificationResult result);
 
     CertificateRecord RootCertificate { get; }
 

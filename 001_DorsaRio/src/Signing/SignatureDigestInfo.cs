@@ -31,5 +31,5 @@ internal class SignatureDigestInfo
 		flag = aa;
 	}
 
-	public bool Matches(TrustResult response) => BcXades.DigestMatches(algorithm, digestValue, response);
+	public bool Matches(BasicOcspResp response) => BcXades.DigestMatches(algorithm, digestValue, response);
 }

@@ -332,7 +332,7 @@ namespace Signing
             return ((CrlValuesProvider)CreateSignatureBuilder()).GetSingleResponses();
         }
 
-        public IList<TrustResult> Links()
+        public IList<BasicOcspResp> Links()
         {
             return ((OcspValuesProvider)CreateSignatureFormatter()).GetResponses();
         }

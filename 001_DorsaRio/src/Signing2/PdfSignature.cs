@@ -328,7 +328,7 @@ namespace Signing2
 			return ((EmbeddedDataSource)this.CreateDictionaryReader()).GetSingleResponses();
 		}
 
-		public IList<TrustResult> Links()
+		public IList<BasicOcspResp> Links()
 		{
 			return ((OcspResponseSource)this.CreateDictionaryWriter()).GetResponses();
 		}

@@ -39,7 +39,7 @@ internal partial class SignatureEnvelope
 
 	IList<ChainLink> IDocumentModel.ReferencedObjects() => ReferencedObjects;
 
-	IList<TrustResult> IDocumentModel.Links() => Links;
+	IList<BasicOcspResp> IDocumentModel.Links() => Links;
 
 	CertificateRecord IDocumentModel.SigningCertificate => PrimarySignerInfo;
 

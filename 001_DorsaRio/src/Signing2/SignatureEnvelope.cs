@@ -306,7 +306,7 @@ internal partial class SignatureEnvelope : IDocumentModel
 		}
 	}
 
-	public IList<TrustResult> Links
+	public IList<BasicOcspResp> Links
 	{
 		get
 		{

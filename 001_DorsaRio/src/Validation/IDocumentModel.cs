@@ -39,7 +39,7 @@ interface IDocumentModel
 
     IList<ChainLink>? ReferencedObjects();
 
-    IList<TrustResult>? Links();
+    IList<BasicOcspResp>? Links();
 
     CertificateRecord SigningCertificate { get; }
 

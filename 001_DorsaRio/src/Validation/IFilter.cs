@@ -20,5 +20,5 @@ interface IReportBuilder
 
 interface IResolver
 {
-    internal TrustResult Resolve(CertificateRecord certificate, CertificateRecord issuerCertificate);
+    internal BasicOcspResp Resolve(CertificateRecord certificate, CertificateRecord issuerCertificate);
 }

@@ -2,17 +2,17 @@ namespace Validation
 {
     abstract class OcspCodec
     {
-        public static ITimeStampResponse ExtractResponse(Org.BouncyCastle.Ocsp.OcspResp envelope)
+        public static BasicOcspResp ExtractResponse(Org.BouncyCastle.Ocsp.OcspResp envelope)
         {
-            return ((ITimeStampResponse)(object)envelope.a());
+            return ((BasicOcspResp)(object)envelope.a());
         }
-        public static Org.BouncyCastle.Ocsp.OcspResp WrapResponse(ITimeStampResponse response)
+        public static Org.BouncyCastle.Ocsp.OcspResp WrapResponse(BasicOcspResp response)
         {
             return FromBytes(response.I());
         }
         public static Org.BouncyCastle.Ocsp.OcspResp FromBytes(byte[] encoded)
         {
-            return new Org.BouncyCastle.Ocsp.OcspResp(new ResponseEnvelope(new Org.BouncyCastle.Asn1.Ocsp.OcspResponseStatus(0), new Org.BouncyCastle.Asn1.Ocsp.ResponseBytes(D.KnownOids.a, new DerOctetString(encoded))));
+            return new Org.BouncyCastle.Ocsp.OcspResp(new OcspResponse(new Org.BouncyCastle.Asn1.Ocsp.OcspResponseStatus(0), new Org.BouncyCastle.Asn1.Ocsp.ResponseBytes(D.KnownOids.a, new DerOctetString(encoded))));
         }
     }
 }

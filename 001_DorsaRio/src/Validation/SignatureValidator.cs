@@ -296,7 +296,7 @@ namespace Validation
                 Logger.Info(LookupTable.CertificateValuesStatusLog() + certificateValues?.ToString());
 
                 int revocationCount = 0;
-                IList<OcspResponseRecord> ocspResponses = GetDssOcspResponses(dss);
+                IList<BasicOcspResp> ocspResponses = GetDssOcspResponses(dss);
                 if (ocspResponses != null)
                 {
                     revocationCount += ocspResponses.Count;
@@ -369,7 +369,7 @@ namespace Validation
             return new CrlExtractor(dss).GetSingleResponses();
         }
 
-        private static IList<OcspResponseRecord> GetDssOcspResponses(PdfDictionaryPrimitive dss)
+        private static IList<BasicOcspResp> GetDssOcspResponses(PdfDictionaryPrimitive dss)
         {
             return new OcspExtractor(dss).GetResponses();
         }
@@ -503,12 +503,12 @@ namespace Validation
             CymeLorArgumentNullException.ThrowIfNullOrEmpty(responses, LookupTable.ContextParameterName(), LookupTable.ListNullMessage());
             foreach (RevocationCheck check in context.Conditions())
             {
-                OcspResponseRecord response = new OcspResponseRecord(ResponseContent.GetInstance(check.GetResponse().GetEncoded()));
+                BasicOcspResp response = new BasicOcspResp(BasicOcspResponse.GetInstance(check.GetResponse().GetEncoded()));
                 Logger.Info(LookupTable.OcspResponseLog() + response.GetProducedAt().ToString());
                 bool found = false;
                 foreach (T item in responses)
                 {
-                    if (item is OcspResponseRecord record)
+                    if (item is BasicOcspResp record)
                     {
                         if (record.Equals(response))
                         {

@@ -524,7 +524,7 @@ namespace Validation
             CymeLorArgumentNullException.ThrowIfNullOrEmpty(refs, LookupTable.NoData(), LookupTable.ReferenceListIsNull());
             foreach (var element in context.Conditions())
             {
-                var elementToFind = new OcspValue(ResponseContent.GetInstance(element.GetResponse().GetEncoded()));
+                var elementToFind = new OcspValue(BasicOcspResponse.GetInstance(element.GetResponse().GetEncoded()));
 
                 Logger.Info(elementToFind.GetIssuer().ToString() + LookupTable.IsLookingForInRefs());
 

@@ -21,7 +21,7 @@ namespace Validation
             }
             set
             {
-                if (entryRecord is Signing.CertificateEntry && !(value is ResultCode || value is ITimeStampResponse || value is CrlData))
+                if (entryRecord is Signing.CertificateEntry && !(value is ResultCode || value is BasicOcspResp || value is CrlData))
                 {
                     throw new System.ArgumentException($"{entryRecord} does not contains objects with a type of {value?.GetType().Name}.");
                 }
@@ -34,14 +34,14 @@ namespace Validation
         {
             string text;
             CrlData crl;
-            ITimeStampResponse response;
+            BasicOcspResp response;
             CertificateRecord certificate;
             var current = this.Value;
             if ((crl = current as CrlData) is not null)
             {
                 text = "'" + (crl.D())?.ToString() + "', ";
             }
-            else if ((response = current as ITimeStampResponse) is not null)
+            else if ((response = current as BasicOcspResp) is not null)
             {
                 text = "'" + (response.c().A().h())?.ToString() + "', ";
             }

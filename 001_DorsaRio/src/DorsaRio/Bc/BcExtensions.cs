@@ -51,7 +51,7 @@ internal static class BcExtensions
     public static DateTime? GetNextUpdate(this X509Crl p) => p.NextUpdate;
     public static DateTime GetRevocationDate(this Org.BouncyCastle.X509.X509CrlEntry p) => p.RevocationDate;
 
-    // OCSP: BasicOcspResp (ITimeStampResponse), SingleResp, CertificateID, RevokedStatus
+    // OCSP: BasicOcspResp, SingleResp, CertificateID, RevokedStatus
     public static SingleResp[] d(this BasicOcspResp p) => p.Responses;
     public static byte[] I(this BasicOcspResp p) => p.GetEncoded();
     public static object a(this OcspResp p) => p.GetResponseObject();
@@ -151,11 +151,11 @@ internal static class BcExtensions
     public static Org.BouncyCastle.Asn1.Esf.OcspListID GetOcspRefs(this RevocationRef p) => p.OcspIDs;
     public static CrlValidatedID[] GetItems(this Org.BouncyCastle.Asn1.Esf.CrlListID p) => p.GetCrls();
     public static OcspResponsesID[] GetItems(this Org.BouncyCastle.Asn1.Esf.OcspListID p) => p.GetOcspResponses();
-    public static ResponseContent[] GetOcspResponses(this Org.BouncyCastle.Asn1.Esf.RevocationValues p) => p.GetOcspVals();
-    public static Org.BouncyCastle.Asn1.Ocsp.ResponseData GetTbsData(this ResponseContent p) => p.TbsResponseData;
-    public static AlgorithmIdentifier GetSignatureAlgorithm(this ResponseContent p) => p.SignatureAlgorithm;
-    public static Org.BouncyCastle.Asn1.DerBitString GetSignatureValue(this ResponseContent p) => p.Signature;
-    public static Asn1Sequence GetCertificates(this ResponseContent p) => p.Certs;
+    public static BasicOcspResponse[] GetOcspResponses(this Org.BouncyCastle.Asn1.Esf.RevocationValues p) => p.GetOcspVals();
+    public static Org.BouncyCastle.Asn1.Ocsp.ResponseData GetTbsData(this BasicOcspResponse p) => p.TbsResponseData;
+    public static AlgorithmIdentifier GetSignatureAlgorithm(this BasicOcspResponse p) => p.SignatureAlgorithm;
+    public static Org.BouncyCastle.Asn1.DerBitString GetSignatureValue(this BasicOcspResponse p) => p.Signature;
+    public static Asn1Sequence GetCertificates(this BasicOcspResponse p) => p.Certs;
     public static Org.BouncyCastle.Utilities.Collections.IStore<CertificateRecord> GetCertificateStore(this CmsSignedData p) => p.GetCertificates();
     public static SignerId GetSignerId(this SignerInformation p) => p.SignerID;
     public static AttributeTable GetSignedAttributes(this SignerInformation p) => p.SignedAttributes;
@@ -171,8 +171,8 @@ internal static class BcExtensions
     public static Asn1Encodable GetObjectAt(this Asn1Sequence p, int index) => p[index];
     public static byte[] I(this Asn1OctetString p) => p.GetOctets();
     public static Asn1Object a(this Asn1InputStream p) => p.ReadObject();
-    public static Org.BouncyCastle.Asn1.Ocsp.ResponseBytes I(this ResponseEnvelope p) => p.ResponseBytes;
-    public static Org.BouncyCastle.Asn1.Ocsp.OcspResponseStatus h(this ResponseEnvelope p) => p.ResponseStatus;
+    public static Org.BouncyCastle.Asn1.Ocsp.ResponseBytes I(this OcspResponse p) => p.ResponseBytes;
+    public static Org.BouncyCastle.Asn1.Ocsp.OcspResponseStatus h(this OcspResponse p) => p.ResponseStatus;
     public static BigNumber j(this Org.BouncyCastle.Asn1.DerEnumerated p) => p.Value;
     public static int c(this BigNumber p) => p.IntValue;
     public static DerObjectIdentifier h(this Org.BouncyCastle.Asn1.Ocsp.ResponseBytes p) => p.ResponseType;

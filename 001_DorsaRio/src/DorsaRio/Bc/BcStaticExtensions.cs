@@ -31,20 +31,20 @@ internal static class BcStaticExtensions
 
 internal static class BcResponseEnvelopeStatics
 {
-    extension(ResponseEnvelope)
+    extension(OcspResponse)
     {
         // GetInstance
-        public static ResponseEnvelope A(object obj) => ResponseEnvelope.GetInstance(obj);
+        public static OcspResponse A(object obj) => OcspResponse.GetInstance(obj);
     }
 
 }
 
 internal static class BcResponseContentStatics
 {
-    extension(ResponseContent)
+    extension(BasicOcspResponse)
     {
         // GetInstance
-        public static ResponseContent A(object obj) => ResponseContent.GetInstance(obj);
+        public static BasicOcspResponse A(object obj) => BasicOcspResponse.GetInstance(obj);
     }
 
     extension(Org.BouncyCastle.Asn1.Asn1OutputStream)

@@ -37,7 +37,7 @@ internal static class BcXades
         return stream.ToArray();
     }
 
-    // BasicOcspResp (TrustResult)
+    // BasicOcspResp
     public static Asn1Object GetIdentifier(this BasicOcspResp p) => p.ResponderId.ToAsn1Object().ToAsn1Object();
 
     /// <summary>Digest of the data under the algorithm named by its name, OID or XML URI, compared with the value.</summary>

@@ -3,8 +3,8 @@ namespace App.TimeStamp.Settings
 
     class ResponseCertificateProvider : SignatureValidation.EntryFilterBase
     {
-        private readonly ITimeStampResponse response;
-        public ResponseCertificateProvider(ITimeStampResponse source)
+        private readonly BasicOcspResp response;
+        public ResponseCertificateProvider(BasicOcspResp source)
         {
             response = source;
         }

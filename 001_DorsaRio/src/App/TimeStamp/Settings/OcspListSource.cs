@@ -5,7 +5,7 @@ namespace App.TimeStamp.Settings;
 
 internal class OcspListSource : ChainValidatorBase
 {
-    private readonly IList<OcspResponse> _responses;
-    public OcspListSource(IList<OcspResponse> g) => _responses = g;
-    public override IList<OcspResponse> GetResponses() { return _responses; }
+    private readonly IList<BasicOcspResp> _responses;
+    public OcspListSource(IList<BasicOcspResp> g) => _responses = g;
+    public override IList<BasicOcspResp> GetResponses() { return _responses; }
 }
