@@ -31,13 +31,13 @@ internal partial class CadesC
 		return Tuple.Create(attributes, context);
 	}
 
-	private static OtherCertificateRef A(CertificateRecord certificate, DerObjectIdentifier digestOid)
+	private static OtherCertID A(CertificateRecord certificate, DerObjectIdentifier digestOid)
 	{
 		IssuerSerial issuerSerial = new IssuerSerial(new GeneralNames(new GeneralName(certificate.IssuerDN)), new Org.BouncyCastle.Asn1.DerInteger(certificate.SerialNumber));
-		return new OtherCertificateRef(A(certificate.GetEncoded(), digestOid), issuerSerial);
+		return new OtherCertID(A(certificate.GetEncoded(), digestOid), issuerSerial);
 	}
 
-	private static CrlValidatedID A(CrlData crl, DerObjectIdentifier digestOid)
+	private static CrlValidatedID A(X509Crl crl, DerObjectIdentifier digestOid)
 	{
 		Asn1OctetString number = crl.GetExtensionValue(X509Extensions.CrlNumber);
 		CrlIdentifier identifier = new CrlIdentifier(crl.IssuerDN, crl.ThisUpdate, number is null ? null : Org.BouncyCastle.Asn1.DerInteger.GetInstance(Asn1Object.FromByteArray(number.GetOctets())).Value);

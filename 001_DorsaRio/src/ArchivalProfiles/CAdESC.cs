@@ -24,8 +24,8 @@ internal partial class CadesC : CadesT
 	private static void AddCompleteReferences(string signatureName, IDictionary<DerObjectIdentifier, object> attributes, CertificateRecord signingCertificate, IEnumerable<VerificationResult> results, ISigningContext context)
 	{
 		DerObjectIdentifier signatureId = new DerObjectIdentifier(signatureName);
-		List<OtherCertificateRef> certificateRefs = new List<OtherCertificateRef>();
-		List<RevocationRef> revocationRefs = new List<RevocationRef>();
+		List<OtherCertID> certificateRefs = new List<OtherCertID>();
+		List<CrlOcspRef> revocationRefs = new List<CrlOcspRef>();
 		List<VerificationResult> selected = new List<VerificationResult>();
 		List<VerificationResult> all = results.ToList();
 		if (signingCertificate is not null)
@@ -46,7 +46,7 @@ internal partial class CadesC : CadesT
 			List<OcspResponsesID> ocspRefs = new List<OcspResponsesID>();
 			crlRefs.AddRange(context.FindStatusCertificates(result).Select(crl => A(crl, signatureId)));
 			ocspRefs.AddRange(context.FindEntries(result).Select(ocsp => A(new BasicOcspResp(CmsExtensions.ToCertificateId(ocsp)), signatureId)));
-			revocationRefs.Add(new RevocationRef(crlRefs.Count == 0 || ocspRefs.Count != 0 ? null : new Org.BouncyCastle.Asn1.Esf.CrlListID(crlRefs.ToArray()), ocspRefs.Count == 0 ? null : new Org.BouncyCastle.Asn1.Esf.OcspListID(ocspRefs.ToArray()), null));
+			revocationRefs.Add(new CrlOcspRef(crlRefs.Count == 0 || ocspRefs.Count != 0 ? null : new Org.BouncyCastle.Asn1.Esf.CrlListID(crlRefs.ToArray()), ocspRefs.Count == 0 ? null : new Org.BouncyCastle.Asn1.Esf.OcspListID(ocspRefs.ToArray()), null));
 		}
 
 		if (certificateRefs.Count != 0 && !attributes.ContainsKey(global::D.t.BA))
@@ -58,7 +58,7 @@ internal partial class CadesC : CadesT
 
 	protected static void AddCertificateEntries(IDictionary<DerObjectIdentifier, object> attributes, CertificateRecord signingCertificate, IEnumerable<VerificationResult> results, ISigningContext context)
 	{
-		List<CertificateStructure> certificateValues = new List<CertificateStructure>();
+		List<X509CertificateStructure> certificateValues = new List<X509CertificateStructure>();
 		List<Org.BouncyCastle.Asn1.X509.CertificateList> crlValues = new List<Org.BouncyCastle.Asn1.X509.CertificateList>();
 		List<BasicOcspResponse> ocspValues = new List<BasicOcspResponse>();
 		List<VerificationResult> selected = new List<VerificationResult>();
@@ -74,7 +74,7 @@ internal partial class CadesC : CadesT
 		foreach (VerificationResult result in selected)
 		{
 			if (result.GetCertificateData() is not null && !Equals(result.GetCertificateData(), signingCertificate))
-				certificateValues.Add(CertificateStructure.A(Asn1Object.A(result.GetCertificateData().U())));
+				certificateValues.Add(X509CertificateStructure.A(Asn1Object.A(result.GetCertificateData().U())));
 
 			crlValues.AddRange(context.FindStatusCertificates(result).Select(crl => Org.BouncyCastle.Asn1.X509.CertificateList.A(Asn1Object.A(crl.i()))));
 			ocspValues.AddRange(context.FindEntries(result).Select(ocsp => CmsExtensions.ToCertificateId(ocsp)));

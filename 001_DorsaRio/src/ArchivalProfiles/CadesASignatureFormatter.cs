@@ -46,7 +46,7 @@ namespace ArchivalProfiles
                 }
                 dictionary.Add(attributeOid, attribute);
                 signerInfo = SignerInformation.A(signerInfo, new AttributeTable(dictionary));
-                CertificateKeyId digestAlgorithm = CmsExtensions.CreateAlgorithmIdentifier(DigestAlgorithm.Sha256);
+                AlgorithmIdentifier digestAlgorithm = CmsExtensions.CreateAlgorithmIdentifier(DigestAlgorithm.Sha256);
                 signedData = CmsSignedData.A(signedData, digestAlgorithm);
             }
             return (signerInfo, context);

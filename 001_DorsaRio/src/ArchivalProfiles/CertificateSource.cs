@@ -15,13 +15,13 @@ namespace ArchivalProfiles
 
     internal class CertificateSource : EntryMatcherBase
     {
-        private readonly SignedDataContainer _signedData;
+        private readonly CmsSignedData _signedData;
 
         private readonly bool _skipCertificateStore;
 
         private readonly SignerId _signerId;
 
-        public CertificateSource(SignedDataContainer signedData)
+        public CertificateSource(CmsSignedData signedData)
         {
             CymeLorArgumentNullException.ThrowIfNullOrEmpty(signedData, LookupTable.GetCachedString1013(), LookupTable.GetCachedString1014());
             using (var signers = signedData.GetSignerInfos().GetSigners().GetEnumerator())
@@ -33,7 +33,7 @@ namespace ArchivalProfiles
             }
         }
 
-        public CertificateSource(SignedDataContainer signedData, SignerId signerId, bool skipCertificateStore)
+        public CertificateSource(CmsSignedData signedData, SignerId signerId, bool skipCertificateStore)
         {
             this._signedData = signedData;
             this._signerId = signerId;

@@ -15,11 +15,11 @@ namespace ArchivalProfiles
 
     internal class OcspResponseSource : ChainMatcherBase
     {
-        private SignedDataContainer _signedData;
+        private CmsSignedData _signedData;
 
         private SignerId _signerId;
 
-        public OcspResponseSource(SignedDataContainer signedData, SignerId signerId)
+        public OcspResponseSource(CmsSignedData signedData, SignerId signerId)
         {
             this._signedData = signedData;
             this._signerId = signerId;

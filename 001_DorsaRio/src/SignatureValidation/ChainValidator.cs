@@ -46,7 +46,7 @@ namespace SignatureValidation
         
         private AuthorityInfo authorityInfo;
 
-        private readonly IList<FailedCertificate> failedCertificates;
+        private readonly IList<X509Name> failedCertificates;
 
         public ChainValidator(CertificateRecord rootCertificate, DateTime validationTime, ILogWriter logWriter, IResolver ocspSource, IChainSource crlSource, AuthorityInfo authorityInfo, Func<IResolver, IChainSource, IValidationProvider> certificateVerifierFactory, Func<VerificationResult, CertificateEntry> entryFactory)
         {
@@ -54,7 +54,7 @@ namespace SignatureValidation
             this.statusEntries = new List<StatusEntry>();
             this.certificateEntries = new List<CertificateEntry>();
             this.entryValues = new Dictionary<IEntryRecord, ValueContext>();
-            this.failedCertificates = new List<FailedCertificate>();
+            this.failedCertificates = new List<X509Name>();
             this.entryFactory = entryFactory;
             SetOcspSource(ocspSource);
             SetCrlSource(crlSource);
@@ -81,7 +81,7 @@ namespace SignatureValidation
         
         public CertificateRecord RootCertificate => this.rootCertificate;
 
-        public IList<CrlData> Steps()
+        public IList<X509Crl> Steps()
         {
             return this.Attributes().Select(step => step.GetRevocationSource()).ToList();
         }
@@ -146,7 +146,7 @@ namespace SignatureValidation
             this.authorityInfo = info;
         }
 
-        public IList<FailedCertificate> Parts()
+        public IList<X509Name> Parts()
         {
             return failedCertificates;
         }
@@ -166,10 +166,10 @@ namespace SignatureValidation
             ProcessChain(timestamp, timestamp.GetTokenInfo().GenTime, new CertificateSourceSet(new AuthorityInfo[] { timestamp.GetRecord(), authorityInfo }), optionalCrlSource, optionalOcpsSource, usedCertificates, parameters);
         }
 
-        public IList<CrlData> FindStatusCertificates(VerificationResult certificate)
+        public IList<X509Crl> FindStatusCertificates(VerificationResult certificate)
         {
             CymeLorArgumentNullException.ThrowIfNullOrEmpty(certificate, LookupTable.GetCachedString779(), LookupTable.GetCachedString752());
-            List<CrlData> result = new List<CrlData>();
+            List<X509Crl> result = new List<X509Crl>();
             result.AddRange(this.Steps().Where(crl => IsCrlForCertificate(crl, certificate)));
             return result;
         }
@@ -177,8 +177,8 @@ namespace SignatureValidation
         public IList<StatusEntry> FindAttributes(VerificationResult certificate)
         {
             CymeLorArgumentNullException.ThrowIfNullOrEmpty(certificate, LookupTable.GetCachedString780(), LookupTable.GetCachedString752());
-            var crls = this.Properties().Where(entry => entry.Key is CertificateEntry certificateEntry && certificateEntry.GetSigner().Equals(certificate) && entry.Value.Value is CrlData)
-                .Select(entry => entry.Value.Value as CrlData).ToList();
+            var crls = this.Properties().Where(entry => entry.Key is CertificateEntry certificateEntry && certificateEntry.GetSigner().Equals(certificate) && entry.Value.Value is X509Crl)
+                .Select(entry => entry.Value.Value as X509Crl).ToList();
             return this.Attributes().Where(step => crls.Contains(step.GetRevocationSource())).ToList();
         }
         
@@ -271,7 +271,7 @@ namespace SignatureValidation
 
             chain.Add(certificate);
             object value = this.GetResolvedValue(certificate);
-            chain = value is BasicOcspResp response ? chain.Union(this.CollectChainFromResponse(response, chain)).ToList() : (value is CrlData crl ? chain.Union(this.CollectChainFromCrl(crl, chain)).ToList() : chain);
+            chain = value is BasicOcspResp response ? chain.Union(this.CollectChainFromResponse(response, chain)).ToList() : (value is X509Crl crl ? chain.Union(this.CollectChainFromCrl(crl, chain)).ToList() : chain);
             chain = chain.Union(this.CollectCertificateChain(certificate.GetInnerResult(), chain)).ToList();
             return chain;
         }
@@ -292,7 +292,7 @@ namespace SignatureValidation
 
         private VerificationResult ResolveIssuerCertificate(IEntryRecord entry, AuthorityInfo authority, DateTime time)
         {
-            FailedCertificate content = entry.GetContent();
+            X509Name content = entry.GetContent();
             if (content == null || this.Parts().Contains(content))
             {
                 return null;
@@ -309,12 +309,12 @@ namespace SignatureValidation
                     {
                         candidate.GetCertificateData()?.a(time);
                     }
-                    catch (CertificateDataException)
+                    catch (CertificateExpiredException)
                     {
                         this.logWriter?.Write(LookupTable.GetCachedString789());
                         continue;
                     }
-                    catch (CertificateProcessingException)
+                    catch (CertificateNotYetValidException)
                     {
                         this.logWriter?.Write(LookupTable.GetCachedString790());
                         continue;
@@ -495,7 +495,7 @@ namespace SignatureValidation
                 if (result != null)
                 {
                     value.Value = result.StatusSource;
-                    if (result.StatusSource is CrlData crl)
+                    if (result.StatusSource is X509Crl crl)
                     {
                         this.RegisterEntry(new StatusEntry(crl, source));
                     }
@@ -587,7 +587,7 @@ namespace SignatureValidation
             return certificate.GetInnerResult();
         }
 
-        private static bool IsCrlForCertificate(CrlData crl, VerificationResult certificate)
+        private static bool IsCrlForCertificate(X509Crl crl, VerificationResult certificate)
         {
             if (GetIssuer(certificate) != null)
             {
@@ -613,7 +613,7 @@ namespace SignatureValidation
             return response.d().Any((SingleResp extension) =>
             {
                 CertificateID id = extension.d();
-                CertificateID expected = new CertificateID(new CertificateKeyId(new DerObjectIdentifier(id.A()), DerNull.Instance), issuer.GetCertificateData(), certificate.GetCertificateData().d());
+                CertificateID expected = new CertificateID(new AlgorithmIdentifier(new DerObjectIdentifier(id.A()), DerNull.Instance), issuer.GetCertificateData(), certificate.GetCertificateData().d());
                 return CmsExtensions.IsSameCertificateId(id, expected);
             });
         }
@@ -655,7 +655,7 @@ namespace SignatureValidation
             return chain;
         }
         
-        private List<VerificationResult> CollectChainFromCrl(CrlData crl, List<VerificationResult> certSet = null)
+        private List<VerificationResult> CollectChainFromCrl(X509Crl crl, List<VerificationResult> certSet = null)
         {
             var chain = certSet ?? new List<VerificationResult>();
             if (crl == null)

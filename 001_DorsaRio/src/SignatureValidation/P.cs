@@ -7,7 +7,7 @@ namespace SignatureValidation
 {
     abstract class EntryFilterBase : Validation.AuthorityInfo {
 
-        public override IEnumerable<Validation.VerificationResult> GetCertificates(FailedCertificate issuerName)
+        public override IEnumerable<Validation.VerificationResult> GetCertificates(X509Name issuerName)
         {
             var entries = new List<Validation.VerificationResult>();
             if (this.GetCertificates() == null)
@@ -43,10 +43,10 @@ namespace SignatureValidation
 
     abstract class ResponseFilterBase : Validation.IChainSource
     {
-        public abstract System.Collections.Generic.IList<CrlData> GetSingleResponses();
-        public System.Collections.Generic.IEnumerable<CrlData> GetChainLinks(CertificateRecord certificate, CertificateRecord issuer)
+        public abstract System.Collections.Generic.IList<X509Crl> GetSingleResponses();
+        public System.Collections.Generic.IEnumerable<X509Crl> GetChainLinks(CertificateRecord certificate, CertificateRecord issuer)
         {
-            var links = new System.Collections.Generic.List<CrlData>();
+            var links = new System.Collections.Generic.List<X509Crl>();
             foreach (var link in this.GetSingleResponses())
             {
                 if (link.D().Equals(issuer.e()))

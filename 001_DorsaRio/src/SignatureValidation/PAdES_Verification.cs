@@ -54,7 +54,7 @@ namespace Signing2
 
         private static string GetAccessLocation(CertificateRecord certificate, ObjectIdentifier accessMethod)
         {
-            Asn1OctetString extensionValue = ((IX509ExtensionHolder)certificate).GetExtensionValue(X509Extensions.AuthorityInfoAccess);
+            Asn1OctetString extensionValue = ((IX509Extension)certificate).GetExtensionValue(X509Extensions.AuthorityInfoAccess);
             if (extensionValue == null)
             {
                 return null;
@@ -289,9 +289,9 @@ namespace Signing2
             set { activeUrl = value; }
         }
 
-        public IEnumerable<CrlRecord> GetChainLinks(CertificateRecord certificate, CertificateRecord issuer)
+        public IEnumerable<X509Crl> GetChainLinks(CertificateRecord certificate, CertificateRecord issuer)
         {
-            IList<CrlRecord> configuredCrls;
+            IList<X509Crl> configuredCrls;
             if (attachedSettings == null)
             {
                 if (envelopingSettings == null)
@@ -309,7 +309,7 @@ namespace Signing2
             }
             if (configuredCrls != null)
             {
-                foreach (CrlRecord crl in configuredCrls)
+                foreach (X509Crl crl in configuredCrls)
                 {
                     yield return crl;
                 }
@@ -338,10 +338,10 @@ namespace Signing2
                 {
                     continue;
                 }
-                List<CrlRecord> crls = new List<CrlRecord>();
+                List<X509Crl> crls = new List<X509Crl>();
                 if (url.StartsWith(LookupTable.GetCachedString905()) || url.StartsWith(LookupTable.GetCachedString906()))
                 {
-                    CrlRecord downloaded = DownloadCrl(url);
+                    X509Crl downloaded = DownloadCrl(url);
                     if (downloaded != null)
                     {
                         crls.Add(downloaded);
@@ -355,16 +355,16 @@ namespace Signing2
                 {
                     continue;
                 }
-                foreach (CrlRecord crl in crls)
+                foreach (X509Crl crl in crls)
                 {
                     yield return crl;
                 }
             }
         }
 
-        private List<CrlRecord> LoadCrls(string path)
+        private List<X509Crl> LoadCrls(string path)
         {
-            List<CrlRecord> crls = new List<CrlRecord>();
+            List<X509Crl> crls = new List<X509Crl>();
             if (path == null)
             {
                 return crls;
@@ -375,7 +375,7 @@ namespace Signing2
                 {
                     foreach (string file in Directory.EnumerateFiles(path, LookupTable.GetCachedString899()))
                     {
-                        CrlRecord crl = LoadCrlFromFile(file);
+                        X509Crl crl = LoadCrlFromFile(file);
                         if (crl != null)
                         {
                             crls.Add(crl);
@@ -384,7 +384,7 @@ namespace Signing2
                 }
                 else
                 {
-                    CrlRecord crl = LoadCrlFromFile(path);
+                    X509Crl crl = LoadCrlFromFile(path);
                     if (crl != null)
                     {
                         crls.Add(crl);
@@ -401,7 +401,7 @@ namespace Signing2
         private List<string> GetCrlUrls(CertificateRecord certificate)
         {
             List<string> urls = new List<string>();
-            Asn1OctetString extensionValue = ((IX509ExtensionHolder)certificate).GetExtensionValue(X509Extensions.CrlDistributionPoints);
+            Asn1OctetString extensionValue = ((IX509Extension)certificate).GetExtensionValue(X509Extensions.CrlDistributionPoints);
             if (extensionValue == null)
             {
                 return urls;
@@ -536,9 +536,9 @@ namespace Signing2
                     return null;
                 }
                 OcspRequestGenerator generator = new OcspRequestGenerator();
-                CertificateID certificateId = new CertificateID(new CertificateKeyId(HashOids.Sha1), issuer, certificate.SerialNumber);
+                CertificateID certificateId = new CertificateID(new AlgorithmIdentifier(HashOids.Sha1), issuer, certificate.SerialNumber);
                 CertID certId = certificateId.ToAsn1Object();
-                certificateId = new CertificateID(new CertID(new CertificateKeyId(certId.HashAlgorithm.Algorithm), certId.IssuerNameHash, certId.IssuerKeyHash, certId.SerialNumber));
+                certificateId = new CertificateID(new CertID(new AlgorithmIdentifier(certId.HashAlgorithm.Algorithm), certId.IssuerNameHash, certId.IssuerKeyHash, certId.SerialNumber));
                 generator.AddRequest(certificateId);
                 NonceGenerator random = NonceGenerator.Create(DateTime.Now.Ticks + Environment.TickCount);
                 List<ObjectIdentifier> oids = new List<ObjectIdentifier>() { OcspOids.Nonce };
@@ -570,7 +570,7 @@ namespace Signing2
 
         private static string GetAccessLocation(CertificateRecord certificate, ObjectIdentifier accessMethod)
         {
-            Asn1OctetString extensionValue = ((IX509ExtensionHolder)certificate).GetExtensionValue(X509Extensions.AuthorityInfoAccess);
+            Asn1OctetString extensionValue = ((IX509Extension)certificate).GetExtensionValue(X509Extensions.AuthorityInfoAccess);
             if (extensionValue == null)
             {
                 return null;
@@ -597,7 +597,7 @@ namespace Signing2
         {
             ArgumentNullException.ThrowIfNull(response, LookupTable.GetCachedString916());
             ArgumentNullException.ThrowIfNull(nonce, LookupTable.GetCachedString917());
-            DerOctetString responseNonce = ((IX509ExtensionHolder)response).GetExtensionValue(OcspOids.Nonce) as DerOctetString;
+            DerOctetString responseNonce = ((IX509Extension)response).GetExtensionValue(OcspOids.Nonce) as DerOctetString;
             if (responseNonce == null)
             {
                 return false;

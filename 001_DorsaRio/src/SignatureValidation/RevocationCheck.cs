@@ -8,7 +8,7 @@ namespace SignatureValidation
         private readonly BasicOcspResp response;
         private bool issuerNotFound;
         private CertificateRecord issuerCertificate;
-        private FailedCertificate issuerName;
+        private X509Name issuerName;
         private readonly System.Collections.Generic.List<object> items;
 
         public RevocationCheck(BasicOcspResp source, object item)
@@ -26,7 +26,7 @@ namespace SignatureValidation
             }
         }
 
-        public FailedCertificate GetContent()
+        public X509Name GetContent()
         {
             if (issuerName != null)
             {

@@ -28,7 +28,7 @@ namespace SignatureValidation
 
 		public CmsSignedData GetSignedData() => _token.ToCmsSignedData();
 
-		public FailedCertificate GetContent() => _token.SignerID.Issuer;
+		public X509Name GetContent() => _token.SignerID.Issuer;
 
 		public bool IsSigningCertificate(CertificateRecord certificate) => certificate != null && _token.SignerID.Match(certificate);
 	}

@@ -50,11 +50,11 @@ namespace SignatureValidation
 
 				return true;
 			}
-			catch (CertificateDataException)
+			catch (CertificateExpiredException)
 			{
 				return false;
 			}
-			catch (CertificateProcessingException)
+			catch (CertificateNotYetValidException)
 			{
 				return false;
 			}
@@ -62,7 +62,7 @@ namespace SignatureValidation
 			{
 				return false;
 			}
-			catch (SigningException)
+			catch (TspException)
 			{
 				return false;
 			}

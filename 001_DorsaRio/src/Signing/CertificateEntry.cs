@@ -23,7 +23,7 @@ internal class CertificateEntry : IEntryRecord
         return GetSigner().Messages;
     }
 
-    public FailedCertificate GetContent()
+    public X509Name GetContent()
     {
         return GetSigner().GetCertificateData().GetIssuerDN();
     }

@@ -11,7 +11,7 @@ class CertificateSourceSet : AuthorityInfo
         _sources = sources;
     }
 
-    public override IEnumerable<VerificationResult> GetCertificates(FailedCertificate t)
+    public override IEnumerable<VerificationResult> GetCertificates(X509Name t)
     {
         foreach (var entry in _sources.SelectMany(s => s.GetCertificates(t)))
         {

@@ -9,12 +9,12 @@ namespace Signing
     // The timestamp tokens held in a signer's attributes (BouncyCastle Cms/Tsp).
     internal static partial class CmsExtensions
     {
-        private static IList<TimestampResponse> GetUnsignedTimestamps(SignerRecord p, DerObjectIdentifier[] oids, TimestampType type)
+        private static IList<TimestampResponse> GetUnsignedTimestamps(SignerInformation p, DerObjectIdentifier[] oids, TimestampType type)
         {
             return GetTimestamps(p?.UnsignedAttributes, oids, type);
         }
 
-        private static IList<TimestampResponse> GetSignedTimestamps(SignerRecord p, DerObjectIdentifier[] oids, TimestampType type)
+        private static IList<TimestampResponse> GetSignedTimestamps(SignerInformation p, DerObjectIdentifier[] oids, TimestampType type)
         {
             return GetTimestamps(p?.SignedAttributes, oids, type);
         }

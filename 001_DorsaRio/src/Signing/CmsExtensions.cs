@@ -98,7 +98,7 @@ namespace Signing
 
             foreach (Asn1Encodable item in (Asn1Sequence)p.Get(AttributeOids.SigningCertificates).GetAttrValues().GetObjectAt(0))
             {
-                CertificateRecord certificate = new CertificateRecord(CertificateStructure.GetInstance(item));
+                CertificateRecord certificate = new CertificateRecord(X509CertificateStructure.GetInstance(item));
                 if (!list.Contains(certificate))
                 {
                     list.Add(certificate);
@@ -130,7 +130,7 @@ namespace Signing
 
             foreach (Asn1Encodable item in (Asn1Sequence)attribute.GetAttrValues().GetObjectAt(0))
             {
-                OtherCertificateRef reference = OtherCertificateRef.GetInstance(item);
+                OtherCertID reference = OtherCertID.GetInstance(item);
                 SignedAttributeData entry = new SignedAttributeData
                 {
                     Name = reference.GetCertHash().GetHashAlgorithm().GetAlgorithm().GetId(),
@@ -177,7 +177,7 @@ namespace Signing
 
             foreach (Asn1Encodable item in (Asn1Sequence)attribute.GetAttrValues().GetObjectAt(0))
             {
-                RevocationRef reference = RevocationRef.GetInstance(item);
+                CrlOcspRef reference = CrlOcspRef.GetInstance(item);
                 if (reference.GetCrlRefs() != null)
                 {
                     list.AddRange(reference.GetCrlRefs().GetItems().Select(crl => new DigestInfo(crl)));
@@ -209,7 +209,7 @@ namespace Signing
 
             foreach (Asn1Encodable item in (Asn1Sequence)attribute.GetAttrValues().GetObjectAt(0))
             {
-                RevocationRef reference = RevocationRef.GetInstance(item);
+                CrlOcspRef reference = CrlOcspRef.GetInstance(item);
                 if (reference.GetOcspRefs() != null)
                 {
                     list.AddRange(reference.GetOcspRefs().GetItems().Select(ocsp => new SignatureDigestInfo(ocsp, true)));
@@ -237,7 +237,7 @@ namespace Signing
             Asn1Sequence revocationValues = Asn1Sequence.GetInstance(attribute.GetAttrValues().GetObjectAt(0));
             try
             {
-                list.AddRange(revocationValues.Cast<Asn1Encodable>().Select(certificate => new CertificateEntry(new Validation.VerificationResult(new CertificateRecord(CertificateStructure.GetInstance(certificate))), null)));
+                list.AddRange(revocationValues.Cast<Asn1Encodable>().Select(certificate => new CertificateEntry(new Validation.VerificationResult(new CertificateRecord(X509CertificateStructure.GetInstance(certificate))), null)));
             }
             catch (Exception ex)
             {
@@ -275,32 +275,32 @@ namespace Signing
             return list;
         }
 
-        public static IList<TimestampResponse> GetSignatureTimestamps(this SignerRecord p)
+        public static IList<TimestampResponse> GetSignatureTimestamps(this SignerInformation p)
         {
             return GetUnsignedTimestamps(p, new DerObjectIdentifier[] { AttributeOids.SignatureTimestamp }, TimestampType.SIGNATURE_TIMESTAMP) ?? new List<TimestampResponse>();
         }
 
-        public static IList<TimestampResponse> GetValidationDataTimestamps(this SignerRecord p)
+        public static IList<TimestampResponse> GetValidationDataTimestamps(this SignerInformation p)
         {
             return GetUnsignedTimestamps(p, new DerObjectIdentifier[] { AttributeOids.ValidationDataTimestamp }, TimestampType.VALIDATION_DATA_TIMESTAMP) ?? new List<TimestampResponse>();
         }
 
-        public static IList<TimestampResponse> GetRefsOnlyTimestamps(this SignerRecord p)
+        public static IList<TimestampResponse> GetRefsOnlyTimestamps(this SignerInformation p)
         {
             return GetUnsignedTimestamps(p, new DerObjectIdentifier[] { AttributeOids.RefsOnlyTimestamp }, TimestampType.VALIDATION_DATA_REFSONLY_TIMESTAMP) ?? new List<TimestampResponse>();
         }
 
-        public static IList<TimestampResponse> GetArchiveTimestamps(this SignerRecord p)
+        public static IList<TimestampResponse> GetArchiveTimestamps(this SignerInformation p)
         {
             return GetUnsignedTimestamps(p, new DerObjectIdentifier[] { AttributeOids.ArchiveTimestamp, AttributeOids.ArchiveTimestampV2, AttributeOids.ArchiveTimestampV3 }, TimestampType.ARCHIVE_TIMESTAMP) ?? new List<TimestampResponse>();
         }
 
-        public static IList<TimestampResponse> GetContentTimestamps(this SignerRecord p)
+        public static IList<TimestampResponse> GetContentTimestamps(this SignerInformation p)
         {
             return GetSignedTimestamps(p, new DerObjectIdentifier[] { AttributeOids.ContentTimestamp }, TimestampType.CONTENT_TIMESTAMP) ?? new List<TimestampResponse>();
         }
 
-        public static IList<TimestampResponse> GetAllTimestamps(this SignerRecord p)
+        public static IList<TimestampResponse> GetAllTimestamps(this SignerInformation p)
         {
             List<TimestampResponse> list = new List<TimestampResponse>();
             IList<TimestampResponse> signatureTimestamps = GetSignatureTimestamps(p);
@@ -516,7 +516,7 @@ namespace Signing
             return byteArrays.SelectMany(bytes => bytes).ToArray();
         }
 
-        public static CertificateKeyId GetSignerIdentifier(Asn1Sequence p)
+        public static AlgorithmIdentifier GetSignerIdentifier(Asn1Sequence p)
         {
             if (p == null || p.GetCount() <= 3)
             {
@@ -526,20 +526,20 @@ namespace Signing
             Asn1Encodable first = p.GetObjectAt(0);
             if (first is Asn1Sequence sequence)
             {
-                return CertificateKeyId.GetInstance(sequence);
+                return AlgorithmIdentifier.GetInstance(sequence);
             }
 
             if (first is DerObjectIdentifier)
             {
-                return new CertificateKeyId(DerObjectIdentifier.GetInstance(first));
+                return new AlgorithmIdentifier(DerObjectIdentifier.GetInstance(first));
             }
 
             return null;
         }
 
-        public static CertificateKeyId CreateAlgorithmIdentifier(DigestAlgorithm p)
+        public static AlgorithmIdentifier CreateAlgorithmIdentifier(DigestAlgorithm p)
         {
-            return new CertificateKeyId(new DerObjectIdentifier(p.OID), DerNull.Instance);
+            return new AlgorithmIdentifier(new DerObjectIdentifier(p.OID), DerNull.Instance);
         }
 
         public static T ParseAs<T>(byte[] p) where T : Asn1Object

@@ -6,14 +6,14 @@ namespace Signing
 {
     internal class DigestAlgorithmId : IAlgorithmIdentifierSource
     {
-        private readonly CertificateKeyId algorithmId;
+        private readonly AlgorithmIdentifier algorithmId;
         private readonly IContentDigest stream;
 
         public DigestAlgorithmId(IContentDigest digestStream,
             string oid)
         {
             stream = digestStream;
-            algorithmId = new CertificateKeyId(new ObjectIdentifier(oid));
+            algorithmId = new AlgorithmIdentifier(new ObjectIdentifier(oid));
         }
 
         public object GetAlgorithmId() => algorithmId;

@@ -17,7 +17,7 @@ interface ISigningContext
 
     IList<RevocationCheck> Conditions();
 
-    IList<ChainLink> Steps();
+    IList<X509Crl> Steps();
 
     IList<StatusEntry> Attributes();
 
@@ -29,7 +29,7 @@ interface ISigningContext
 
     IDictionary<IEntryRecord, ValueContext> Properties();
 
-    IList<FailedCertificate> Parts();
+    IList<X509Name> Parts();
 
     IList<StatusEntry> FindAttributes(VerificationResult result);
 
@@ -43,7 +43,7 @@ interface ISigningContext
 
     void BuildChainForStatus(TimestampResponse timestamp, AuthorityInfo authorityInfo, IChainSource optionalCrlSource, IResolver optionalOcpsSource, IList<VerificationResult> usedCertificates, DorsaRio.ValidationParameters parameters);
 
-    IList<ChainLink> FindStatusCertificates(VerificationResult result);
+    IList<X509Crl> FindStatusCertificates(VerificationResult result);
 
     List<VerificationResult> CollectCertificateChain(VerificationResult result, List<VerificationResult> certSet = null);
 

@@ -72,7 +72,7 @@ internal abstract partial class SignatureUpgraderBase : ISignatureBuilder
                 return (item1,item2 is null ? [] : [item2]);
 
             }
-            catch (CmsParseException)
+            catch (CmsException)
             {
                 throw new IOException("imzalanmak istenen imza seviyesi ile uygun değil lütfen imza seviyesini kontrol edin.");
             }

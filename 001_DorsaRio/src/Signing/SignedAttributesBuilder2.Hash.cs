@@ -17,7 +17,7 @@ namespace Signing
         {
         }
 
-        public LabeledDigestValue A(CmsSignerInfo signer, CmsAttribute hashIndex, ICymeLorDocument originalDocument, DigestAlgorithm algorithm)
+        public LabeledDigestValue A(SignerInformation signer, CmsAttribute hashIndex, ICymeLorDocument originalDocument, DigestAlgorithm algorithm)
         {
             digestAlgorithm = algorithm;
             DigestBuilder digest = new DigestBuilder(algorithm);
@@ -34,7 +34,7 @@ namespace Signing
             return digest.Finish();
         }
 
-        public LabeledDigestValue ComputeHash(CmsSignerInfo signer, CmsAttribute hashIndex, ICymeLorDocument originalDocument, DigestAlgorithm algorithm)
+        public LabeledDigestValue ComputeHash(SignerInformation signer, CmsAttribute hashIndex, ICymeLorDocument originalDocument, DigestAlgorithm algorithm)
         {
             return A(signer, hashIndex, originalDocument, algorithm);
         }

@@ -43,12 +43,12 @@ namespace Signing
         }
 
         public CmsAttribute BuildSignerInfo(
-            CmsSignerInfo signer,
+            SignerInformation signer,
             DigestAlgorithm algorithm,
             ObjectIdentifier attributeType)
         {
             digestAlgorithm = algorithm;
-            CertificateKeyId algorithmIdentifier = GetDigestAlgorithmIdentifier();
+            AlgorithmIdentifier algorithmIdentifier = GetDigestAlgorithmIdentifier();
             DerSequence certificateDigests = BuildCertificateDigests();
             DerSequence revocationValues = BuildRevocationValues();
             DerSequence attributeHashes = BuildUnsignedAttributeHashes(signer,
@@ -61,7 +61,7 @@ namespace Signing
         }
 
         private static CmsAttribute BuildAttribute(
-            CertificateKeyId algorithmIdentifiers,
+            AlgorithmIdentifier algorithmIdentifiers,
             Asn1Sequence certificateDigests,
             Asn1Sequence revocationValues,
             Asn1Sequence attributeHashes,
@@ -74,7 +74,7 @@ namespace Signing
             }
             else if (PkcsIdentifiers.ArchiveTimestampOid.IsEqual(attributeType) || PkcsIdentifiers.ArchiveTimestampV3Oid.IsEqual(attributeType))
             {
-                CertificateKeyId sha256Identifier = new CertificateKeyId(new ObjectIdentifier(DorsaRio.Helpers.DigestAlgorithm.Sha256.OID));
+                AlgorithmIdentifier sha256Identifier = new AlgorithmIdentifier(new ObjectIdentifier(DorsaRio.Helpers.DigestAlgorithm.Sha256.OID));
                 vector.Add(sha256Identifier);
             }
 
@@ -131,7 +131,7 @@ namespace Signing
         }
 
         private DerSequence BuildUnsignedAttributeHashes(
-            CmsSignerInfo signer,
+            SignerInformation signer,
             ObjectIdentifier attributeType)
         {
             Asn1EncodableVector hashes = new Asn1EncodableVector();
@@ -162,7 +162,7 @@ namespace Signing
             return hashes;
         }
 
-        private CertificateKeyId GetDigestAlgorithmIdentifier()
+        private AlgorithmIdentifier GetDigestAlgorithmIdentifier()
         {
             if (digestAlgorithm.OID.Equals(DigestAlgorithm.Sha256.OID))
             {
@@ -178,7 +178,7 @@ namespace Signing
         }
 
         private static void UpdateDigest(
-            CmsSignerInfo signer,
+            SignerInformation signer,
             DigestBuilder digest)
         {
             var signerInfo = signer.ToSignerInfo();
@@ -214,7 +214,7 @@ namespace Signing
                          Convert.ToBase64String(encoded));
         }
 
-        private static DerTaggedObject GetSignedAttributes(CmsSignerInfo signer)
+        private static DerTaggedObject GetSignedAttributes(SignerInformation signer)
         {
             try
             {

@@ -19,7 +19,7 @@ internal class StatusEntry : IEntryRecord
         return _extensions;
     }
 
-    public FailedCertificate GetContent()
+    public X509Name GetContent()
     {
         return _crl.GetIssuerDN();
     }

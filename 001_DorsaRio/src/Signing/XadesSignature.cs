@@ -152,7 +152,7 @@ namespace Signing
                 
                 DerObjectIdentifier policyIdentifier = new DerObjectIdentifier(identifier.IdentifierUri);
                 Org.BouncyCastle.Asn1.Esf.OtherHashAlgAndValue policyDigest = new Org.BouncyCastle.Asn1.Esf.OtherHashAlgAndValue(
-                    new CertificateKeyId(new DerObjectIdentifier(digestAlgorithm?.OID ?? Messages.Text10)), digestValue);
+                    new AlgorithmIdentifier(new DerObjectIdentifier(digestAlgorithm?.OID ?? Messages.Text10)), digestValue);
 
                 return new SignaturePolicyReference(new Org.BouncyCastle.Asn1.Esf.SignaturePolicyId(policyIdentifier, policyDigest));
             }
@@ -327,7 +327,7 @@ namespace Signing
             return oCSPList;
         }
 
-        public IList<ChainLink> ReferencedObjects()
+        public IList<X509Crl> ReferencedObjects()
         {
             return ((CrlValuesProvider)CreateSignatureBuilder()).GetSingleResponses();
         }

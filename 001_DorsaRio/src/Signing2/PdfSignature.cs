@@ -323,7 +323,7 @@ namespace Signing2
 			return list;
 		}
 
-		public IList<ChainLink> ReferencedObjects()
+		public IList<X509Crl> ReferencedObjects()
 		{
 			return ((EmbeddedDataSource)this.CreateDictionaryReader()).GetSingleResponses();
 		}

@@ -37,7 +37,7 @@ internal partial class SignatureEnvelope
 
 	IList<SignatureDigestInfo> IDocumentModel.Attachments() => Attachments;
 
-	IList<ChainLink> IDocumentModel.ReferencedObjects() => ReferencedObjects;
+	IList<X509Crl> IDocumentModel.ReferencedObjects() => ReferencedObjects;
 
 	IList<BasicOcspResp> IDocumentModel.Links() => Links;
 

@@ -298,7 +298,7 @@ internal partial class SignatureEnvelope : IDocumentModel
 		}
 	}
 
-	public IList<ChainLink> ReferencedObjects
+	public IList<X509Crl> ReferencedObjects
 	{
 		get
 		{

@@ -24,7 +24,7 @@ namespace Signing2
         string IDescribed.Description => Description();
         string IDetachedPackaging.GetOcspUrl() => null;
         string SignatureValidation.ICrlSettings.CrlUrl => null;
-        IList<CrlRecord> SignatureValidation.ICrlSettings.GetCrls() => null;
+        IList<X509Crl> SignatureValidation.ICrlSettings.GetCrls() => null;
 
 
         public SignaturePackaging PackagingMode()

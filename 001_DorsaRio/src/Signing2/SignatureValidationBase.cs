@@ -30,7 +30,7 @@ namespace Signing2
 
         protected abstract ResultStatus Validate(PublicKey publicKey);
 
-        public abstract FailedCertificate GetSubjectIdentity();
+        public abstract X509Name GetSubjectIdentity();
 
         public abstract DateTime GetSigningTime();
 

@@ -6,7 +6,7 @@ namespace Signing2
     // The CRL readers the source calls: a CRL fetched through the loader or read from a file (DER or PEM), parsed by BouncyCastle.
     internal partial class TimeStampSourceProvider
     {
-        private CrlRecord DownloadCrl(string url)
+        private X509Crl DownloadCrl(string url)
         {
             using Stream stream = Loader.OpenEntry(url);
             if (stream == null)
@@ -17,7 +17,7 @@ namespace Signing2
             return new X509CrlParser().ReadCrl(stream);
         }
 
-        private static CrlRecord LoadCrlFromFile(string path)
+        private static X509Crl LoadCrlFromFile(string path)
         {
             using Stream stream = File.OpenRead(path);
             return new X509CrlParser().ReadCrl(stream);

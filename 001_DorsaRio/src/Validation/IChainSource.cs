@@ -4,5 +4,5 @@ namespace Validation;
 
 interface IChainSource
 {
-    internal IEnumerable<ChainLink> GetChainLinks(CertificateRecord certificate, CertificateRecord issuerCertificate);
+    internal IEnumerable<X509Crl> GetChainLinks(CertificateRecord certificate, CertificateRecord issuerCertificate);
 }

@@ -37,7 +37,7 @@ interface IDocumentModel
 
     IList<global::Signing.SignatureDigestInfo> Attachments();
 
-    IList<ChainLink>? ReferencedObjects();
+    IList<X509Crl>? ReferencedObjects();
 
     IList<BasicOcspResp>? Links();
 

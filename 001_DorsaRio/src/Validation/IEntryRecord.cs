@@ -6,7 +6,7 @@ namespace Validation;
 
 interface IEntryRecord
 {
-    FailedCertificate GetContent();
+    X509Name GetContent();
 
     AuthorityInfo GetRecord();
 

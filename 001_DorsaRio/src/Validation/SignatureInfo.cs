@@ -60,7 +60,7 @@ namespace Validation
 			this.SetAlgorithm(DorsaRio.Helpers.SignatureAlgorithm.GetByOids(enumerator.Current.GetOid()));
 			this._trustAnchors = pdfSignatureVerifyResult.GetTokenInfo().SerialNumber;
 			this.SetSigningTime(pdfSignatureVerifyResult.GetTokenInfo().GenTime);
-			FailedCertificate failedCertificate = pdfSignatureVerifyResult.GetContent();
+			X509Name failedCertificate = pdfSignatureVerifyResult.GetContent();
 			this.SetDigestName(failedCertificate != null ? failedCertificate.ToString() : LookupTable.GetFallbackText());
 			this.SetSignedContent(pdfSignatureVerifyResult.FindFirstMatch());
 			this._pdfSignatureVerifyResult = pdfSignatureVerifyResult;

@@ -121,7 +121,7 @@ namespace Validation
                     }
 
                     ISigningContext previousContext = vicEnumerator != null ? vicEnumerator.Current : null;
-                    SignedDataContainer signedData = new SignedDataContainer(signVerificationResult.SignatureBytes ?? Array.Empty<byte>());
+                    CmsSignedData signedData = new CmsSignedData(signVerificationResult.SignatureBytes ?? Array.Empty<byte>());
                     Signing2.PdfSignature signature = new Signing2.PdfSignature(signedData.GetSignedData(), dss);
                     SignatureVerificationInfo signatureVerification = new SignatureVerificationInfo(
                         new SignatureValidationOutcome(signVerificationResult.DocumentStatus == ResultStatus.VALID),
@@ -306,7 +306,7 @@ namespace Validation
                     }
                 }
 
-                IList<CrlRecord> crls = GetDssCrls(dss);
+                IList<X509Crl> crls = GetDssCrls(dss);
                 if (crls != null)
                 {
                     revocationCount += crls.Count;
@@ -364,7 +364,7 @@ namespace Validation
             return new CertificateExtractor(dss).GetCertificates();
         }
 
-        private static IList<CrlRecord> GetDssCrls(PdfDictionaryPrimitive dss)
+        private static IList<X509Crl> GetDssCrls(PdfDictionaryPrimitive dss)
         {
             return new CrlExtractor(dss).GetSingleResponses();
         }
@@ -541,12 +541,12 @@ namespace Validation
         {
             foreach (StatusEntry entry in context.Attributes())
             {
-                CrlRecord crl = entry.GetRevocationSource();
+                X509Crl crl = entry.GetRevocationSource();
                 Logger.Info(crl.GetIssuer()?.ToString() + LookupTable.CrlLog());
                 bool found = false;
                 foreach (T item in crls)
                 {
-                    if (item is CrlRecord record)
+                    if (item is X509Crl record)
                     {
                         if (record.Equals(crl))
                         {

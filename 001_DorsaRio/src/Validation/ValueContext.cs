@@ -21,7 +21,7 @@ namespace Validation
             }
             set
             {
-                if (entryRecord is Signing.CertificateEntry && !(value is ResultCode || value is BasicOcspResp || value is CrlData))
+                if (entryRecord is Signing.CertificateEntry && !(value is ResultCode || value is BasicOcspResp || value is X509Crl))
                 {
                     throw new System.ArgumentException($"{entryRecord} does not contains objects with a type of {value?.GetType().Name}.");
                 }
@@ -33,11 +33,11 @@ namespace Validation
         public override string ToString()
         {
             string text;
-            CrlData crl;
+            X509Crl crl;
             BasicOcspResp response;
             CertificateRecord certificate;
             var current = this.Value;
-            if ((crl = current as CrlData) is not null)
+            if ((crl = current as X509Crl) is not null)
             {
                 text = "'" + (crl.D())?.ToString() + "', ";
             }

@@ -315,7 +315,7 @@ internal partial class XadesValidator
             foreach (var reference in references)
             {
                 object item = reference!;
-                if (item is CrlRecord record && record.Equals(crl))
+                if (item is X509Crl record && record.Equals(crl))
                 {
                     isGood = true;
                     break;

@@ -43,7 +43,7 @@ internal static class BcExtensions
     // X509ExtensionBase (certificates, CRLs, OCSP responses)
     public static Asn1OctetString A(this X509ExtensionBase p, DerObjectIdentifier oid) => p.GetExtensionValue(oid);
 
-    // X509Crl (CrlData, ChainLink) and its entries
+    // X509Crl and its entries
     public static X509Name D(this X509Crl p) => p.IssuerDN;
     public static X509Name GetIssuerDN(this X509Crl p) => p.IssuerDN;
     public static DateTime GetThisUpdate(this X509Crl p) => p.ThisUpdate;
@@ -142,13 +142,13 @@ internal static class BcExtensions
     public static Asn1Set GetAttributeValues(this CmsAttribute p) => p.AttrValues;
     public static DerObjectIdentifier GetAttrType(this CmsAttribute p) => p.AttrType;
     public static DerObjectIdentifier GetAttributeType(this CmsAttribute p) => p.AttrType;
-    public static Org.BouncyCastle.Asn1.Esf.OtherHash GetCertHash(this OtherCertificateRef p) => p.OtherCertHash;
-    public static IssuerSerial GetIssuerSerial(this OtherCertificateRef p) => p.IssuerSerial;
+    public static Org.BouncyCastle.Asn1.Esf.OtherHash GetCertHash(this OtherCertID p) => p.OtherCertHash;
+    public static IssuerSerial GetIssuerSerial(this OtherCertID p) => p.IssuerSerial;
     public static GeneralNames GetIssuer(this IssuerSerial p) => p.Issuer;
     public static Org.BouncyCastle.Asn1.DerInteger GetSerial(this IssuerSerial p) => p.Serial;
     public static AlgorithmIdentifier GetHashAlgorithm(this Org.BouncyCastle.Asn1.Esf.OtherHash p) => p.HashAlgorithm;
-    public static Org.BouncyCastle.Asn1.Esf.CrlListID GetCrlRefs(this RevocationRef p) => p.CrlIDs;
-    public static Org.BouncyCastle.Asn1.Esf.OcspListID GetOcspRefs(this RevocationRef p) => p.OcspIDs;
+    public static Org.BouncyCastle.Asn1.Esf.CrlListID GetCrlRefs(this CrlOcspRef p) => p.CrlIDs;
+    public static Org.BouncyCastle.Asn1.Esf.OcspListID GetOcspRefs(this CrlOcspRef p) => p.OcspIDs;
     public static CrlValidatedID[] GetItems(this Org.BouncyCastle.Asn1.Esf.CrlListID p) => p.GetCrls();
     public static OcspResponsesID[] GetItems(this Org.BouncyCastle.Asn1.Esf.OcspListID p) => p.GetOcspResponses();
     public static BasicOcspResponse[] GetOcspResponses(this Org.BouncyCastle.Asn1.Esf.RevocationValues p) => p.GetOcspVals();

@@ -21,10 +21,10 @@ internal static class BcStaticExtensions
         public static Asn1Object A(byte[] data) => Asn1Object.FromByteArray(data);
     }
 
-    extension(CertificateStructure)
+    extension(X509CertificateStructure)
     {
         // GetInstance
-        public static CertificateStructure A(object obj) => CertificateStructure.GetInstance(obj);
+        public static X509CertificateStructure A(object obj) => X509CertificateStructure.GetInstance(obj);
     }
 
 }

@@ -18,7 +18,7 @@ internal static class BcValidationExtensions
     public static string GetHashAlgorithmOid(this TimeStampTokenInfo p) => p.MessageImprintAlgOid;
     public static byte[] GetHashedMessage(this TimeStampTokenInfo p) => p.GetMessageImprintDigest();
     public static System.DateTime GetProducedAt(this BasicOcspResp p) => p.ProducedAt;
-    public static X509Name GetIssuer(this CrlRecord p) => p.IssuerDN;
+    public static X509Name GetIssuer(this X509Crl p) => p.IssuerDN;
     public static TimeStampTokenInfo GetTimeStampInfo(this TimeStampToken p) => p.TimeStampInfo;
     public static Org.BouncyCastle.Math.BigInteger GetSerialNumber(this TimeStampTokenInfo p) => p.SerialNumber;
     public static bool IsValid(this CertificateRecord p) => p.IsValidNow;

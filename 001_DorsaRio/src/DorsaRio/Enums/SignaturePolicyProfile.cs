@@ -158,7 +158,7 @@ public class SignaturePolicyProfile
         return new Org.BouncyCastle.Asn1.Esf.SignaturePolicyIdentifier(
             new Org.BouncyCastle.Asn1.Esf.SignaturePolicyId(new DerObjectIdentifier(Oid),
                 new Org.BouncyCastle.Asn1.Esf.OtherHashAlgAndValue(
-                    new CertificateKeyId(new DerObjectIdentifier(
+                    new AlgorithmIdentifier(new DerObjectIdentifier(
                         DorsaRio.Helpers.DigestAlgorithm.GetByName(SignaturePolicyHashAlgorithm.Name).OID)),
                     new DerOctetString(SignaturePolicyHashValue)),
                 new[]

@@ -17,12 +17,12 @@ namespace Validation
         }
 
         /// <summary>The certificates of this source whose subject is the given name.</summary>
-        public virtual IEnumerable<VerificationResult> GetCertificates(FailedCertificate subjectName)
+        public virtual IEnumerable<VerificationResult> GetCertificates(X509Name subjectName)
         {
             return Enumerable.Empty<VerificationResult>();
         }
 
-        public IEnumerable<VerificationResult> A(FailedCertificate subjectName)
+        public IEnumerable<VerificationResult> A(X509Name subjectName)
         {
             return GetCertificates(subjectName);
         }

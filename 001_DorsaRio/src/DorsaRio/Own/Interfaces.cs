@@ -74,7 +74,7 @@ namespace SignatureValidation
     {
         string CrlUrl { get; }
 
-        IList<CrlRecord> GetCrls();
+        IList<X509Crl> GetCrls();
     }
 }
 

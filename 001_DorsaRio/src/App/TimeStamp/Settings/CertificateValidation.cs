@@ -146,17 +146,17 @@ namespace App.TimeStamp.Settings
             return x509Signature.GetSerialNumber();
         }
 
-        public FailedCertificate GetIssuerName()
+        public X509Name GetIssuerName()
         {
             return x509Signature.GetIssuerDN();
         }
 
-        public FailedCertificate GetSubjectName()
+        public X509Name GetSubjectName()
         {
             return x509Signature.GetSubjectDN();
         }
 
-        public override FailedCertificate GetSubjectIdentity()
+        public override X509Name GetSubjectIdentity()
         {
             return x509Signature.GetSubjectDN();
         }

@@ -39,7 +39,7 @@ namespace App.TimeStamp.Settings
 
         string SignatureValidation.ICrlSettings.CrlUrl => null;
 
-        IList<CrlRecord> SignatureValidation.ICrlSettings.GetCrls() => TrustedListings;
+        IList<X509Crl> SignatureValidation.ICrlSettings.GetCrls() => TrustedListings;
 
         IList<CertificateRecord> ICertificateContainer.GetCertificates() => TrustedCertificates;
 

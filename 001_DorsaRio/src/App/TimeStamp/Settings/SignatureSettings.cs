@@ -22,7 +22,7 @@ namespace App.TimeStamp.Settings
 
         public string CrlUrl => null;
 
-        public IList<CrlRecord> GetCrls() => null;
+        public IList<X509Crl> GetCrls() => null;
 
         public SignaturePackaging PackagingFormat => SignaturePackaging.Enveloping;
 
