@@ -535,7 +535,7 @@ namespace Signing2
                 {
                     return null;
                 }
-                OcspRequestGenerator generator = new OcspRequestGenerator();
+                OcspReqGenerator generator = new OcspReqGenerator();
                 CertificateID certificateId = new CertificateID(new AlgorithmIdentifier(HashOids.Sha1), issuer, certificate.SerialNumber);
                 CertID certId = certificateId.ToAsn1Object();
                 certificateId = new CertificateID(new CertID(new AlgorithmIdentifier(certId.HashAlgorithm.Algorithm), certId.IssuerNameHash, certId.IssuerKeyHash, certId.SerialNumber));

@@ -412,9 +412,9 @@ namespace Signing
             return (Asn1Sequence)p.GetObjectAt(num).ToAsn1Object();
         }
 
-        public static List<TaggedObject> GetSignedDataItems(Asn1Sequence p)
+        public static List<Asn1TaggedObject> GetSignedDataItems(Asn1Sequence p)
         {
-            List<TaggedObject> list = new List<TaggedObject>();
+            List<Asn1TaggedObject> list = new List<Asn1TaggedObject>();
             if (p == null)
             {
                 return list;
@@ -422,7 +422,7 @@ namespace Signing
 
             foreach (Asn1Encodable item in p)
             {
-                if (item is TaggedObject taggedObject)
+                if (item is Asn1TaggedObject taggedObject)
                 {
                     list.Add(taggedObject);
                 }

@@ -21,7 +21,7 @@ namespace Signing
         {
             digestAlgorithm = algorithm;
             DigestBuilder digest = new DigestBuilder(algorithm);
-            SignedDataStructure structure = SignedDataStructure.GetInstance(signedData.GetSignedCms().GetContentInfo().GetContent());
+            SignedData structure = SignedData.GetInstance(signedData.GetSignedCms().GetContentInfo().GetContent());
             digest.Update(CmsExtensions.GetEncodedBytes(structure.GetEncapsulatedContentInfo().ContentType));
             byte[] content = structure.GetEncapsulatedContentInfo().Content is null ? originalDocument?.Content : Asn1OctetString.GetInstance(structure.GetEncapsulatedContentInfo().Content).GetOctets();
             digest.Update(DigestHelper.ComputeHash(content ?? [], algorithm));

@@ -114,7 +114,7 @@ namespace Signing
         private DerSequence BuildRevocationValues()
         {
             Asn1EncodableVector vector = new Asn1EncodableVector();
-            Asn1Set values = SignedDataStructure.GetInstance(signedData.GetSignedCms().GetContentInfo().GetContent()).GetCrls();
+            Asn1Set values = SignedData.GetInstance(signedData.GetSignedCms().GetContentInfo().GetContent()).GetCrls();
 
             if (values == null)
             {
@@ -174,7 +174,7 @@ namespace Signing
 
         private static byte[] GetEncapsulatedContent(SignedDataWrapper wrapper)
         {
-            return CmsExtensions.GetEncodedBytes(SignedDataStructure.GetInstance(wrapper.GetSignedCms().GetContentInfo().GetContent()).GetEncapsulatedContentInfo().GetContent());
+            return CmsExtensions.GetEncodedBytes(SignedData.GetInstance(wrapper.GetSignedCms().GetContentInfo().GetContent()).GetEncapsulatedContentInfo().GetContent());
         }
 
         private static void UpdateDigest(

@@ -139,12 +139,12 @@ namespace Signing2
 				try
 				{
 					object value = values.GetObjectAt(0);
-					UtcTime utcTime = value as UtcTime;
+					Asn1UtcTime utcTime = value as Asn1UtcTime;
 					if (utcTime != null)
 					{
 						return TimeZoneInfo.ConvertTimeFromUtc(((Asn1Time)utcTime).ToDateTime(), TimeZoneInfo.Local);
 					}
-					GeneralizedTime generalizedTime = value as GeneralizedTime;
+					Asn1GeneralizedTime generalizedTime = value as Asn1GeneralizedTime;
 					if (generalizedTime != null)
 					{
 						return TimeZoneInfo.ConvertTimeFromUtc(generalizedTime.ToDateTime(), TimeZoneInfo.Local);
@@ -197,7 +197,7 @@ namespace Signing2
 						string[] array = new string[signerAttribute.GetClaimedAttributes().GetCount()];
 						for (int i = 0; i < signerAttribute.GetClaimedAttributes().GetCount(); i++)
 						{
-							Utf8String utf8String = signerAttribute.GetClaimedAttributes().GetObjectAt(i) as Utf8String;
+							DerUtf8String utf8String = signerAttribute.GetClaimedAttributes().GetObjectAt(i) as DerUtf8String;
 							array[i] = ((utf8String == null) ? (signerAttribute.GetClaimedAttributes().GetObjectAt(i)?.ToString() ?? string.Empty) : Encoding.UTF8.GetString(utf8String.GetOctets()));
 						}
 						result = array;
@@ -246,7 +246,7 @@ namespace Signing2
 				bool flag = document.GetContent() != null;
 				if (flag)
 				{
-					SignedDataParser parser = new SignedDataParser(new Org.BouncyCastle.Cms.CmsTypedStream(new MemoryStream(document.GetContent())), this.signedData.GetEncoded());
+					CmsSignedDataParser parser = new CmsSignedDataParser(new Org.BouncyCastle.Cms.CmsTypedStream(new MemoryStream(document.GetContent())), this.signedData.GetEncoded());
 					parser.GetSignedContent().Drain();
 					signerInformation = AlgorithmResolver.ResolveSigner(parser, this.SignatureObject().GetSignerId());
 				}

@@ -13,7 +13,7 @@ internal partial class SignatureEnvelope
 	public byte[] A(int archiveTimestampIndex, ICymeLorDocument originalDocument)
 	{
 		using MemoryStream data = new MemoryStream();
-		SignedDataStructure structure = Root.SignedData;
+		SignedData structure = Root.SignedData;
 		byte[] content = (structure.EncapContentInfo.Content as Asn1OctetString)?.GetOctets() ?? originalDocument?.Content;
 		if (content != null)
 			data.Write(content);

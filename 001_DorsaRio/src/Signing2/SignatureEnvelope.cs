@@ -129,13 +129,13 @@ internal partial class SignatureEnvelope : IDocumentModel
 			object obj = x.B(0);
 			if (obj is Org.BouncyCastle.Asn1.DerUtcTime v)
 			{
-				return TimeZoneInfo.ConvertTimeFromUtc(((UtcTime)v).k(), TimeZoneInfo.Local);
+				return TimeZoneInfo.ConvertTimeFromUtc(((Asn1UtcTime)v).k(), TimeZoneInfo.Local);
 			}
 			if (obj is Org.BouncyCastle.Asn1.Cms.Time time)
 			{
 				return TimeZoneInfo.ConvertTimeFromUtc(time.h(), TimeZoneInfo.Local);
 			}
-			if (obj is UtcTime y)
+			if (obj is Asn1UtcTime y)
 			{
 				return TimeZoneInfo.ConvertTimeFromUtc(y.k(), TimeZoneInfo.Local);
 			}
@@ -378,7 +378,7 @@ internal partial class SignatureEnvelope : IDocumentModel
 			SignerInformation signer;
 			if (o.GetContent() != null)
 			{
-				CmsSignedData document = new CmsSignedData(new ProcessableByteArray(o.GetContent()), Root.e());
+				CmsSignedData document = new CmsSignedData(new CmsProcessableByteArray(o.GetContent()), Root.e());
 				document.E().B();
 				signer = AlgorithmResolver.ResolveSigner(document, Signature.B());
 			}

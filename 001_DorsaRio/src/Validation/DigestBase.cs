@@ -33,7 +33,7 @@ namespace Validation
                 DigestAlgorithm.ComputeHash(GetDigest(DEFAULT_ALGORITHM), data));
         }
 
-        protected static MessageDigest GetDigest(DigestAlgorithm algorithm)
+        protected static IDigest GetDigest(DigestAlgorithm algorithm)
         {
             try
             {

@@ -12,7 +12,7 @@ namespace Validation
     {
         private readonly DigestAlgorithm hashAlgorithm;
 
-        private readonly MessageDigest md;
+        private readonly IDigest md;
 
         public DigestBuilder(DigestAlgorithm algorithm)
         {
@@ -20,9 +20,9 @@ namespace Validation
             md = getMessageDigest(algorithm);
         }
 
-        private MessageDigest getMessageDigest(DigestAlgorithm algorithm)
+        private IDigest getMessageDigest(DigestAlgorithm algorithm)
         {
-            MessageDigest result;
+            IDigest result;
             try
             {
                 result = DigestAlgorithm.GetDigest(algorithm.Name);

@@ -7,8 +7,8 @@ internal static class BcCades
     public static CmsSignedData GetSignedCms(this Signing2.SignatureEnvelope p) => p.Root;
     public static Org.BouncyCastle.Asn1.Cms.ContentInfo GetContentInfo(this CmsSignedData p) => p.ContentInfo;
     public static Asn1Encodable GetContent(this Org.BouncyCastle.Asn1.Cms.ContentInfo p) => p.Content;
-    public static Asn1Set GetCrls(this SignedDataStructure p) => p.CRLs;
-    public static Org.BouncyCastle.Asn1.Cms.ContentInfo GetEncapsulatedContentInfo(this SignedDataStructure p) => p.EncapContentInfo;
+    public static Asn1Set GetCrls(this SignedData p) => p.CRLs;
+    public static Org.BouncyCastle.Asn1.Cms.ContentInfo GetEncapsulatedContentInfo(this SignedData p) => p.EncapContentInfo;
 
     // SignerInfo fields and the attributes of a table
     public static Org.BouncyCastle.Asn1.Cms.SignerIdentifier GetSignerIdentifier(this Org.BouncyCastle.Asn1.Cms.SignerInfo p) => p.SignerID;

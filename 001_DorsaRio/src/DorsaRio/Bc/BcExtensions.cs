@@ -118,11 +118,11 @@ internal static class BcExtensions
     public static AttributeTable b(this Org.BouncyCastle.Tsp.TimeStampToken p) => p.UnsignedAttributes;
     public static Asn1Sequence h(this SignerAttribute p) => p.ClaimedAttributes;
     public static DateTime h(this Org.BouncyCastle.Asn1.Cms.Time p) => p.ToDateTime();
-    public static DateTime k(this UtcTime p) => p.ToDateTime();
+    public static DateTime k(this Asn1UtcTime p) => p.ToDateTime();
     public static Asn1Encodable B(this Asn1Set p, int index) => p[index];
 
-    public static SignedDataStructure GetSignerInfo(this CmsSignedData p) => p.SignedData;
-    public static Asn1Set GetDigestAlgorithm(this SignedDataStructure p) => p.DigestAlgorithms;
+    public static SignedData GetSignerInfo(this CmsSignedData p) => p.SignedData;
+    public static Asn1Set GetDigestAlgorithm(this SignedData p) => p.DigestAlgorithms;
     public static IEnumerable<AlgorithmIdentifier> GetIdentifiers(this Asn1Set p) => p.Cast<Asn1Encodable>().Select(AlgorithmIdentifier.GetInstance);
     public static string GetOid(this AlgorithmIdentifier p) => p.Algorithm.Id;
 
@@ -188,5 +188,5 @@ internal static class BcExtensions
     public static Asn1Encodable GetParameters(this AlgorithmIdentifier p) => p.Parameters;
     public static bool IsEqualTo(this Asn1Object p, Asn1Object other) => p.Equals(other);
     public static bool IsEquivalent(this Asn1Object p, Asn1Object other) => p.Equals(other);
-    public static Asn1Encodable GetObject(this TaggedObject p) => p.GetBaseObject();
+    public static Asn1Encodable GetObject(this Asn1TaggedObject p) => p.GetBaseObject();
 }
