@@ -129,7 +129,7 @@ namespace Signing
             ? new ByteDocument(string.IsNullOrEmpty(content.Uri) ? GetReferencedBytes(content, GetXadesDocument(), null) : Encoding.UTF8.GetBytes(GetXadesSignature().GetIdElement(GetXadesDocument().GetXmlDocument(), content.Uri.Substring(1))?.OuterXml ?? string.Empty))
             : null;
         IList<CertificateRecord> IDocumentModel.GetCertificateValues() => GetXadesSignature().UnsignedProperties.UnsignedSignatureProperties.CertificateValues.EncapsulatedX509CertificateCollection.Cast<EncapsulatedX509Certificate>().Select(c => new CertificateRecord(c.PkiData)).ToList();
-        PublicKey IDocumentModel.PublicKey => GetSignerCertificateData().GetPublicKey();
+        AsymmetricKeyParameter IDocumentModel.PublicKey => GetSignerCertificateData().GetPublicKey();
         // The CMS-only members (CAdES validation data, signer info, archive data) have no XML counterpart; XadesValidator checks its own.
         byte[] IDocumentModel.ValidationData => null;
         byte[] IDocumentModel.ArchiveData => null;

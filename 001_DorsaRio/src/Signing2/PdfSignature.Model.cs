@@ -48,7 +48,7 @@ namespace Signing2
 
 		IList<CertificateRecord> IDocumentModel.GetCertificateValues() => CmsExtensions.GetCertificateValues(SignatureObject().UnsignedAttributes).Select(e => e.GetSigner().GetCertificateData()).ToList();
 
-		PublicKey IDocumentModel.PublicKey => FirstSignatureField?.GetPublicKey();
+		AsymmetricKeyParameter IDocumentModel.PublicKey => FirstSignatureField?.GetPublicKey();
 
 		byte[] IDocumentModel.ValidationData => GetSignedBytes();
 

@@ -75,7 +75,7 @@ internal partial class SignatureEnvelope
 
 	IList<CertificateRecord> IDocumentModel.GetCertificateValues() => CmsExtensions.GetCertificateValues(Signature.UnsignedAttributes).Select(e => e.GetSigner().GetCertificateData()).ToList();
 
-	PublicKey IDocumentModel.PublicKey => PrimarySignerInfo?.GetPublicKey();
+	AsymmetricKeyParameter IDocumentModel.PublicKey => PrimarySignerInfo?.GetPublicKey();
 
 	byte[] IDocumentModel.ValidationData => EncodedSignedAttributes;
 

@@ -28,7 +28,7 @@ namespace Signing2
 
         protected abstract string Describe(string sPrefix);
 
-        protected abstract ResultStatus Validate(PublicKey publicKey);
+        protected abstract ResultStatus Validate(AsymmetricKeyParameter publicKey);
 
         public abstract X509Name GetSubjectIdentity();
 

@@ -81,7 +81,7 @@ interface IDocumentModel
 
     IList<CertificateRecord> GetCertificateValues();
 
-    PublicKey PublicKey { get; }
+    AsymmetricKeyParameter PublicKey { get; }
 
     byte[] ValidationData { get; }
 

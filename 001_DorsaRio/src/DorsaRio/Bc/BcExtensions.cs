@@ -23,7 +23,7 @@ internal static class BcExtensions
     public static DateTime K(this CertificateRecord p) => p.NotAfter;
     public static IList<DerObjectIdentifier> q(this CertificateRecord p) => p.GetExtendedKeyUsage();
     public static bool[] Q(this CertificateRecord p) => p.GetKeyUsage();
-    public static PublicKey t(this CertificateRecord p) => p.GetPublicKey();
+    public static AsymmetricKeyParameter t(this CertificateRecord p) => p.GetPublicKey();
     public static byte[] U(this CertificateRecord p) => p.GetEncoded();
     public static void a(this CertificateRecord p, DateTime time) => p.CheckValidity(time);
     public static bool IsBetweenDates(this CertificateRecord p) => p.IsValidNow;
@@ -56,7 +56,7 @@ internal static class BcExtensions
     public static byte[] I(this BasicOcspResp p) => p.GetEncoded();
     public static object a(this OcspResp p) => p.GetResponseObject();
     public static DateTime D(this BasicOcspResp p) => p.ProducedAt;
-    public static bool A(this BasicOcspResp p, PublicKey key) => p.Verify(key);
+    public static bool A(this BasicOcspResp p, AsymmetricKeyParameter key) => p.Verify(key);
     public static CertificateID d(this SingleResp p) => p.GetCertID();
     public static RespID c(this BasicOcspResp p) => p.ResponderId;
     public static CertificateRecord[] H(this BasicOcspResp p) => p.GetCerts();

@@ -52,7 +52,7 @@ namespace App.TimeStamp.Settings
             return signingCertificateDigestAlgAndValue;
         }
 
-        private PublicKey GetPublicKey()
+        private AsymmetricKeyParameter GetPublicKey()
         {
             return x509Signature.GetPublicKey();
         }
@@ -119,8 +119,8 @@ namespace App.TimeStamp.Settings
 
         public bool IsSameKey(CertificateValidation other)
         {
-            PublicKey n = GetPublicKey();
-            PublicKey aa = other.GetPublicKey();
+            AsymmetricKeyParameter n = GetPublicKey();
+            AsymmetricKeyParameter aa = other.GetPublicKey();
             return n.Equals(aa);
         }
 
@@ -161,7 +161,7 @@ namespace App.TimeStamp.Settings
             return x509Signature.GetSubjectDN();
         }
 
-        protected override ResultStatus Validate(PublicKey publicKey)
+        protected override ResultStatus Validate(AsymmetricKeyParameter publicKey)
         {
             validationResult = ResultStatus.INVALID;
             validationError = LookupTable.GetDefaultMessage();
