@@ -19,7 +19,7 @@ namespace ArchivalProfiles
 
         private readonly bool _skipCertificateStore;
 
-        private readonly SignerId _signerId;
+        private readonly SignerID _signerId;
 
         public CertificateSource(CmsSignedData signedData)
         {
@@ -33,7 +33,7 @@ namespace ArchivalProfiles
             }
         }
 
-        public CertificateSource(CmsSignedData signedData, SignerId signerId, bool skipCertificateStore)
+        public CertificateSource(CmsSignedData signedData, SignerID signerId, bool skipCertificateStore)
         {
             this._signedData = signedData;
             this._signerId = signerId;

@@ -8,9 +8,9 @@ namespace ArchivalProfiles
     {
         private CmsSignedData _signedData;
 
-        private SignerId _signerId;
+        private SignerID _signerId;
 
-        public EmbeddedDataSource(CmsSignedData signedData, SignerId signerId)
+        public EmbeddedDataSource(CmsSignedData signedData, SignerID signerId)
         {
             this._signedData = signedData;
             this._signerId = signerId;

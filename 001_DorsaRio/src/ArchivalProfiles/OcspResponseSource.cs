@@ -17,9 +17,9 @@ namespace ArchivalProfiles
     {
         private CmsSignedData _signedData;
 
-        private SignerId _signerId;
+        private SignerID _signerId;
 
-        public OcspResponseSource(CmsSignedData signedData, SignerId signerId)
+        public OcspResponseSource(CmsSignedData signedData, SignerID signerId)
         {
             this._signedData = signedData;
             this._signerId = signerId;

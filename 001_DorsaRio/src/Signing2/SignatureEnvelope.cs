@@ -42,7 +42,7 @@ internal partial class SignatureEnvelope : IDocumentModel
 		Signature = r;
 	}
 
-	public SignatureEnvelope(CmsSignedData o, SignerId r)
+	public SignatureEnvelope(CmsSignedData o, SignerID r)
 	{
 		signatureItems = new List<TimestampResponse>();
 		certificates = new List<TimestampResponse>();

@@ -90,8 +90,8 @@ internal static class BcExtensions
     public static AttributeTable F(this SignerInformation p) => p.SignedAttributes;
     public static AttributeTable f(this SignerInformation p) => p.UnsignedAttributes;
     public static byte[] g(this SignerInformation p) => p.GetSignature();
-    public static SignerId B(this SignerInformation p) => p.SignerID;
-    public static SignerId GetIdentifier(this SignerInformation p) => p.SignerID;
+    public static SignerID B(this SignerInformation p) => p.SignerID;
+    public static SignerID GetIdentifier(this SignerInformation p) => p.SignerID;
     public static string GetEncryptionAlgorithmOid(this SignerInformation p) => p.EncryptionAlgOid;
     public static byte[] e(this CmsSignedData p) => p.GetEncoded();
     public static Org.BouncyCastle.Cms.CmsProcessable GetSignedContent(this CmsSignedData p) => p.SignedContent;
@@ -105,7 +105,7 @@ internal static class BcExtensions
     public static Org.BouncyCastle.Cms.SignerInformationStore E(this CmsSignedData p) => p.GetSignerInfos();
     public static Org.BouncyCastle.Cms.SignerInformationStore H(this SignerInformation p) => p.GetCounterSignatures();
     public static IList<SignerInformation> B(this Org.BouncyCastle.Cms.SignerInformationStore p) => p.GetSigners();
-    public static SignerId a(this SignerInformation p) => p.SignerID;
+    public static SignerID a(this SignerInformation p) => p.SignerID;
     public static string E(this SignerInformation p) => p.EncryptionAlgOid;
     public static byte[] h(this SignerInformation p) => p.GetEncodedSignedAttributes();
     public static bool A(this SignerInformation p, CertificateRecord certificate) => p.Verify(certificate);
@@ -157,7 +157,7 @@ internal static class BcExtensions
     public static Org.BouncyCastle.Asn1.DerBitString GetSignatureValue(this BasicOcspResponse p) => p.Signature;
     public static Asn1Sequence GetCertificates(this BasicOcspResponse p) => p.Certs;
     public static Org.BouncyCastle.Utilities.Collections.IStore<CertificateRecord> GetCertificateStore(this CmsSignedData p) => p.GetCertificates();
-    public static SignerId GetSignerId(this SignerInformation p) => p.SignerID;
+    public static SignerID GetSignerId(this SignerInformation p) => p.SignerID;
     public static AttributeTable GetSignedAttributes(this SignerInformation p) => p.SignedAttributes;
     public static AttributeTable GetUnsignedAttributes(this SignerInformation p) => p.UnsignedAttributes;
 
