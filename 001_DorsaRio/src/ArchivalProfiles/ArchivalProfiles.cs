@@ -8,6 +8,7 @@ using global::I;
 using global::k;
 using DorsaRio.Enums;
 using CymeLor.Globals;
+using Org.BouncyCastle.Asn1.Ocsp;
 
 namespace ArchivalProfiles
 {
@@ -120,7 +121,7 @@ namespace ArchivalProfiles
                 return null;
             }
             object obj;
-            if (envelope.I().h().B(global::D.u.a))
+            if (envelope.I().h().B(OcspObjectIdentifiers.PkixOcspBasic))
             {
                 try
                 {

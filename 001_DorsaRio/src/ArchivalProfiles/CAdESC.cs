@@ -9,6 +9,7 @@ using DorsaRio;
 using DorsaRio.Enums;
 using DorsaRio.Interfaces;
 using Validation;
+using Org.BouncyCastle.Asn1.Pkcs;
 
 namespace ArchivalProfiles;
 /// <summary>
@@ -49,11 +50,11 @@ internal partial class CadesC : CadesT
 			revocationRefs.Add(new CrlOcspRef(crlRefs.Count == 0 || ocspRefs.Count != 0 ? null : new Org.BouncyCastle.Asn1.Esf.CrlListID(crlRefs.ToArray()), ocspRefs.Count == 0 ? null : new Org.BouncyCastle.Asn1.Esf.OcspListID(ocspRefs.ToArray()), null));
 		}
 
-		if (certificateRefs.Count != 0 && !attributes.ContainsKey(global::D.t.BA))
-			attributes.Add(global::D.t.BA, new CmsAttribute(global::D.t.BA, new DerSet(new DerSequence(certificateRefs.Cast<Asn1Encodable>().ToArray()))));
+		if (certificateRefs.Count != 0 && !attributes.ContainsKey(PkcsObjectIdentifiers.IdAAEtsCertificateRefs))
+			attributes.Add(PkcsObjectIdentifiers.IdAAEtsCertificateRefs, new CmsAttribute(PkcsObjectIdentifiers.IdAAEtsCertificateRefs, new DerSet(new DerSequence(certificateRefs.Cast<Asn1Encodable>().ToArray()))));
 
-		if (revocationRefs.Count != 0 && !attributes.ContainsKey(global::D.t.Ba))
-			attributes.Add(global::D.t.Ba, new CmsAttribute(global::D.t.Ba, new DerSet(new DerSequence(revocationRefs.Cast<Asn1Encodable>().ToArray()))));
+		if (revocationRefs.Count != 0 && !attributes.ContainsKey(PkcsObjectIdentifiers.IdAAEtsRevocationRefs))
+			attributes.Add(PkcsObjectIdentifiers.IdAAEtsRevocationRefs, new CmsAttribute(PkcsObjectIdentifiers.IdAAEtsRevocationRefs, new DerSet(new DerSequence(revocationRefs.Cast<Asn1Encodable>().ToArray()))));
 	}
 
 	protected static void AddCertificateEntries(IDictionary<DerObjectIdentifier, object> attributes, CertificateRecord signingCertificate, IEnumerable<VerificationResult> results, ISigningContext context)
@@ -81,8 +82,8 @@ internal partial class CadesC : CadesT
 		}
 
 		Org.BouncyCastle.Asn1.Esf.RevocationValues revocationValues = new Org.BouncyCastle.Asn1.Esf.RevocationValues(crlValues.Count == 0 ? null : crlValues.ToArray(), ocspValues.Count == 0 ? null : ocspValues.ToArray(), null);
-		attributes.Add(global::D.t.Bb, new CmsAttribute(global::D.t.Bb, new DerSet(revocationValues)));
-		attributes.Add(global::D.t.BB, new CmsAttribute(global::D.t.BB, new DerSet(new DerSequence(certificateValues.Cast<Asn1Encodable>().ToArray()))));
+		attributes.Add(PkcsObjectIdentifiers.IdAAEtsRevocationValues, new CmsAttribute(PkcsObjectIdentifiers.IdAAEtsRevocationValues, new DerSet(revocationValues)));
+		attributes.Add(PkcsObjectIdentifiers.IdAAEtsCertValues, new CmsAttribute(PkcsObjectIdentifiers.IdAAEtsCertValues, new DerSet(new DerSequence(certificateValues.Cast<Asn1Encodable>().ToArray()))));
 	}
 
 	/// <summary>

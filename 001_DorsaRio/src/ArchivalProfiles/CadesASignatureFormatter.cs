@@ -8,6 +8,7 @@ using DorsaRio;
 using DorsaRio.Enums;
 using DorsaRio.Helpers;
 using DorsaRio.Interfaces;
+using Org.BouncyCastle.Asn1.Pkcs;
 
 namespace ArchivalProfiles
 {
@@ -31,11 +32,11 @@ namespace ArchivalProfiles
                 context = tuple.Item2;
                 SignatureEnvelope envelope = new SignatureEnvelope(signedData, signerInfo);
                 IDictionary<DerObjectIdentifier, object> dictionary = signerInfo.f().a();
-                DerObjectIdentifier attributeOid = global::D.t.Bd;
+                DerObjectIdentifier attributeOid = PkcsObjectIdentifiers.IdAAEtsArchiveTimestampV2;
                 CmsAttribute attribute;
                 if (parameters.UseArchiveTimestampV3)
                 {
-                    attributeOid = global::D.t.BE;
+                    attributeOid = PkcsIdentifiers.ArchiveTimestampV3Oid;
                     attribute = CreateArchiveTimestampV3(envelope, signerInfo, parameters, originalDocument, attributeOid);
                     dictionary.Remove(attributeOid);
                 }
@@ -65,7 +66,7 @@ namespace ArchivalProfiles
             CymeLorArgumentNullException.ThrowIfNullOrEmpty(((SignatureFormatBase)this).Parameters, LookupTable.GetCachedString1029(), LookupTable.GetCachedString1002());
             DigestAlgorithm digest = parameters.Digest;
             SignedAttributesBuilder2 builder = new SignedAttributesBuilder2(envelope, digest);
-            DerObjectIdentifier hashIndexOid = global::D.t.Bf;
+            DerObjectIdentifier hashIndexOid = PkcsIdentifiers.AtsHashIndexOid;
             CmsAttribute hashIndex = builder.BuildSignerInfo(signerInfo, digest, hashIndexOid);
             LabeledDigestValue digestValue = builder.A(signerInfo, hashIndex, originalDocument, digest);
             return SignatureFormatBase.A(attributeOid, digestValue.B(), hashIndex, ((SignatureFormatBase)this).Parameters);

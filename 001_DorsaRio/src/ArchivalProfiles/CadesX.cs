@@ -6,6 +6,7 @@ using CymeLor.Globals;
 using DorsaRio;
 using DorsaRio.Enums;
 using DorsaRio.Interfaces;
+using Org.BouncyCastle.Asn1.Pkcs;
 
 namespace ArchivalProfiles;
 /// <summary>
@@ -38,17 +39,17 @@ internal class CadesX : CadesC
 		if (this.GetLevel() != 2)
 			return (document, result);
 
-		DerObjectIdentifier oid = global::D.t.Bc;
+		DerObjectIdentifier oid = PkcsObjectIdentifiers.IdAAEtsCertCrlTimestamp;
 		IDictionary<DerObjectIdentifier, object> attrs = document.f().a();
 
-		if (attrs.TryGetValue(global::D.t.BA, out object? value))
+		if (attrs.TryGetValue(PkcsObjectIdentifiers.IdAAEtsCertificateRefs, out object? value))
 			if (value is CmsAttribute certificateRefs)
 			{
 				ms.Write(((Asn1Encodable)certificateRefs.h()).d());
 				ms.Write(((Asn1Encodable)certificateRefs.I()).d());
 			}
 
-		if (attrs.TryGetValue(global::D.t.Ba, out object? value2))
+		if (attrs.TryGetValue(PkcsObjectIdentifiers.IdAAEtsRevocationRefs, out object? value2))
 			if (value2 is CmsAttribute revocationRefs)
 			{
 				ms.Write(((Asn1Encodable)revocationRefs.h()).d());

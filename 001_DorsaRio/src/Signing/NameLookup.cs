@@ -6,6 +6,15 @@
  * mapped, so callers always get a string back for a non-null identifier.
  */
 using App.Localization;
+using Org.BouncyCastle.Asn1.CryptoPro;
+using Org.BouncyCastle.Asn1.Eac;
+using Org.BouncyCastle.Asn1.Nist;
+using Org.BouncyCastle.Asn1.Oiw;
+using Org.BouncyCastle.Asn1.Pkcs;
+using Org.BouncyCastle.Asn1.Rosstandart;
+using Org.BouncyCastle.Asn1.TeleTrust;
+using Org.BouncyCastle.Asn1.X509;
+using Org.BouncyCastle.Asn1.X9;
 
 namespace Signing;
 
@@ -35,70 +44,70 @@ internal static class NameLookup
    /// </summary>
    private static void InitDigestMap()
    {
-      MapParameterToPrimaryKey(global::D.w.aA.K(), LookupTable.Db(), LookupTable.CachedString441());
-      MapParameterToPrimaryKey(global::D.w.aa.K(), LookupTable.DC(), LookupTable.CachedString441());
-      MapParameterToPrimaryKey(global::D.w.aB.K(), LookupTable.Dc(), LookupTable.CachedString441());
-      MapParameterToPrimaryKey(global::D.w.ab.K(), LookupTable.DD(), LookupTable.CachedString441());
-      MapParameterToPrimaryKey(global::D.U.e.K(), LookupTable.Da(), LookupTable.CachedString441());
-      MapParameterToPrimaryKey(global::D.U.A.K(), LookupTable.ad(), LookupTable.CachedString442());
-      MapParameterToPrimaryKey(global::D.U.B.K(), LookupTable.ad(), LookupTable.CachedString442());
-      MapParameterToPrimaryKey(global::D.U.a.K(), LookupTable.aE(), LookupTable.CachedString442());
-      MapParameterToPrimaryKey(global::D.U.F.K(), LookupTable.Da(), LookupTable.CachedString442());
-      MapParameterToPrimaryKey(global::D.t.C.K(), LookupTable.aD(), LookupTable.CachedString442());
-      MapParameterToPrimaryKey(global::D.t.c.K(), LookupTable.ad(), LookupTable.CachedString442());
-      MapParameterToPrimaryKey(global::D.t.D.K(), LookupTable.aE(), LookupTable.CachedString442());
-      MapParameterToPrimaryKey(global::D.t.d.K(), LookupTable.Da(), LookupTable.CachedString442());
-      MapParameterToPrimaryKey(global::D.t.I.K(), LookupTable.Db(), LookupTable.CachedString442());
-      MapParameterToPrimaryKey(global::D.t.g.K(), LookupTable.DC(), LookupTable.CachedString442());
-      MapParameterToPrimaryKey(global::D.t.H.K(), LookupTable.Dc(), LookupTable.CachedString442());
-      MapParameterToPrimaryKey(global::D.t.h.K(), LookupTable.DD(), LookupTable.CachedString442());
-      MapParameterToPrimaryKey(global::D.k.E.K(), LookupTable.Da(), LookupTable.cY());
-      MapParameterToPrimaryKey(global::D.k.G.K(), LookupTable.Db(), LookupTable.cY());
-      MapParameterToPrimaryKey(global::D.k.g.K(), LookupTable.DC(), LookupTable.cY());
-      MapParameterToPrimaryKey(global::D.k.H.K(), LookupTable.Dc(), LookupTable.cY());
-      MapParameterToPrimaryKey(global::D.k.h.K(), LookupTable.DD(), LookupTable.cY());
-      MapParameterToPrimaryKey(global::D.k.x.K(), LookupTable.Da(), LookupTable.CachedString441());
-      MapParameterToPrimaryKey(global::d.B.I.K(), LookupTable.Da(), LookupTable.cY());
-      MapParameterToPrimaryKey(global::d.B.i.K(), LookupTable.Db(), LookupTable.cY());
-      MapParameterToPrimaryKey(global::d.B.J.K(), LookupTable.DC(), LookupTable.cY());
-      MapParameterToPrimaryKey(global::d.B.j.K(), LookupTable.Dc(), LookupTable.cY());
-      MapParameterToPrimaryKey(global::d.B.K.K(), LookupTable.DD(), LookupTable.cY());
-      MapParameterToPrimaryKey(global::d.B.f.K(), LookupTable.Da(), LookupTable.CachedString442());
-      MapParameterToPrimaryKey(global::d.B.G.K(), LookupTable.DC(), LookupTable.CachedString442());
-      MapParameterToPrimaryKey(global::d.B.g.K(), LookupTable.Da(), LookupTable.CachedString443());
-      MapParameterToPrimaryKey(global::d.B.H.K(), LookupTable.DC(), LookupTable.CachedString443());
-      MapParameterToPrimaryKey(global::d.b.H.K(), LookupTable.DN(), LookupTable.aZ());
-      MapParameterToPrimaryKey(global::d.b.h.K(), LookupTable.DN(), LookupTable.az());
-      MapParameterToPrimaryKey(global::D.T.E.K(), LookupTable.CachedString388(), LookupTable.az());
-      MapParameterToPrimaryKey(global::D.T.e.K(), LookupTable.CachedString444(), LookupTable.az());
-      MapParameterToPrimaryKey(global::D.t.b.K(), LookupTable.F(), LookupTable.CachedString442());
-      MapParameterToPrimaryKey(global::D.t.p.K(), LookupTable.aD());
-      MapParameterToPrimaryKey(global::D.t.Q.K(), LookupTable.ad());
-      MapParameterToPrimaryKey(global::D.t.q.K(), LookupTable.aE());
-      MapParameterToPrimaryKey(global::D.U.E.K(), LookupTable.Da());
-      MapParameterToPrimaryKey(global::D.w.c.K(), LookupTable.Db());
-      MapParameterToPrimaryKey(global::D.w.B.K(), LookupTable.DC());
-      MapParameterToPrimaryKey(global::D.w.b.K(), LookupTable.Dc());
-      MapParameterToPrimaryKey(global::D.w.C.K(), LookupTable.DD());
-      MapParameterToPrimaryKey(global::D.r.B.K(), LookupTable.W());
-      MapParameterToPrimaryKey(global::D.r.a.K(), LookupTable.w());
-      MapParameterToPrimaryKey(global::D.r.b.K(), LookupTable.X());
-      MapParameterToPrimaryKey(global::d.b.a.K(), LookupTable.DN());
+      MapParameterToPrimaryKey(NistObjectIdentifiers.DsaWithSha224.Id, LookupTable.Db(), LookupTable.CachedString441());
+      MapParameterToPrimaryKey(NistObjectIdentifiers.DsaWithSha256.Id, LookupTable.DC(), LookupTable.CachedString441());
+      MapParameterToPrimaryKey(NistObjectIdentifiers.DsaWithSha384.Id, LookupTable.Dc(), LookupTable.CachedString441());
+      MapParameterToPrimaryKey(NistObjectIdentifiers.DsaWithSha512.Id, LookupTable.DD(), LookupTable.CachedString441());
+      MapParameterToPrimaryKey(OiwObjectIdentifiers.DsaWithSha1.Id, LookupTable.Da(), LookupTable.CachedString441());
+      MapParameterToPrimaryKey(OiwObjectIdentifiers.MD4WithRsa.Id, LookupTable.ad(), LookupTable.CachedString442());
+      MapParameterToPrimaryKey(OiwObjectIdentifiers.MD4WithRsaEncryption.Id, LookupTable.ad(), LookupTable.CachedString442());
+      MapParameterToPrimaryKey(OiwObjectIdentifiers.MD5WithRsa.Id, LookupTable.aE(), LookupTable.CachedString442());
+      MapParameterToPrimaryKey(OiwObjectIdentifiers.Sha1WithRsa.Id, LookupTable.Da(), LookupTable.CachedString442());
+      MapParameterToPrimaryKey(PkcsObjectIdentifiers.MD2WithRsaEncryption.Id, LookupTable.aD(), LookupTable.CachedString442());
+      MapParameterToPrimaryKey(PkcsObjectIdentifiers.MD4WithRsaEncryption.Id, LookupTable.ad(), LookupTable.CachedString442());
+      MapParameterToPrimaryKey(PkcsObjectIdentifiers.MD5WithRsaEncryption.Id, LookupTable.aE(), LookupTable.CachedString442());
+      MapParameterToPrimaryKey(PkcsObjectIdentifiers.Sha1WithRsaEncryption.Id, LookupTable.Da(), LookupTable.CachedString442());
+      MapParameterToPrimaryKey(PkcsObjectIdentifiers.Sha224WithRsaEncryption.Id, LookupTable.Db(), LookupTable.CachedString442());
+      MapParameterToPrimaryKey(PkcsObjectIdentifiers.Sha256WithRsaEncryption.Id, LookupTable.DC(), LookupTable.CachedString442());
+      MapParameterToPrimaryKey(PkcsObjectIdentifiers.Sha384WithRsaEncryption.Id, LookupTable.Dc(), LookupTable.CachedString442());
+      MapParameterToPrimaryKey(PkcsObjectIdentifiers.Sha512WithRsaEncryption.Id, LookupTable.DD(), LookupTable.CachedString442());
+      MapParameterToPrimaryKey(X9ObjectIdentifiers.ECDsaWithSha1.Id, LookupTable.Da(), LookupTable.cY());
+      MapParameterToPrimaryKey(X9ObjectIdentifiers.ECDsaWithSha224.Id, LookupTable.Db(), LookupTable.cY());
+      MapParameterToPrimaryKey(X9ObjectIdentifiers.ECDsaWithSha256.Id, LookupTable.DC(), LookupTable.cY());
+      MapParameterToPrimaryKey(X9ObjectIdentifiers.ECDsaWithSha384.Id, LookupTable.Dc(), LookupTable.cY());
+      MapParameterToPrimaryKey(X9ObjectIdentifiers.ECDsaWithSha512.Id, LookupTable.DD(), LookupTable.cY());
+      MapParameterToPrimaryKey(X9ObjectIdentifiers.IdDsaWithSha1.Id, LookupTable.Da(), LookupTable.CachedString441());
+      MapParameterToPrimaryKey(EacObjectIdentifiers.id_TA_ECDSA_SHA_1.Id, LookupTable.Da(), LookupTable.cY());
+      MapParameterToPrimaryKey(EacObjectIdentifiers.id_TA_ECDSA_SHA_224.Id, LookupTable.Db(), LookupTable.cY());
+      MapParameterToPrimaryKey(EacObjectIdentifiers.id_TA_ECDSA_SHA_256.Id, LookupTable.DC(), LookupTable.cY());
+      MapParameterToPrimaryKey(EacObjectIdentifiers.id_TA_ECDSA_SHA_384.Id, LookupTable.Dc(), LookupTable.cY());
+      MapParameterToPrimaryKey(EacObjectIdentifiers.id_TA_ECDSA_SHA_512.Id, LookupTable.DD(), LookupTable.cY());
+      MapParameterToPrimaryKey(EacObjectIdentifiers.id_TA_RSA_v1_5_SHA_1.Id, LookupTable.Da(), LookupTable.CachedString442());
+      MapParameterToPrimaryKey(EacObjectIdentifiers.id_TA_RSA_v1_5_SHA_256.Id, LookupTable.DC(), LookupTable.CachedString442());
+      MapParameterToPrimaryKey(EacObjectIdentifiers.id_TA_RSA_PSS_SHA_1.Id, LookupTable.Da(), LookupTable.CachedString443());
+      MapParameterToPrimaryKey(EacObjectIdentifiers.id_TA_RSA_PSS_SHA_256.Id, LookupTable.DC(), LookupTable.CachedString443());
+      MapParameterToPrimaryKey(CryptoProObjectIdentifiers.GostR3411x94WithGostR3410x94.Id, LookupTable.DN(), LookupTable.aZ());
+      MapParameterToPrimaryKey(CryptoProObjectIdentifiers.GostR3411x94WithGostR3410x2001.Id, LookupTable.DN(), LookupTable.az());
+      MapParameterToPrimaryKey(RosstandartObjectIdentifiers.id_tc26_signwithdigest_gost_3410_12_256.Id, LookupTable.CachedString388(), LookupTable.az());
+      MapParameterToPrimaryKey(RosstandartObjectIdentifiers.id_tc26_signwithdigest_gost_3410_12_512.Id, LookupTable.CachedString444(), LookupTable.az());
+      MapParameterToPrimaryKey(PkcsObjectIdentifiers.RsaEncryption.Id, LookupTable.F(), LookupTable.CachedString442());
+      MapParameterToPrimaryKey(PkcsObjectIdentifiers.MD2.Id, LookupTable.aD());
+      MapParameterToPrimaryKey(PkcsObjectIdentifiers.MD4.Id, LookupTable.ad());
+      MapParameterToPrimaryKey(PkcsObjectIdentifiers.MD5.Id, LookupTable.aE());
+      MapParameterToPrimaryKey(OiwObjectIdentifiers.IdSha1.Id, LookupTable.Da());
+      MapParameterToPrimaryKey(NistObjectIdentifiers.IdSha224.Id, LookupTable.Db());
+      MapParameterToPrimaryKey(NistObjectIdentifiers.IdSha256.Id, LookupTable.DC());
+      MapParameterToPrimaryKey(NistObjectIdentifiers.IdSha384.Id, LookupTable.Dc());
+      MapParameterToPrimaryKey(NistObjectIdentifiers.IdSha512.Id, LookupTable.DD());
+      MapParameterToPrimaryKey(TeleTrusTObjectIdentifiers.RipeMD128.Id, LookupTable.W());
+      MapParameterToPrimaryKey(TeleTrusTObjectIdentifiers.RipeMD160.Id, LookupTable.w());
+      MapParameterToPrimaryKey(TeleTrusTObjectIdentifiers.RipeMD256.Id, LookupTable.X());
+      MapParameterToPrimaryKey(CryptoProObjectIdentifiers.GostR3411.Id, LookupTable.DN());
       MapParameterToPrimaryKey(LookupTable.CachedString445(), LookupTable.DN());
-      MapParameterToPrimaryKey(global::D.T.B.K(), LookupTable.CachedString388());
-      MapParameterToPrimaryKey(global::D.T.b.K(), LookupTable.CachedString444());
+      MapParameterToPrimaryKey(RosstandartObjectIdentifiers.id_tc26_gost_3411_12_256.Id, LookupTable.CachedString388());
+      MapParameterToPrimaryKey(RosstandartObjectIdentifiers.id_tc26_gost_3411_12_512.Id, LookupTable.CachedString444());
       // These identifiers get only an encryption name, so Translate returns them unchanged while
       // GetEncryptionName maps them.
-      EncryptionKeyMap.Add(global::D.k.X.K(), LookupTable.CachedString441());
-      EncryptionKeyMap.Add(global::D.r.C.K(), LookupTable.CachedString442());
-      EncryptionKeyMap.Add(global::D.n.G.K(), LookupTable.CachedString442());
+      EncryptionKeyMap.Add(X9ObjectIdentifiers.IdDsa.Id, LookupTable.CachedString441());
+      EncryptionKeyMap.Add(TeleTrusTObjectIdentifiers.TeleTrusTRsaSignatureAlgorithm.Id, LookupTable.CachedString442());
+      EncryptionKeyMap.Add(X509ObjectIdentifiers.IdEARsa.Id, LookupTable.CachedString442());
       EncryptionKeyMap.Add(Org.BouncyCastle.Cms.CmsSignedGenerator.EncryptionRsaPss, LookupTable.CachedString443());
-      EncryptionKeyMap.Add(global::d.b.G.K(), LookupTable.aZ());
-      EncryptionKeyMap.Add(global::d.b.g.K(), LookupTable.az());
+      EncryptionKeyMap.Add(CryptoProObjectIdentifiers.GostR3410x94.Id, LookupTable.aZ());
+      EncryptionKeyMap.Add(CryptoProObjectIdentifiers.GostR3410x2001.Id, LookupTable.az());
       EncryptionKeyMap.Add(LookupTable.CachedString446(), LookupTable.az());
       EncryptionKeyMap.Add(LookupTable.CachedString447(), LookupTable.aZ());
-      EncryptionKeyMap.Add(global::D.T.D.K(), LookupTable.az());
-      EncryptionKeyMap.Add(global::D.T.d.K(), LookupTable.az());
+      EncryptionKeyMap.Add(RosstandartObjectIdentifiers.id_tc26_gost_3410_12_256.Id, LookupTable.az());
+      EncryptionKeyMap.Add(RosstandartObjectIdentifiers.id_tc26_gost_3410_12_512.Id, LookupTable.az());
    }
 
    /// <summary>
@@ -115,7 +124,7 @@ internal static class NameLookup
    }
 
    /// <summary>
-   /// Returns the primary name for an identifier. Example: the identifier from D.t.p.K() is
+   /// Returns the primary name for an identifier. Example: the identifier from PkcsObjectIdentifiers.MD2.Id is
    /// registered with two arguments, so it yields LookupTable.aD() here but itself from
    /// GetEncryptionName.
    /// </summary>

@@ -4,6 +4,7 @@ using DorsaRio.Interfaces;
 using CymeLor.Globals;
 using DorsaRio.Helpers;
 using DorsaRio.Cryptography;
+using Org.BouncyCastle.Asn1.Pkcs;
 
 namespace Signing;
 
@@ -11,7 +12,7 @@ internal partial class SignedAttributesBuilder
 {
 	private static CmsAttribute CreateSigningTimeAttribute(DorsaRio.SignatureParameters parameters)
 	{
-		DerObjectIdentifier oid = global::D.t.y;
+		DerObjectIdentifier oid = PkcsObjectIdentifiers.Pkcs9AtSigningTime;
 		System.DateTime? signingTime = parameters.SigningTime;
 		return new CmsAttribute(oid, new DerSet(new Org.BouncyCastle.Asn1.Cms.Time((!signingTime.HasValue) ? System.DateTime.MinValue : signingTime.GetValueOrDefault())));
 	}
@@ -23,7 +24,7 @@ internal partial class SignedAttributesBuilder
 		{
 			new DerOctetString(System.Text.Encoding.UTF8.GetBytes(parameters.GetSignatureName()))
 		};
-		return new CmsAttribute(global::D.t.ay, new DerSet(new SignerAttribute(new DerSequence(roles))));
+		return new CmsAttribute(PkcsObjectIdentifiers.IdAAEtsSignerAttr, new DerSet(new SignerAttribute(new DerSequence(roles))));
 	}
 
 	public virtual IDictionary<DerObjectIdentifier, object> BuildSignedAttributes(DorsaRio.SignatureParameters parameters)
@@ -31,7 +32,7 @@ internal partial class SignedAttributesBuilder
 		Dictionary<DerObjectIdentifier, object> dictionary = new Dictionary<DerObjectIdentifier, object>();
 		CmsAttribute attribute = CreateSignerRoleAttribute(parameters);
 		dictionary.Add(attribute.h(), attribute);
-		dictionary.Add(global::D.t.y, CreateSigningTimeAttribute(parameters));
+		dictionary.Add(PkcsObjectIdentifiers.Pkcs9AtSigningTime, CreateSigningTimeAttribute(parameters));
 		return dictionary;
 	}
 

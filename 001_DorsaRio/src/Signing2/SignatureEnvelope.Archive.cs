@@ -1,5 +1,6 @@
 using System.IO;
 using DorsaRio.Interfaces;
+using Org.BouncyCastle.Asn1.Pkcs;
 
 namespace Signing2;
 
@@ -35,7 +36,7 @@ internal partial class SignatureEnvelope
 		foreach (Asn1Encodable element in info.UnauthenticatedAttributes ?? new DerSet())
 		{
 			CmsAttribute attribute = CmsAttribute.GetInstance(element);
-			if (global::D.t.Bd.Equals(attribute.AttrType) && archiveTimestamps++ >= archiveTimestampIndex)
+			if (PkcsObjectIdentifiers.IdAAEtsArchiveTimestampV2.Equals(attribute.AttrType) && archiveTimestamps++ >= archiveTimestampIndex)
 				continue;
 			data.Write(attribute.GetEncoded(Asn1Encodable.Der));
 		}

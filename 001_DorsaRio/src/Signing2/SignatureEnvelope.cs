@@ -9,6 +9,7 @@ using Signing;
 using DorsaRio.Interfaces;
 using Validation;
 using CertificateSource = ArchivalProfiles.CertificateSource;
+using Org.BouncyCastle.Asn1.Pkcs;
 
 namespace Signing2;
 
@@ -99,7 +100,7 @@ internal partial class SignatureEnvelope : IDocumentModel
 	{
 		get
 		{
-			CmsAttribute attribute = Signature.F().A(global::D.t.aX);
+			CmsAttribute attribute = Signature.F().A(PkcsObjectIdentifiers.IdAAEtsSigPolicyID);
 			if (attribute == null)
 			{
 				return null;
@@ -119,11 +120,11 @@ internal partial class SignatureEnvelope : IDocumentModel
 
 	public DateTime GetSigningTime()
 	{
-		if (Signature.F().A(global::D.t.y) == null)
+		if (Signature.F().A(PkcsObjectIdentifiers.Pkcs9AtSigningTime) == null)
 		{
 			return DateTime.MinValue;
 		}
-		Asn1Set x = Signature.F().A(global::D.t.y).I();
+		Asn1Set x = Signature.F().A(PkcsObjectIdentifiers.Pkcs9AtSigningTime).I();
 		try
 		{
 			object obj = x.B(0);
@@ -159,11 +160,11 @@ internal partial class SignatureEnvelope : IDocumentModel
 	{
 		get
 		{
-			if (Signature.F().A(global::D.t.ay) == null)
+			if (Signature.F().A(PkcsObjectIdentifiers.IdAAEtsSignerAttr) == null)
 			{
 				return null;
 			}
-			CmsAttribute attribute = Signature.F().A(global::D.t.ay);
+			CmsAttribute attribute = Signature.F().A(PkcsObjectIdentifiers.IdAAEtsSignerAttr);
 			if (attribute == null)
 			{
 				return null;
@@ -328,7 +329,7 @@ internal partial class SignatureEnvelope : IDocumentModel
 		{
 			MemoryStream memoryStream = new MemoryStream();
 			memoryStream.Write(Signature.g());
-			if (Signature.f() != null && Signature.f().A(global::D.t.aw) is CmsAttribute attribute)
+			if (Signature.f() != null && Signature.f().A(PkcsObjectIdentifiers.IdAASignatureTimeStampToken) is CmsAttribute attribute)
 			{
 				memoryStream.Write(((Asn1Encodable)attribute.h()).d());
 				memoryStream.Write(((Asn1Encodable)attribute.I()).d());
@@ -347,8 +348,8 @@ internal partial class SignatureEnvelope : IDocumentModel
 			{
 				return buffer.ToArray();
 			}
-			AppendAttribute(global::D.t.BA);
-			AppendAttribute(global::D.t.Ba);
+			AppendAttribute(PkcsObjectIdentifiers.IdAAEtsCertificateRefs);
+			AppendAttribute(PkcsObjectIdentifiers.IdAAEtsRevocationRefs);
 			return buffer.ToArray();
 
 			void AppendAttribute(DerObjectIdentifier oid)

@@ -4,6 +4,7 @@ using Signing;
 using CymeLor.Globals;
 using DorsaRio;
 using DorsaRio.Enums;
+using Org.BouncyCastle.Asn1.Pkcs;
 
 namespace Signing2;
 /// <summary>
@@ -24,13 +25,13 @@ internal class SignaturePolicyBuilder : SignedAttributesBuilder
 					policy = parameters.SignaturePolicyProfile.A(parameters.SignatureType);
 					if (policy == null)
 						break;
-					attribute = new CmsAttribute(global::D.t.aX, new DerSet(policy));
-					attributes.Add(global::D.t.aX, attribute);
+					attribute = new CmsAttribute(PkcsObjectIdentifiers.IdAAEtsSigPolicyID, new DerSet(policy));
+					attributes.Add(PkcsObjectIdentifiers.IdAAEtsSigPolicyID, attribute);
 					break;
 				case SignaturePolicyType.IMPLICIT:
 					policy = new Org.BouncyCastle.Asn1.Esf.SignaturePolicyIdentifier();
-					attribute = new CmsAttribute(global::D.t.aX, new DerSet(policy));
-					attributes.Add(global::D.t.aX, attribute);
+					attribute = new CmsAttribute(PkcsObjectIdentifiers.IdAAEtsSigPolicyID, new DerSet(policy));
+					attributes.Add(PkcsObjectIdentifiers.IdAAEtsSigPolicyID, attribute);
 					break;
 				case SignaturePolicyType.NO_POLICY:
 					break;

@@ -12,7 +12,7 @@ namespace Validation
         }
         public static Org.BouncyCastle.Ocsp.OcspResp FromBytes(byte[] encoded)
         {
-            return new Org.BouncyCastle.Ocsp.OcspResp(new OcspResponse(new Org.BouncyCastle.Asn1.Ocsp.OcspResponseStatus(0), new Org.BouncyCastle.Asn1.Ocsp.ResponseBytes(D.KnownOids.a, new DerOctetString(encoded))));
+            return new Org.BouncyCastle.Ocsp.OcspResp(new OcspResponse(new Org.BouncyCastle.Asn1.Ocsp.OcspResponseStatus(0), new Org.BouncyCastle.Asn1.Ocsp.ResponseBytes(Org.BouncyCastle.Asn1.Ocsp.OcspObjectIdentifiers.PkixOcspBasic, new DerOctetString(encoded))));
         }
     }
 }

@@ -32,6 +32,7 @@ internal static class PkcsIdentifiers
 {
     public static readonly DerObjectIdentifier ArchiveTimestampOid = PkcsObjectIdentifiers.IdAAEtsArchiveTimestampV2;
     public static readonly DerObjectIdentifier ArchiveTimestampV3Oid = new DerObjectIdentifier("0.4.0.1733.2.4");
+    public static readonly DerObjectIdentifier AtsHashIndexOid = new DerObjectIdentifier("0.4.0.1733.2.5");
 }
 
 internal static class DigestAlgorithms

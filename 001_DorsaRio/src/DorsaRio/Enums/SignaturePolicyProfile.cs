@@ -154,7 +154,7 @@ public class SignaturePolicyProfile
         }
 
         // The hash algorithm is resolved by name to its OID before it is wrapped, and the single
-        // qualifier is attached under D.t.Bi.
+        // qualifier is attached under PkcsObjectIdentifiers.IdSpqEtsUri.
         return new Org.BouncyCastle.Asn1.Esf.SignaturePolicyIdentifier(
             new Org.BouncyCastle.Asn1.Esf.SignaturePolicyId(new DerObjectIdentifier(Oid),
                 new Org.BouncyCastle.Asn1.Esf.OtherHashAlgAndValue(

@@ -4,6 +4,7 @@ using CymeLor.Globals;
 using DorsaRio;
 using DorsaRio.Enums;
 using DorsaRio.Interfaces;
+using Org.BouncyCastle.Asn1.Pkcs;
 
 namespace App.TimeStamp.Settings;
 
@@ -30,8 +31,8 @@ internal class CadesT : SignatureFormatBase
 		else
 			attributes = document.f().a();
 
-		CmsAttribute attr = SignatureFormatBase.A(global::D.t.aw, Parameters, document.g(), FormatType == SignatureType.CAdES_T ? false : true);
-		attributes.Add(global::D.t.aw, attr);
+		CmsAttribute attr = SignatureFormatBase.A(PkcsObjectIdentifiers.IdAASignatureTimeStampToken, Parameters, document.g(), FormatType == SignatureType.CAdES_T ? false : true);
+		attributes.Add(PkcsObjectIdentifiers.IdAASignatureTimeStampToken, attr);
 
 		document = SignerInformation.A(document, new AttributeTable(attributes));
 		return (document, null);
