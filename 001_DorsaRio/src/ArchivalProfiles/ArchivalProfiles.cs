@@ -96,8 +96,8 @@ namespace ArchivalProfiles
             {
                 try
                 {
-                    OcspResponse envelope = OcspResponse.A(new O(pdfPrimitive2.AsBytes()).a());
-                    if (envelope.h().j().c() == 0)
+                    OcspResponse envelope = OcspResponse.GetInstance(new O(pdfPrimitive2.AsBytes()).ReadObject());
+                    if (envelope.ResponseStatus.Value.IntValue == 0)
                     {
                         BasicOcspResponse content = this.ResolveResponse(envelope) as BasicOcspResponse;
                         if (content != null)
@@ -116,17 +116,17 @@ namespace ArchivalProfiles
 		
         public object ResolveResponse(OcspResponse envelope)
         {
-            if (envelope.I() == null)
+            if (envelope.ResponseBytes == null)
             {
                 return null;
             }
             object obj;
-            if (envelope.I().h().B(OcspObjectIdentifiers.PkixOcspBasic))
+            if (envelope.ResponseBytes.ResponseType.Equals(OcspObjectIdentifiers.PkixOcspBasic))
             {
                 try
                 {
-                    O input = new O(new global::System.IO.MemoryStream(envelope.I().I().I(), false), envelope.I().I().I().Length);
-                    obj = BasicOcspResponse.A(input.a());
+                    O input = new O(new global::System.IO.MemoryStream(envelope.ResponseBytes.Response.GetOctets(), false), envelope.ResponseBytes.Response.GetOctets().Length);
+                    obj = BasicOcspResponse.GetInstance(input.ReadObject());
                 }
                 catch (Exception ex)
                 {
@@ -135,7 +135,7 @@ namespace ArchivalProfiles
             }
             else
             {
-                obj = envelope.I().I();
+                obj = envelope.ResponseBytes.Response;
             }
             return obj;
         }

@@ -75,9 +75,9 @@ internal partial class CadesC : CadesT
 		foreach (VerificationResult result in selected)
 		{
 			if (result.GetCertificateData() is not null && !Equals(result.GetCertificateData(), signingCertificate))
-				certificateValues.Add(X509CertificateStructure.A(Asn1Object.A(result.GetCertificateData().U())));
+				certificateValues.Add(X509CertificateStructure.GetInstance(Asn1Object.FromByteArray(result.GetCertificateData().GetEncoded())));
 
-			crlValues.AddRange(context.FindStatusCertificates(result).Select(crl => Org.BouncyCastle.Asn1.X509.CertificateList.A(Asn1Object.A(crl.i()))));
+			crlValues.AddRange(context.FindStatusCertificates(result).Select(crl => Org.BouncyCastle.Asn1.X509.CertificateList.GetInstance(Asn1Object.FromByteArray(crl.GetEncoded()))));
 			ocspValues.AddRange(context.FindEntries(result).Select(ocsp => CmsExtensions.ToCertificateId(ocsp)));
 		}
 
@@ -108,13 +108,13 @@ internal partial class CadesC : CadesT
 
 		(document, var validationData) = base.Sign(service, document, parameters, originalData, signatureType);
 
-		IDictionary<DerObjectIdentifier, object> attributes = document.f().a();
-		SignatureEnvelope envelope = new SignatureEnvelope(service, document.B());
+		IDictionary<DerObjectIdentifier, object> attributes = document.UnsignedAttributes.ToDictionary();
+		SignatureEnvelope envelope = new SignatureEnvelope(service, document.SignerID);
 		CymeLorArgumentNullException.ThrowIfNullOrEmpty(envelope.PrimarySignerInfo, "CymeLor.Engine.Signatures.CAdESC", LookupTable.GetCachedString1020());
 
 		(attributes, validationData) = A(attributes, envelope.PrimarySignerInfo, parameters, envelope.GetSigningTime(), envelope.CreateSignedDataEncoder(), validationData);
 
-		document = SignerInformation.A(document, new AttributeTable(attributes));
+		document = SignerInformation.ReplaceUnsignedAttributes(document, new AttributeTable(attributes));
 
 		return (document, validationData);
 	}

@@ -33,11 +33,11 @@ internal class CadesXL : CadesX
 			return (document, result);
 
 		(document, result) = base.Sign(service, document, parameters, originalData, signatureType);
-		IDictionary<DerObjectIdentifier, object> attributesAr = document.f().a();
-		SignatureEnvelope envelope = new SignatureEnvelope(service, document.B());
+		IDictionary<DerObjectIdentifier, object> attributesAr = document.UnsignedAttributes.ToDictionary();
+		SignatureEnvelope envelope = new SignatureEnvelope(service, document.SignerID);
 		attributesAr = SetValidationDataObject(attributesAr, envelope.PrimarySignerInfo, result);
 
-		document = SignerInformation.A(document, new AttributeTable(attributesAr));
+		document = SignerInformation.ReplaceUnsignedAttributes(document, new AttributeTable(attributesAr));
 		return (document, result);
 	}
 }

@@ -31,7 +31,7 @@ namespace ArchivalProfiles
                 signerInfo = tuple.Item1;
                 context = tuple.Item2;
                 SignatureEnvelope envelope = new SignatureEnvelope(signedData, signerInfo);
-                IDictionary<DerObjectIdentifier, object> dictionary = signerInfo.f().a();
+                IDictionary<DerObjectIdentifier, object> dictionary = signerInfo.UnsignedAttributes.ToDictionary();
                 DerObjectIdentifier attributeOid = PkcsObjectIdentifiers.IdAAEtsArchiveTimestampV2;
                 CmsAttribute attribute;
                 if (parameters.UseArchiveTimestampV3)
@@ -46,9 +46,9 @@ namespace ArchivalProfiles
                     dictionary.Remove(attributeOid);
                 }
                 dictionary.Add(attributeOid, attribute);
-                signerInfo = SignerInformation.A(signerInfo, new AttributeTable(dictionary));
+                signerInfo = SignerInformation.ReplaceUnsignedAttributes(signerInfo, new AttributeTable(dictionary));
                 AlgorithmIdentifier digestAlgorithm = CmsExtensions.CreateAlgorithmIdentifier(DigestAlgorithm.Sha256);
-                signedData = CmsSignedData.A(signedData, digestAlgorithm);
+                signedData = CmsSignedData.AddDigestAlgorithm(signedData, digestAlgorithm);
             }
             return (signerInfo, context);
         }
@@ -69,7 +69,7 @@ namespace ArchivalProfiles
             DerObjectIdentifier hashIndexOid = PkcsIdentifiers.AtsHashIndexOid;
             CmsAttribute hashIndex = builder.BuildSignerInfo(signerInfo, digest, hashIndexOid);
             LabeledDigestValue digestValue = builder.A(signerInfo, hashIndex, originalDocument, digest);
-            return SignatureFormatBase.A(attributeOid, digestValue.B(), hashIndex, ((SignatureFormatBase)this).Parameters);
+            return SignatureFormatBase.A(attributeOid, digestValue.GetBytes(), hashIndex, ((SignatureFormatBase)this).Parameters);
         }
     }
 }

@@ -40,25 +40,25 @@ internal class CadesX : CadesC
 			return (document, result);
 
 		DerObjectIdentifier oid = PkcsObjectIdentifiers.IdAAEtsCertCrlTimestamp;
-		IDictionary<DerObjectIdentifier, object> attrs = document.f().a();
+		IDictionary<DerObjectIdentifier, object> attrs = document.UnsignedAttributes.ToDictionary();
 
 		if (attrs.TryGetValue(PkcsObjectIdentifiers.IdAAEtsCertificateRefs, out object? value))
 			if (value is CmsAttribute certificateRefs)
 			{
-				ms.Write(((Asn1Encodable)certificateRefs.h()).d());
-				ms.Write(((Asn1Encodable)certificateRefs.I()).d());
+				ms.Write(((Asn1Encodable)certificateRefs.AttrType).GetEncoded());
+				ms.Write(((Asn1Encodable)certificateRefs.AttrValues).GetEncoded());
 			}
 
 		if (attrs.TryGetValue(PkcsObjectIdentifiers.IdAAEtsRevocationRefs, out object? value2))
 			if (value2 is CmsAttribute revocationRefs)
 			{
-				ms.Write(((Asn1Encodable)revocationRefs.h()).d());
-				ms.Write(((Asn1Encodable)revocationRefs.I()).d());
+				ms.Write(((Asn1Encodable)revocationRefs.AttrType).GetEncoded());
+				ms.Write(((Asn1Encodable)revocationRefs.AttrValues).GetEncoded());
 			}
 
 		CmsAttribute attr = SignatureFormatBase.A(oid, ((SignatureFormatBase)this).Parameters, ms.ToArray(), false);
 		attrs.Add(oid, attr);
-		document = SignerInformation.A(document, new AttributeTable(attrs));
+		document = SignerInformation.ReplaceUnsignedAttributes(document, new AttributeTable(attrs));
 		return (document, result);
 	}
 }

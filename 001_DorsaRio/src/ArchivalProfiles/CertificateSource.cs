@@ -28,7 +28,7 @@ namespace ArchivalProfiles
             {
                 signers.MoveNext();
                 this._signedData = signedData;
-                this._signerId = signers.Current.GetSignerId();
+                this._signerId = signers.Current.SignerID;
                 this._skipCertificateStore = false;
             }
         }
@@ -45,7 +45,7 @@ namespace ArchivalProfiles
             List<CertificateRecord> certificates = new List<CertificateRecord>();
             if (!this._skipCertificateStore)
             {
-                foreach (CertificateRecord certificate in this._signedData.GetCertificateStore().GetMatches(this._signerId))
+                foreach (CertificateRecord certificate in this._signedData.GetCertificates().EnumerateMatches(this._signerId).ToList())
                 {
                     if (!certificates.Contains(certificate))
                     {
@@ -58,7 +58,7 @@ namespace ArchivalProfiles
             IList<CertificateRecord> signerCertificates = null;
             if (signer is not null)
             {
-                var attributes = signer.GetUnsignedAttributes();
+                var attributes = signer.UnsignedAttributes;
                 if (attributes is not null)
                 {
                     signerCertificates = CmsExtensions.GetSigningCertificates(attributes);

@@ -50,7 +50,7 @@ internal class LongTermUpgrader : SignatureTimestampUpgrader
             var info = (SubjectKeyIdentifier)revocationKey.KeyInformation.KeyInfo;
 
 
-            return Convert.ToBase64String(info.SubjectKeyIdentifierBytes);
+            return Convert.ToBase64String(info.GetKeyIdentifier());
         }
 
         return null;

@@ -30,7 +30,7 @@ namespace ArchivalProfiles
             var signer = AlgorithmResolver.ResolveSigner(this._signedData, this._signerId);
             List<BasicOcspResp> responses = signer is null
                 ? null
-                : CmsExtensions.GetOcspResponses(signer.GetUnsignedAttributes())?.ToList();
+                : CmsExtensions.GetOcspResponses(signer.UnsignedAttributes)?.ToList();
             if (responses == null)
             {
                 responses = new List<BasicOcspResp>();
@@ -43,7 +43,7 @@ namespace ArchivalProfiles
 
             foreach (TimestampResponse timestamp in CmsExtensions.GetAllTimestamps(signer))
             {
-                var timestampAttributes = timestamp.GetTimeStampToken().GetUnsignedAttributes();
+                var timestampAttributes = timestamp.GetTimeStampToken().UnsignedAttributes;
                 IList<BasicOcspResp> timestampResponses = timestampAttributes is null
                     ? null
                     : CmsExtensions.GetOcspResponses(timestampAttributes);

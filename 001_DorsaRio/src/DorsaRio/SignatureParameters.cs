@@ -176,7 +176,7 @@ public class SignatureParameters
         {
             _SignatureAlgorithm = value;
 
-            string digestString = Signing.NameLookup.Translate(value.ObjectIdentifier().K());
+            string digestString = Signing.NameLookup.Translate(value.ObjectIdentifier().Id);
 
             if (digestString.Length > 0)
                 Digest = DigestAlgorithm.GetByName(digestString);
@@ -428,8 +428,8 @@ public class SignatureParameters
     {
         get
         {
-            string text = Signing.NameLookup.Translate(Digest.OID) + LookupTable.BD() + Signing.NameLookup.GetEncryptionName(SignatureAlgorithm.ObjectIdentifier().K());
-            return new Org.BouncyCastle.Cms.DefaultSignatureAlgorithmIdentifierFinder().Find(text).h().K();
+            string text = Signing.NameLookup.Translate(Digest.OID) + LookupTable.BD() + Signing.NameLookup.GetEncryptionName(SignatureAlgorithm.ObjectIdentifier().Id);
+            return new Org.BouncyCastle.Cms.DefaultSignatureAlgorithmIdentifierFinder().Find(text).Algorithm.Id;
         }
     }
 

@@ -9,10 +9,10 @@ namespace DorsaRio
     public class X509Certificate
     {
         private readonly CertificateRecord certificateRecord;
-        public bool IsMaliMuhur() => this.GetCertificateRecord().q()?.Contains(new DerObjectIdentifier(LookupTable.Bd())) ?? false;
+        public bool IsMaliMuhur() => this.GetCertificateRecord().GetExtendedKeyUsage()?.Contains(new DerObjectIdentifier(LookupTable.Bd())) ?? false;
         public bool IsSigningCertificate()
         {
-            var x = this.GetCertificateRecord().Q();
+            var x = this.GetCertificateRecord().GetKeyUsage();
             if (x == null || x.Length == 0)
             {
                 global::CymeLor.Globals.Logger.Debug(LookupTable.BE());
@@ -31,19 +31,19 @@ namespace DorsaRio
         }
         [SpecialName]
         internal CertificateRecord GetCertificateRecord() => this.certificateRecord;
-        public bool IsValidNow => this.GetCertificateRecord().c();
-        public string SDNCommonName => this.GetCertificateRecord().F();
-        public string SDNSerialNumber => this.GetCertificateRecord().f();
-        public string SDNLocalityName => this.GetCertificateRecord().G();
-        public string SDNCountryName => this.GetCertificateRecord().g();
-        public string IDNOrganizationName => this.GetCertificateRecord().H();
-        public string IDNOrganizationUnitName => this.GetCertificateRecord().h();
-        public string IDNLocalitiyName => this.GetCertificateRecord().I();
-        public string IDNCountryName => this.GetCertificateRecord().i();
-        public string IDNCommonName => this.GetCertificateRecord().J();
-        public virtual DateTime NotBefore => this.GetCertificateRecord().j();
-        public virtual DateTime NotAfter => this.GetCertificateRecord().K();
-        public virtual BigInteger SerialNumber => BigInteger.Parse(this.GetCertificateRecord().d().ToString());
+        public bool IsValidNow => this.GetCertificateRecord().IsValidNow;
+        public string SDNCommonName => this.GetCertificateRecord().SubjectDN.FirstValue(X509Name.CN);
+        public string SDNSerialNumber => this.GetCertificateRecord().SubjectDN.FirstValue(X509Name.SerialNumber);
+        public string SDNLocalityName => this.GetCertificateRecord().SubjectDN.FirstValue(X509Name.L);
+        public string SDNCountryName => this.GetCertificateRecord().SubjectDN.FirstValue(X509Name.C);
+        public string IDNOrganizationName => this.GetCertificateRecord().IssuerDN.FirstValue(X509Name.O);
+        public string IDNOrganizationUnitName => this.GetCertificateRecord().IssuerDN.FirstValue(X509Name.OU);
+        public string IDNLocalitiyName => this.GetCertificateRecord().IssuerDN.FirstValue(X509Name.L);
+        public string IDNCountryName => this.GetCertificateRecord().IssuerDN.FirstValue(X509Name.C);
+        public string IDNCommonName => this.GetCertificateRecord().IssuerDN.FirstValue(X509Name.CN);
+        public virtual DateTime NotBefore => this.GetCertificateRecord().NotBefore;
+        public virtual DateTime NotAfter => this.GetCertificateRecord().NotAfter;
+        public virtual BigInteger SerialNumber => BigInteger.Parse(this.GetCertificateRecord().SerialNumber.ToString());
 
         public override string ToString() => this.IDNCommonName is null 
             ? this.SDNCommonName 

@@ -62,7 +62,7 @@ namespace SignatureValidation
             this.logWriter = logWriter;
             if (rootCertificate != null)
             {
-                this.logWriter?.Write(LookupTable.GetCachedString774() + rootCertificate.e() + LookupTable.CachedString573() + rootCertificate.d().ToString(16));
+                this.logWriter?.Write(LookupTable.GetCachedString774() + rootCertificate.SubjectDN + LookupTable.CachedString573() + rootCertificate.SerialNumber.ToString(16));
                 this.rootCertificate = rootCertificate;
             }
             SetValidationTime(validationTime);
@@ -154,7 +154,7 @@ namespace SignatureValidation
         public void BuildChain(CertificateRecord certificate, DateTime validationTime, AuthorityInfo authorityInfo, IChainSource optionalCrlSource, IResolver optionalOcspSource, IList<VerificationResult> usedCertificates, ValidationParameters parameters)
         {
             CymeLorArgumentNullException.ThrowIfNullOrEmpty(certificate, LookupTable.GetCachedString775(), LookupTable.GetCachedString776());
-            VerificationResult known = this.Profile().A(certificate.e()).FirstOrDefault(candidate => ReferenceExtensions.IsEquivalent(certificate, candidate.GetCertificateData()));
+            VerificationResult known = this.Profile().A(certificate.SubjectDN).FirstOrDefault(candidate => ReferenceExtensions.IsEquivalent(certificate, candidate.GetCertificateData()));
             RegisterEntry(entryFactory(known ?? new VerificationResult(certificate) { Messages = new List<object>(1) { certificate } }));
             ProcessChain(certificate, validationTime, authorityInfo, optionalCrlSource, optionalOcspSource, usedCertificates, parameters);
         }
@@ -307,7 +307,7 @@ namespace SignatureValidation
                     logWriter?.Write(LookupTable.GetCachedString788() + candidate);
                     try
                     {
-                        candidate.GetCertificateData()?.a(time);
+                        candidate.GetCertificateData()?.CheckValidity(time);
                     }
                     catch (CertificateExpiredException)
                     {
@@ -378,7 +378,7 @@ namespace SignatureValidation
                         break;
                     }
 
-                    if (!certificateEntry.GetSigner().GetCertificateData().E().Equals(certificateEntry.GetSigner().GetCertificateData().e()))
+                    if (!certificateEntry.GetSigner().GetCertificateData().IssuerDN.Equals(certificateEntry.GetSigner().GetCertificateData().SubjectDN))
                     {
                         this.Documents().Add(certificateEntry);
                     }
@@ -427,7 +427,7 @@ namespace SignatureValidation
                     this.RegisterEntry(issuerEntry);
                     if (issuer.GetCertificateData() != null)
                     {
-                        if (issuer.GetCertificateData().e().Equals(issuer.GetCertificateData().E()) && ReferenceExtensions.IsEquivalent(issuer.GetCertificateData(), issuer.GetCertificateData()))
+                        if (issuer.GetCertificateData().SubjectDN.Equals(issuer.GetCertificateData().IssuerDN) && ReferenceExtensions.IsEquivalent(issuer.GetCertificateData(), issuer.GetCertificateData()))
                         {
                             ValueContext trusted = new ValueContext();
                             if (issuer.GetStatus() == ResultCode.Partial)
@@ -591,7 +591,7 @@ namespace SignatureValidation
         {
             if (GetIssuer(certificate) != null)
             {
-                return object.Equals(crl.D(), certificate.GetCertificateData()?.E());
+                return object.Equals(crl.IssuerDN, certificate.GetCertificateData()?.IssuerDN);
             }
 
             return false;
@@ -610,10 +610,10 @@ namespace SignatureValidation
                 return false;
             }
 
-            return response.d().Any((SingleResp extension) =>
+            return response.Responses.Any((SingleResp extension) =>
             {
-                CertificateID id = extension.d();
-                CertificateID expected = new CertificateID(new AlgorithmIdentifier(new DerObjectIdentifier(id.A()), DerNull.Instance), issuer.GetCertificateData(), certificate.GetCertificateData().d());
+                CertificateID id = extension.GetCertID();
+                CertificateID expected = new CertificateID(new AlgorithmIdentifier(new DerObjectIdentifier(id.HashAlgOid), DerNull.Instance), issuer.GetCertificateData(), certificate.GetCertificateData().SerialNumber);
                 return CmsExtensions.IsSameCertificateId(id, expected);
             });
         }

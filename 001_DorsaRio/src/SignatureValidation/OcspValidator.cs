@@ -14,7 +14,7 @@ namespace SignatureValidation
         }
         public virtual Validation.ValidationResult Validate(CertificateRecord certificate, CertificateRecord issuer, DateTime validationTime, ValidationParameters parameters)
         {
-            if (((X509ExtensionBase)certificate).A(OcspOids.PkixOcspNocheck) != null)
+            if (((X509ExtensionBase)certificate).GetExtensionValue(OcspOids.PkixOcspNocheck) != null)
             {
                 CymeLor.Globals.Logger.Trace(App.Localization.LookupTable.GetCachedString753());
                 return null;
@@ -34,41 +34,41 @@ namespace SignatureValidation
                     return null;
                 }
                 // Naturally, this will search through all single responses and check the ones that match the certificate.
-                foreach (var singleResponse in response.d())
+                foreach (var singleResponse in response.Responses)
                 {
-                    CertificateID responseId = singleResponse.d();
-                    if (Signing.CmsExtensions.IsSameCertificateId(new CertificateID(responseId.A(), issuer, certificate.d()), responseId))
+                    CertificateID responseId = singleResponse.GetCertID();
+                    if (Signing.CmsExtensions.IsSameCertificateId(new CertificateID(responseId.HashAlgOid, issuer, certificate.SerialNumber), responseId))
                     {
-                        DateTime thisUpdate = singleResponse.C();
+                        DateTime thisUpdate = singleResponse.ThisUpdate;
                         CymeLor.Globals.Logger.Trace(App.Localization.LookupTable.GetCachedString756() + thisUpdate.ToString());
-                        CymeLor.Globals.Logger.Trace(App.Localization.LookupTable.GetCachedString757() + singleResponse.c().ToString());
+                        CymeLor.Globals.Logger.Trace(App.Localization.LookupTable.GetCachedString757() + singleResponse.NextUpdate.ToString());
                         status.StatusSourceType = ValidatorSourceType.OCSP;
                         status.StatusSource = response;
-                        status.RevocationObjectIssuingTime = response.D();
-                        if (singleResponse.E() == null)
+                        status.RevocationObjectIssuingTime = response.ProducedAt;
+                        if (singleResponse.GetCertStatus() == null)
                         {
-                            CymeLor.Globals.Logger.Trace(App.Localization.LookupTable.GetCachedString758() + (certificate.e())?.ToString());
+                            CymeLor.Globals.Logger.Trace(App.Localization.LookupTable.GetCachedString758() + (certificate.SubjectDN)?.ToString());
                             status.Validity = CertificateValidity.VALID;
                         }
                         else
                         {
-                            CymeLor.Globals.Logger.Trace(App.Localization.LookupTable.GetCachedString759() + (singleResponse.E()).GetType().FullName);
-                            if (singleResponse.E() is RevokedStatus)
+                            CymeLor.Globals.Logger.Trace(App.Localization.LookupTable.GetCachedString759() + (singleResponse.GetCertStatus()).GetType().FullName);
+                            if (singleResponse.GetCertStatus() is RevokedStatus)
                             {
-                                var revokeStatus = singleResponse.E() as RevokedStatus;
+                                var revokeStatus = singleResponse.GetCertStatus() as RevokedStatus;
                                 CymeLor.Globals.Logger.Trace(App.Localization.LookupTable.GetCachedString760());
-                                if (validationTime.CompareTo(revokeStatus.A()) < 0)
+                                if (validationTime.CompareTo(revokeStatus.RevocationTime) < 0)
                                 {
                                     CymeLor.Globals.Logger.Trace(App.Localization.LookupTable.GetCachedString761() + validationTime.ToString());
                                     status.Validity = CertificateValidity.VALID;
                                 }
                                 else
                                 {
-                                    status.RevocationDate = revokeStatus.A();
+                                    status.RevocationDate = revokeStatus.RevocationTime;
                                     status.Validity = CertificateValidity.REVOKED;
                                 }
                             }
-                            else if (singleResponse.E() is UnknownStatus)
+                            else if (singleResponse.GetCertStatus() is UnknownStatus)
                             {
                                 CymeLor.Globals.Logger.Trace(App.Localization.LookupTable.GetCachedString762());
                                 status.Validity = CertificateValidity.UNKNOWN;

@@ -17,7 +17,7 @@ namespace SignatureValidation
 
             foreach (var certificate in this.GetCertificates())
             {
-                if (certificate != null && issuerName.Equals(certificate.e()))
+                if (certificate != null && issuerName.Equals(certificate.SubjectDN))
                 {
                     Validation.VerificationResult entry = new Validation.VerificationResult(certificate);
                     entry.SetStatus(this.GetRecordSource());
@@ -49,9 +49,9 @@ namespace SignatureValidation
             var links = new System.Collections.Generic.List<X509Crl>();
             foreach (var link in this.GetSingleResponses())
             {
-                if (link.D().Equals(issuer.e()))
+                if (link.IssuerDN.Equals(issuer.SubjectDN))
                 {
-                    CymeLor.Globals.Logger.Trace("Added " + (issuer.e())?.ToString());
+                    CymeLor.Globals.Logger.Trace("Added " + (issuer.SubjectDN)?.ToString());
                     links.Add(link);
                 }
             }
@@ -71,10 +71,10 @@ namespace SignatureValidation
                 var responses = this.GetResponses();
                 foreach (var response in responses)
                 {
-                    foreach (var singleResponse in response.d())
+                    foreach (var singleResponse in response.Responses)
                     {
-                        var responseId = singleResponse.d();
-                        var expectedId = new CertificateID(responseId.A(), issuer, certificate.d());
+                        var responseId = singleResponse.GetCertID();
+                        var expectedId = new CertificateID(responseId.HashAlgOid, issuer, certificate.SerialNumber);
                         if (Signing.CmsExtensions.IsSameCertificateId(responseId, expectedId))
                         {
                             return response;
@@ -112,15 +112,15 @@ namespace SignatureValidation
             {
                 throw new ArgumentNullException("value");
             }
-            var extension = ((X509ExtensionBase)result.GetCertificateData()).A(X509Extensions.CertificatePolicies);
+            var extension = ((X509ExtensionBase)result.GetCertificateData()).GetExtensionValue(X509Extensions.CertificatePolicies);
             if (extension != null)
             {
-                using (var parser = new Asn1InputStream(((Asn1OctetString)(object)extension).I()))
+                using (var parser = new Asn1InputStream(((Asn1OctetString)(object)extension).GetOctets()))
                 {
-                    var sequence = (Asn1Sequence)(object)parser.a();
-                    for(int i = 0; i < sequence.K(); i ++)
+                    var sequence = (Asn1Sequence)(object)parser.ReadObject();
+                    for(int i = 0; i < sequence.Count; i ++)
                     {
-                        if (Org.BouncyCastle.Asn1.X509.PolicyInformation.GetInstance(sequence.B(i)).h().K().Equals(expectedName, System.StringComparison.OrdinalIgnoreCase))
+                        if (Org.BouncyCastle.Asn1.X509.PolicyInformation.GetInstance(sequence[i]).PolicyIdentifier.Id.Equals(expectedName, System.StringComparison.OrdinalIgnoreCase))
                         {
                             return true;
                         }
@@ -145,23 +145,23 @@ namespace SignatureValidation
         {
             issuerName = name;
         }
-        public IssuerNameFilter(DerObjectIdentifier attribute) : this(attribute.K())
+        public IssuerNameFilter(DerObjectIdentifier attribute) : this(attribute.Id)
         {
         }
         public virtual bool Matches(Validation.VerificationResult result)
         {
             CymeLorArgumentNullException.ThrowIfNullOrEmpty(result, "userFilter", "value");
-            var extension = ((X509ExtensionBase)result.GetCertificateData()).A(X509Extensions.AuthorityInfoAccess);
+            var extension = ((X509ExtensionBase)result.GetCertificateData()).GetExtensionValue(X509Extensions.AuthorityInfoAccess);
             if (extension == null)
             {
                 return false;
             }
-            using var parser = new Asn1InputStream(((Asn1OctetString)(object)extension).I());
-            return ((Asn1Sequence)(object)parser.a()).Cast<object>().Any(MatchesName);
+            using var parser = new Asn1InputStream(((Asn1OctetString)(object)extension).GetOctets());
+            return ((Asn1Sequence)(object)parser.ReadObject()).Cast<object>().Any(MatchesName);
         }
         private bool MatchesName(object name)
         {
-            return AccessDescription.GetInstance(name).h().K().Equals(issuerName, System.StringComparison.OrdinalIgnoreCase);
+            return AccessDescription.GetInstance(name).AccessMethod.Id.Equals(issuerName, System.StringComparison.OrdinalIgnoreCase);
         }
     }
 }

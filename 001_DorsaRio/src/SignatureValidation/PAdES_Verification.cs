@@ -62,7 +62,7 @@ namespace Signing2
             foreach (AccessDescription description in AuthorityInformationAccess.GetInstance(extensionValue.GetOctets()).GetAccessDescriptions())
             {
                 Logger.Trace(LookupTable.GetCachedString892() + description.AccessMethod?.ToString());
-                if (description.AccessMethod.IsEquivalent(accessMethod))
+                if (description.AccessMethod.Equals(accessMethod))
                 {
                     GeneralName location = description.AccessLocation;
                     if (location.TagNo != 6)
@@ -579,7 +579,7 @@ namespace Signing2
             foreach (AccessDescription description in AuthorityInformationAccess.GetInstance(sequence).GetAccessDescriptions())
             {
                 Logger.Trace(LookupTable.GetCachedString914() + description.AccessMethod?.ToString());
-                if (description.AccessMethod.IsEquivalent(accessMethod))
+                if (description.AccessMethod.Equals(accessMethod))
                 {
                     GeneralName location = description.AccessLocation;
                     if (location.TagNo == 6)
@@ -602,7 +602,7 @@ namespace Signing2
             {
                 return false;
             }
-            if (!responseNonce.IsEquivalent(nonce))
+            if (!responseNonce.Equals(nonce))
             {
                 Logger.Error(LookupTable.GetCachedString918(), new CymeLorException(LookupTable.GetCachedString919(), LookupTable.GetCachedString918(), CymeLorErrorCodes.UYGULAMA_IC_HATA, (string)null));
                 return false;

@@ -32,7 +32,7 @@ namespace SignatureValidation
             {
                 return issuerName;
             }
-            issuerName = response.c().A().h();
+            issuerName = response.ResponderId.ToAsn1Object().Name;
             if (issuerName != null)
             {
                 return issuerName;
@@ -43,12 +43,12 @@ namespace SignatureValidation
             }
             if (issuerCertificate != null)
             {
-                return issuerName = issuerCertificate.e();
+                return issuerName = issuerCertificate.SubjectDN;
             }
             issuerCertificate = this.FindIssuer();
             if (issuerCertificate != null)
             {
-                return issuerName = issuerCertificate.e();
+                return issuerName = issuerCertificate.SubjectDN;
             }
             issuerNotFound = true;
             return null;
@@ -59,7 +59,7 @@ namespace SignatureValidation
         {
             try
             {
-                bool matched = response.A(certificate.t());
+                bool matched = response.Verify(certificate.GetPublicKey());
                 if (matched)
                 {
                     issuerCertificate = certificate;

@@ -80,7 +80,7 @@ namespace SignatureValidation
                 {
                     var signingCertificate = timeStamp.FindFirstMatch();
 
-                    var certs = timeStamp.GetTimeStampToken().GetCertificates().GetMatches(null).ToList().Select(x => new DorsaRio.X509Certificate(x)).ToList();
+                    var certs = timeStamp.GetTimeStampToken().GetCertificates().EnumerateMatches(null).ToList().ToList().Select(x => new DorsaRio.X509Certificate(x)).ToList();
                     TimestampInfo timeStampInfo = new TimestampInfo
                     {
                         GenerationTime = timeStamp.GetGenerationTime(),
@@ -395,7 +395,7 @@ namespace SignatureValidation
         {
             foreach (SignatureInfo reference in references)
             {
-                if (reference.GetSignerReference().ToString().Equals(timestamp.GetTimeStampToken().GetTimeStampInfo().GetSerialNumber().ToString()))
+                if (reference.GetSignerReference().ToString().Equals(timestamp.GetTimeStampToken().TimeStampInfo.SerialNumber.ToString()))
                 {
                     info.SameDigest = reference.GetUnsignedAttributes().Status;
                     info.SerialNumber = BigInteger.Parse(reference.GetSignerReference().ToString());
@@ -428,11 +428,11 @@ namespace SignatureValidation
             sbTemp.Add(LookupTable.GetCachedString865() + GetRevisionData().GetChainVerification().GetRootCertificate().Status.ToString());
             sbTemp.Add(LookupTable.GetCachedString866() + FinalConclusion.ToString());
             sbTemp.Add(LookupTable.GetCachedString867());
-            sbTemp.Add($"{LookupTable.GetCachedString868()}{DateTime.Now.ToString(CultureInfo.InvariantCulture)}{LookupTable.GetCachedString869()}{SigningCertificate.GetCertificateRecord().IsValidCurrently()}{LookupTable.GetCachedString870()}{SigningCertificate.GetCertificateRecord().GetIssuerDN()}{LookupTable.GetCachedString871()}{SigningCertificate.GetCertificateRecord().GetSubjectDN()}");
+            sbTemp.Add($"{LookupTable.GetCachedString868()}{DateTime.Now.ToString(CultureInfo.InvariantCulture)}{LookupTable.GetCachedString869()}{SigningCertificate.GetCertificateRecord().IsValidNow}{LookupTable.GetCachedString870()}{SigningCertificate.GetCertificateRecord().IssuerDN}{LookupTable.GetCachedString871()}{SigningCertificate.GetCertificateRecord().SubjectDN}");
             sbTemp.Add(LookupTable.GetCachedString872());
             foreach (var timeStampInfo in TimeStampInfos)
             {
-                sbTemp.Add($"{LookupTable.GetCachedString873()}{timeStampInfo.TimestampType.ToString()}{LookupTable.GetCachedString874()}{timeStampInfo.SameDigest}{LookupTable.GetCachedString875()}{timeStampInfo.GenerationTime.ToString(CultureInfo.InvariantCulture)}{LookupTable.GetCachedString876()}{(timeStampInfo.Signer != null ? timeStampInfo.Signer.GetCertificateRecord().GetSubjectDN().ToString() : LookupTable.GetNoSignerText())}");
+                sbTemp.Add($"{LookupTable.GetCachedString873()}{timeStampInfo.TimestampType.ToString()}{LookupTable.GetCachedString874()}{timeStampInfo.SameDigest}{LookupTable.GetCachedString875()}{timeStampInfo.GenerationTime.ToString(CultureInfo.InvariantCulture)}{LookupTable.GetCachedString876()}{(timeStampInfo.Signer != null ? timeStampInfo.Signer.GetCertificateRecord().SubjectDN.ToString() : LookupTable.GetNoSignerText())}");
             }
 
             sbTemp.Add(LookupTable.GetCachedString877());
@@ -444,22 +444,22 @@ namespace SignatureValidation
                 sbTemp.Add($"{LookupTable.GetCachedString881()}{counterSignature.SignatureVerificationResult}");
                 sbTemp.Add(LookupTable.GetCachedString882() + counterSignature.SignaturePolicyProfile.SignaturePolicyDescription + LookupTable.GetCachedString860() + counterSignature.SignaturePolicyType.ToString());
                 sbTemp.Add(LookupTable.GetCachedString883() + counterSignature.SignatureDigestAlgorithm.Name);
-                sbTemp.Add($"{LookupTable.GetCachedString884()}{DateTime.Now.ToString(CultureInfo.InvariantCulture)}{LookupTable.GetCachedString869()}{counterSignature.SigningCertificate.GetCertificateRecord().IsValidCurrently()}{LookupTable.GetCachedString870()}{counterSignature.SigningCertificate.GetCertificateRecord().GetIssuerDN()}{LookupTable.GetCachedString871()}{counterSignature.SigningCertificate.GetCertificateRecord().GetSubjectDN()}");
+                sbTemp.Add($"{LookupTable.GetCachedString884()}{DateTime.Now.ToString(CultureInfo.InvariantCulture)}{LookupTable.GetCachedString869()}{counterSignature.SigningCertificate.GetCertificateRecord().IsValidNow}{LookupTable.GetCachedString870()}{counterSignature.SigningCertificate.GetCertificateRecord().IssuerDN}{LookupTable.GetCachedString871()}{counterSignature.SigningCertificate.GetCertificateRecord().SubjectDN}");
                 sbTemp.Add(LookupTable.GetCachedString885());
                 foreach (var timeStampInfo in counterSignature.TimeStampInfos)
                 {
-                    sbTemp.Add($"{LookupTable.GetCachedString886()}{timeStampInfo.TimestampType.ToString()}{LookupTable.GetCachedString874()}{timeStampInfo.SameDigest}{LookupTable.GetCachedString875()}{timeStampInfo.GenerationTime.ToString(CultureInfo.InvariantCulture)}{LookupTable.GetCachedString876()}{(timeStampInfo.Signer != null ? timeStampInfo.Signer.GetCertificateRecord().GetSubjectDN().ToString() : LookupTable.GetNoSignerText())}");
+                    sbTemp.Add($"{LookupTable.GetCachedString886()}{timeStampInfo.TimestampType.ToString()}{LookupTable.GetCachedString874()}{timeStampInfo.SameDigest}{LookupTable.GetCachedString875()}{timeStampInfo.GenerationTime.ToString(CultureInfo.InvariantCulture)}{LookupTable.GetCachedString876()}{(timeStampInfo.Signer != null ? timeStampInfo.Signer.GetCertificateRecord().SubjectDN.ToString() : LookupTable.GetNoSignerText())}");
                 }
                 sbTemp.Add(LookupTable.GetCachedString887());
                 foreach (var certificate in counterSignature.Certificates)
                 {
-                    sbTemp.Add($"{LookupTable.GetCachedString888()}{DateTime.Now.ToString(CultureInfo.InvariantCulture)}{LookupTable.GetCachedString869()}{certificate.GetCertificateRecord().IsValidCurrently()}{LookupTable.GetCachedString870()}{certificate.GetCertificateRecord().GetIssuerDN()}{LookupTable.GetCachedString871()}{certificate.GetCertificateRecord().GetSubjectDN()}");
+                    sbTemp.Add($"{LookupTable.GetCachedString888()}{DateTime.Now.ToString(CultureInfo.InvariantCulture)}{LookupTable.GetCachedString869()}{certificate.GetCertificateRecord().IsValidNow}{LookupTable.GetCachedString870()}{certificate.GetCertificateRecord().IssuerDN}{LookupTable.GetCachedString871()}{certificate.GetCertificateRecord().SubjectDN}");
                 }
             }
             sbTemp.Add(LookupTable.GetCachedString889());
             foreach (var certificate in Certificates)
             {
-                sbTemp.Add($"{LookupTable.GetCachedString868()}{DateTime.Now.ToString(CultureInfo.InvariantCulture)}{LookupTable.GetCachedString869()}{certificate.GetCertificateRecord().IsValidCurrently()}{LookupTable.GetCachedString870()}{certificate.GetCertificateRecord().GetIssuerDN()}{LookupTable.GetCachedString871()}{certificate.GetCertificateRecord().GetSubjectDN()}");
+                sbTemp.Add($"{LookupTable.GetCachedString868()}{DateTime.Now.ToString(CultureInfo.InvariantCulture)}{LookupTable.GetCachedString869()}{certificate.GetCertificateRecord().IsValidNow}{LookupTable.GetCachedString870()}{certificate.GetCertificateRecord().IssuerDN}{LookupTable.GetCachedString871()}{certificate.GetCertificateRecord().SubjectDN}");
             }
 
             return string.Join(Environment.NewLine, sbTemp);

@@ -48,8 +48,8 @@ namespace SignatureValidation
                         GenerationTime = timestampInfo.GetGenerationTime(),
                         Signer = timestampInfo.FindFirstMatch() != null ? new X509Certificate(timestampInfo.FindFirstMatch()) : null,
                         TimestampType = timestampInfo.GetTimestampType(),
-                        TimestampToken = timestampInfo.d().E(),
-                        Certificates = timestampInfo.d().c().A(null).ToList().Select(l => new X509Certificate(l)).ToList()
+                        TimestampToken = timestampInfo.d().GetEncoded(),
+                        Certificates = timestampInfo.d().GetCertificates().EnumerateMatches(null).ToList().Select(l => new X509Certificate(l)).ToList()
                     };
 
                     trustedPKInfo = ApplyMatchingTimestamp(timestampInfo, trustedPKInfo, SignerInfo.GetTimestampsResult().TimestampVerifications);
@@ -69,8 +69,8 @@ namespace SignatureValidation
                         GenerationTime = item.GetTimestamp().GetGenerationTime(),
                         Signer = new X509Certificate(item.GetTimestamp().FindFirstMatch()),
                         TimestampType = item.GetTimestamp().GetTimestampType(),
-                        TimestampToken = item.GetTimestamp().d().E(),
-                        Certificates = item.GetTimestamp().d().c().A(null).ToList().Select(l => new X509Certificate(l)).ToList()
+                        TimestampToken = item.GetTimestamp().d().GetEncoded(),
+                        Certificates = item.GetTimestamp().d().GetCertificates().EnumerateMatches(null).ToList().Select(l => new X509Certificate(l)).ToList()
                     };
 
                     list.Add(ApplyMatchingTimestamp(item.GetTimestamp(), trustedPKInfo2, SignerInfo.GetSignatureTimestamps().TimestampVerifications));
@@ -173,7 +173,7 @@ namespace SignatureValidation
         {
             foreach (SignatureInfo item in timestamps)
             {
-                if (item.GetSignerReference().ToString().Equals(timestamp.d().A().c().ToString()))
+                if (item.GetSignerReference().ToString().Equals(timestamp.d().SignerID.SerialNumber.ToString()))
                 {
                     info.SameDigest = item.GetUnsignedAttributes().Status;
                     info.SerialNumber = BigInteger.Parse(item.GetSignerReference().ToString());
@@ -191,7 +191,7 @@ namespace SignatureValidation
 
         private bool IsTimeStampCertificate(CertificateRecord certificate)
         {
-            return certificate.q() != null && certificate.q().Contains((DerObjectIdentifier)Org.BouncyCastle.Asn1.X509.KeyPurposeID.e);
+            return certificate.GetExtendedKeyUsage() != null && certificate.GetExtendedKeyUsage().Contains((DerObjectIdentifier)Org.BouncyCastle.Asn1.X509.KeyPurposeID.id_kp_timeStamping);
         }
 
         internal void ComputeFinalConclusion()
@@ -415,17 +415,17 @@ namespace SignatureValidation
             list.Add(LookupTable.GetCachedString865() + SignerInfo?.GetValidationLevels()?.GetSecondLevel()?.Status.ToString());
             list.Add(LookupTable.GetCachedString866() + FinalConclusion.ToString());
             list.Add(LookupTable.GetCachedString867());
-            list.Add(LookupTable.GetCachedString868() + DateTime.Now.ToString(CultureInfo.InvariantCulture) + LookupTable.GetCachedString869() + SigningCertificate?.GetCertificateRecord().c() + LookupTable.GetCachedString870() + SigningCertificate?.GetCertificateRecord().e() + LookupTable.GetCachedString871() + SigningCertificate?.GetCertificateRecord().E());
+            list.Add(LookupTable.GetCachedString868() + DateTime.Now.ToString(CultureInfo.InvariantCulture) + LookupTable.GetCachedString869() + SigningCertificate?.GetCertificateRecord().IsValidNow + LookupTable.GetCachedString870() + SigningCertificate?.GetCertificateRecord().SubjectDN + LookupTable.GetCachedString871() + SigningCertificate?.GetCertificateRecord().IssuerDN);
             list.Add(LookupTable.GetCachedString872());
             foreach (ITimeStampInfo timeStampInfo in TimeStampInfos)
             {
-                list.Add(LookupTable.GetCachedString873() + timeStampInfo.TimestampType.ToString() + LookupTable.GetCachedString874() + timeStampInfo.SameDigest + LookupTable.GetCachedString875() + timeStampInfo.GenerationTime.ToString(CultureInfo.InvariantCulture) + LookupTable.GetCachedString876() + ((timeStampInfo.Signer != null) ? timeStampInfo.Signer.GetCertificateRecord().E().ToString() : LookupTable.F()));
+                list.Add(LookupTable.GetCachedString873() + timeStampInfo.TimestampType.ToString() + LookupTable.GetCachedString874() + timeStampInfo.SameDigest + LookupTable.GetCachedString875() + timeStampInfo.GenerationTime.ToString(CultureInfo.InvariantCulture) + LookupTable.GetCachedString876() + ((timeStampInfo.Signer != null) ? timeStampInfo.Signer.GetCertificateRecord().IssuerDN.ToString() : LookupTable.F()));
             }
 
             list.Add(LookupTable.GetCachedString889());
             foreach (X509Certificate certificate in Certificates)
             {
-                list.Add(LookupTable.GetCachedString868() + DateTime.Now.ToString(CultureInfo.InvariantCulture) + LookupTable.GetCachedString869() + certificate.GetCertificateRecord().c() + LookupTable.GetCachedString870() + certificate.GetCertificateRecord().e() + LookupTable.GetCachedString871() + certificate.GetCertificateRecord().E());
+                list.Add(LookupTable.GetCachedString868() + DateTime.Now.ToString(CultureInfo.InvariantCulture) + LookupTable.GetCachedString869() + certificate.GetCertificateRecord().IsValidNow + LookupTable.GetCachedString870() + certificate.GetCertificateRecord().SubjectDN + LookupTable.GetCachedString871() + certificate.GetCertificateRecord().IssuerDN);
             }
 
             return string.Join(Environment.NewLine, list);

@@ -139,13 +139,13 @@ namespace SignatureValidation
             lines.Add(LookupTable.GetCachedString867());
 
             lines.Add(
-                $"{LookupTable.GetCachedString868()}{DateTime.Now.ToString(CultureInfo.InvariantCulture)}{LookupTable.GetCachedString869()}{SigningCertificate.GetCertificateRecord().IsValid()}{LookupTable.GetCachedString870()}{SigningCertificate.GetCertificateRecord().Subject()}{LookupTable.GetCachedString871()}{SigningCertificate.GetCertificateRecord().Issuer()}");
+                $"{LookupTable.GetCachedString868()}{DateTime.Now.ToString(CultureInfo.InvariantCulture)}{LookupTable.GetCachedString869()}{SigningCertificate.GetCertificateRecord().IsValidNow}{LookupTable.GetCachedString870()}{SigningCertificate.GetCertificateRecord().SubjectDN}{LookupTable.GetCachedString871()}{SigningCertificate.GetCertificateRecord().IssuerDN}");
 
             lines.Add(LookupTable.GetCachedString872());
 
             foreach (var timestampInfo in TimeStampInfos)
             {
-                lines.Add($"{LookupTable.GetCachedString873()}{timestampInfo.TimestampType.ToString()}{LookupTable.GetCachedString874()}{timestampInfo.SameDigest.ToString()}{LookupTable.GetCachedString875()}{timestampInfo.GenerationTime.ToString(CultureInfo.InvariantCulture)}{LookupTable.GetCachedString876()}{(timestampInfo.Signer != null ? timestampInfo.Signer.GetCertificateRecord().Issuer().ToString() : LookupTable.GetDefaultIssuerName())}");
+                lines.Add($"{LookupTable.GetCachedString873()}{timestampInfo.TimestampType.ToString()}{LookupTable.GetCachedString874()}{timestampInfo.SameDigest.ToString()}{LookupTable.GetCachedString875()}{timestampInfo.GenerationTime.ToString(CultureInfo.InvariantCulture)}{LookupTable.GetCachedString876()}{(timestampInfo.Signer != null ? timestampInfo.Signer.GetCertificateRecord().IssuerDN.ToString() : LookupTable.GetDefaultIssuerName())}");
             }
 
             lines.Add(LookupTable.GetCachedString877());
@@ -161,13 +161,13 @@ namespace SignatureValidation
                 lines.Add(LookupTable.GetCachedString883() + counterSignatureInfo.SignatureDigestAlgorithm.Name);
 
                 lines.Add(
-                    $"{LookupTable.GetCachedString884()}{DateTime.Now.ToString(CultureInfo.InvariantCulture)}{LookupTable.GetCachedString869()}{counterSignatureInfo.SigningCertificate.GetCertificateRecord().IsValid()}{LookupTable.GetCachedString870()}{counterSignatureInfo.SigningCertificate.GetCertificateRecord().Subject()}{LookupTable.GetCachedString871()}{counterSignatureInfo.SigningCertificate.GetCertificateRecord().Issuer()}");
+                    $"{LookupTable.GetCachedString884()}{DateTime.Now.ToString(CultureInfo.InvariantCulture)}{LookupTable.GetCachedString869()}{counterSignatureInfo.SigningCertificate.GetCertificateRecord().IsValidNow}{LookupTable.GetCachedString870()}{counterSignatureInfo.SigningCertificate.GetCertificateRecord().SubjectDN}{LookupTable.GetCachedString871()}{counterSignatureInfo.SigningCertificate.GetCertificateRecord().IssuerDN}");
 
                 lines.Add(LookupTable.GetCachedString885());
 
                 foreach (var timestampInfo in counterSignatureInfo.TimeStampInfos)
                 {
-                    lines.Add($"{LookupTable.GetCachedString886()}{timestampInfo.TimestampType.ToString()}{LookupTable.GetCachedString874()}{timestampInfo.SameDigest.ToString()}{LookupTable.GetCachedString875()}{timestampInfo.GenerationTime.ToString(CultureInfo.InvariantCulture)}{LookupTable.GetCachedString876()}{(timestampInfo.Signer != null ? timestampInfo.Signer.GetCertificateRecord().Issuer().ToString() : LookupTable.GetDefaultIssuerName())}");
+                    lines.Add($"{LookupTable.GetCachedString886()}{timestampInfo.TimestampType.ToString()}{LookupTable.GetCachedString874()}{timestampInfo.SameDigest.ToString()}{LookupTable.GetCachedString875()}{timestampInfo.GenerationTime.ToString(CultureInfo.InvariantCulture)}{LookupTable.GetCachedString876()}{(timestampInfo.Signer != null ? timestampInfo.Signer.GetCertificateRecord().IssuerDN.ToString() : LookupTable.GetDefaultIssuerName())}");
                 }
 
                 lines.Add(LookupTable.GetCachedString887());
@@ -175,7 +175,7 @@ namespace SignatureValidation
                 foreach (var certificate in counterSignatureInfo.Certificates)
                 {
                     lines.Add(
-                        $"{LookupTable.GetCachedString888()}{DateTime.Now.ToString(CultureInfo.InvariantCulture)}{LookupTable.GetCachedString869()}{certificate.GetCertificateRecord().IsValid()}{LookupTable.GetCachedString870()}{certificate.GetCertificateRecord().Subject()}{LookupTable.GetCachedString871()}{certificate.GetCertificateRecord().Issuer()}");
+                        $"{LookupTable.GetCachedString888()}{DateTime.Now.ToString(CultureInfo.InvariantCulture)}{LookupTable.GetCachedString869()}{certificate.GetCertificateRecord().IsValidNow}{LookupTable.GetCachedString870()}{certificate.GetCertificateRecord().SubjectDN}{LookupTable.GetCachedString871()}{certificate.GetCertificateRecord().IssuerDN}");
                 }
             }
 
@@ -184,7 +184,7 @@ namespace SignatureValidation
             foreach (var certificate in Certificates)
             {
                 lines.Add(
-                    $"{LookupTable.GetCachedString868()}{DateTime.Now.ToString(CultureInfo.InvariantCulture)}{LookupTable.GetCachedString869()}{certificate.GetCertificateRecord().IsValid()}{LookupTable.GetCachedString870()}{certificate.GetCertificateRecord().Subject()}{LookupTable.GetCachedString871()}{certificate.GetCertificateRecord().Issuer()}");
+                    $"{LookupTable.GetCachedString868()}{DateTime.Now.ToString(CultureInfo.InvariantCulture)}{LookupTable.GetCachedString869()}{certificate.GetCertificateRecord().IsValidNow}{LookupTable.GetCachedString870()}{certificate.GetCertificateRecord().SubjectDN}{LookupTable.GetCachedString871()}{certificate.GetCertificateRecord().IssuerDN}");
             }
 
             return string.Join(Environment.NewLine, lines);
@@ -509,7 +509,7 @@ namespace SignatureValidation
         {
             foreach (var reference in CERTIFICATE_REFS)
             {
-                if (reference.GetSignerReference().ToString().Equals(time.GetToken().GetTimeStampInfo().GetSerialNumber().ToString()))
+                if (reference.GetSignerReference().ToString().Equals(time.GetToken().TimeStampInfo.SerialNumber.ToString()))
                 {
                     info.SameDigest = reference.GetUnsignedAttributes().Status;
                     info.SerialNumber = BigInteger.Parse(reference.GetSignerReference().ToString());

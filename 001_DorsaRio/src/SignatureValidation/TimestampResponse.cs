@@ -46,7 +46,7 @@ namespace SignatureValidation
 		{
 			try
 			{
-				this.GetTimestampToken().Verify(certificate);
+				this.GetTimestampToken().Validate(certificate);
 
 				return true;
 			}
@@ -88,7 +88,7 @@ namespace SignatureValidation
 		/// </summary>
 		public DateTime GetGenerationTime()
 		{
-			return this.GetTimestampToken().GetTokenInfo().GetGenerationTime();
+			return this.GetTimestampToken().TimeStampInfo.GenTime;
 		}
 	}
 }

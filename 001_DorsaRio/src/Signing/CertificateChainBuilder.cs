@@ -25,7 +25,7 @@ namespace Signing
             while (true)
             {
                 var foundIssuerCert = certsFound.FirstOrDefault(p =>
-                    p.GetCertificateRecord().e().Equals(signingCert.GetCertificateRecord().E())
+                    p.GetCertificateRecord().SubjectDN.Equals(signingCert.GetCertificateRecord().IssuerDN)
                 );
                 if (foundIssuerCert == null
                     ||

@@ -25,7 +25,7 @@ internal class CertificateEntry : IEntryRecord
 
     public X509Name GetContent()
     {
-        return GetSigner().GetCertificateData().GetIssuerDN();
+        return GetSigner().GetCertificateData().IssuerDN;
     }
 
     public bool IsValidFor(CertificateRecord p)
@@ -85,8 +85,8 @@ internal class CertificateEntry : IEntryRecord
     public override string ToString()
     {
         var certificate = GetSigner().GetCertificateData();
-        return $"SignerInformation[SID={certificate?.GetSubjectDN()}, "
-               + $"IssuerCert={certificate?.GetIssuerDN()}, "
-               + $"DigestAlgOID={(certificate != null ? certificate.GetSerialNumber().ToString(16) : null)}]";
+        return $"SignerInformation[SID={certificate?.SubjectDN}, "
+               + $"IssuerCert={certificate?.IssuerDN}, "
+               + $"DigestAlgOID={(certificate != null ? certificate.SerialNumber.ToString(16) : null)}]";
     }
 }

@@ -37,13 +37,13 @@ namespace Signing
         public static BasicOcspResponse ToCertificateId(this BasicOcspResp p)
         {
             BasicOcspResponse content = BasicOcspResponse.GetInstance((Asn1Sequence)Asn1Object.FromByteArray(p.GetEncoded()));
-            return new BasicOcspResponse(content.GetTbsData(), content.GetSignatureAlgorithm(), content.GetSignatureValue(), content.GetCertificates());
+            return new BasicOcspResponse(content.TbsResponseData, content.SignatureAlgorithm, content.Signature, content.Certs);
         }
 
         public static bool IsSameCertificateId(this CertificateID p, CertificateID s)
         {
-            CertID aa = p?.GetData();
-            CertID ab = s?.GetData();
+            CertID aa = p?.ToAsn1Object();
+            CertID ab = s?.ToAsn1Object();
             if (aa == null)
             {
                 return ab == null;
@@ -54,35 +54,35 @@ namespace Signing
                 return false;
             }
 
-            if (!object.Equals(aa.GetHashAlgorithm(), ab.GetHashAlgorithm()))
+            if (!object.Equals(aa.HashAlgorithm, ab.HashAlgorithm))
             {
-                if (aa.GetHashAlgorithm() == null)
+                if (aa.HashAlgorithm == null)
                 {
                     return false;
                 }
 
-                if (!(((Asn1Object)aa.GetHashAlgorithm().GetAlgorithm())?.IsEqualTo((Asn1Object)ab.GetHashAlgorithm().GetAlgorithm()) ?? false))
+                if (!(((Asn1Object)aa.HashAlgorithm.Algorithm)?.Equals((Asn1Object)ab.HashAlgorithm.Algorithm) ?? false))
                 {
                     return false;
                 }
 
-                if (!object.Equals(aa.GetHashAlgorithm().GetParameters(), ab.GetHashAlgorithm().GetParameters()))
+                if (!object.Equals(aa.HashAlgorithm.Parameters, ab.HashAlgorithm.Parameters))
                 {
-                    if (aa.GetHashAlgorithm().GetParameters() != null && !aa.GetHashAlgorithm().GetParameters().Equals(DerNull.Instance) || (ab.GetHashAlgorithm().GetParameters() != null && !ab.GetHashAlgorithm().GetParameters().Equals(DerNull.Instance)))
+                    if (aa.HashAlgorithm.Parameters != null && !aa.HashAlgorithm.Parameters.Equals(DerNull.Instance) || (ab.HashAlgorithm.Parameters != null && !ab.HashAlgorithm.Parameters.Equals(DerNull.Instance)))
                     {
                         return false;
                     }
                 }
             }
 
-            if (!(((Asn1Object)aa.GetHashValue())?.IsEqualTo((Asn1Object)ab.GetHashValue()) ?? false))
+            if (!(((Asn1Object)aa.IssuerNameHash)?.Equals((Asn1Object)ab.IssuerNameHash) ?? false))
             {
                 return false;
             }
 
-            if (((Asn1Object)aa.GetIssuer())?.IsEqualTo((Asn1Object)ab.GetIssuer()) ?? false)
+            if (((Asn1Object)aa.IssuerKeyHash)?.Equals((Asn1Object)ab.IssuerKeyHash) ?? false)
             {
-                return ((Asn1Object)aa.GetSerialNumber())?.IsEqualTo((Asn1Object)ab.GetSerialNumber()) ?? false;
+                return ((Asn1Object)aa.SerialNumber)?.Equals((Asn1Object)ab.SerialNumber) ?? false;
             }
 
             return false;
@@ -91,12 +91,12 @@ namespace Signing
         public static IList<CertificateRecord> GetSigningCertificates(this AttributeTable p)
         {
             List<CertificateRecord> list = new List<CertificateRecord>();
-            if (p?.Get(AttributeOids.SigningCertificates) == null)
+            if (p?[AttributeOids.SigningCertificates] == null)
             {
                 return list;
             }
 
-            foreach (Asn1Encodable item in (Asn1Sequence)p.Get(AttributeOids.SigningCertificates).GetAttrValues().GetObjectAt(0))
+            foreach (Asn1Encodable item in (Asn1Sequence)p[AttributeOids.SigningCertificates].AttrValues[0])
             {
                 CertificateRecord certificate = new CertificateRecord(X509CertificateStructure.GetInstance(item));
                 if (!list.Contains(certificate))
@@ -121,31 +121,31 @@ namespace Signing
                 return list;
             }
 
-            CmsAttribute attribute = p.Get(AttributeOids.CompleteCertificateRefs);
-            Asn1Set values = attribute?.GetAttrValues();
-            if (values == null || values.GetCount() <= 0)
+            CmsAttribute attribute = p[AttributeOids.CompleteCertificateRefs];
+            Asn1Set values = attribute?.AttrValues;
+            if (values == null || values.Count <= 0)
             {
                 return list;
             }
 
-            foreach (Asn1Encodable item in (Asn1Sequence)attribute.GetAttrValues().GetObjectAt(0))
+            foreach (Asn1Encodable item in (Asn1Sequence)attribute.AttrValues[0])
             {
                 OtherCertID reference = OtherCertID.GetInstance(item);
                 SignedAttributeData entry = new SignedAttributeData
                 {
-                    Name = reference.GetCertHash().GetHashAlgorithm().GetAlgorithm().GetId(),
-                    Value = reference.GetCertHash().GetHashValue()
+                    Name = reference.OtherCertHash.HashAlgorithm.Algorithm.Id,
+                    Value = reference.OtherCertHash.GetHashValue()
                 };
-                if (reference.GetIssuerSerial() != null)
+                if (reference.IssuerSerial != null)
                 {
-                    if (reference.GetIssuerSerial().GetIssuer() != null)
+                    if (reference.IssuerSerial.Issuer != null)
                     {
-                        entry.Type = reference.GetIssuerSerial().GetIssuer().ToString();
+                        entry.Type = reference.IssuerSerial.Issuer.ToString();
                     }
 
-                    if (reference.GetIssuerSerial().GetSerial() != null)
+                    if (reference.IssuerSerial.Serial != null)
                     {
-                        entry.Oid = reference.GetIssuerSerial().GetSerial().ToString();
+                        entry.Oid = reference.IssuerSerial.Serial.ToString();
                     }
                 }
 
@@ -168,19 +168,19 @@ namespace Signing
                 return list;
             }
 
-            CmsAttribute attribute = p.Get(AttributeOids.CompleteRevocationRefs);
-            Asn1Set values = attribute?.GetAttrValues();
-            if (values == null || values.GetCount() <= 0)
+            CmsAttribute attribute = p[AttributeOids.CompleteRevocationRefs];
+            Asn1Set values = attribute?.AttrValues;
+            if (values == null || values.Count <= 0)
             {
                 return list;
             }
 
-            foreach (Asn1Encodable item in (Asn1Sequence)attribute.GetAttrValues().GetObjectAt(0))
+            foreach (Asn1Encodable item in (Asn1Sequence)attribute.AttrValues[0])
             {
                 CrlOcspRef reference = CrlOcspRef.GetInstance(item);
-                if (reference.GetCrlRefs() != null)
+                if (reference.CrlIDs != null)
                 {
-                    list.AddRange(reference.GetCrlRefs().GetItems().Select(crl => new DigestInfo(crl)));
+                    list.AddRange(reference.CrlIDs.GetCrls().Select(crl => new DigestInfo(crl)));
                 }
             }
 
@@ -200,19 +200,19 @@ namespace Signing
                 return list;
             }
 
-            CmsAttribute attribute = p.Get(AttributeOids.CompleteRevocationRefs);
-            Asn1Set values = attribute?.GetAttrValues();
-            if (values == null || values.GetCount() <= 0)
+            CmsAttribute attribute = p[AttributeOids.CompleteRevocationRefs];
+            Asn1Set values = attribute?.AttrValues;
+            if (values == null || values.Count <= 0)
             {
                 return list;
             }
 
-            foreach (Asn1Encodable item in (Asn1Sequence)attribute.GetAttrValues().GetObjectAt(0))
+            foreach (Asn1Encodable item in (Asn1Sequence)attribute.AttrValues[0])
             {
                 CrlOcspRef reference = CrlOcspRef.GetInstance(item);
-                if (reference.GetOcspRefs() != null)
+                if (reference.OcspIDs != null)
                 {
-                    list.AddRange(reference.GetOcspRefs().GetItems().Select(ocsp => new SignatureDigestInfo(ocsp, true)));
+                    list.AddRange(reference.OcspIDs.GetOcspResponses().Select(ocsp => new SignatureDigestInfo(ocsp, true)));
                 }
             }
 
@@ -227,14 +227,14 @@ namespace Signing
                 return list;
             }
 
-            CmsAttribute attribute = p.Get(AttributeOids.CertificateValues);
-            Asn1Set values = attribute?.GetAttrValues();
-            if (values == null || values.GetCount() <= 0)
+            CmsAttribute attribute = p[AttributeOids.CertificateValues];
+            Asn1Set values = attribute?.AttrValues;
+            if (values == null || values.Count <= 0)
             {
                 return list;
             }
 
-            Asn1Sequence revocationValues = Asn1Sequence.GetInstance(attribute.GetAttrValues().GetObjectAt(0));
+            Asn1Sequence revocationValues = Asn1Sequence.GetInstance(attribute.AttrValues[0]);
             try
             {
                 list.AddRange(revocationValues.Cast<Asn1Encodable>().Select(certificate => new CertificateEntry(new Validation.VerificationResult(new CertificateRecord(X509CertificateStructure.GetInstance(certificate))), null)));
@@ -255,17 +255,17 @@ namespace Signing
                 return list;
             }
 
-            CmsAttribute attribute = p.Get(AttributeOids.RevocationValues);
-            Asn1Set values = attribute?.GetAttrValues();
-            if (values == null || values.GetCount() <= 0)
+            CmsAttribute attribute = p[AttributeOids.RevocationValues];
+            Asn1Set values = attribute?.AttrValues;
+            if (values == null || values.Count <= 0)
             {
                 return list;
             }
 
-            RevocationValues revocationValues = RevocationValues.GetInstance(attribute.GetAttrValues().GetObjectAt(0));
+            RevocationValues revocationValues = RevocationValues.GetInstance(attribute.AttrValues[0]);
             try
             {
-                list.AddRange(revocationValues.GetOcspResponses().Select(response => new BasicOcspResp(response)));
+                list.AddRange(revocationValues.GetOcspVals().Select(response => new BasicOcspResp(response)));
             }
             catch (Exception ex)
             {
@@ -349,7 +349,7 @@ namespace Signing
                 return string.Empty;
             }
 
-            return $"{LookupTable.GetSerialLabel()}{cert.GetSerialNumber()}{LookupTable.GetSubjectLabel()}{cert.GetSubjectDN()}{LookupTable.GetNotBeforeLabel()}{cert.GetNotBefore()}{LookupTable.GetNotAfterLabel()}{cert.GetNotAfter()}{LookupTable.GetIssuerLabel()}{cert.GetIssuerDN()}";
+            return $"{LookupTable.GetSerialLabel()}{cert.SerialNumber}{LookupTable.GetSubjectLabel()}{cert.SubjectDN}{LookupTable.GetNotBeforeLabel()}{cert.NotBefore}{LookupTable.GetNotAfterLabel()}{cert.NotAfter}{LookupTable.GetIssuerLabel()}{cert.IssuerDN}";
         }
 
         public static Asn1Sequence GetTimestampToken(AttributeTable p)
@@ -365,10 +365,10 @@ namespace Signing
                 return null;
             }
 
-            foreach (CmsAttribute item in p.GetAttributeVector().GetItems())
+            foreach (CmsAttribute item in p.ToAsn1EncodableVector())
             {
-                DerObjectIdentifier attrType = item.GetAttrType();
-                if (AttributeOids.SignatureTimestampToken.IsEqualTo(attrType) || AttributeOids.ValidationTimestampToken.IsEqualTo(attrType) || AttributeOids.ArchiveTimestampToken.IsEqualTo(attrType))
+                DerObjectIdentifier attrType = item.AttrType;
+                if (AttributeOids.SignatureTimestampToken.Equals(attrType) || AttributeOids.ValidationTimestampToken.Equals(attrType) || AttributeOids.ArchiveTimestampToken.Equals(attrType))
                 {
                     string formattedMessage = $"{LookupTable.GetTimestampTypePrefix()}{attrType}{LookupTable.GetTimestampTypeSuffix()}";
                     Logger.Debug(formattedMessage);
@@ -387,10 +387,10 @@ namespace Signing
                 return null;
             }
 
-            Asn1Set values = timestampUnsignedAttributes.Get(p)?.GetAttrValues();
-            if (values != null && values.GetCount() == 1)
+            Asn1Set values = timestampUnsignedAttributes[p]?.AttrValues;
+            if (values != null && values.Count == 1)
             {
-                return (Asn1Sequence)values.GetObjectAt(0).ToAsn1Object();
+                return (Asn1Sequence)values[0].ToAsn1Object();
             }
 
             return null;
@@ -404,12 +404,12 @@ namespace Signing
             }
 
             int num = 0;
-            if (p.GetCount() > 3)
+            if (p.Count > 3)
             {
                 num++;
             }
 
-            return (Asn1Sequence)p.GetObjectAt(num).ToAsn1Object();
+            return (Asn1Sequence)p[num].ToAsn1Object();
         }
 
         public static List<Asn1TaggedObject> GetSignedDataItems(Asn1Sequence p)
@@ -456,12 +456,12 @@ namespace Signing
             }
 
             int num = 1;
-            if (p.GetCount() > 3)
+            if (p.Count > 3)
             {
                 num++;
             }
 
-            return (Asn1Sequence)p.GetObjectAt(num).ToAsn1Object();
+            return (Asn1Sequence)p[num].ToAsn1Object();
         }
 
         public static Asn1Sequence GetThirdNestedTimestamp(Asn1Sequence p)
@@ -472,12 +472,12 @@ namespace Signing
             }
 
             int num = 2;
-            if (p.GetCount() > 3)
+            if (p.Count > 3)
             {
                 num++;
             }
 
-            return (Asn1Sequence)p.GetObjectAt(num).ToAsn1Object();
+            return (Asn1Sequence)p[num].ToAsn1Object();
         }
 
         public static AttributeTable OrEmpty(AttributeTable p)
@@ -492,7 +492,7 @@ namespace Signing
 
         public static List<byte[]> GetHashInputs(CmsAttribute p, DerObjectIdentifier s)
         {
-            if (!AttributeOids.ArchiveTimestampToken.IsEqualTo(s))
+            if (!AttributeOids.ArchiveTimestampToken.Equals(s))
             {
                 return new List<byte[]>
                 {
@@ -500,7 +500,7 @@ namespace Signing
                 };
             }
 
-            return GetChainedHashInputs(p.GetAttrType(), p.GetAttrValues());
+            return GetChainedHashInputs(p.AttrType, p.AttrValues);
         }
 
         public static List<byte[]> GetChainedHashInputs(DerObjectIdentifier p, Asn1Set s)
@@ -518,12 +518,12 @@ namespace Signing
 
         public static AlgorithmIdentifier GetSignerIdentifier(Asn1Sequence p)
         {
-            if (p == null || p.GetCount() <= 3)
+            if (p == null || p.Count <= 3)
             {
                 return null;
             }
 
-            Asn1Encodable first = p.GetObjectAt(0);
+            Asn1Encodable first = p[0];
             if (first is Asn1Sequence sequence)
             {
                 return AlgorithmIdentifier.GetInstance(sequence);

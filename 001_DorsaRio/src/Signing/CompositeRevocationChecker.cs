@@ -30,7 +30,7 @@ internal class CompositeRevocationChecker : IValidationProvider
         }
 
         if (SharedValues.Sentinel != null && ((X509ExtensionBase)p).GetExtension(SharedValues.Sentinel) != null &&
-            p.GetExtendedKeyUsage().Contains(new DerObjectIdentifier(((DerObjectIdentifier)global::n.OID.fileSigningMatrix).GetId())))
+            p.GetExtendedKeyUsage().Contains(new DerObjectIdentifier(((DerObjectIdentifier)Org.BouncyCastle.Asn1.X509.KeyPurposeID.id_kp_OCSPSigning).Id)))
         {
             return new ValidationResult
             {

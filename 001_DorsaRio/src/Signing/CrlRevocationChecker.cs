@@ -46,22 +46,22 @@ internal class CrlRevocationChecker : IValidationProvider
             result.StatusSourceType = ValidatorSourceType.CRL;
             result.ValidationDate = aa;
 
-            var entry = crl.GetRevokedCertificate(p.GetSerialNumber());
+            var entry = crl.GetRevokedCertificate(p.SerialNumber);
 
             if (entry == null)
             {
                 result.Validity = CertificateValidity.VALID;
             }
-            else if (entry.GetRevocationDate().CompareTo(aa) > 0)
+            else if (entry.RevocationDate.CompareTo(aa) > 0)
             {
                 result.Validity = CertificateValidity.VALID;
-                result.RevocationObjectIssuingTime = crl.GetThisUpdate();
+                result.RevocationObjectIssuingTime = crl.ThisUpdate;
             }
             else
             {
                 result.Validity = CertificateValidity.REVOKED;
-                result.RevocationObjectIssuingTime = crl.GetThisUpdate();
-                result.RevocationDate = entry.GetRevocationDate();
+                result.RevocationObjectIssuingTime = crl.ThisUpdate;
+                result.RevocationDate = entry.RevocationDate;
             }
 
             return result;
@@ -86,7 +86,7 @@ internal class CrlRevocationChecker : IValidationProvider
     {
         System.ArgumentNullException.ThrowIfNull(s, App.Localization.LookupTable.GetCachedString750());
 
-        if (!p.GetIssuerDN().Equals(s.GetSubjectDN()))
+        if (!p.IssuerDN.Equals(s.SubjectDN))
         {
             return false;
         }
@@ -100,9 +100,9 @@ internal class CrlRevocationChecker : IValidationProvider
             return false;
         }
 
-        if (p.GetNextUpdate().HasValue)
+        if (p.NextUpdate.HasValue)
         {
-            if (aa.CompareTo(p.GetNextUpdate().Value) > 0)
+            if (aa.CompareTo(p.NextUpdate.Value) > 0)
             {
                 return false;
             }

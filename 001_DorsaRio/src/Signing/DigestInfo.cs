@@ -15,8 +15,8 @@ internal class DigestInfo
 
     public DigestInfo(CrlValidatedID p)
     {
-        algorithm = p.h().h().h().K();
-        digestValue = p.h().I();
+        algorithm = p.CrlHash.HashAlgorithm.Algorithm.Id;
+        digestValue = p.CrlHash.GetHashValue();
     }
 
 	public DigestInfo(string p, byte[] s)

@@ -16,7 +16,7 @@ internal class SignatureDigestInfo
     private readonly bool flag;
 
     public SignatureDigestInfo(OcspResponsesID p, bool s)
-        : this(p.I().h().h().K(), p.I().I(), s)
+        : this(p.OcspRepHash.HashAlgorithm.Algorithm.Id, p.OcspRepHash.GetHashValue(), s)
     {
     }
 

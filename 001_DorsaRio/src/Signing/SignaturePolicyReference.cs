@@ -18,7 +18,7 @@ internal class SignaturePolicyReference
     public SignaturePolicyReference(Org.BouncyCastle.Asn1.Esf.SignaturePolicyId p)
     {
         PolicyInfo = p;
-        PolicyId = p.h().K();
+        PolicyId = p.SigPolicyIdentifier.Id;
         PolicyType = SignaturePolicyType.EXPLICIT;
     }
 
@@ -49,14 +49,14 @@ internal class SignaturePolicyReference
 				{
 					return SignaturePolicyProfile.None;
 				}
-				SignaturePolicyProfile signatureProfileByOid = SignaturePolicyProfile.GetSignatureProfileByOid(PolicyInfo.h().K());
+				SignaturePolicyProfile signatureProfileByOid = SignaturePolicyProfile.GetSignatureProfileByOid(PolicyInfo.SigPolicyIdentifier.Id);
 				if (signatureProfileByOid != null && signatureProfileByOid != SignaturePolicyProfile.None)
 				{
 					return signatureProfileByOid;
 				}
-				DigestAlgorithm byOid = DigestAlgorithm.GetByOid(PolicyInfo.I().h().h().K());
-				string hashValue = BitConverter.ToString(PolicyInfo.I().I()).Replace(LookupTable.bq(), LookupTable.F()).ToLower();
-				return new SignaturePolicyProfile(PolicyInfo.h().K(), hashValue, byOid, (PolicyInfo.i() != null && PolicyInfo.i().Length != 0) ? PolicyInfo.i()[0].I().ToString() : LookupTable.F(), LookupTable.F());
+				DigestAlgorithm byOid = DigestAlgorithm.GetByOid(PolicyInfo.SigPolicyHash.HashAlgorithm.Algorithm.Id);
+				string hashValue = BitConverter.ToString(PolicyInfo.SigPolicyHash.GetHashValue()).Replace(LookupTable.bq(), LookupTable.F()).ToLower();
+				return new SignaturePolicyProfile(PolicyInfo.SigPolicyIdentifier.Id, hashValue, byOid, (PolicyInfo.GetSigPolicyQualifiers() != null && PolicyInfo.GetSigPolicyQualifiers().Length != 0) ? PolicyInfo.GetSigPolicyQualifiers()[0].SigQualifier.ToString() : LookupTable.F(), LookupTable.F());
 			}
 			catch (Exception ex)
 			{

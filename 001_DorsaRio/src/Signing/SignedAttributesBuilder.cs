@@ -31,7 +31,7 @@ internal partial class SignedAttributesBuilder
 	{
 		Dictionary<DerObjectIdentifier, object> dictionary = new Dictionary<DerObjectIdentifier, object>();
 		CmsAttribute attribute = CreateSignerRoleAttribute(parameters);
-		dictionary.Add(attribute.h(), attribute);
+		dictionary.Add(attribute.AttrType, attribute);
 		dictionary.Add(PkcsObjectIdentifiers.Pkcs9AtSigningTime, CreateSigningTimeAttribute(parameters));
 		return dictionary;
 	}

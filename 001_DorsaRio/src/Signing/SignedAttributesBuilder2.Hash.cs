@@ -21,14 +21,14 @@ namespace Signing
         {
             digestAlgorithm = algorithm;
             DigestBuilder digest = new DigestBuilder(algorithm);
-            SignedData structure = SignedData.GetInstance(signedData.GetSignedCms().GetContentInfo().GetContent());
-            digest.Update(CmsExtensions.GetEncodedBytes(structure.GetEncapsulatedContentInfo().ContentType));
-            byte[] content = structure.GetEncapsulatedContentInfo().Content is null ? originalDocument?.Content : Asn1OctetString.GetInstance(structure.GetEncapsulatedContentInfo().Content).GetOctets();
+            SignedData structure = SignedData.GetInstance(signedData.Root.ContentInfo.Content);
+            digest.Update(CmsExtensions.GetEncodedBytes(structure.EncapContentInfo.ContentType));
+            byte[] content = structure.EncapContentInfo.Content is null ? originalDocument?.Content : Asn1OctetString.GetInstance(structure.EncapContentInfo.Content).GetOctets();
             digest.Update(DigestHelper.ComputeHash(content ?? [], algorithm));
             UpdateDigest(signer, digest);
             if (hashIndex != null)
             {
-                digest.Update(CmsExtensions.GetEncodedBytes(hashIndex.GetAttrValues().GetObjectAt(0)));
+                digest.Update(CmsExtensions.GetEncodedBytes(hashIndex.AttrValues[0]));
             }
 
             return digest.Finish();

@@ -72,7 +72,7 @@ namespace Signing
             {
                 vector.Add(algorithmIdentifiers);
             }
-            else if (PkcsIdentifiers.ArchiveTimestampOid.IsEqual(attributeType) || PkcsIdentifiers.ArchiveTimestampV3Oid.IsEqual(attributeType))
+            else if (PkcsIdentifiers.ArchiveTimestampOid.Equals(attributeType) || PkcsIdentifiers.ArchiveTimestampV3Oid.Equals(attributeType))
             {
                 AlgorithmIdentifier sha256Identifier = new AlgorithmIdentifier(new ObjectIdentifier(DorsaRio.Helpers.DigestAlgorithm.Sha256.OID));
                 vector.Add(sha256Identifier);
@@ -114,7 +114,7 @@ namespace Signing
         private DerSequence BuildRevocationValues()
         {
             Asn1EncodableVector vector = new Asn1EncodableVector();
-            Asn1Set values = SignedData.GetInstance(signedData.GetSignedCms().GetContentInfo().GetContent()).GetCrls();
+            Asn1Set values = SignedData.GetInstance(signedData.Root.ContentInfo.Content).CRLs;
 
             if (values == null)
             {
@@ -136,9 +136,9 @@ namespace Signing
         {
             Asn1EncodableVector hashes = new Asn1EncodableVector();
 
-            foreach (CmsAttribute attribute in signer.GetUnsignedAttributes().ToAttributes())
+            foreach (CmsAttribute attribute in signer.UnsignedAttributes.ToAttributes())
             {
-                if (!excludedAttributeTypes.Contains(attribute.GetAttributeType()))
+                if (!excludedAttributeTypes.Contains(attribute.AttrType))
                 {
                     foreach (DerOctetString hash in GetAttributeHashes(attribute,
                                 attributeType))
@@ -174,7 +174,7 @@ namespace Signing
 
         private static byte[] GetEncapsulatedContent(SignedDataWrapper wrapper)
         {
-            return CmsExtensions.GetEncodedBytes(SignedData.GetInstance(wrapper.GetSignedCms().GetContentInfo().GetContent()).GetEncapsulatedContentInfo().GetContent());
+            return CmsExtensions.GetEncodedBytes(SignedData.GetInstance(wrapper.Root.ContentInfo.Content).EncapContentInfo.Content);
         }
 
         private static void UpdateDigest(
@@ -183,16 +183,16 @@ namespace Signing
         {
             var signerInfo = signer.ToSignerInfo();
             byte[] encoded =
-                CmsExtensions.GetEncodedBytes(signerInfo.GetSignerIdentifier());
+                CmsExtensions.GetEncodedBytes(signerInfo.SignerID);
             digest.Update(encoded);
             Logger.Debug(LookupTable.CachedString557() +
                          Convert.ToBase64String(encoded));
             encoded =
-                CmsExtensions.GetEncodedBytes(signerInfo.GetVersion());
+                CmsExtensions.GetEncodedBytes(signerInfo.Version);
             digest.Update(encoded);
             Logger.Debug(LookupTable.CachedString558() +
                          Convert.ToBase64String(encoded));
-            encoded = CmsExtensions.GetEncodedBytes(signerInfo.GetDigestAlgorithm());
+            encoded = CmsExtensions.GetEncodedBytes(signerInfo.DigestAlgorithm);
             digest.Update(encoded);
             Logger.Debug(LookupTable.CachedString559() +
                          Convert.ToBase64String(encoded));
@@ -204,11 +204,11 @@ namespace Signing
             digest.Update(encoded);
             Logger.Debug(LookupTable.CachedString562() +
                          Convert.ToBase64String(encoded));
-            encoded = CmsExtensions.GetEncodedBytes(signerInfo.GetUnsignedAttributes());
+            encoded = CmsExtensions.GetEncodedBytes(signerInfo.UnauthenticatedAttributes);
             digest.Update(encoded);
             Logger.Debug(LookupTable.CachedString563() +
                          Convert.ToBase64String(encoded));
-            encoded = CmsExtensions.GetEncodedBytes(signerInfo.GetSignature());
+            encoded = CmsExtensions.GetEncodedBytes(signerInfo.EncryptedDigest);
             digest.Update(encoded);
             Logger.Debug(LookupTable.CachedString564() +
                          Convert.ToBase64String(encoded));

@@ -21,7 +21,7 @@ internal class StatusEntry : IEntryRecord
 
     public X509Name GetContent()
     {
-        return _crl.GetIssuerDN();
+        return _crl.IssuerDN;
     }
 
     public bool IsValidFor(CertificateRecord p)

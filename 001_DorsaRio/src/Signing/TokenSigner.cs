@@ -146,7 +146,7 @@ namespace Signing
 
             return session?.FindAllObjects(searchTemplate)
                 .Select(objectHandle => new X509Certificate(new CertificateRecord(session.GetAttributeValue(objectHandle, attributeTypes)[0].GetValueAsByteArray())))
-                    .Where(x509Certificate => !validCertificatesOnly || x509Certificate.GetCertificateRecord().IsBetweenDates())
+                    .Where(x509Certificate => !validCertificatesOnly || x509Certificate.GetCertificateRecord().IsValidNow)
                 .ToList();
 
         }
@@ -165,7 +165,7 @@ namespace Signing
 
             return session?.FindAllObjects(searchTemplate)
                 .Select(objectHandle => new X509Certificate(new CertificateRecord(session.GetAttributeValue(objectHandle, attributeTypes)[0].GetValueAsByteArray())))
-                    .Where(x509Certificate => !validCertificatesOnly || x509Certificate.GetCertificateRecord().IsBetweenDates())
+                    .Where(x509Certificate => !validCertificatesOnly || x509Certificate.GetCertificateRecord().IsValidNow)
                 .Where(cymeLorX509Certificate => cymeLorX509Certificate.IsSigningCertificate())
                 .ToList();
 

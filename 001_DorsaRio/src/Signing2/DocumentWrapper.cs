@@ -16,7 +16,7 @@ internal class DocumentWrapper : ICymeLorDocument
         get
         {
             MemoryStream memoryStream = new MemoryStream();
-            Org.BouncyCastle.Asn1.Asn1OutputStream.A(memoryStream).A(Asn1Object.A(signedData.e()));
+            Org.BouncyCastle.Asn1.Asn1OutputStream.Create(memoryStream).WriteObject(Asn1Object.FromByteArray(signedData.GetEncoded()));
             memoryStream.Seek(0L, SeekOrigin.Begin);
             return memoryStream;
         }

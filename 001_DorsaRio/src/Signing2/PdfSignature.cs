@@ -66,12 +66,12 @@ namespace Signing2
 
 		public AuthorityInfo CreateSignedRange()
 		{
-			return new CertificateSource(this.signedData, this.SignatureObject().GetSignerId(), true);
+			return new CertificateSource(this.signedData, this.SignatureObject().SignerID, true);
 		}
 
 		public AuthorityInfo CreateUnsignedRange()
 		{
-			return new CertificateSource(this.signedData, this.SignatureObject().GetSignerId(), false);
+			return new CertificateSource(this.signedData, this.SignatureObject().SignerID, false);
 		}
 
 		public IChainSource CreateDictionaryReader()
@@ -101,7 +101,7 @@ namespace Signing2
 		{
 			get
 			{
-				CmsAttribute attribute = this.SignatureObject().GetSignedAttributes()?.Get(AttributeOids.SignaturePolicyId);
+				CmsAttribute attribute = this.SignatureObject().SignedAttributes?[AttributeOids.SignaturePolicyId];
 				bool flag = attribute == null;
 				SignaturePolicyReference result;
 				if (flag)
@@ -110,14 +110,14 @@ namespace Signing2
 				}
 				else
 				{
-					bool flag2 = attribute.GetAttributeValues().GetObjectAt(0) is Asn1Null;
+					bool flag2 = attribute.AttrValues[0] is Asn1Null;
 					if (flag2)
 					{
 						result = new SignaturePolicyReference();
 					}
 					else
 					{
-						SignaturePolicyIdentifier policyIdentifier = SignaturePolicyIdentifier.GetInstance(attribute.GetAttributeValues().GetObjectAt(0));
+						SignaturePolicyIdentifier policyIdentifier = SignaturePolicyIdentifier.GetInstance(attribute.AttrValues[0]);
 						result = ((policyIdentifier != null) ? new SignaturePolicyReference(policyIdentifier) : new SignaturePolicyReference());
 					}
 				}
@@ -127,7 +127,7 @@ namespace Signing2
 
 		public DateTime SigningTime()
 		{
-			bool flag = this.SignatureObject().GetSignedAttributes()?.Get(AttributeOids.SigningTime) == null;
+			bool flag = this.SignatureObject().SignedAttributes?[AttributeOids.SigningTime] == null;
 			DateTime result;
 			if (flag)
 			{
@@ -135,10 +135,10 @@ namespace Signing2
 			}
 			else
 			{
-				Asn1Set values = this.SignatureObject().GetSignedAttributes().Get(AttributeOids.SigningTime).GetAttributeValues();
+				Asn1Set values = this.SignatureObject().SignedAttributes[AttributeOids.SigningTime].AttrValues;
 				try
 				{
-					object value = values.GetObjectAt(0);
+					object value = values[0];
 					Asn1UtcTime utcTime = value as Asn1UtcTime;
 					if (utcTime != null)
 					{
@@ -177,7 +177,7 @@ namespace Signing2
 		{
 			get
 			{
-				CmsAttribute attribute = this.SignatureObject().GetSignedAttributes()?.Get(AttributeOids.SignerAttributes);
+				CmsAttribute attribute = this.SignatureObject().SignedAttributes?[AttributeOids.SignerAttributes];
 				bool flag = attribute == null;
 				string[] result;
 				if (flag)
@@ -186,7 +186,7 @@ namespace Signing2
 				}
 				else
 				{
-					SignerAttribute signerAttribute = SignerAttribute.GetInstance(attribute.GetAttributeValues().GetObjectAt(0));
+					SignerAttribute signerAttribute = SignerAttribute.GetInstance(attribute.AttrValues[0]);
 					bool flag2 = signerAttribute == null;
 					if (flag2)
 					{
@@ -194,11 +194,11 @@ namespace Signing2
 					}
 					else
 					{
-						string[] array = new string[signerAttribute.GetClaimedAttributes().GetCount()];
-						for (int i = 0; i < signerAttribute.GetClaimedAttributes().GetCount(); i++)
+						string[] array = new string[signerAttribute.ClaimedAttributes.Count];
+						for (int i = 0; i < signerAttribute.ClaimedAttributes.Count; i++)
 						{
-							DerUtf8String utf8String = signerAttribute.GetClaimedAttributes().GetObjectAt(i) as DerUtf8String;
-							array[i] = ((utf8String == null) ? (signerAttribute.GetClaimedAttributes().GetObjectAt(i)?.ToString() ?? string.Empty) : Encoding.UTF8.GetString(utf8String.GetOctets()));
+							DerUtf8String utf8String = signerAttribute.ClaimedAttributes[i] as DerUtf8String;
+							array[i] = ((utf8String == null) ? (signerAttribute.ClaimedAttributes[i]?.ToString() ?? string.Empty) : Encoding.UTF8.GetString(utf8String.GetOctets()));
 						}
 						result = array;
 					}
@@ -234,7 +234,7 @@ namespace Signing2
 
 		public string GetFilter()
 		{
-			return this.SignatureObject().GetEncryptionAlgorithmOid();
+			return this.SignatureObject().EncryptionAlgOid;
 		}
 
 		public bool Verify(ICymeLorDocument document)
@@ -248,7 +248,7 @@ namespace Signing2
 				{
 					CmsSignedDataParser parser = new CmsSignedDataParser(new Org.BouncyCastle.Cms.CmsTypedStream(new MemoryStream(document.GetContent())), this.signedData.GetEncoded());
 					parser.GetSignedContent().Drain();
-					signerInformation = AlgorithmResolver.ResolveSigner(parser, this.SignatureObject().GetSignerId());
+					signerInformation = AlgorithmResolver.ResolveSigner(parser, this.SignatureObject().SignerID);
 				}
 				else
 				{
@@ -273,7 +273,7 @@ namespace Signing2
 
 		public string Identifier()
 		{
-			return this.SignatureObject().GetIdentifier().ToString();
+			return this.SignatureObject().SignerID.ToString();
 		}
 
 		public IList<IDocumentModel> Children()
@@ -290,10 +290,10 @@ namespace Signing2
 		public IList<SignedAttributeData> Annotations()
 		{
 			List<SignedAttributeData> list = new List<SignedAttributeData>();
-			list.AddRange(CmsExtensions.GetCompleteCertificateRefs(this.SignatureObject().GetUnsignedAttributes()));
+			list.AddRange(CmsExtensions.GetCompleteCertificateRefs(this.SignatureObject().UnsignedAttributes));
 			foreach (TimestampResponse timestamp in this.Fields())
 			{
-				var attributes = timestamp.GetToken().GetUnsignedAttributes();
+				var attributes = timestamp.GetToken().UnsignedAttributes;
 				list.AddRange(((attributes != null) ? CmsExtensions.GetCompleteCertificateRefs(attributes) : null) ?? new List<SignedAttributeData>());
 			}
 			return list;
@@ -302,10 +302,10 @@ namespace Signing2
 		public IList<DigestInfo> AnnotationItems()
 		{
 			List<DigestInfo> list = new List<DigestInfo>();
-			list.AddRange(CmsExtensions.GetCompleteRevocationRefs(this.SignatureObject().GetUnsignedAttributes()));
+			list.AddRange(CmsExtensions.GetCompleteRevocationRefs(this.SignatureObject().UnsignedAttributes));
 			foreach (TimestampResponse timestamp in this.Fields())
 			{
-				var attributes = timestamp.GetToken().GetUnsignedAttributes();
+				var attributes = timestamp.GetToken().UnsignedAttributes;
 				list.AddRange(((attributes != null) ? CmsExtensions.GetCompleteRevocationRefs(attributes) : null) ?? new List<DigestInfo>());
 			}
 			return list;
@@ -314,10 +314,10 @@ namespace Signing2
 		public IList<SignatureDigestInfo> Attachments()
 		{
 			List<SignatureDigestInfo> list = new List<SignatureDigestInfo>();
-			list.AddRange(CmsExtensions.GetRevocationValues(this.SignatureObject().GetUnsignedAttributes()));
+			list.AddRange(CmsExtensions.GetRevocationValues(this.SignatureObject().UnsignedAttributes));
 			foreach (TimestampResponse timestamp in this.Fields())
 			{
-				var attributes = timestamp.GetToken().GetUnsignedAttributes();
+				var attributes = timestamp.GetToken().UnsignedAttributes;
 				list.AddRange(((attributes != null) ? CmsExtensions.GetRevocationValues(attributes) : null) ?? new List<SignatureDigestInfo>());
 			}
 			return list;
@@ -342,15 +342,15 @@ namespace Signing2
 		{
 			MemoryStream memoryStream = new MemoryStream();
 			memoryStream.Write(this.SignatureObject().GetSignature());
-			bool flag = this.SignatureObject().GetUnsignedAttributes() != null;
+			bool flag = this.SignatureObject().UnsignedAttributes != null;
 			if (flag)
 			{
 				CmsAttribute attribute;
-				bool flag2 = (attribute = this.SignatureObject().GetUnsignedAttributes().Get(AttributeOids.SignatureTimeStampToken)) != null;
+				bool flag2 = (attribute = this.SignatureObject().UnsignedAttributes[AttributeOids.SignatureTimeStampToken]) != null;
 				if (flag2)
 				{
-					memoryStream.Write(((Asn1Encodable)attribute.GetAttributeType()).GetEncoded());
-					memoryStream.Write(((Asn1Encodable)attribute.GetAttributeValues()).GetEncoded());
+					memoryStream.Write(((Asn1Encodable)attribute.AttrType).GetEncoded());
+					memoryStream.Write(((Asn1Encodable)attribute.AttrValues).GetEncoded());
 				}
 			}
 			memoryStream.Write(this.GetOptionalBytes());
@@ -360,30 +360,30 @@ namespace Signing2
 		public byte[] GetOptionalBytes()
 		{
 			MemoryStream memoryStream = new MemoryStream();
-			bool flag = this.SignatureObject().GetUnsignedAttributes() != null;
+			bool flag = this.SignatureObject().UnsignedAttributes != null;
 			if (flag)
 			{
-				IDictionary<ObjectIdentifier, object> attributeMap = this.SignatureObject().GetUnsignedAttributes().ToDictionary();
+				IDictionary<ObjectIdentifier, object> attributeMap = this.SignatureObject().UnsignedAttributes.ToDictionary();
 				bool flag2 = attributeMap.ContainsKey(AttributeOids.CompleteCertificateRefs);
 				if (flag2)
 				{
-					CmsAttribute certificateRefs = this.SignatureObject().GetUnsignedAttributes().Get(AttributeOids.CompleteCertificateRefs);
+					CmsAttribute certificateRefs = this.SignatureObject().UnsignedAttributes[AttributeOids.CompleteCertificateRefs];
 					bool flag3 = certificateRefs != null;
 					if (flag3)
 					{
-						memoryStream.Write(((Asn1Encodable)certificateRefs.GetAttributeType()).GetEncoded());
-						memoryStream.Write(((Asn1Encodable)certificateRefs.GetAttributeValues()).GetEncoded());
+						memoryStream.Write(((Asn1Encodable)certificateRefs.AttrType).GetEncoded());
+						memoryStream.Write(((Asn1Encodable)certificateRefs.AttrValues).GetEncoded());
 					}
 				}
 				bool flag4 = attributeMap.ContainsKey(AttributeOids.CompleteRevocationRefs);
 				if (flag4)
 				{
-					CmsAttribute revocationRefs = this.SignatureObject().GetUnsignedAttributes().Get(AttributeOids.CompleteRevocationRefs);
+					CmsAttribute revocationRefs = this.SignatureObject().UnsignedAttributes[AttributeOids.CompleteRevocationRefs];
 					bool flag5 = revocationRefs != null;
 					if (flag5)
 					{
-						memoryStream.Write(((Asn1Encodable)revocationRefs.GetAttributeType()).GetEncoded());
-						memoryStream.Write(((Asn1Encodable)revocationRefs.GetAttributeValues()).GetEncoded());
+						memoryStream.Write(((Asn1Encodable)revocationRefs.AttrType).GetEncoded());
+						memoryStream.Write(((Asn1Encodable)revocationRefs.AttrValues).GetEncoded());
 					}
 				}
 			}
@@ -419,7 +419,7 @@ namespace Signing2
 		{
 			get
 			{
-				bool flag = this.signedData.GetSignedContent() == null;
+				bool flag = this.signedData.SignedContent == null;
 				ICymeLorDocument result;
 				if (flag)
 				{
@@ -428,7 +428,7 @@ namespace Signing2
 				else
 				{
 					MemoryStream memoryStream = new MemoryStream();
-					this.signedData.GetSignedContent().Write(memoryStream);
+					this.signedData.SignedContent.Write(memoryStream);
 					result = new ByteDocument(memoryStream.ToArray());
 				}
 				return result;

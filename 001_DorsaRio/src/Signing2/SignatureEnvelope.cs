@@ -61,17 +61,17 @@ internal partial class SignatureEnvelope : IDocumentModel
 
 	public AuthorityInfo CreateSignedDataEncoder()
 	{
-		return new CertificateSource(Root, Signature.B(), false);
+		return new CertificateSource(Root, Signature.SignerID, false);
 	}
 
 	public IChainSource CreateContentEncoder()
 	{
-		return new EmbeddedDataSource(Root, Signature.B());
+		return new EmbeddedDataSource(Root, Signature.SignerID);
 	}
 
 	public IResolver CreateSignerEncoder()
 	{
-		return new OcspResponseSource(Root, Signature.B());
+		return new OcspResponseSource(Root, Signature.SignerID);
 	}
 
 	public CertificateRecord PrimarySignerInfo
@@ -86,12 +86,12 @@ internal partial class SignatureEnvelope : IDocumentModel
 	{
 		get
 		{
-			if (Root.B() == null)
+			if (Root.SignedContent == null)
 			{
 				return null;
 			}
 			MemoryStream memoryStream = new MemoryStream();
-			Root.B().A(memoryStream);
+			Root.SignedContent.Write(memoryStream);
 			return new ByteDocument(memoryStream.ToArray());
 		}
 	}
@@ -100,17 +100,17 @@ internal partial class SignatureEnvelope : IDocumentModel
 	{
 		get
 		{
-			CmsAttribute attribute = Signature.F().A(PkcsObjectIdentifiers.IdAAEtsSigPolicyID);
+			CmsAttribute attribute = Signature.SignedAttributes[PkcsObjectIdentifiers.IdAAEtsSigPolicyID];
 			if (attribute == null)
 			{
 				return null;
 			}
-			if (attribute.I().B(0) is DerNull)
+			if (attribute.AttrValues[0] is DerNull)
 			{
 				return new SignaturePolicyReference();
 			}
 			Org.BouncyCastle.Asn1.Esf.SignaturePolicyId policyId;
-			if ((policyId = Org.BouncyCastle.Asn1.Esf.SignaturePolicyId.A(attribute.I().B(0))) != null)
+			if ((policyId = Org.BouncyCastle.Asn1.Esf.SignaturePolicyId.GetInstance(attribute.AttrValues[0])) != null)
 			{
 				return new SignaturePolicyReference(policyId);
 			}
@@ -120,25 +120,25 @@ internal partial class SignatureEnvelope : IDocumentModel
 
 	public DateTime GetSigningTime()
 	{
-		if (Signature.F().A(PkcsObjectIdentifiers.Pkcs9AtSigningTime) == null)
+		if (Signature.SignedAttributes[PkcsObjectIdentifiers.Pkcs9AtSigningTime] == null)
 		{
 			return DateTime.MinValue;
 		}
-		Asn1Set x = Signature.F().A(PkcsObjectIdentifiers.Pkcs9AtSigningTime).I();
+		Asn1Set x = Signature.SignedAttributes[PkcsObjectIdentifiers.Pkcs9AtSigningTime].AttrValues;
 		try
 		{
-			object obj = x.B(0);
+			object obj = x[0];
 			if (obj is Org.BouncyCastle.Asn1.DerUtcTime v)
 			{
-				return TimeZoneInfo.ConvertTimeFromUtc(((Asn1UtcTime)v).k(), TimeZoneInfo.Local);
+				return TimeZoneInfo.ConvertTimeFromUtc(((Asn1UtcTime)v).ToDateTime(), TimeZoneInfo.Local);
 			}
 			if (obj is Org.BouncyCastle.Asn1.Cms.Time time)
 			{
-				return TimeZoneInfo.ConvertTimeFromUtc(time.h(), TimeZoneInfo.Local);
+				return TimeZoneInfo.ConvertTimeFromUtc(time.ToDateTime(), TimeZoneInfo.Local);
 			}
 			if (obj is Asn1UtcTime y)
 			{
-				return TimeZoneInfo.ConvertTimeFromUtc(y.k(), TimeZoneInfo.Local);
+				return TimeZoneInfo.ConvertTimeFromUtc(y.ToDateTime(), TimeZoneInfo.Local);
 			}
 			return DateTime.MinValue;
 		}
@@ -160,24 +160,24 @@ internal partial class SignatureEnvelope : IDocumentModel
 	{
 		get
 		{
-			if (Signature.F().A(PkcsObjectIdentifiers.IdAAEtsSignerAttr) == null)
+			if (Signature.SignedAttributes[PkcsObjectIdentifiers.IdAAEtsSignerAttr] == null)
 			{
 				return null;
 			}
-			CmsAttribute attribute = Signature.F().A(PkcsObjectIdentifiers.IdAAEtsSignerAttr);
+			CmsAttribute attribute = Signature.SignedAttributes[PkcsObjectIdentifiers.IdAAEtsSignerAttr];
 			if (attribute == null)
 			{
 				return null;
 			}
-			SignerAttribute roleAttribute = SignerAttribute.A(attribute.I().B(0));
+			SignerAttribute roleAttribute = SignerAttribute.GetInstance(attribute.AttrValues[0]);
 			if (roleAttribute == null)
 			{
 				return null;
 			}
-			string[] array = new string[roleAttribute.h().K()];
-			for (int i = 0; i < roleAttribute.h().K(); i++)
+			string[] array = new string[roleAttribute.ClaimedAttributes.Count];
+			for (int i = 0; i < roleAttribute.ClaimedAttributes.Count; i++)
 			{
-				array[i] = ((!(roleAttribute.h().B(i) is DerOctetString s)) ? (roleAttribute.h().B(i).ToString() ?? string.Empty) : System.Text.Encoding.UTF8.GetString(((Asn1OctetString)s).I()));
+				array[i] = ((!(roleAttribute.ClaimedAttributes[i] is DerOctetString s)) ? (roleAttribute.ClaimedAttributes[i].ToString() ?? string.Empty) : System.Text.Encoding.UTF8.GetString(((Asn1OctetString)s).GetOctets()));
 			}
 			return array;
 		}
@@ -227,7 +227,7 @@ internal partial class SignatureEnvelope : IDocumentModel
 	{
 		get
 		{
-			return Signature.E();
+			return Signature.EncryptionAlgOid;
 		}
 	}
 
@@ -235,11 +235,11 @@ internal partial class SignatureEnvelope : IDocumentModel
 	{
 		get
 		{
-			if (Signature.a() == null)
+			if (Signature.SignerID == null)
 			{
 				return LookupTable.F();
 			}
-			return Signature.a().ToString();
+			return Signature.SignerID.ToString();
 		}
 	}
 
@@ -248,7 +248,7 @@ internal partial class SignatureEnvelope : IDocumentModel
 		get
 		{
 			IList<IDocumentModel> list = new List<IDocumentModel>();
-			foreach (SignerInformation item in Signature.H().B())
+			foreach (SignerInformation item in Signature.GetCounterSignatures().GetSigners())
 			{
 				SignatureEnvelope value = new SignatureEnvelope(Root, item);
 				list.Add(value);
@@ -262,10 +262,10 @@ internal partial class SignatureEnvelope : IDocumentModel
 		get
 		{
 			List<SignedAttributeData> list = new List<SignedAttributeData>();
-			list.AddRange(CmsExtensions.GetCompleteCertificateRefs(Signature.f()));
+			list.AddRange(CmsExtensions.GetCompleteCertificateRefs(Signature.UnsignedAttributes));
 			foreach (TimestampResponse item in Fields)
 			{
-				list.AddRange(CmsExtensions.GetCompleteCertificateRefs(item.d().b()));
+				list.AddRange(CmsExtensions.GetCompleteCertificateRefs(item.d().UnsignedAttributes));
 			}
 			return list;
 		}
@@ -276,10 +276,10 @@ internal partial class SignatureEnvelope : IDocumentModel
 		get
 		{
 			List<DigestInfo> list = new List<DigestInfo>();
-			list.AddRange(CmsExtensions.GetCompleteRevocationRefs(Signature.f()));
+			list.AddRange(CmsExtensions.GetCompleteRevocationRefs(Signature.UnsignedAttributes));
 			foreach (TimestampResponse item in Fields)
 			{
-				list.AddRange(CmsExtensions.GetCompleteRevocationRefs(item.d().b()));
+				list.AddRange(CmsExtensions.GetCompleteRevocationRefs(item.d().UnsignedAttributes));
 			}
 			return list;
 		}
@@ -290,10 +290,10 @@ internal partial class SignatureEnvelope : IDocumentModel
 		get
 		{
 			List<SignatureDigestInfo> list = new List<SignatureDigestInfo>();
-			list.AddRange(CmsExtensions.GetRevocationValues(Signature.f()));
+			list.AddRange(CmsExtensions.GetRevocationValues(Signature.UnsignedAttributes));
 			foreach (TimestampResponse item in Fields)
 			{
-				list.AddRange(CmsExtensions.GetRevocationValues(item.d().b()));
+				list.AddRange(CmsExtensions.GetRevocationValues(item.d().UnsignedAttributes));
 			}
 			return list;
 		}
@@ -319,7 +319,7 @@ internal partial class SignatureEnvelope : IDocumentModel
 	{
 		get
 		{
-			return Signature.g();
+			return Signature.GetSignature();
 		}
 	}
 
@@ -328,11 +328,11 @@ internal partial class SignatureEnvelope : IDocumentModel
 		get
 		{
 			MemoryStream memoryStream = new MemoryStream();
-			memoryStream.Write(Signature.g());
-			if (Signature.f() != null && Signature.f().A(PkcsObjectIdentifiers.IdAASignatureTimeStampToken) is CmsAttribute attribute)
+			memoryStream.Write(Signature.GetSignature());
+			if (Signature.UnsignedAttributes != null && Signature.UnsignedAttributes[PkcsObjectIdentifiers.IdAASignatureTimeStampToken] is CmsAttribute attribute)
 			{
-				memoryStream.Write(((Asn1Encodable)attribute.h()).d());
-				memoryStream.Write(((Asn1Encodable)attribute.I()).d());
+				memoryStream.Write(((Asn1Encodable)attribute.AttrType).GetEncoded());
+				memoryStream.Write(((Asn1Encodable)attribute.AttrValues).GetEncoded());
 			}
 			memoryStream.Write(UnsignedAttributesBytes);
 			return memoryStream.ToArray();
@@ -344,7 +344,7 @@ internal partial class SignatureEnvelope : IDocumentModel
 		get
 		{
 			MemoryStream buffer = new MemoryStream();
-			if (Signature.f() == null)
+			if (Signature.UnsignedAttributes == null)
 			{
 				return buffer.ToArray();
 			}
@@ -354,11 +354,11 @@ internal partial class SignatureEnvelope : IDocumentModel
 
 			void AppendAttribute(DerObjectIdentifier oid)
 			{
-				CmsAttribute attribute = Signature.f().A(oid);
+				CmsAttribute attribute = Signature.UnsignedAttributes[oid];
 				if (attribute != null)
 				{
-					buffer.Write(((Asn1Encodable)attribute.h()).d());
-					buffer.Write(((Asn1Encodable)attribute.I()).d());
+					buffer.Write(((Asn1Encodable)attribute.AttrType).GetEncoded());
+					buffer.Write(((Asn1Encodable)attribute.AttrValues).GetEncoded());
 				}
 			}
 		}
@@ -379,9 +379,9 @@ internal partial class SignatureEnvelope : IDocumentModel
 			SignerInformation signer;
 			if (o.GetContent() != null)
 			{
-				CmsSignedData document = new CmsSignedData(new CmsProcessableByteArray(o.GetContent()), Root.e());
-				document.E().B();
-				signer = AlgorithmResolver.ResolveSigner(document, Signature.B());
+				CmsSignedData document = new CmsSignedData(new CmsProcessableByteArray(o.GetContent()), Root.GetEncoded());
+				document.GetSignerInfos().GetSigners();
+				signer = AlgorithmResolver.ResolveSigner(document, Signature.SignerID);
 			}
 			else
 			{
@@ -389,7 +389,7 @@ internal partial class SignatureEnvelope : IDocumentModel
 			}
 			if (PrimarySignerInfo != null)
 			{
-				return signer.A(PrimarySignerInfo);
+				return signer.Verify(PrimarySignerInfo);
 			}
 			return false;
 		}
@@ -442,27 +442,27 @@ internal partial class SignatureEnvelope : IDocumentModel
 	private DerSequence BuildSignerInfoSequence(Org.BouncyCastle.Asn1.Cms.SignerInfo o, Asn1Encodable r)
 	{
 		Asn1EncodableVector builder = new Asn1EncodableVector();
-		builder.A(o.h());
-		builder.A(o.I());
-		builder.A(o.J());
+		builder.Add(o.Version);
+		builder.Add(o.SignerID);
+		builder.Add(o.DigestAlgorithm);
 		Asn1EncodableVector sequence = builder;
-		byte[] array = Signature.h();
+		byte[] array = Signature.GetEncodedSignedAttributes();
 		if (array != null)
 		{
 			Asn1InputStream input = new Asn1InputStream(array);
-			Asn1Object signedAttributes = input.a();
+			Asn1Object signedAttributes = input.ReadObject();
 			if (input.Length - input.Position != 0L)
 			{
 				throw new IOException(LookupTable.GetCachedString951());
 			}
 			DerTaggedObject value = new DerTaggedObject(false, 0, signedAttributes);
-			sequence.A(value);
+			sequence.Add(value);
 		}
-		sequence.A(o.K());
-		sequence.A(o.j());
+		sequence.Add(o.DigestEncryptionAlgorithm);
+		sequence.Add(o.EncryptedDigest);
 		if (r != null)
 		{
-			sequence.A(new DerTaggedObject(false, 1, r));
+			sequence.Add(new DerTaggedObject(false, 1, r));
 		}
 		return new DerSequence(sequence);
 	}

@@ -4,11 +4,11 @@ namespace Validation
     {
         public static BasicOcspResp ExtractResponse(Org.BouncyCastle.Ocsp.OcspResp envelope)
         {
-            return ((BasicOcspResp)(object)envelope.a());
+            return ((BasicOcspResp)(object)envelope.GetResponseObject());
         }
         public static Org.BouncyCastle.Ocsp.OcspResp WrapResponse(BasicOcspResp response)
         {
-            return FromBytes(response.I());
+            return FromBytes(response.GetEncoded());
         }
         public static Org.BouncyCastle.Ocsp.OcspResp FromBytes(byte[] encoded)
         {

@@ -43,12 +43,12 @@ internal class PkcsExternalSigner : IExternalSigner
  this.mechanism = mechanism;
  signerHandle = parameters.GetSignerHandle();
  digestCalculator = new DigestCalculator(GetHashAlgorithmType(parameters));
- signatureAlgorithmOid = parameters.SignatureAlgorithm.A().K();
+ signatureAlgorithmOid = parameters.SignatureAlgorithm.A().Id;
  TimeStampClient = tsaClient;
  OcspClient = ocspClient;
  CrlClient = crlClient;
  IEnumerable<DorsaRio.X509Certificate> chain = Enumerable.Reverse<DorsaRio.X509Certificate>(CertificateChainBuilder.BuildChain(parameters.SigningCertificate, Factory.TrustedCertificates));
- chainCertificates = chain.Select((DorsaRio.X509Certificate certificate) => new X509Certificate2(certificate.GetCertificateRecord().U())).ToList();
+ chainCertificates = chain.Select((DorsaRio.X509Certificate certificate) => new X509Certificate2(certificate.GetCertificateRecord().GetEncoded())).ToList();
  SetEncodedCrls(new Lazy<IList<byte[]>>(LoadCrlsOrEmpty));
  }
 
@@ -224,7 +224,7 @@ internal class PkcsExternalSigner : IExternalSigner
  {
  CymeLorArgumentNullException.ThrowIfNullOrEmpty(signingCertificate, LookupTable.cJ(), LookupTable.cj());
  byte[]? array = BuildRevocationInfoArchival();
- X509Certificate2 x509Certificate = new X509Certificate2(signingCertificate.U());
+ X509Certificate2 x509Certificate = new X509Certificate2(signingCertificate.GetEncoded());
  byte[] array2 = BuildSignedAttributes(digest, array, x509Certificate, null);
  byte[]? array3 = SignPkcs11Digest(array2);
  byte[]? array4 = BuildTimeStampAttributes(array3);

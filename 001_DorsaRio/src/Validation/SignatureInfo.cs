@@ -55,9 +55,9 @@ namespace Validation
 				return;
 			}
 
-			using var enumerator = pdfSignatureVerifyResult.GetSignedData().GetSignerInfo().GetDigestAlgorithm().GetIdentifiers().GetEnumerator();
+			using var enumerator = pdfSignatureVerifyResult.GetSignedData().SignedData.DigestAlgorithms.Cast<Asn1Encodable>().Select(AlgorithmIdentifier.GetInstance).GetEnumerator();
 			enumerator.MoveNext();
-			this.SetAlgorithm(DorsaRio.Helpers.SignatureAlgorithm.GetByOids(enumerator.Current.GetOid()));
+			this.SetAlgorithm(DorsaRio.Helpers.SignatureAlgorithm.GetByOids(enumerator.Current.Algorithm.Id));
 			this._trustAnchors = pdfSignatureVerifyResult.GetTokenInfo().SerialNumber;
 			this.SetSigningTime(pdfSignatureVerifyResult.GetTokenInfo().GenTime);
 			X509Name failedCertificate = pdfSignatureVerifyResult.GetContent();

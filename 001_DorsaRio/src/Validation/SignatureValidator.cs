@@ -90,12 +90,12 @@ namespace Validation
                     signVerificationResult.DigestAlgorithm = DigestAlgorithm.GetByOid(pkcs7.SignerInfo.DigestAlgorithm.Value ?? DigestAlgorithm.Sha256.OID);
                     signVerificationResult.SignerName = signerCertificate.GetNameInfo();
 
-                    signVerificationResult.SigningCertificate = new X509Certificate(signerCertificate.GetData());
+                    signVerificationResult.SigningCertificate = new X509Certificate(signerCertificate.GetEncoded());
                     signVerificationResult.IsDocumentTimeStamp = pkcs7.IsDocumentTimeStamp;
 
                     foreach (var item in pkcs7.certs)
                     {
-                        signVerificationResult.Certificates.Add(new X509Certificate(new CertificateRecord(item.RawData).GetData()));
+                        signVerificationResult.Certificates.Add(new X509Certificate(new CertificateRecord(item.RawData).GetEncoded()));
                     }
 
                     signVerificationResult.FilterSubtype = LookupTable.PdfFilterSubtype();
@@ -122,7 +122,7 @@ namespace Validation
 
                     ISigningContext previousContext = vicEnumerator != null ? vicEnumerator.Current : null;
                     CmsSignedData signedData = new CmsSignedData(signVerificationResult.SignatureBytes ?? Array.Empty<byte>());
-                    Signing2.PdfSignature signature = new Signing2.PdfSignature(signedData.GetSignedData(), dss);
+                    Signing2.PdfSignature signature = new Signing2.PdfSignature(signedData.GetEncoded(), dss);
                     SignatureVerificationInfo signatureVerification = new SignatureVerificationInfo(
                         new SignatureValidationOutcome(signVerificationResult.DocumentStatus == ResultStatus.VALID),
                         signature.GetFilter(),
@@ -158,7 +158,7 @@ namespace Validation
 
                         if (validationContext == null)
                         {
-                            DateTime verificationTime = signature.Signatures().FirstOrDefault()?.GetTimeStampToken().GetTstInfo().GetGenTime() ?? DateTime.Now;
+                            DateTime verificationTime = signature.Signatures().FirstOrDefault()?.GetTimeStampToken().TimeStampInfo.GenTime ?? DateTime.Now;
                             validationContext = this._documentValidationContainerFactory(signature.FirstSignatureField, verificationTime, logWriter);
 
                             certificateChainValidation = ValidateSignature(validationContext);
@@ -478,7 +478,7 @@ namespace Validation
                     bool found = false;
                     foreach (CertificateRecord candidate in dssCertificates)
                     {
-                        Logger.Info(LookupTable.CandidateCertificateLog() + candidate.GetSubjectName()?.ToString());
+                        Logger.Info(LookupTable.CandidateCertificateLog() + candidate.SubjectDN?.ToString());
                         if (candidate.Equals(certificate.GetCertificateData()))
                         {
                             found = true;
@@ -504,7 +504,7 @@ namespace Validation
             foreach (RevocationCheck check in context.Conditions())
             {
                 BasicOcspResp response = new BasicOcspResp(BasicOcspResponse.GetInstance(check.GetResponse().GetEncoded()));
-                Logger.Info(LookupTable.OcspResponseLog() + response.GetProducedAt().ToString());
+                Logger.Info(LookupTable.OcspResponseLog() + response.ProducedAt.ToString());
                 bool found = false;
                 foreach (T item in responses)
                 {
@@ -542,7 +542,7 @@ namespace Validation
             foreach (StatusEntry entry in context.Attributes())
             {
                 X509Crl crl = entry.GetRevocationSource();
-                Logger.Info(crl.GetIssuer()?.ToString() + LookupTable.CrlLog());
+                Logger.Info(crl.IssuerDN?.ToString() + LookupTable.CrlLog());
                 bool found = false;
                 foreach (T item in crls)
                 {

@@ -82,7 +82,7 @@ namespace Validation
                 var valProvider = ContextProvider();
                 SignatureInformation3 signatureValidationResult = ValidateSignature(signature, null, valProvider, rb, validationParameters, start, null);
                 if (signatureValidationResult != null)
-                    signatureValidationResult.SignaturePackaging = Cs.GetContent() == null ? SignaturePackaging.Enveloping : SignaturePackaging.Enveloped;
+                    signatureValidationResult.SignaturePackaging = Cs.SignedContent == null ? SignaturePackaging.Enveloping : SignaturePackaging.Enveloped;
                 signatureValidationResult?.SetTimeStampTokens(valProvider.ReadEntries());
                 if (signatureValidationResult != null) signatures.Add(signatureValidationResult);
             }
@@ -112,7 +112,7 @@ namespace Validation
             if (context == null)
             {
                 var certReferences = Signature.Signatures();
-                var freshnessCheck = certReferences?.FirstOrDefault()?.GetToken().GetTstInfo().GetGenTime() ?? DateTime.Now;
+                var freshnessCheck = certReferences?.FirstOrDefault()?.GetToken().TimeStampInfo.GenTime ?? DateTime.Now;
                 context = loadContext(Signature.SigningCertificate, freshnessCheck, valProvider);
                 tsVerifications = RevalidateTimestamps(Signature, context, validationParameters);
                 context.BuildChain(Signature.SigningCertificate, context.SigningTime(), Signature.CreateSignatureReader(), Signature.CreateSignatureBuilder(), Signature.CreateSignatureFormatter(), successfulRequirements, validationParameters);
@@ -211,9 +211,9 @@ namespace Validation
             if (xTimeStamps is null) return result;
             foreach (var timestamp in xTimeStamps)
             {
-                var digestAlg = DigestAlgorithm.GetByOid(timestamp.GetToken().GetTstInfo().GetHashAlgorithmOid());
+                var digestAlg = DigestAlgorithm.GetByOid(timestamp.GetToken().TimeStampInfo.MessageImprintAlgOid);
                 var certHashProvider = new SignedAttributesBuilder2(Signature, digestAlg);
-                QualifierValue xMLSTSigningCertObj = timestamp.GetToken().GetSignedAttributes().Find(DigestAlgorithms.SigningCertificateOid);
+                QualifierValue xMLSTSigningCertObj = timestamp.GetToken().SignedAttributes.Find(DigestAlgorithms.SigningCertificateOid);
                 ICymeLorDocument cymeLorDocument = Signature.Document;
                 if (cymeLorDocument is null)
                 {
@@ -225,7 +225,7 @@ namespace Validation
                 LabeledDigestValue digitalSignatureCerthash = certHashProvider.ComputeHash(Signature.GetSignerInfo(),
                     xMLSTSigningCertObj,
                     cymeLorDocument, digestAlg);
-                var timestampContent = timestamp.GetToken().GetTstInfo().GetHashedMessage();
+                var timestampContent = timestamp.GetToken().TimeStampInfo.GetMessageImprintDigest();
                 var tst = digitalSignatureCerthash.GetBytes();
                 var stampVerificationResult = new SignatureInfo(timestamp);
                 stampVerificationResult.SetUnsignedAttributes(tst.AsSpan().SequenceEqual(timestampContent) ?
@@ -501,7 +501,7 @@ namespace Validation
                     var isChainElementFound = false;
                     foreach (var refe in certificates)
                     {
-                        Logger.Info(LookupTable.References() + refe.GetSubjectName()?.ToString());
+                        Logger.Info(LookupTable.References() + refe.SubjectDN?.ToString());
                         if (refe.Equals(chainElement.GetCertificateData()))
                         {
                             isChainElementFound = true;
@@ -526,7 +526,7 @@ namespace Validation
             {
                 var elementToFind = new OcspValue(BasicOcspResponse.GetInstance(element.GetResponse().GetEncoded()));
 
-                Logger.Info(elementToFind.GetIssuer().ToString() + LookupTable.IsLookingForInRefs());
+                Logger.Info(elementToFind.ResponderId.ToAsn1Object().ToString() + LookupTable.IsLookingForInRefs());
 
                 var isChainElementFound = false;
 
@@ -562,7 +562,7 @@ namespace Validation
             {
                 var elementToFind = chainElement.GetRevocationSource();
 
-                Logger.Info(elementToFind.GetIssuer()?.ToString() + LookupTable.IsLookingForCrlInRefs());
+                Logger.Info(elementToFind.IssuerDN?.ToString() + LookupTable.IsLookingForCrlInRefs());
 
                 var isChainElementFound = false;
 

@@ -39,15 +39,15 @@ namespace Validation
             var current = this.Value;
             if ((crl = current as X509Crl) is not null)
             {
-                text = "'" + (crl.D())?.ToString() + "', ";
+                text = "'" + (crl.IssuerDN)?.ToString() + "', ";
             }
             else if ((response = current as BasicOcspResp) is not null)
             {
-                text = "'" + (response.c().A().h())?.ToString() + "', ";
+                text = "'" + (response.ResponderId.ToAsn1Object().Name)?.ToString() + "', ";
             }
             else if ((certificate = current as CertificateRecord) is not null)
             {
-                text = "'" + (certificate.e())?.ToString() + "', ";
+                text = "'" + (certificate.SubjectDN)?.ToString() + "', ";
             }
             else if (current is null)
             {

@@ -80,7 +80,7 @@ internal class VerificationResult
 
     public override string ToString()
     {
-        return $"VerificationResult {{ Subject = {GetCertificateData().GetSubjectDN()}, Status = {GetStatus()}, Issuer = {GetCertificateData().GetIssuerDN()}, SerialNumber = {GetCertificateData().GetSerialNumber().ToRadixString(16)} }}";
+        return $"VerificationResult {{ Subject = {GetCertificateData().SubjectDN}, Status = {GetStatus()}, Issuer = {GetCertificateData().IssuerDN}, SerialNumber = {GetCertificateData().SerialNumber.ToString(16)} }}";
     }
 
     public override int GetHashCode()

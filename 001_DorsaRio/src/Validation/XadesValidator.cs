@@ -100,7 +100,7 @@ internal partial class XadesValidator
 
         if (context == null)
         {
-            var signingTime = signature.Signatures()?.FirstOrDefault()?.GetTokenInfo().GetGenTime() ??
+            var signingTime = signature.Signatures()?.FirstOrDefault()?.GetTokenInfo().GenTime ??
                               DateTime.Now;
             context = _temporaryValidationContext(signature.SigningCertificate, signingTime, logWriter);
             timestampVerification = ValidateWithContext(signature, context, validationParameters);
@@ -237,7 +237,7 @@ internal partial class XadesValidator
         {
             var certificateData = certificate.GetCertificateData();
             if (certificateData != null && !certificateData.Equals(signingCertificate) &&
-                !certificateData.GetSubjectName().Equals(certificateData.GetIssuerName()))
+                !certificateData.SubjectDN.Equals(certificateData.IssuerDN))
             {
                 Logger.Info(LookupTable.CertificateLogPrefix() + certificate);
                 var isGood = false;
@@ -245,7 +245,7 @@ internal partial class XadesValidator
                 {
                     foreach (var candidate in certificates)
                     {
-                        Logger.Info(LookupTable.CandidateLogPrefix() + candidate.GetIssuerName()?.ToString());
+                        Logger.Info(LookupTable.CandidateLogPrefix() + candidate.IssuerDN?.ToString());
                         if (candidate.Equals(certificateData))
                         {
                             isGood = true;
@@ -276,7 +276,7 @@ internal partial class XadesValidator
         foreach (var check in validationContext.Conditions())
         {
             var response = check.GetResponse();
-            Logger.Info(response.GetIdentifier().ToString() + LookupTable.OcspLogSuffix());
+            Logger.Info(response.ResponderId.ToAsn1Object().ToAsn1Object().ToString() + LookupTable.OcspLogSuffix());
             var isGood = false;
             foreach (var reference in references)
             {

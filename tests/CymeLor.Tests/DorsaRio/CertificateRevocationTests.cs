@@ -91,7 +91,7 @@ namespace CymeLor.Tests.DorsaRioPart
             Assert.Equal(Now.AddYears(1), certificate.NotAfter);
             Assert.True(certificate.IsValidNow);
             Assert.True(certificate.IsSigningCertificate());
-            Assert.Equal(keys.Public, certificate.GetCertificateRecord().t());
+            Assert.Equal(keys.Public, certificate.GetCertificateRecord().GetPublicKey());
         }
 
         [Fact]

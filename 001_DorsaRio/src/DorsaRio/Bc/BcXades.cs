@@ -11,8 +11,6 @@ using Org.BouncyCastle.X509.Extension;
 internal static class BcXades
 {
     // X509Certificate (CertificateRecord)
-    public static X509Name GetIssuerName(this CertificateRecord p) => p.IssuerDN;
-    public static X509Name GetSubjectName(this CertificateRecord p) => p.SubjectDN;
 
     /// <summary>The statement ids of the certificate's QCStatements extension (RFC 3739), null without the extension.</summary>
     public static IList<DerObjectIdentifier> GetQcStatements(this CertificateRecord p)

@@ -26,15 +26,15 @@ internal class CadesT : SignatureFormatBase
 			return (document, null);
 		CymeLorArgumentNullException.ThrowIfNullOrEmpty(Parameters, "CymeLor.Engine.Signatures.CAdEST", "service");
 		IDictionary<DerObjectIdentifier, object> attributes;
-		if (document.f() is null)
+		if (document.UnsignedAttributes is null)
 			attributes = new Dictionary<DerObjectIdentifier, object>();
 		else
-			attributes = document.f().a();
+			attributes = document.UnsignedAttributes.ToDictionary();
 
-		CmsAttribute attr = SignatureFormatBase.A(PkcsObjectIdentifiers.IdAASignatureTimeStampToken, Parameters, document.g(), FormatType == SignatureType.CAdES_T ? false : true);
+		CmsAttribute attr = SignatureFormatBase.A(PkcsObjectIdentifiers.IdAASignatureTimeStampToken, Parameters, document.GetSignature(), FormatType == SignatureType.CAdES_T ? false : true);
 		attributes.Add(PkcsObjectIdentifiers.IdAASignatureTimeStampToken, attr);
 
-		document = SignerInformation.A(document, new AttributeTable(attributes));
+		document = SignerInformation.ReplaceUnsignedAttributes(document, new AttributeTable(attributes));
 		return (document, null);
 	}
 }

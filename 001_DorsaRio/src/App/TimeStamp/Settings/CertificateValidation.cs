@@ -39,7 +39,7 @@ namespace App.TimeStamp.Settings
 
             signingCertificateDigestAlgAndValue = new DefaultDigestBuilder(x509Signature.GetPublicKey());
 
-            signatureAlgorithm = SignatureAlgorithm.GetByOids(x509Signature.GetSignatureAlgorithm().GetAlgorithm().GetId());
+            signatureAlgorithm = SignatureAlgorithm.GetByOids(x509Signature.SignatureAlgorithm.Algorithm.Id);
         }
 
         public override string GetIdentifier()
@@ -59,12 +59,12 @@ namespace App.TimeStamp.Settings
 
         public DateTime GetNotAfter()
         {
-            return x509Signature.GetNotAfter();
+            return x509Signature.NotAfter;
         }
 
         private DateTime GetNotBefore()
         {
-            return x509Signature.GetNotBefore();
+            return x509Signature.NotBefore;
         }
 
         public override DateTime GetSigningTime()
@@ -112,8 +112,8 @@ namespace App.TimeStamp.Settings
 
         public bool IsSelfIssued()
         {
-            string left = x509Signature.GetIssuerDN().ToString();
-            string right = x509Signature.GetSubjectDN().ToString();
+            string left = x509Signature.IssuerDN.ToString();
+            string right = x509Signature.SubjectDN.ToString();
             return left.Equals(right);
         }
 
@@ -143,22 +143,22 @@ namespace App.TimeStamp.Settings
 
         public BigNumber GetSignerInfo()
         {
-            return x509Signature.GetSerialNumber();
+            return x509Signature.SerialNumber;
         }
 
         public X509Name GetIssuerName()
         {
-            return x509Signature.GetIssuerDN();
+            return x509Signature.IssuerDN;
         }
 
         public X509Name GetSubjectName()
         {
-            return x509Signature.GetSubjectDN();
+            return x509Signature.SubjectDN;
         }
 
         public override X509Name GetSubjectIdentity()
         {
-            return x509Signature.GetSubjectDN();
+            return x509Signature.SubjectDN;
         }
 
         protected override ResultStatus Validate(AsymmetricKeyParameter publicKey)
@@ -237,9 +237,9 @@ namespace App.TimeStamp.Settings
                 .Append(GetDigestAlgAndValue())
                 .Append('\n');
             stringBuilder.Append(sPrefix).Append(LookupTable.GetCachedString994())
-                .Append(x509Signature.GetNotBefore())
+                .Append(x509Signature.NotBefore)
                 .Append(LookupTable.GetCachedString860())
-                .Append(x509Signature.GetNotAfter())
+                .Append(x509Signature.NotAfter)
                 .Append('\n');
             stringBuilder.Append(sPrefix).Append(LookupTable.GetCachedString995())
                 .Append(GetIssuerName())

@@ -11,9 +11,9 @@ namespace App.TimeStamp.Settings
         public override System.Collections.Generic.IList<CertificateRecord> GetCertificates()
         {
             System.Collections.Generic.IList<CertificateRecord> certificates = new System.Collections.Generic.List<CertificateRecord>();
-            foreach (var certificate in response.H())
+            foreach (var certificate in response.GetCerts())
             {
-                CymeLor.Globals.Logger.Trace(certificate.e() + " issued by " + certificate.E() + " " + " for " + certificate.d());
+                CymeLor.Globals.Logger.Trace(certificate.SubjectDN + " issued by " + certificate.IssuerDN + " " + " for " + certificate.SerialNumber);
                 certificates.Add(certificate);
             }
             return certificates;
