@@ -5,9 +5,7 @@ namespace ArchivalProfiles
     using App.Localization;
     using App.TimeStamp.Settings;
 
-    using Cms;
 
-    using Pki;
 
     using Signing;
 

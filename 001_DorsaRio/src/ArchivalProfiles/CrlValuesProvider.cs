@@ -5,7 +5,6 @@ namespace ArchivalProfiles
 {
     using App.TimeStamp.Settings;
 
-    using I;
 
     using Microsoft.Xades;
     using CRL = Org.BouncyCastle.X509.X509Crl;

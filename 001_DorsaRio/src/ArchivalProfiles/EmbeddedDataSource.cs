@@ -2,7 +2,6 @@ namespace ArchivalProfiles
 {
     using App.TimeStamp.Settings;
 
-    using Cms;
 
     internal class EmbeddedDataSource : ResponseMatcherBase
     {

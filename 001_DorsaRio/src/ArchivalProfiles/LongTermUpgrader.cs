@@ -2,8 +2,6 @@ using System;
 using System.Security.Cryptography.X509Certificates;
 using Microsoft.Xades;
 using Signing2;
-using DorsaRio.Cryptography.Ocsp;
-using DorsaRio.Cryptography.Tsp;
 using DorsaRio.Enums;
 using DorsaRio.Models;
 

@@ -6,7 +6,6 @@ namespace ArchivalProfiles
 
     using App.TimeStamp.Settings;
 
-    using I;
 
     using Microsoft.Xades;
 

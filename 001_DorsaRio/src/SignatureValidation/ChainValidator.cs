@@ -4,8 +4,6 @@ using System.Linq;
 using System.Text;
 using App.Localization;
 using App.TimeStamp.Settings;
-using global::I;
-using k;
 using Signing;
 using CymeLor.Globals;
 using DorsaRio;

@@ -1,5 +1,4 @@
 using App.Localization;
-using I;
 using Signing;
 using System;
 using System.Collections.Generic;

@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Linq;
 using System.Numerics;
 using App.Localization;
-using I;
 using Signing;
 using CymeLor.Globals;
 using DorsaRio.Enums;

@@ -10,7 +10,6 @@ using DorsaRio.Interfaces;
 using Signing;
 using Validation;
 using App.Localization;
-using I;
 using DorsaRio;
 
 namespace SignatureValidation

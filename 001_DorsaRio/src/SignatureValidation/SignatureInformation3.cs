@@ -1,6 +1,4 @@
 using App.Localization;
-using I;
-using n;
 using Signing;
 using System;
 using System.Collections.Generic;
@@ -15,7 +13,6 @@ using DorsaRio.Enums;
 using DorsaRio.Helpers;
 using DigestAlgorithm = DorsaRio.Helpers.DigestAlgorithm;
 using DorsaRio.Interfaces;
-using DorsaRio.X509;
 using Validation;
 using OID = Org.BouncyCastle.Asn1.DerObjectIdentifier;
 using X509Certificate = DorsaRio.X509Certificate;

@@ -1,4 +1,3 @@
-using I;
 using System;
 using System.Collections.Generic;
 using Validation;

@@ -1,7 +1,6 @@
 using Validation;
 using System;
 using System.Collections.Generic;
-using I;
 #nullable disable
 namespace SignatureValidation
 {

@@ -1,5 +1,4 @@
 using ArchivalProfiles;
-using I;
 using Signing;
 using System;
 using System.Collections.Generic;

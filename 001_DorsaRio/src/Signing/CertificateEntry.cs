@@ -1,6 +1,5 @@
 using DorsaRio.Interfaces;
 using CymeLor.Globals.Properties;
-using I;
 using Validation;
 
 

@@ -2,7 +2,6 @@ using DorsaRio.Enums;
 using DorsaRio.Resources;
 using DorsaRio.Interfaces;
 using DorsaRio;
-using I;
 using SignatureValidation;
 using Validation;
 

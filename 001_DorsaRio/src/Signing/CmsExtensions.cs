@@ -6,20 +6,10 @@ using System.Linq;
 using App.Localization;
 using App.TimeStamp.Settings;
 
-using Asn1Collections;
-using Asn1Core;
-using Asn1Encoding;
-using Asn1Identifiers;
-using Asn1Primitives;
 
-using AttributeIds;
-using AttributeTables;
 
-using Certificates;
 
-using CmsAttributes;
 
-using Identifiers;
 
 using SignatureValidation;
 

@@ -1,7 +1,6 @@
 using DorsaRio;
 using DorsaRio.Enums;
 using DorsaRio.Resources;
-using I;
 using Validation;
 
 namespace Signing;

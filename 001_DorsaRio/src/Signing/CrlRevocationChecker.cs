@@ -2,7 +2,6 @@ using System.IO;
 using System.Linq;
 using DorsaRio;
 using DorsaRio.Enums;
-using I;
 using Validation;
 
 namespace Signing;

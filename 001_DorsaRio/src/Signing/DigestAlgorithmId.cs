@@ -1,4 +1,3 @@
-using Identifiers;
 using ObjectIdentifier = Org.BouncyCastle.Asn1.DerObjectIdentifier;
 using Signing2;
 

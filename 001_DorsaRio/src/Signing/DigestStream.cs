@@ -1,6 +1,5 @@
 using System;
 using App.Localization;
-using Digests;
 using Signing2;
 
 namespace Signing

@@ -3,7 +3,6 @@ using App.Localization;
 using DorsaRio.Interfaces;
 using CymeLor.Globals;
 using DorsaRio.Helpers;
-using DorsaRio.Cryptography;
 using Org.BouncyCastle.Asn1.Pkcs;
 
 namespace Signing;

@@ -1,4 +1,3 @@
-using I;
 using Validation;
 
 namespace Signing;

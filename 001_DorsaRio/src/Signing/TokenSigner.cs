@@ -1,5 +1,4 @@
 using App.TimeStamp.Settings;
-using I;
 using Net.Pkcs11Interop.Common;
 using Net.Pkcs11Interop.HighLevelAPI;
 using Net.Pkcs11Interop.HighLevelAPI41;

@@ -12,7 +12,6 @@ using ArchivalProfiles;
 using Microsoft.Xades;
 using SignatureValidation;
 using CymeLor.Globals;
-using DorsaRio.Cryptography;
 using DorsaRio.Helpers;
 using DorsaRio.Interfaces;
 using Validation;

@@ -4,7 +4,6 @@ using System.Linq;
 using App.Localization;
 using App.TimeStamp.Settings;
 using ArchivalProfiles;
-using Certificates;
 using SignatureValidation;
 using Signing;
 using CymeLor.Globals;

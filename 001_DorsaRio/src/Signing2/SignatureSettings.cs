@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using DorsaRio.Cryptography;
 using DorsaRio.Enums;
 using DorsaRio.Interfaces;
 using Validation;

@@ -3,9 +3,7 @@ using System;
 using App.Localization;
 using App.TimeStamp.Settings;
 
-using Keys;
 
-using Structures;
 
 using DorsaRio.Enums;
 using DorsaRio.Helpers;

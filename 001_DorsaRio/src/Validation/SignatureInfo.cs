@@ -1,7 +1,5 @@
 using App.Localization;
 using App.TimeStamp.Settings;
-using I;
-using k;
 using SignatureValidation;
 using System;
 using System.Collections.Generic;

@@ -10,12 +10,10 @@ namespace Validation
 
     using ArchivalProfiles;
 
-    using Certification;
 
     using DevExpress.Pdf;
     using DevExpress.Pdf.Native.DocumentSigning;
 
-    using Pki;
 
     using SignatureValidation;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using I;
 using Signing;
 
 namespace Validation;

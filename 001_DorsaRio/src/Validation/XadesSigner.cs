@@ -10,7 +10,6 @@ using System.Xml;
 using App.Localization;
 using App.TimeStamp.Settings;
 using ArchivalProfiles;
-using Certificates;
 using Microsoft.Xades;
 using SignatureValidation;
 using Signing;

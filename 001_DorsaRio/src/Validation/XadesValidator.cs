@@ -4,8 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Xml;
 using App.Localization;
-using D;
-using I;
 using SignatureValidation;
 using Signing;
 using DorsaRio.Enums;

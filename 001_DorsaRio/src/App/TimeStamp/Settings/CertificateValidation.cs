@@ -6,15 +6,12 @@ using App.Localization;
 
 using ArchivalProfiles;
 
-using Certificates;
 
-using Keys;
 
 using Signing;
 
 using Signing2;
 
-using Structures;
 
 using DorsaRio.Enums;
 using DorsaRio.Helpers;

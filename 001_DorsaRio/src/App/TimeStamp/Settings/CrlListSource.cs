@@ -1,4 +1,3 @@
-using I;
 using SignatureValidation;
 
 namespace App.TimeStamp.Settings;

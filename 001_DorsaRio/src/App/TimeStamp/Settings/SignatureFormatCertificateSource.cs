@@ -1,5 +1,4 @@
 using DorsaRio.Enums;
-using I;
 using SignatureValidation;
 using Signing2;
 using Validation;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Certificates;
 using Signing2;
 using DorsaRio;
 using DorsaRio.Enums;
