@@ -8,9 +8,6 @@ using Org.BouncyCastle.Asn1.Ocsp;
 
 namespace ArchivalProfiles
 {
-    using G = Org.BouncyCastle.X509.X509Crl;
-    using r = Org.BouncyCastle.Ocsp.BasicOcspResp;
-    using O = Org.BouncyCastle.Asn1.Asn1InputStream;
     internal class CertificateExtractor : EntryMatcherBase
     {
 		
@@ -50,9 +47,9 @@ namespace ArchivalProfiles
             this.dssDictionary = dictionary;
         }
 		
-        public override IList<G> GetSingleResponses()
+        public override IList<X509Crl> GetSingleResponses()
         {
-            List<G> list = new List<G>();
+            List<X509Crl> list = new List<X509Crl>();
             PdfPrimitive pdfPrimitive;
             if (this.dssDictionary == null || !this.dssDictionary.TryGetValue((string)PdfDssKey.Crls, out pdfPrimitive))
             {
@@ -64,7 +61,7 @@ namespace ArchivalProfiles
             }
             foreach (PdfPrimitive pdfPrimitive2 in pdfPrimitive.AsArray())
             {
-                list.Add(new G(pdfPrimitive2.AsBytes()));
+                list.Add(new X509Crl(pdfPrimitive2.AsBytes()));
             }
             return list;
         }
@@ -76,9 +73,9 @@ namespace ArchivalProfiles
         {
             this.dssDictionary = dictionary;
         }
-        public override IList<r> GetResponses()
+        public override IList<BasicOcspResp> GetResponses()
         {
-            List<r> list = new List<r>();
+            List<BasicOcspResp> list = new List<BasicOcspResp>();
             PdfPrimitive pdfPrimitive;
             if (this.dssDictionary == null || !this.dssDictionary.TryGetValue((string)PdfDssKey.Ocsps, out pdfPrimitive))
             {
@@ -92,13 +89,13 @@ namespace ArchivalProfiles
             {
                 try
                 {
-                    OcspResponse envelope = OcspResponse.GetInstance(new O(pdfPrimitive2.AsBytes()).ReadObject());
+                    OcspResponse envelope = OcspResponse.GetInstance(new Asn1InputStream(pdfPrimitive2.AsBytes()).ReadObject());
                     if (envelope.ResponseStatus.Value.IntValue == 0)
                     {
                         BasicOcspResponse content = this.ResolveResponse(envelope) as BasicOcspResponse;
                         if (content != null)
                         {
-                            list.Add(new r(content));
+                            list.Add(new BasicOcspResp(content));
                         }
                     }
                 }
@@ -121,7 +118,7 @@ namespace ArchivalProfiles
             {
                 try
                 {
-                    O input = new O(new global::System.IO.MemoryStream(envelope.ResponseBytes.Response.GetOctets(), false), envelope.ResponseBytes.Response.GetOctets().Length);
+                    Asn1InputStream input = new Asn1InputStream(new global::System.IO.MemoryStream(envelope.ResponseBytes.Response.GetOctets(), false), envelope.ResponseBytes.Response.GetOctets().Length);
                     obj = BasicOcspResponse.GetInstance(input.ReadObject());
                 }
                 catch (Exception ex)

@@ -7,7 +7,6 @@ namespace ArchivalProfiles
 
 
     using Microsoft.Xades;
-    using CRL = Org.BouncyCastle.X509.X509Crl;
 
 
     class CrlValuesProvider : ResponseMatcherBase
@@ -20,10 +19,10 @@ namespace ArchivalProfiles
         }
 
 
-        public override IList<CRL> GetSingleResponses()
+        public override IList<X509Crl> GetSingleResponses()
         {
 
-            var result = new List<CRL>();
+            var result = new List<X509Crl>();
 
             var certificateValues = SignedXml.UnsignedProperties?.UnsignedSignatureProperties?.RevocationValues;
             if (certificateValues == null)
@@ -32,7 +31,7 @@ namespace ArchivalProfiles
             }
             foreach (CRLValue item in certificateValues.CRLValues.CRLValueCollection)
             {
-                var crl = new CRL(item.PkiData);
+                var crl = new X509Crl(item.PkiData);
                 result.Add(crl);
 
             }

@@ -12,8 +12,7 @@ namespace ArchivalProfiles
     using SignatureValidation;
 
     using Validation;
-    using OCSPValidationResponse = Org.BouncyCastle.Ocsp.BasicOcspResp;
-    using OCSPResponse = Org.BouncyCastle.Ocsp.OcspResp;
+    using OcspResp = Org.BouncyCastle.Ocsp.OcspResp;
 
 
     class OcspValuesProvider : ChainMatcherBase
@@ -28,9 +27,9 @@ namespace ArchivalProfiles
 
 
 
-        public override IList<OCSPValidationResponse> GetResponses()
+        public override IList<BasicOcspResp> GetResponses()
         {
-            var result = new List<OCSPValidationResponse>();
+            var result = new List<BasicOcspResp>();
 
             var certificateValues = SignedXml.UnsignedProperties?.UnsignedSignatureProperties?.RevocationValues;
             if (certificateValues == null)
@@ -39,7 +38,7 @@ namespace ArchivalProfiles
             }
             foreach (OCSPValue item in certificateValues.OCSPValues.OCSPValueCollection)
             {
-                var crl = new OCSPResponse(item.PkiData);
+                var crl = new OcspResp(item.PkiData);
                 result.Add(OcspCodec.ExtractResponse(crl));
 
             }

@@ -4,7 +4,6 @@ using System.IO;
 using System.Net;
 using App.Localization;
 using App.TimeStamp.Settings;
-using ObjectIdentifier = Org.BouncyCastle.Asn1.DerObjectIdentifier;
 using Signing;
 using Signing2;
 using SignatureValidation;
@@ -43,7 +42,7 @@ namespace Signing2
             this.loaderFactory = loaderFactory;
         }
 
-        private static string GetAccessLocation(CertificateRecord certificate, ObjectIdentifier accessMethod)
+        private static string GetAccessLocation(CertificateRecord certificate, DerObjectIdentifier accessMethod)
         {
             Asn1OctetString extensionValue = ((IX509Extension)certificate).GetExtensionValue(X509Extensions.AuthorityInfoAccess);
             if (extensionValue == null)
@@ -532,7 +531,7 @@ namespace Signing2
                 certificateId = new CertificateID(new CertID(new AlgorithmIdentifier(certId.HashAlgorithm.Algorithm), certId.IssuerNameHash, certId.IssuerKeyHash, certId.SerialNumber));
                 generator.AddRequest(certificateId);
                 NonceGenerator random = NonceGenerator.Create(DateTime.Now.Ticks + Environment.TickCount);
-                List<ObjectIdentifier> oids = new List<ObjectIdentifier>() { OcspOids.Nonce };
+                List<DerObjectIdentifier> oids = new List<DerObjectIdentifier>() { OcspOids.Nonce };
                 DerOctetString nonce = new DerOctetString((Asn1Encodable)new DerOctetString(random.NextNonce()));
                 List<X509Extension> values = new List<X509Extension>() { new X509Extension(false, nonce) };
                 generator.SetRequestExtensions(new X509Extensions(oids, values));
@@ -559,7 +558,7 @@ namespace Signing2
             }
         }
 
-        private static string GetAccessLocation(CertificateRecord certificate, ObjectIdentifier accessMethod)
+        private static string GetAccessLocation(CertificateRecord certificate, DerObjectIdentifier accessMethod)
         {
             Asn1OctetString extensionValue = ((IX509Extension)certificate).GetExtensionValue(X509Extensions.AuthorityInfoAccess);
             if (extensionValue == null)

@@ -14,7 +14,6 @@ using DorsaRio.Helpers;
 using DigestAlgorithm = DorsaRio.Helpers.DigestAlgorithm;
 using DorsaRio.Interfaces;
 using Validation;
-using OID = Org.BouncyCastle.Asn1.DerObjectIdentifier;
 using X509Certificate = DorsaRio.X509Certificate;
 
 
@@ -499,7 +498,7 @@ namespace SignatureValidation
                 return false;
             }
 
-            return certificate.GetExtensionOids().Contains((OID)X509Extensions.BasicConstraints);
+            return certificate.GetExtensionOids().Contains((DerObjectIdentifier)X509Extensions.BasicConstraints);
         }
 
         private TimestampInfo Verification(TimestampResponse time, TimestampInfo info, IList<SignatureInfo> CERTIFICATE_REFS)

@@ -1,4 +1,3 @@
-using ObjectIdentifier = Org.BouncyCastle.Asn1.DerObjectIdentifier;
 using Signing2;
 
 namespace Signing
@@ -12,7 +11,7 @@ namespace Signing
             string oid)
         {
             stream = digestStream;
-            algorithmId = new AlgorithmIdentifier(new ObjectIdentifier(oid));
+            algorithmId = new AlgorithmIdentifier(new DerObjectIdentifier(oid));
         }
 
         public object GetAlgorithmId() => algorithmId;

@@ -2,26 +2,25 @@ using System.Collections.Generic;
 using System.Linq;
 using App.Localization;
 using App.TimeStamp.Settings;
-using ObjectIdentifier = Org.BouncyCastle.Asn1.DerObjectIdentifier;
 using CymeLor.Globals;
 using DorsaRio.Helpers;
 using Validation;
 using Convert = System.Convert;
 using IOException = System.IO.IOException;
-using SignedDataWrapper = Signing2.SignatureEnvelope;
+using SignatureEnvelope = Signing2.SignatureEnvelope;
 
 namespace Signing
 {
     internal partial class SignedAttributesBuilder2
     {
         private const bool DefaultFlag = true;
-        private readonly SignedDataWrapper signedData;
+        private readonly SignatureEnvelope signedData;
         private readonly IList<CertificateValidation> certificateValidations;
 
-        private readonly List<ObjectIdentifier> excludedAttributeTypes = new List<ObjectIdentifier>();
+        private readonly List<DerObjectIdentifier> excludedAttributeTypes = new List<DerObjectIdentifier>();
         private DigestAlgorithm digestAlgorithm;
 
-        private SignedAttributesBuilder2(SignedDataWrapper wrapper,
+        private SignedAttributesBuilder2(SignatureEnvelope wrapper,
             IList<CertificateRecord> certificates,
             DigestAlgorithm algorithm)
         {
@@ -37,7 +36,7 @@ namespace Signing
         public CmsAttribute BuildSignerInfo(
             SignerInformation signer,
             DigestAlgorithm algorithm,
-            ObjectIdentifier attributeType)
+            DerObjectIdentifier attributeType)
         {
             digestAlgorithm = algorithm;
             AlgorithmIdentifier algorithmIdentifier = GetDigestAlgorithmIdentifier();
@@ -57,7 +56,7 @@ namespace Signing
             Asn1Sequence certificateDigests,
             Asn1Sequence revocationValues,
             Asn1Sequence attributeHashes,
-            ObjectIdentifier attributeType)
+            DerObjectIdentifier attributeType)
         {
             Asn1EncodableVector vector = new Asn1EncodableVector();
             if (algorithmIdentifiers != null)
@@ -66,7 +65,7 @@ namespace Signing
             }
             else if (PkcsIdentifiers.ArchiveTimestampOid.Equals(attributeType) || PkcsIdentifiers.ArchiveTimestampV3Oid.Equals(attributeType))
             {
-                AlgorithmIdentifier sha256Identifier = new AlgorithmIdentifier(new ObjectIdentifier(DorsaRio.Helpers.DigestAlgorithm.Sha256.OID));
+                AlgorithmIdentifier sha256Identifier = new AlgorithmIdentifier(new DerObjectIdentifier(DorsaRio.Helpers.DigestAlgorithm.Sha256.OID));
                 vector.Add(sha256Identifier);
             }
 
@@ -124,7 +123,7 @@ namespace Signing
 
         private DerSequence BuildUnsignedAttributeHashes(
             SignerInformation signer,
-            ObjectIdentifier attributeType)
+            DerObjectIdentifier attributeType)
         {
             Asn1EncodableVector hashes = new Asn1EncodableVector();
 
@@ -144,7 +143,7 @@ namespace Signing
         }
 
         private List<DerOctetString> GetAttributeHashes(CmsAttribute attribute,
-            ObjectIdentifier attributeType)
+            DerObjectIdentifier attributeType)
         {
             List<byte[]> inputs = CmsExtensions.GetHashInputs(attribute,
                 attributeType);
@@ -164,7 +163,7 @@ namespace Signing
             return CmsExtensions.CreateAlgorithmIdentifier(digestAlgorithm);
         }
 
-        private static byte[] GetEncapsulatedContent(SignedDataWrapper wrapper)
+        private static byte[] GetEncapsulatedContent(SignatureEnvelope wrapper)
         {
             return CmsExtensions.GetEncodedBytes(SignedData.GetInstance(wrapper.Root.ContentInfo.Content).EncapContentInfo.Content);
         }

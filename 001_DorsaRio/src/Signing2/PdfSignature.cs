@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text;
 using App.TimeStamp.Settings;
 using ArchivalProfiles;
-using ObjectIdentifier = Org.BouncyCastle.Asn1.DerObjectIdentifier;
 using SignatureValidation;
 using Signing;
 using DorsaRio;
@@ -13,8 +12,7 @@ using DorsaRio.Interfaces;
 using Validation;
 using CertificateSource = ArchivalProfiles.CertificateSource;
 using SignaturePolicyIdentifier = Org.BouncyCastle.Asn1.Esf.SignaturePolicyId;
-using Asn1Time = Org.BouncyCastle.Asn1.Asn1UtcTime;
-using CertificateValidityException = Org.BouncyCastle.Security.Certificates.CertificateException;
+using CertificateException = Org.BouncyCastle.Security.Certificates.CertificateException;
 
 namespace Signing2
 {
@@ -134,14 +132,14 @@ namespace Signing2
 					Asn1UtcTime utcTime = value as Asn1UtcTime;
 					if (utcTime != null)
 					{
-						return TimeZoneInfo.ConvertTimeFromUtc(((Asn1Time)utcTime).ToDateTime(), TimeZoneInfo.Local);
+						return TimeZoneInfo.ConvertTimeFromUtc(((Asn1UtcTime)utcTime).ToDateTime(), TimeZoneInfo.Local);
 					}
 					Asn1GeneralizedTime generalizedTime = value as Asn1GeneralizedTime;
 					if (generalizedTime != null)
 					{
 						return TimeZoneInfo.ConvertTimeFromUtc(generalizedTime.ToDateTime(), TimeZoneInfo.Local);
 					}
-					Asn1Time time = value as Asn1Time;
+					Asn1UtcTime time = value as Asn1UtcTime;
 					if (time != null)
 					{
 						return TimeZoneInfo.ConvertTimeFromUtc(time.ToDateTime(), TimeZoneInfo.Local);
@@ -248,7 +246,7 @@ namespace Signing2
 				}
 				result = (this.FirstSignatureField != null && signerInformation.Verify(this.FirstSignatureField));
 			}
-			catch (CertificateValidityException)
+			catch (CertificateException)
 			{
 				result = false;
 			}
@@ -355,7 +353,7 @@ namespace Signing2
 			bool flag = this.SignatureObject().UnsignedAttributes != null;
 			if (flag)
 			{
-				IDictionary<ObjectIdentifier, object> attributeMap = this.SignatureObject().UnsignedAttributes.ToDictionary();
+				IDictionary<DerObjectIdentifier, object> attributeMap = this.SignatureObject().UnsignedAttributes.ToDictionary();
 				bool flag2 = attributeMap.ContainsKey(AttributeOids.CompleteCertificateRefs);
 				if (flag2)
 				{

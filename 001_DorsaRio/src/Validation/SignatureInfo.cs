@@ -4,7 +4,7 @@ using SignatureValidation;
 using System;
 using System.Collections.Generic;
 // the timestamp token's serial number, which the signature informations compare with their timestamps' serials
-using TrustAnchorList = Org.BouncyCastle.Math.BigInteger;
+using BigInteger = Org.BouncyCastle.Math.BigInteger;
 
 namespace Validation
 {
@@ -14,7 +14,7 @@ namespace Validation
 
 		private DorsaRio.Helpers.SignatureAlgorithm _algoritmaTipi;
 
-		private readonly TrustAnchorList _trustAnchors;
+		private readonly BigInteger _trustAnchors;
 
 		private DateTime _hesaptakiZaman;
 
@@ -79,7 +79,7 @@ namespace Validation
 			this._algoritmaTipi = value;
 		}
 
-		public TrustAnchorList GetSignerReference()
+		public BigInteger GetSignerReference()
 		{
 			return this._trustAnchors;
 		}

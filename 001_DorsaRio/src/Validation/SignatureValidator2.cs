@@ -13,11 +13,6 @@ using DorsaRio;
 using DorsaRio.Enums;
 using DorsaRio.Helpers;
 using DorsaRio.Interfaces;
-using PolicyDocument = Org.BouncyCastle.Cms.CmsSignedData;
-using ContainerException = Org.BouncyCastle.Cms.CmsException;
-using QualifierValue = Org.BouncyCastle.Asn1.Cms.Attribute;
-using OcspValue = Org.BouncyCastle.Ocsp.BasicOcspResp;
-using CrlValue = Org.BouncyCastle.X509.X509Crl;
 
 namespace Validation
 {
@@ -138,7 +133,7 @@ namespace Validation
         /// <summary>
         ///     Loads the signed container from the document
         /// </summary>
-        private static PolicyDocument LoadDocument(ICymeLorDocument cymeLorDocument)
+        private static CmsSignedData LoadDocument(ICymeLorDocument cymeLorDocument)
         {
             CymeLorArgumentNullException.ThrowIfNullOrEmpty(cymeLorDocument, LookupTable.InvalidTSDocument(), LookupTable.SignedDocumentIsNull());
             using (Stream inputStream = cymeLorDocument.GetStream())
@@ -152,9 +147,9 @@ namespace Validation
                     try
                     {
                         CymeLorArgumentNullException.ThrowIfNullOrEmpty(inputStream, LookupTable.InvalidTSDocument(), LookupTable.SignedDocumentIsFullyNull());
-                        return new PolicyDocument(cymeLorDocument.GetStream());
+                        return new CmsSignedData(cymeLorDocument.GetStream());
                     }
-                    catch (ContainerException)
+                    catch (CmsException)
                     {
                         throw new IOException(LookupTable.CouldNotCreateContext());
                     }
@@ -210,7 +205,7 @@ namespace Validation
             {
                 var digestAlg = DigestAlgorithm.GetByOid(timestamp.GetToken().TimeStampInfo.MessageImprintAlgOid);
                 var certHashProvider = new SignedAttributesBuilder2(Signature, digestAlg);
-                QualifierValue xMLSTSigningCertObj = timestamp.GetToken().SignedAttributes.Find(DigestAlgorithms.SigningCertificateOid);
+                CmsAttribute xMLSTSigningCertObj = timestamp.GetToken().SignedAttributes.Find(DigestAlgorithms.SigningCertificateOid);
                 ICymeLorDocument cymeLorDocument = Signature.Document;
                 if (cymeLorDocument is null)
                 {
@@ -386,9 +381,9 @@ namespace Validation
                 {
                     // Check whether all revocation refs included to signature.
                     var additionalOCSPCerts = OCSPRefs.Cast<object>()
-                        .Concat((xMLSignature.Links() ?? new List<OcspValue>()).Cast<object>()).ToList();
+                        .Concat((xMLSignature.Links() ?? new List<BasicOcspResp>()).Cast<object>()).ToList();
                     var additionalCRLCerts = CRLRefs.Cast<object>()
-                        .Concat((xMLSignature.ReferencedObjects() ?? new List<CrlValue>()).Cast<object>()).ToList();
+                        .Concat((xMLSignature.ReferencedObjects() ?? new List<X509Crl>()).Cast<object>()).ToList();
                     if (!AreOcspCertificatesIncluded<object>(context, additionalOCSPCerts))
                     {
                         revocationRefsCheck.SetStatus(ResultStatus.INVALID, ValidationStatement.NoReferenceToAllOCSPCertificatesNeeded);
@@ -521,7 +516,7 @@ namespace Validation
             CymeLorArgumentNullException.ThrowIfNullOrEmpty(refs, LookupTable.NoData(), LookupTable.ReferenceListIsNull());
             foreach (var element in context.Conditions())
             {
-                var elementToFind = new OcspValue(BasicOcspResponse.GetInstance(element.GetResponse().GetEncoded()));
+                var elementToFind = new BasicOcspResp(BasicOcspResponse.GetInstance(element.GetResponse().GetEncoded()));
 
                 Logger.Info(elementToFind.ResponderId.ToAsn1Object().ToString() + LookupTable.IsLookingForInRefs());
 
@@ -530,7 +525,7 @@ namespace Validation
                 foreach (var additionalContext in refs)
                 {
                     object candidate = additionalContext;
-                    if (candidate is OcspValue cert &&
+                    if (candidate is BasicOcspResp cert &&
                         cert.Equals(elementToFind))
                     {
                         isChainElementFound = true;
@@ -566,7 +561,7 @@ namespace Validation
                 foreach (var additionalContext in refs)
                 {
                     object candidate = additionalContext;
-                    if (candidate is CrlValue crl &&
+                    if (candidate is X509Crl crl &&
                         crl.Equals(elementToFind))
                     {
                         isChainElementFound = true;
@@ -717,7 +712,7 @@ namespace Validation
             var ocspCertPresence = new SignatureValidationOutcome(_ocspCertStore.Matches(new VerificationResult(cert)));
             return new CertificateSlots(caCertificateCheck, certificateServiceCheck, issuerCertPresence, ocspCertPresence);
         }
-        private static List<SignatureEnvelope> GetSignatures(PolicyDocument document)
+        private static List<SignatureEnvelope> GetSignatures(CmsSignedData document)
         {
             return document.GetSignerInfos().GetSigners().Select(q => new SignatureEnvelope(document, q)).ToList();
         }
