@@ -215,7 +215,7 @@ namespace CymeLorApp
                 {
                     switch (request.kod)
                     {
-                        case 1000011:
+                        case (int)RequestTypes.ISTEK_AKILLI_KART:
                             try
                             {
                                 using (var mgr = new PackageProcessor())
@@ -239,7 +239,7 @@ namespace CymeLorApp
                                 throw new CymeLorException(GetString539(), ex.Message, CymeLorErrorCodes.BEKLENMEYEN_HATA_OLUSTU, ex);
                             }
                             break;
-                        case 1000012:
+                        case (int)RequestTypes.ISTEK_KARTTAKI_SERTIFIKALAR:
                             try
                             {
                                 if (request!.terminal.Trim().Length == 0)
@@ -278,7 +278,7 @@ namespace CymeLorApp
                                 throw new CymeLorException(GetString542(), ex.Message, CymeLorErrorCodes.BEKLENMEYEN_HATA_OLUSTU, ex);
                             }
                             break;
-                        case 1000019:
+                        case (int)RequestTypes.ISTEK_AKILLI_KART_VE_SERTIFIKALAR:
                             try
                             {
                                 using (var mgr = new PackageProcessor())
@@ -328,7 +328,7 @@ namespace CymeLorApp
                                 throw new CymeLorException(GetString546(), ex.Message, CymeLorErrorCodes.BEKLENMEYEN_HATA_OLUSTU, ex);
                             }
                             break;
-                        case 1003:
+                        case (int)RequestTypes.ISTEK_LOGIN_KONTROL:
                             try
                             {
                                 if (request!.terminal.Trim().Length == 0)
@@ -356,7 +356,7 @@ namespace CymeLorApp
                                 throw new CymeLorException(GetString549(), ex.Message, CymeLorErrorCodes.BEKLENMEYEN_HATA_OLUSTU, ex);
                             }
                             break;
-                        case 1000:
+                        case (int)RequestTypes.ISTEK_IMZALA:
                             try
                             {
                                 if (request.imzalanacakveri.signaturetype == SignatureType.UNKNOWN.CompareTo((object)SignatureType.UNKNOWN))
@@ -396,7 +396,7 @@ namespace CymeLorApp
                                 throw new CymeLorException(GetString557(), ex.Message, CymeLorErrorCodes.BEKLENMEYEN_HATA_OLUSTU, ex);
                             }
                             break;
-                        case 1001:
+                        case (int)RequestTypes.ISTEK_SERI_IMZALA:
                             try
                             {
                                 if (SignatureTypeHelper.GetSignatureBaseType((SignatureType)request.imzalanacakveri.signaturetype) == BaseSignatureType.PAdES)
@@ -438,7 +438,7 @@ namespace CymeLorApp
                                 throw new CymeLorException(GetString560(), ex.Message, CymeLorErrorCodes.BEKLENMEYEN_HATA_OLUSTU, ex);
                             }
                             break;
-                        case 1002:
+                        case (int)RequestTypes.ISTEK_PARALEL_IMZALA:
                             try
                             {
                                 if (request!.imzalanacakveri.signaturetype == SignatureType.UNKNOWN.CompareTo((object)SignatureType.UNKNOWN))
@@ -478,7 +478,7 @@ namespace CymeLorApp
                                 throw new CymeLorException(GetString562(), ex.Message, CymeLorErrorCodes.BEKLENMEYEN_HATA_OLUSTU, ex);
                             }
                             break;
-                        case 1000013:
+                        case (int)RequestTypes.ISTEK_EYP_OLUSTUR:
                             try
                             {
                                 if (request!.paket == null)
@@ -506,7 +506,7 @@ namespace CymeLorApp
                                 throw new CymeLorException(GetString564(), ex.Message, CymeLorErrorCodes.BEKLENMEYEN_HATA_OLUSTU, ex);
                             }
                             break;
-                        case 1000014:
+                        case (int)RequestTypes.ISTEK_EYP_OLUSTUR_VE_PARAFLA:
                             try
                             {
                                 if (request!.paket == null)
@@ -545,7 +545,7 @@ namespace CymeLorApp
                                 throw new CymeLorException(GetString566(), ex.Message, CymeLorErrorCodes.BEKLENMEYEN_HATA_OLUSTU, ex);
                             }
                             break;
-                        case 1000015:
+                        case (int)RequestTypes.ISTEK_EYP_PARAFLA:
                             try
                             {
                                 if (request!.paket == null)
@@ -587,7 +587,7 @@ namespace CymeLorApp
                                 throw new CymeLorException(GetString568(), ex.Message, CymeLorErrorCodes.BEKLENMEYEN_HATA_OLUSTU, ex);
                             }
                             break;
-                        case 1000016:
+                        case (int)RequestTypes.ISTEK_EYP_OLUSTUR_VE_IMZALA:
                             try
                             {
                                 if (request!.paket == null)
@@ -626,7 +626,7 @@ namespace CymeLorApp
                                 throw new CymeLorException(GetString570(), ex.Message, CymeLorErrorCodes.BEKLENMEYEN_HATA_OLUSTU, ex);
                             }
                             break;
-                        case 1000017:
+                        case (int)RequestTypes.ISTEK_EYP_IMZALA:
                             try
                             {
                                 if (request!.paket == null)
@@ -668,7 +668,7 @@ namespace CymeLorApp
                                 throw new CymeLorException(GetString572(), ex.Message, CymeLorErrorCodes.BEKLENMEYEN_HATA_OLUSTU, ex);
                             }
                             break;
-                        case 1000018:
+                        case (int)RequestTypes.ISTEK_EYP_MUHURLE:
                             try
                             {
                                 if (request!.paket == null)
