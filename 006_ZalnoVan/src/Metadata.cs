@@ -127,9 +127,9 @@ namespace Implementation
         public override void KonuBelirle(TextType konu) => GetMetadata().Konu = konu;
         public override void EkEkle(CT_Ek ek) => GetMetadata().Ekler = Ekle(GetMetadata().Ekler, ek);
         public override void IlgiEkle(CT_Ilgi ilgi) => GetMetadata().Ilgiler = Ekle(GetMetadata().Ilgiler, ilgi);
-        public override void IlgiliEkle(CT_GercekSahis ilgili) => GetMetadata().Ilgililer = Ekle(GetMetadata().Ilgililer, (object)ilgili);
-        public override void IlgiliEkle(CT_TuzelSahis ilgili) => GetMetadata().Ilgililer = Ekle(GetMetadata().Ilgililer, (object)ilgili);
-        public override void IlgiliEkle(CT_KurumKurulus ilgili) => GetMetadata().Ilgililer = Ekle(GetMetadata().Ilgililer, (object)ilgili);
+        public override void IlgiliEkle(CT_GercekSahis ilgili) => GetMetadata().Ilgililer = Ekle(GetMetadata().Ilgililer, ilgili);
+        public override void IlgiliEkle(CT_TuzelSahis ilgili) => GetMetadata().Ilgililer = Ekle(GetMetadata().Ilgililer, ilgili);
+        public override void IlgiliEkle(CT_KurumKurulus ilgili) => GetMetadata().Ilgililer = Ekle(GetMetadata().Ilgililer, ilgili);
         public override void OlusturanBelirle(CT_GercekSahis olusturan) => GetMetadata().Olusturan = new CT_Olusturan { Item = olusturan };
         public override void OlusturanBelirle(CT_TuzelSahis olusturan) => GetMetadata().Olusturan = new CT_Olusturan { Item = olusturan };
         public override void OlusturanBelirle(CT_KurumKurulus olusturan) => GetMetadata().Olusturan = new CT_Olusturan { Item = olusturan };

@@ -245,7 +245,7 @@ namespace cymelor
                 totalReadBytes += readBytes;
 
                 if (canReportProgress) {
-                    int currentProgress = (int)((float)totalReadBytes / (float)totalBytes * 100);
+                    int currentProgress = (int)(totalReadBytes / (float)totalBytes * 100);
                     if (currentProgress != lastProgress) {
                         RenderProgressBar(currentProgress);
                         lastProgress = currentProgress;

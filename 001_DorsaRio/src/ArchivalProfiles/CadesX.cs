@@ -45,15 +45,15 @@ internal class CadesX : CadesC
 		if (attrs.TryGetValue(PkcsObjectIdentifiers.IdAAEtsCertificateRefs, out object? value))
 			if (value is CmsAttribute certificateRefs)
 			{
-				ms.Write(((Asn1Encodable)certificateRefs.AttrType).GetEncoded());
-				ms.Write(((Asn1Encodable)certificateRefs.AttrValues).GetEncoded());
+				ms.Write(certificateRefs.AttrType.GetEncoded());
+				ms.Write(certificateRefs.AttrValues.GetEncoded());
 			}
 
 		if (attrs.TryGetValue(PkcsObjectIdentifiers.IdAAEtsRevocationRefs, out object? value2))
 			if (value2 is CmsAttribute revocationRefs)
 			{
-				ms.Write(((Asn1Encodable)revocationRefs.AttrType).GetEncoded());
-				ms.Write(((Asn1Encodable)revocationRefs.AttrValues).GetEncoded());
+				ms.Write(revocationRefs.AttrType.GetEncoded());
+				ms.Write(revocationRefs.AttrValues.GetEncoded());
 			}
 
 		CmsAttribute attr = SignatureFormatBase.A(oid, ((SignatureFormatBase)this).Parameters, ms.ToArray(), false);

@@ -14,7 +14,7 @@ namespace SignatureValidation
         }
         public virtual Validation.ValidationResult Validate(CertificateRecord certificate, CertificateRecord issuer, DateTime validationTime, ValidationParameters parameters)
         {
-            if (((X509ExtensionBase)certificate).GetExtensionValue(OcspOids.PkixOcspNocheck) != null)
+            if (certificate.GetExtensionValue(OcspOids.PkixOcspNocheck) != null)
             {
                 CymeLor.Globals.Logger.Trace(App.Localization.LookupTable.GetCachedString753());
                 return null;

@@ -112,7 +112,7 @@ namespace SignatureValidation
             {
                 throw new ArgumentNullException("value");
             }
-            var extension = ((X509ExtensionBase)result.GetCertificateData()).GetExtensionValue(X509Extensions.CertificatePolicies);
+            var extension = result.GetCertificateData().GetExtensionValue(X509Extensions.CertificatePolicies);
             if (extension != null)
             {
                 using (var parser = new Asn1InputStream(((Asn1OctetString)(object)extension).GetOctets()))
@@ -151,7 +151,7 @@ namespace SignatureValidation
         public virtual bool Matches(Validation.VerificationResult result)
         {
             CymeLorArgumentNullException.ThrowIfNullOrEmpty(result, "userFilter", "value");
-            var extension = ((X509ExtensionBase)result.GetCertificateData()).GetExtensionValue(X509Extensions.AuthorityInfoAccess);
+            var extension = result.GetCertificateData().GetExtensionValue(X509Extensions.AuthorityInfoAccess);
             if (extension == null)
             {
                 return false;

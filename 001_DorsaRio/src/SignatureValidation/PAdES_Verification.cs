@@ -262,9 +262,9 @@ namespace Signing2
                     {
                         return ((ICrlSettings)detachedSettings)?.CrlUrl;
                     }
-                    return ((ICrlSettings)envelopingSettings).CrlUrl;
+                    return envelopingSettings.CrlUrl;
                 }
-                return ((ICrlSettings)attachedSettings).CrlUrl;
+                return attachedSettings.CrlUrl;
             }
         }
 
@@ -286,7 +286,7 @@ namespace Signing2
             {
                 if (envelopingSettings == null)
                 {
-                    configuredCrls = detachedSettings == null ? null : ((ICrlSettings)detachedSettings).GetCrls();
+                    configuredCrls = detachedSettings == null ? null : detachedSettings.GetCrls();
                 }
                 else
                 {
@@ -383,7 +383,7 @@ namespace Signing2
             }
             catch (Exception ex)
             {
-                Logger.Error(ex.Message, new CymeLorException(LookupTable.GetCachedString900(), ex.Message + (ex.InnerException == null ? LookupTable.GetEmptyText() : LookupTable.GetCachedString901() + ex.InnerException.Message), CymeLorErrorCodes.UYGULAMA_IC_HATA, ex.InnerException ?? ex, (string)null));
+                Logger.Error(ex.Message, new CymeLorException(LookupTable.GetCachedString900(), ex.Message + (ex.InnerException == null ? LookupTable.GetEmptyText() : LookupTable.GetCachedString901() + ex.InnerException.Message), CymeLorErrorCodes.UYGULAMA_IC_HATA, ex.InnerException ?? ex, null));
             }
             return crls;
         }
@@ -532,11 +532,11 @@ namespace Signing2
                 generator.AddRequest(certificateId);
                 NonceGenerator random = NonceGenerator.Create(DateTime.Now.Ticks + Environment.TickCount);
                 List<DerObjectIdentifier> oids = new List<DerObjectIdentifier>() { OcspOids.Nonce };
-                DerOctetString nonce = new DerOctetString((Asn1Encodable)new DerOctetString(random.NextNonce()));
+                DerOctetString nonce = new DerOctetString(new DerOctetString(random.NextNonce()));
                 List<X509Extension> values = new List<X509Extension>() { new X509Extension(false, nonce) };
                 generator.SetRequestExtensions(new X509Extensions(oids, values));
                 byte[] request = generator.Generate().GetEncoded();
-                Org.BouncyCastle.Ocsp.OcspResp response = new Org.BouncyCastle.Ocsp.OcspResp((Stream)new Asn1InputStream(Loader.SaveEntry(ServiceUrl, new MemoryStream(request))));
+                Org.BouncyCastle.Ocsp.OcspResp response = new Org.BouncyCastle.Ocsp.OcspResp(new Asn1InputStream(Loader.SaveEntry(ServiceUrl, new MemoryStream(request))));
                 try
                 {
                     BasicOcspResp basicResponse = (BasicOcspResp)response.GetResponseObject();
@@ -553,7 +553,7 @@ namespace Signing2
             }
             catch (OcspException ex)
             {
-                Logger.Error(LookupTable.GetCachedString912(), new CymeLorException(LookupTable.GetCachedString913(), LookupTable.GetOcspErrorText(), CymeLorErrorCodes.UYGULAMA_IC_HATA, ex, (string)null));
+                Logger.Error(LookupTable.GetCachedString912(), new CymeLorException(LookupTable.GetCachedString913(), LookupTable.GetOcspErrorText(), CymeLorErrorCodes.UYGULAMA_IC_HATA, ex, null));
                 return null;
             }
         }
@@ -594,7 +594,7 @@ namespace Signing2
             }
             if (!responseNonce.Equals(nonce))
             {
-                Logger.Error(LookupTable.GetCachedString918(), new CymeLorException(LookupTable.GetCachedString919(), LookupTable.GetCachedString918(), CymeLorErrorCodes.UYGULAMA_IC_HATA, (string)null));
+                Logger.Error(LookupTable.GetCachedString918(), new CymeLorException(LookupTable.GetCachedString919(), LookupTable.GetCachedString918(), CymeLorErrorCodes.UYGULAMA_IC_HATA, null));
                 return false;
             }
             Logger.Trace(LookupTable.GetCachedString920());

@@ -19,7 +19,7 @@ namespace SignatureValidation
                 status.Validity = CertificateValidity.UNKNOWN;
             }
         }
-        public RevocationVerificationResult() : this((Validation.ValidationResult)null)
+        public RevocationVerificationResult() : this(null)
         {
         }
         public CertificateValidity Status

@@ -190,7 +190,7 @@ namespace SignatureValidation
 
         private bool IsTimeStampCertificate(CertificateRecord certificate)
         {
-            return certificate.GetExtendedKeyUsage() != null && certificate.GetExtendedKeyUsage().Contains((DerObjectIdentifier)Org.BouncyCastle.Asn1.X509.KeyPurposeID.id_kp_timeStamping);
+            return certificate.GetExtendedKeyUsage() != null && certificate.GetExtendedKeyUsage().Contains(Org.BouncyCastle.Asn1.X509.KeyPurposeID.id_kp_timeStamping);
         }
 
         internal void ComputeFinalConclusion()

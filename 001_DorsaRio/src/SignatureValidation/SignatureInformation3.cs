@@ -253,13 +253,13 @@ namespace SignatureValidation
                             info = Verification(time, info, GetDocumentValidation().ArchiveTimestamps().Slot());
                             break;
                         case TimestampType.VALIDATION_DATA_TIMESTAMP:
-                            info = Verification(time, info, (IList<SignatureInfo>)GetDocumentValidation().SignatureTimestamps().Slot());
+                            info = Verification(time, info, GetDocumentValidation().SignatureTimestamps().Slot());
                             break;
                         case TimestampType.CONTENT_TIMESTAMP:
                             info = Verification(time, info, GetDocumentValidation().SignatureVerification().Timestamps());
                             break;
                         case TimestampType.VALIDATION_DATA_REFSONLY_TIMESTAMP:
-                            info = Verification(time, info, (IList<SignatureInfo>)GetDocumentValidation().SignatureTimestamps().Slot());
+                            info = Verification(time, info, GetDocumentValidation().SignatureTimestamps().Slot());
                             break;
                         default:
                             break;
@@ -498,7 +498,7 @@ namespace SignatureValidation
                 return false;
             }
 
-            return certificate.GetExtensionOids().Contains((DerObjectIdentifier)X509Extensions.BasicConstraints);
+            return certificate.GetExtensionOids().Contains(X509Extensions.BasicConstraints);
         }
 
         private TimestampInfo Verification(TimestampResponse time, TimestampInfo info, IList<SignatureInfo> CERTIFICATE_REFS)

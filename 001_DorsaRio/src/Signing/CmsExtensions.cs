@@ -51,7 +51,7 @@ namespace Signing
                     return false;
                 }
 
-                if (!(((Asn1Object)aa.HashAlgorithm.Algorithm)?.Equals((Asn1Object)ab.HashAlgorithm.Algorithm) ?? false))
+                if (!(((Asn1Object)aa.HashAlgorithm.Algorithm)?.Equals(ab.HashAlgorithm.Algorithm) ?? false))
                 {
                     return false;
                 }
@@ -65,14 +65,14 @@ namespace Signing
                 }
             }
 
-            if (!(((Asn1Object)aa.IssuerNameHash)?.Equals((Asn1Object)ab.IssuerNameHash) ?? false))
+            if (!(((Asn1Object)aa.IssuerNameHash)?.Equals(ab.IssuerNameHash) ?? false))
             {
                 return false;
             }
 
-            if (((Asn1Object)aa.IssuerKeyHash)?.Equals((Asn1Object)ab.IssuerKeyHash) ?? false)
+            if (((Asn1Object)aa.IssuerKeyHash)?.Equals(ab.IssuerKeyHash) ?? false)
             {
-                return ((Asn1Object)aa.SerialNumber)?.Equals((Asn1Object)ab.SerialNumber) ?? false;
+                return ((Asn1Object)aa.SerialNumber)?.Equals(ab.SerialNumber) ?? false;
             }
 
             return false;

@@ -28,8 +28,8 @@ internal class CompositeRevocationChecker : IValidationProvider
             return null;
         }
 
-        if (SharedValues.Sentinel != null && ((X509ExtensionBase)p).GetExtension(SharedValues.Sentinel) != null &&
-            p.GetExtendedKeyUsage().Contains(new DerObjectIdentifier(((DerObjectIdentifier)Org.BouncyCastle.Asn1.X509.KeyPurposeID.id_kp_OCSPSigning).Id)))
+        if (SharedValues.Sentinel != null && p.GetExtension(SharedValues.Sentinel) != null &&
+            p.GetExtendedKeyUsage().Contains(new DerObjectIdentifier(Org.BouncyCastle.Asn1.X509.KeyPurposeID.id_kp_OCSPSigning.Id)))
         {
             return new ValidationResult
             {

@@ -72,7 +72,7 @@ internal class PkcsSlot : ISlotInfo
             }
             else
             {
-                throw new CymeLorException(LookupTable.CachedString643(), LookupTable.CachedString644(), CymeLorErrorCodes.UYGULAMA_IC_HATA, (string)null);
+                throw new CymeLorException(LookupTable.CachedString643(), LookupTable.CachedString644(), CymeLorErrorCodes.UYGULAMA_IC_HATA, null);
             }
 
             _CurrentSigner = new TokenSigner(_session, TokenSerialNumber);

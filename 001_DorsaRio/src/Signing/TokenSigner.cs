@@ -248,15 +248,15 @@ namespace Signing
             {
                 case BaseSignatureType.CAdES:
                     CymeLorArgumentNullException.ThrowIfNullOrEmpty(session, Resource.CymeLorSignerPKCS11, Resource.SessionNullDondu);
-                    yeniImzalanmisBilgi = ((ISignatureApplier)new SignatureProfileHandler()).Sign(content, selectedPrivateKeyHandle, session, signingMechanism, parameters);
+                    yeniImzalanmisBilgi = new SignatureProfileHandler().Sign(content, selectedPrivateKeyHandle, session, signingMechanism, parameters);
                     break;
                 case BaseSignatureType.PAdES:
                     CymeLorArgumentNullException.ThrowIfNullOrEmpty(session, Resource.CymeLorSignerPKCS11, Resource.SessionNullDondu);
-                    yeniImzalanmisBilgi = ((ISignatureApplier)new PadesSigner()).Sign(content, selectedPrivateKeyHandle, session, signingMechanism, parameters);
+                    yeniImzalanmisBilgi = new PadesSigner().Sign(content, selectedPrivateKeyHandle, session, signingMechanism, parameters);
                     break;
                 case BaseSignatureType.XAdES:
                     CymeLorArgumentNullException.ThrowIfNullOrEmpty(session, Resource.CymeLorSignerPKCS11, Resource.SessionNullDondu);
-                    yeniImzalanmisBilgi = ((ISignatureApplier)new DocumentTimestamper(null)).Sign(content, selectedPrivateKeyHandle, session, signingMechanism, parameters);
+                    yeniImzalanmisBilgi = new DocumentTimestamper(null).Sign(content, selectedPrivateKeyHandle, session, signingMechanism, parameters);
                     break;
                 case BaseSignatureType.TimeStamp:
                     if (parameters.TimeStampSettings == null)
@@ -354,13 +354,13 @@ namespace Signing
             {
 
                 case BaseSignatureType.CAdES:
-                    yeniImzalanmisBilgi = ((ISignatureApplier)new SignatureProfileHandler()).SignInParallel(content, selectedPrivateKeyHandle, session, signingMechanism, parameters);
+                    yeniImzalanmisBilgi = new SignatureProfileHandler().SignInParallel(content, selectedPrivateKeyHandle, session, signingMechanism, parameters);
                     break;
                 case BaseSignatureType.PAdES:
-                    yeniImzalanmisBilgi = ((ISignatureApplier)new PadesSigner()).SignInParallel(content, selectedPrivateKeyHandle, session, signingMechanism, parameters);
+                    yeniImzalanmisBilgi = new PadesSigner().SignInParallel(content, selectedPrivateKeyHandle, session, signingMechanism, parameters);
                     break;
                 case BaseSignatureType.XAdES:
-                    yeniImzalanmisBilgi = ((ISignatureApplier)new DocumentTimestamper(null)).SignInParallel(content, selectedPrivateKeyHandle, session, signingMechanism, parameters);
+                    yeniImzalanmisBilgi = new DocumentTimestamper(null).SignInParallel(content, selectedPrivateKeyHandle, session, signingMechanism, parameters);
                     break;
                 default:
                     throw new CymeLorException(Resource.CymeLorSignerPKCS11, Resource.Desteklenmeyen_Imzalama_Turu, CymeLorErrorCodes.IMZALAMA_HATASI);
@@ -441,12 +441,12 @@ namespace Signing
             {
 
                 case BaseSignatureType.CAdES:
-                    yeniImzalanmisBilgi = ((ISignatureApplier)new SignatureProfileHandler()).SignInSerial(content, selectedPrivateKeyHandle, session, signingMechanism, parameters);
+                    yeniImzalanmisBilgi = new SignatureProfileHandler().SignInSerial(content, selectedPrivateKeyHandle, session, signingMechanism, parameters);
                     break;
                 case BaseSignatureType.PAdES:
                     throw new CymeLorException(Resource.CymeLorSignerPKCS11, Resource.Pades_Seri_Imza, CymeLorErrorCodes.DESTEKLENMEYEN_ISLEM);
                 case BaseSignatureType.XAdES:
-                    yeniImzalanmisBilgi = ((ISignatureApplier)new DocumentTimestamper(null)).SignInSerial(content, selectedPrivateKeyHandle, session, signingMechanism, parameters);
+                    yeniImzalanmisBilgi = new DocumentTimestamper(null).SignInSerial(content, selectedPrivateKeyHandle, session, signingMechanism, parameters);
                     break;
                 default:
                     throw new CymeLorException(Resource.CymeLorSignerPKCS11, Resource.Desteklenmeyen_Imzalama_Turu, CymeLorErrorCodes.IMZALAMA_HATASI);

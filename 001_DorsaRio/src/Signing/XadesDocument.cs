@@ -216,7 +216,7 @@ internal class XadesDocument : ICymeLorDocument
             throw new ArgumentNullException(nameof(xadesData));
         }
 
-        if (xadesData.GetXmlDocument() == null || (xadesData.GetSignedXml() as Microsoft.Xades.XadesSignedXml) == null)
+        if (xadesData.GetXmlDocument() == null || xadesData.GetSignedXml() == null)
         {
             throw new Exception("XML veri veya XAdES imzalı XML belgesi hiçe sayıldı.");
         }

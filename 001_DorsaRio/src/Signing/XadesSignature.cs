@@ -116,12 +116,12 @@ namespace Signing
         SignaturePolicyReference IDocumentModel.PolicyReference => SignaturePolicyInfoValue;
         SignaturePolicyReference IDocumentModel.SignaturePolicy => SignaturePolicyInfoValue;
         bool IDocumentModel.Verify(ICymeLorDocument document) => GetXadesSignature().CheckSignature();
-        IList<CertificateRecord> IDocumentModel.GetCertificates() => ((SignedXml)GetXadesSignature()).KeyInfo.OfType<KeyInfoX509Data>().SelectMany(d => d.Certificates.Cast<System.Security.Cryptography.X509Certificates.X509Certificate>()).Select(c => new CertificateRecord(c.GetRawCertData())).ToList();
+        IList<CertificateRecord> IDocumentModel.GetCertificates() => GetXadesSignature().KeyInfo.OfType<KeyInfoX509Data>().SelectMany(d => d.Certificates.Cast<System.Security.Cryptography.X509Certificates.X509Certificate>()).Select(c => new CertificateRecord(c.GetRawCertData())).ToList();
         IList<CertificateRecord> IDocumentModel.Signers() => new List<CertificateRecord> { GetSignerCertificateData() };
         CertificateRecord IDocumentModel.Signer => GetSignerCertificateData();
         string IDocumentModel.SignerName => GetSignerCertificateData().SubjectDN.ToString();
-        string[] IDocumentModel.ReferenceUris => ((SignedXml)GetXadesSignature()).SignedInfo.References.Cast<Reference>().Select(r => r.Uri).ToArray();
-        string IDocumentModel.DigestAlgorithm => ((SignedXml)GetXadesSignature()).SignedInfo.References.Cast<Reference>().Select(r => r.DigestMethod).FirstOrDefault();
+        string[] IDocumentModel.ReferenceUris => GetXadesSignature().SignedInfo.References.Cast<Reference>().Select(r => r.Uri).ToArray();
+        string IDocumentModel.DigestAlgorithm => GetXadesSignature().SignedInfo.References.Cast<Reference>().Select(r => r.DigestMethod).FirstOrDefault();
         string IDocumentModel.SignatureAlgorithm => SignatureMethodName;
         string[] IDocumentModel.PolicyIdentifiers => SignaturePolicyInfoValue?.PolicyId == null ? Array.Empty<string>() : new[] { SignaturePolicyInfoValue.PolicyId };
         ICymeLorDocument IDocumentModel.SignedContent => GetXadesSignature().GetContentReference() is Reference content && (string.IsNullOrEmpty(content.Uri) || content.Uri.StartsWith('#'))
@@ -271,7 +271,7 @@ namespace Signing
         {
             get
             {
-                return ((SignedXml)GetXadesSignature()).SignatureMethod;
+                return GetXadesSignature().SignatureMethod;
             }
         }
 
@@ -341,7 +341,7 @@ namespace Signing
             XadesSignedXml counterSignature = new XadesSignedXml(GetXadesDocument().GetXmlDocument());
             counterSignature.LoadXml(GetXadesSignature().GetXml());
             var list = new ArrayList() { LookupTable.CachedString703() };
-            Transform canonicalizationMethod = ((SignedXml)GetXadesDocument().GetSignedXml()).SignedInfo?.CanonicalizationMethodObject;
+            Transform canonicalizationMethod = GetXadesDocument().GetSignedXml().SignedInfo?.CanonicalizationMethodObject;
             return SignatureHelper.GetCanonicalBytes(counterSignature, list, canonicalizationMethod);
         }
 
@@ -379,13 +379,13 @@ namespace Signing
         {
             try
             {
-                CymeLorArgumentNullException.ThrowIfNullOrEmpty(((SignedXml)GetXadesSignature()).SignedInfo, LookupTable.CachedString704(),
+                CymeLorArgumentNullException.ThrowIfNullOrEmpty(GetXadesSignature().SignedInfo, LookupTable.CachedString704(),
                     LookupTable.CachedString705());
 
-                Transform canonicalizationMethod = ((SignedXml)GetXadesSignature()).SignedInfo.CanonicalizationMethodObject;
+                Transform canonicalizationMethod = GetXadesSignature().SignedInfo.CanonicalizationMethodObject;
                 using var ms = new MemoryStream();
 
-                foreach (Reference reference in ((SignedXml)GetXadesSignature()).SignedInfo.References)
+                foreach (Reference reference in GetXadesSignature().SignedInfo.References)
                 {
                     byte[] referencedBytes = GetReferencedBytes(reference, GetXadesDocument(), document);
                     WriteReferencedBytes(GetXadesSignature(), ms, reference, referencedBytes, canonicalizationMethod);
@@ -418,7 +418,7 @@ namespace Signing
                     }
                 }
 
-                foreach (DataObject dataObject in ((SignedXml)GetXadesSignature()).Signature.ObjectList)
+                foreach (DataObject dataObject in GetXadesSignature().Signature.ObjectList)
                 {
                     XmlElement objectElement = dataObject.GetXml();
                     if (!objectElement.ChildNodes.Cast<XmlNode>().Any(n => n.LocalName == LookupTable.GetCachedString966() && n.NamespaceURI == LookupTable.XadesNamespace()))

@@ -55,9 +55,9 @@ namespace Signing2
             state.Enabled = false;
             flag = state;
 
-            Sink = createSink((IToggle)flag);
-            reportBuilder = createReportBuilder((IToggle)flag);
-            validator = createValidator((IToggle)flag);
+            Sink = createSink(flag);
+            reportBuilder = createReportBuilder(flag);
+            validator = createValidator(flag);
         }
 
         public CadesSigner(Func<IToggle, IReportBuilder> createReportBuilder,
@@ -67,8 +67,8 @@ namespace Signing2
             state.Enabled = false;
             flag = state;
 
-            reportBuilder = createReportBuilder((IToggle)flag);
-            validator = createValidator((IToggle)flag);
+            reportBuilder = createReportBuilder(flag);
+            validator = createValidator(flag);
         }
 
         /// <summary>

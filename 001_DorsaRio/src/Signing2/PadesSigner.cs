@@ -49,10 +49,10 @@ namespace Signing2
 							{
 							case PdfPageNumber.FIRST_PAGE:
 							case PdfPageNumber.ALL_PAGE:
-								overlay.LocationBottom = (float)((PdfPageTreeObject)pdfDocumentProcessor.Document.Pages.First<PdfPage>()).CropBox.Height - overlay.LocationBottom;
+								overlay.LocationBottom = (float)pdfDocumentProcessor.Document.Pages.First<PdfPage>().CropBox.Height - overlay.LocationBottom;
 								break;
 							case PdfPageNumber.LAST_PAGE:
-								overlay.LocationBottom = (float)((PdfPageTreeObject)pdfDocumentProcessor.Document.Pages.Last<PdfPage>()).CropBox.Height - overlay.LocationBottom;
+								overlay.LocationBottom = (float)pdfDocumentProcessor.Document.Pages.Last<PdfPage>().CropBox.Height - overlay.LocationBottom;
 								break;
 							default:
 								overlay.LocationBottom = overlay.LocationBottom;

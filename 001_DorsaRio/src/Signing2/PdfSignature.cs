@@ -132,7 +132,7 @@ namespace Signing2
 					Asn1UtcTime utcTime = value as Asn1UtcTime;
 					if (utcTime != null)
 					{
-						return TimeZoneInfo.ConvertTimeFromUtc(((Asn1UtcTime)utcTime).ToDateTime(), TimeZoneInfo.Local);
+						return TimeZoneInfo.ConvertTimeFromUtc(utcTime.ToDateTime(), TimeZoneInfo.Local);
 					}
 					Asn1GeneralizedTime generalizedTime = value as Asn1GeneralizedTime;
 					if (generalizedTime != null)
@@ -339,8 +339,8 @@ namespace Signing2
 				bool flag2 = (attribute = this.SignatureObject().UnsignedAttributes[AttributeOids.SignatureTimeStampToken]) != null;
 				if (flag2)
 				{
-					memoryStream.Write(((Asn1Encodable)attribute.AttrType).GetEncoded());
-					memoryStream.Write(((Asn1Encodable)attribute.AttrValues).GetEncoded());
+					memoryStream.Write(attribute.AttrType.GetEncoded());
+					memoryStream.Write(attribute.AttrValues.GetEncoded());
 				}
 			}
 			memoryStream.Write(this.GetOptionalBytes());
@@ -361,8 +361,8 @@ namespace Signing2
 					bool flag3 = certificateRefs != null;
 					if (flag3)
 					{
-						memoryStream.Write(((Asn1Encodable)certificateRefs.AttrType).GetEncoded());
-						memoryStream.Write(((Asn1Encodable)certificateRefs.AttrValues).GetEncoded());
+						memoryStream.Write(certificateRefs.AttrType.GetEncoded());
+						memoryStream.Write(certificateRefs.AttrValues.GetEncoded());
 					}
 				}
 				bool flag4 = attributeMap.ContainsKey(AttributeOids.CompleteRevocationRefs);
@@ -372,8 +372,8 @@ namespace Signing2
 					bool flag5 = revocationRefs != null;
 					if (flag5)
 					{
-						memoryStream.Write(((Asn1Encodable)revocationRefs.AttrType).GetEncoded());
-						memoryStream.Write(((Asn1Encodable)revocationRefs.AttrValues).GetEncoded());
+						memoryStream.Write(revocationRefs.AttrType.GetEncoded());
+						memoryStream.Write(revocationRefs.AttrValues.GetEncoded());
 					}
 				}
 			}

@@ -78,7 +78,7 @@ internal partial class SignatureEnvelope : IDocumentModel
 	{
 		get
 		{
-			return ((IEnumerable<CertificateRecord>)Root.GetCertificates().EnumerateMatches(null)).FirstOrDefault(Signature.SignerID.Match);
+			return Root.GetCertificates().EnumerateMatches(null).FirstOrDefault(Signature.SignerID.Match);
 		}
 	}
 
@@ -130,7 +130,7 @@ internal partial class SignatureEnvelope : IDocumentModel
 			object obj = x[0];
 			if (obj is Org.BouncyCastle.Asn1.DerUtcTime v)
 			{
-				return TimeZoneInfo.ConvertTimeFromUtc(((Asn1UtcTime)v).ToDateTime(), TimeZoneInfo.Local);
+				return TimeZoneInfo.ConvertTimeFromUtc(v.ToDateTime(), TimeZoneInfo.Local);
 			}
 			if (obj is Org.BouncyCastle.Asn1.Cms.Time time)
 			{
@@ -177,7 +177,7 @@ internal partial class SignatureEnvelope : IDocumentModel
 			string[] array = new string[roleAttribute.ClaimedAttributes.Count];
 			for (int i = 0; i < roleAttribute.ClaimedAttributes.Count; i++)
 			{
-				array[i] = ((!(roleAttribute.ClaimedAttributes[i] is DerOctetString s)) ? (roleAttribute.ClaimedAttributes[i].ToString() ?? string.Empty) : System.Text.Encoding.UTF8.GetString(((Asn1OctetString)s).GetOctets()));
+				array[i] = ((!(roleAttribute.ClaimedAttributes[i] is DerOctetString s)) ? (roleAttribute.ClaimedAttributes[i].ToString() ?? string.Empty) : System.Text.Encoding.UTF8.GetString(s.GetOctets()));
 			}
 			return array;
 		}
@@ -331,8 +331,8 @@ internal partial class SignatureEnvelope : IDocumentModel
 			memoryStream.Write(Signature.GetSignature());
 			if (Signature.UnsignedAttributes != null && Signature.UnsignedAttributes[PkcsObjectIdentifiers.IdAASignatureTimeStampToken] is CmsAttribute attribute)
 			{
-				memoryStream.Write(((Asn1Encodable)attribute.AttrType).GetEncoded());
-				memoryStream.Write(((Asn1Encodable)attribute.AttrValues).GetEncoded());
+				memoryStream.Write(attribute.AttrType.GetEncoded());
+				memoryStream.Write(attribute.AttrValues.GetEncoded());
 			}
 			memoryStream.Write(UnsignedAttributesBytes);
 			return memoryStream.ToArray();
@@ -357,8 +357,8 @@ internal partial class SignatureEnvelope : IDocumentModel
 				CmsAttribute attribute = Signature.UnsignedAttributes[oid];
 				if (attribute != null)
 				{
-					buffer.Write(((Asn1Encodable)attribute.AttrType).GetEncoded());
-					buffer.Write(((Asn1Encodable)attribute.AttrValues).GetEncoded());
+					buffer.Write(attribute.AttrType.GetEncoded());
+					buffer.Write(attribute.AttrValues.GetEncoded());
 				}
 			}
 		}

@@ -70,7 +70,7 @@ namespace Signing2
 
         public IList<CertificateRecord> GetTrustedCertificates()
         {
-            return ((IEnumerable<X509Certificate>)DorsaRio.Factory.TrustedCertificates).Select(cert => cert.GetCertificateRecord()).ToList();
+            return DorsaRio.Factory.TrustedCertificates.Select(cert => cert.GetCertificateRecord()).ToList();
         }
 
         public IList<X509Crl> GetAvailableFormats()

@@ -4,7 +4,7 @@ namespace Validation
     {
         public static BasicOcspResp ExtractResponse(Org.BouncyCastle.Ocsp.OcspResp envelope)
         {
-            return ((BasicOcspResp)(object)envelope.GetResponseObject());
+            return ((BasicOcspResp)envelope.GetResponseObject());
         }
         public static Org.BouncyCastle.Ocsp.OcspResp WrapResponse(BasicOcspResp response)
         {

@@ -37,7 +37,7 @@ namespace Validation
         {
             var other = value as Pair<T0, T1>;
             return (
-                (object)this == (object)other ||
+                this == other ||
                 (other != null &&
                  System.Collections.Generic.EqualityComparer<T0>.Default.Equals(first, other.first) &&
                  System.Collections.Generic.EqualityComparer<T1>.Default.Equals(second, other.second)

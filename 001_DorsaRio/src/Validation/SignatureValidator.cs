@@ -132,7 +132,7 @@ namespace Validation
                     TimestampsResult ValidateSignature(ISigningContext context)
                     {
                         TimestampsResult timestampsResult = GetCertificateChainValidation(signature, context, optionalParameteres);
-                        if (((SlotHolderBase)timestampsResult).Slot.Status != ResultStatus.VALID
+                        if (timestampsResult.Slot.Status != ResultStatus.VALID
                             || !timestampsResult.TimestampVerifications.All(x => x.GetUnsignedAttributes().Status == ResultStatus.VALID && x.ReadOnlyAttributes.Status == ResultStatus.VALID))
                         {
                             context.SetValidationTime(DateTime.Now);
@@ -183,7 +183,7 @@ namespace Validation
                         validationContext = this._documentValidationContainerFactory(signature.FirstSignatureField, signVerificationResult.CreationTime, logWriter);
                         SignatureTimestampsResult sigBlokResult = GetCertificateRevocationValidation(signature, signVerificationResult, validationContext, optionalParameteres, timestampPkcs7);
 
-                        if (((SlotHolderBase)sigBlokResult).Slot?.Status == ResultStatus.VALID)
+                        if (sigBlokResult.Slot?.Status == ResultStatus.VALID)
                         {
                             foreach (var item in signVerificationResults.Where(x => !x.IsDocumentTimeStamp))
                             {

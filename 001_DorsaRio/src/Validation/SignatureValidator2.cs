@@ -372,7 +372,7 @@ namespace Validation
                 }
 
                 var revocationRefsCount = 0;
-                var revocationRefsCheck = new SignatureValidationOutcome(ResultStatus.VALID, (ValidationStatement)null);
+                var revocationRefsCheck = new SignatureValidationOutcome(ResultStatus.VALID, null);
 
                 // Revocation Refs count
                 revocationRefsCount += OCSPRefs.Count;
@@ -441,7 +441,7 @@ namespace Validation
                         }
                         else
                         {
-                            validationDataResults[i].SetUnsignedAttributes(new SignatureValidationOutcome(ResultStatus.VALID, (ValidationStatement)null));
+                            validationDataResults[i].SetUnsignedAttributes(new SignatureValidationOutcome(ResultStatus.VALID, null));
                         }
                         VerifySingTimeStamp(timestamp, validationDataResults[i], context, signature, validationParameters);
                     }
@@ -461,7 +461,7 @@ namespace Validation
                         }
                         else
                         {
-                            archiveResults[index].SetUnsignedAttributes(new SignatureValidationOutcome(ResultStatus.VALID, (ValidationStatement)null));
+                            archiveResults[index].SetUnsignedAttributes(new SignatureValidationOutcome(ResultStatus.VALID, null));
                         }
                         VerifySingTimeStamp(timestamp, archiveResults[index], context, signature, validationParameters);
                         index++;

@@ -21,7 +21,7 @@ internal class ValidationFacade
 
     public static IValidationResult Validate(IContent content, ValidationParameters validationParameters)
     {
-        CadesSigner signer = new CadesSigner((IAttachedPackaging)new SignatureOptions());
+        CadesSigner signer = new CadesSigner(new SignatureOptions());
         return signer.Validate(content.GetDocument(), validationParameters);
     }
 

@@ -37,7 +37,7 @@ namespace Validation
         {
             var other = value as ValuePair<T0, T1>;
             return (
-                (object)this == (object)other ||
+                this == other ||
                 (other != null &&
                  System.Collections.Generic.EqualityComparer<T0>.Default.Equals(left, other.left) &&
                  System.Collections.Generic.EqualityComparer<T1>.Default.Equals(right, other.right)

@@ -66,8 +66,8 @@ internal partial class XadesSigner
   /// <returns>Imza byte[] olarak gonderilir.</returns>
   public byte[] Sign(ICymeLorDocument document, SignatureParameters signatureParameters, RSA key = null)
   {
-    CymeLorArgumentNullException.ThrowIfNullOrEmpty((object)document, LookupTable.DocumentArgumentNotNull(), LookupTable.ESArgumentNull());
-    CymeLorArgumentNullException.ThrowIfNullOrEmpty((object)signatureParameters, LookupTable.DocumentArgumentNotNull(), LookupTable.SignatureParametersNotNull());
+    CymeLorArgumentNullException.ThrowIfNullOrEmpty(document, LookupTable.DocumentArgumentNotNull(), LookupTable.ESArgumentNull());
+    CymeLorArgumentNullException.ThrowIfNullOrEmpty(signatureParameters, LookupTable.DocumentArgumentNotNull(), LookupTable.SignatureParametersNotNull());
 
     _dataObjectFormat = new DataObjectFormat();
 
@@ -120,7 +120,7 @@ internal partial class XadesSigner
             System.Xml.XmlDocument content = XmlDocumentHelper.ToXmlDocument(document.GetContent());
             if (content == null)
             {
-              throw new CymeLorException(LookupTable.DocumentArgumentNotNull(), LookupTable.InvalidParameterValue(), CymeLorErrorCodes.YANLIS_PARAMETRE_DEGERI, (string)null);
+              throw new CymeLorException(LookupTable.DocumentArgumentNotNull(), LookupTable.InvalidParameterValue(), CymeLorErrorCodes.YANLIS_PARAMETRE_DEGERI, null);
             }
 
             XmlNode firstChild = content.FirstChild;
@@ -188,8 +188,8 @@ internal partial class XadesSigner
   /// <exception cref="ArgumentNullException"></exception>
   public byte[] Sign(XadesDocument xmlDocumentHolder, SignatureParameters signatureParameters, RSA key)
   {
-    CymeLorArgumentNullException.ThrowIfNullOrEmpty((object)xmlDocumentHolder, LookupTable.XadesSignedXmlArgumentNotNull(), LookupTable.XmlDocumentArgumentNotNull());
-    CymeLorArgumentNullException.ThrowIfNullOrEmpty((object)signatureParameters, LookupTable.XadesSignedXmlArgumentNotNull(), LookupTable.SignatureParametersNotNull());
+    CymeLorArgumentNullException.ThrowIfNullOrEmpty(xmlDocumentHolder, LookupTable.XadesSignedXmlArgumentNotNull(), LookupTable.XmlDocumentArgumentNotNull());
+    CymeLorArgumentNullException.ThrowIfNullOrEmpty(signatureParameters, LookupTable.XadesSignedXmlArgumentNotNull(), LookupTable.SignatureParametersNotNull());
 
     _xmlDocumentHolder = xmlDocumentHolder ?? throw new ArgumentNullException(LookupTable.XmlDocumentArgumentNotNull());
     _dataObjectFormat = new DataObjectFormat();
@@ -327,7 +327,7 @@ internal partial class XadesSigner
 
       if (string.IsNullOrEmpty(text))
       {
-        throw new CymeLorException(LookupTable.InvoiceSignatureErrorSource(), LookupTable.EFaturaSignatureError(), CymeLorErrorCodes.EFATURA_IMZA_HATASI, (string)null);
+        throw new CymeLorException(LookupTable.InvoiceSignatureErrorSource(), LookupTable.EFaturaSignatureError(), CymeLorErrorCodes.EFATURA_IMZA_HATASI, null);
       }
 
       _xmlDocumentHolder.GetSignedXml().Signature.Id = text;
@@ -397,7 +397,7 @@ internal partial class XadesSigner
       case SignatureType.XAdES_T:
         if (_timeStampSettings == null)
         {
-          throw new CymeLorException(LookupTable.SignatureError(), LookupTable.MissingParameterValue(), CymeLorErrorCodes.EKSIK_PARAMETRE_DEGERI, (string)null);
+          throw new CymeLorException(LookupTable.SignatureError(), LookupTable.MissingParameterValue(), CymeLorErrorCodes.EKSIK_PARAMETRE_DEGERI, null);
         }
 
         SignatureTimestampUpgrader signatureService1 = new SignatureTimestampUpgrader();
@@ -407,7 +407,7 @@ internal partial class XadesSigner
       case SignatureType.XAdES_XL:
         if (_timeStampSettings == null)
         {
-          throw new CymeLorException(LookupTable.SignatureError(), LookupTable.MissingParameterValue(), CymeLorErrorCodes.EKSIK_PARAMETRE_DEGERI, (string)null);
+          throw new CymeLorException(LookupTable.SignatureError(), LookupTable.MissingParameterValue(), CymeLorErrorCodes.EKSIK_PARAMETRE_DEGERI, null);
         }
 
         SignatureUpgraderBase signatureService2 = new LongTermUpgrader();
@@ -417,7 +417,7 @@ internal partial class XadesSigner
       case SignatureType.XAdES_A:
         if (_timeStampSettings == null)
         {
-          throw new CymeLorException(LookupTable.SignatureError(), LookupTable.MissingParameterValue(), CymeLorErrorCodes.EKSIK_PARAMETRE_DEGERI, (string)null);
+          throw new CymeLorException(LookupTable.SignatureError(), LookupTable.MissingParameterValue(), CymeLorErrorCodes.EKSIK_PARAMETRE_DEGERI, null);
         }
 
         SignatureUpgraderBase signatureService3 = new ArchiveTimestampUpgrader();
@@ -425,7 +425,7 @@ internal partial class XadesSigner
         signatureService = signatureService3;
         break;
       default:
-        throw new CymeLorException(LookupTable.SignatureError(), LookupTable.AppInnerError(), CymeLorErrorCodes.UYGULAMA_IC_HATA, (string)null);
+        throw new CymeLorException(LookupTable.SignatureError(), LookupTable.AppInnerError(), CymeLorErrorCodes.UYGULAMA_IC_HATA, null);
     }
 
     SignatureType signatureLevel = ((!isCounterSigned) ? SignatureType.XAdES_X : SignatureLevel(document));
@@ -474,7 +474,7 @@ internal partial class XadesSigner
     XmlNodeList elementsByTagName = documentAsXmlDocument.GetElementsByTagName(LookupTable.TagName(), LookupTable.NameSpace());
     if (elementsByTagName.Count == 0)
     {
-      throw new CymeLorException(LookupTable.GetSignatureException(), LookupTable.DocumentHasNoSignature(), CymeLorErrorCodes.DOSYA_IMZA_ICERMIYOR, (string)null);
+      throw new CymeLorException(LookupTable.GetSignatureException(), LookupTable.DocumentHasNoSignature(), CymeLorErrorCodes.DOSYA_IMZA_ICERMIYOR, null);
     }
 
     List<XadesDocument> list = new List<XadesDocument>();
@@ -516,7 +516,7 @@ internal partial class XadesSigner
     try
     {
       ValidationResult validationResult = Validate(document, new ValidationParameters(false)).GetTimeStampChecks()[0].GetRevisionData();
-      if (((SlotHolderBase)validationResult.GetArchiveTimestampVerification()).Slot?.Status == ResultStatus.VALID)
+      if (validationResult.GetArchiveTimestampVerification().Slot?.Status == ResultStatus.VALID)
       {
         result = SignatureType.XAdES_A;
       }
@@ -721,7 +721,7 @@ internal partial class XadesSigner
   /// </summary>
   private ChainValidator CreateSigningContext(CertificateRecord certificateRecord, DateTime validationTime, ILogWriter logWriter)
   {
-    CymeLorArgumentNullException.ThrowIfNullOrEmpty((object)_xadesService, LookupTable.TsWrapperArgumentSource(), LookupTable.TsWrapperNotNull());
+    CymeLorArgumentNullException.ThrowIfNullOrEmpty(_xadesService, LookupTable.TsWrapperArgumentSource(), LookupTable.TsWrapperNotNull());
     return new ChainValidator(certificateRecord, validationTime, logWriter, new OcspSource(_xadesService, CreateOcspLoader), new TimeStampSourceProvider(_xadesService, CreateCrlLoader), new SignatureFormatCertificateSource(_xadesService), CreateValidationProvider, CreateCertificateEntry);
   }
 
@@ -800,7 +800,7 @@ internal partial class XadesSigner
       if (signatureParameters.SignerRole == null || signatureParameters.SignerRole.ClaimedRoles.Count == 0)
       {
         throw new CymeLorException(LookupTable.EFaturaSignatureParameters(),
-        LookupTable.EFaturaSignatureClaimedRoles(), CymeLorErrorCodes.EFATURA_IMZA_HATASI, (string)null);
+        LookupTable.EFaturaSignatureClaimedRoles(), CymeLorErrorCodes.EFATURA_IMZA_HATASI, null);
       }
 
       signatureParameters.SigningTime = DateTime.Now;
@@ -813,7 +813,7 @@ internal partial class XadesSigner
       }
       catch (Exception value)
       {
-        throw new CymeLorException(LookupTable.EFaturaSignatureParameters(), LookupTable.EFaturaNoSignaturePlaceFound() + signatureXPathExpression.XPathExpression, CymeLorErrorCodes.EFATURA_IMZA_HATASI, value, (string)null);
+        throw new CymeLorException(LookupTable.EFaturaSignatureParameters(), LookupTable.EFaturaNoSignaturePlaceFound() + signatureXPathExpression.XPathExpression, CymeLorErrorCodes.EFATURA_IMZA_HATASI, value, null);
       }
     }
     else if (signatureParameters.SignatureDestination != null)
@@ -856,7 +856,7 @@ internal partial class XadesSigner
   /// <param name="isCounterSigned"></param>
   private static void SetupSignature(XadesSignedXml xadesSignedXml, SignatureParameters signatureParametres, RSA key = null, bool isCounterSigned = false)
   {
-    CymeLorArgumentNullException.ThrowIfNullOrEmpty((object)signatureParametres.SigningCertificate, LookupTable.SigningCertificateSource(), LookupTable.SigningCertificateNotNull());
+    CymeLorArgumentNullException.ThrowIfNullOrEmpty(signatureParametres.SigningCertificate, LookupTable.SigningCertificateSource(), LookupTable.SigningCertificateNotNull());
 
     KeyInfo keyInfo = new KeyInfo
     {

@@ -83,7 +83,7 @@ internal partial class XadesValidator
         {
             Logger.Error(LookupTable.SigningCertificateSource(),
                 new CymeLorException(LookupTable.MissingSigningCertificateMessage(),
-                    LookupTable.SigningCertificateSource(), CymeLorErrorCodes.UYGULAMA_IC_HATA, (string?)null));
+                    LookupTable.SigningCertificateSource(), CymeLorErrorCodes.UYGULAMA_IC_HATA, null));
             return null;
         }
 
@@ -441,7 +441,7 @@ internal partial class XadesValidator
 
             var verificationNumbers = 0;
             var verificationReferences =
-                new SignatureValidationOutcome(ResultStatus.VALID, (ValidationStatement?)null);
+                new SignatureValidationOutcome(ResultStatus.VALID, null);
             verificationNumbers += ocspRefPackages.Count;
             verificationNumbers += crlRefPackages.Count;
             if (signingCertificateChainResult == ResultStatus.VALID)
@@ -501,7 +501,7 @@ internal partial class XadesValidator
             {
                 Logger.Error(LookupTable.ArchiveTimestampsSource(),
                     new CymeLorException(LookupTable.ArchiveTimestampsMessage(), ex.Message,
-                        CymeLorErrorCodes.UYGULAMA_IC_HATA, ex, (string?)null));
+                        CymeLorErrorCodes.UYGULAMA_IC_HATA, ex, null));
                 summary.SetStatus(ResultStatus.UNDETERMINED, ValidationStatement.ExceptionWhileVerifying);
             }
 

@@ -359,7 +359,7 @@ namespace CymeLorApp
                         case (int)RequestTypes.ISTEK_IMZALA:
                             try
                             {
-                                if (request.imzalanacakveri.signaturetype == SignatureType.UNKNOWN.CompareTo((object)SignatureType.UNKNOWN))
+                                if (request.imzalanacakveri.signaturetype == SignatureType.UNKNOWN.CompareTo(SignatureType.UNKNOWN))
                                     throw new CymeLorException(GetString75(), GetString550(), CymeLorErrorCodes.EKSIK_PARAMETRE_DEGERI);
                                 if (request.terminal.Trim().Length == 0)
                                     throw new CymeLorException(GetString75(), GetString540(), CymeLorErrorCodes.EKSIK_PARAMETRE_DEGERI);
@@ -401,7 +401,7 @@ namespace CymeLorApp
                             {
                                 if (SignatureTypeHelper.GetSignatureBaseType((SignatureType)request.imzalanacakveri.signaturetype) == BaseSignatureType.PAdES)
                                     throw new CymeLorException(GetString558(), CymeLorErrorCodes.DESTEKLENMEYEN_ISLEM);
-                                if (request!.imzalanacakveri.signaturetype == SignatureType.UNKNOWN.CompareTo((object)SignatureType.UNKNOWN))
+                                if (request!.imzalanacakveri.signaturetype == SignatureType.UNKNOWN.CompareTo(SignatureType.UNKNOWN))
                                     throw new CymeLorException(GetString75(), GetString550(), CymeLorErrorCodes.EKSIK_PARAMETRE_DEGERI);
                                 if (request.terminal.Trim().Length == 0)
                                     throw new CymeLorException(GetString75(), GetString540(), CymeLorErrorCodes.EKSIK_PARAMETRE_DEGERI);
@@ -441,7 +441,7 @@ namespace CymeLorApp
                         case (int)RequestTypes.ISTEK_PARALEL_IMZALA:
                             try
                             {
-                                if (request!.imzalanacakveri.signaturetype == SignatureType.UNKNOWN.CompareTo((object)SignatureType.UNKNOWN))
+                                if (request!.imzalanacakveri.signaturetype == SignatureType.UNKNOWN.CompareTo(SignatureType.UNKNOWN))
                                     throw new CymeLorException(GetString75(), GetString550(), CymeLorErrorCodes.EKSIK_PARAMETRE_DEGERI);
                                 if (request.terminal.Trim().Length == 0)
                                     throw new CymeLorException(GetString75(), GetString540(), CymeLorErrorCodes.EKSIK_PARAMETRE_DEGERI);

@@ -182,7 +182,7 @@ namespace Pairs
                             try
                             {
                                 string dosyaAdi = LazyStringTable.GetString278() + ek.sirano + LazyStringTable.GetString279() + ek.dosyauzantisi;
-                                CT_Ek ekEc = YeniDosyaDondur((int)ek.sirano, dosyaAdi, ek.adi, bool.Parse(ek.imzalimi), ek.dosyauzantisi,false, ek.belgeNo, LazyStringTable.GetString75());
+                                CT_Ek ekEc = YeniDosyaDondur(ek.sirano, dosyaAdi, ek.adi, bool.Parse(ek.imzalimi), ek.dosyauzantisi,false, ek.belgeNo, LazyStringTable.GetString75());
 
                                 using (MemoryStream msstream = new MemoryStream(Convert.FromBase64String(ek.dosya.base64)))
                                 {
@@ -207,7 +207,7 @@ namespace Pairs
                         case ST_KodEkTuru.Kagit:
                             try
                             {
-                                CT_Ek ekEc = EkKagitiDondur((int)ek.sirano, ek.adi, ek.belgeNo, ek.adi);
+                                CT_Ek ekEc = EkKagitiDondur(ek.sirano, ek.adi, ek.belgeNo, ek.adi);
                                 pkt.Ustveri.EkEkle(ekEc);
                                 ekListesi.Add(ekEc.SiraNo, ekEc);
                             }
@@ -222,7 +222,7 @@ namespace Pairs
                             {
                                 using (MemoryStream msstream = new MemoryStream(Convert.FromBase64String(ek.dosya.base64)))
                                 {
-                                    CT_Ek ekEc = YeniBelgedenDiger((int)ek.sirano, ek.adi, ek.referanslnk, LazyStringTable.GetString284(), ZalnoVan.Tools.OzetHesapla(msstream, SummaryMode.NihaiOzet), LazyStringTable.GetString75(), ek.belgeNo);
+                                    CT_Ek ekEc = YeniBelgedenDiger(ek.sirano, ek.adi, ek.referanslnk, LazyStringTable.GetString284(), ZalnoVan.Tools.OzetHesapla(msstream, SummaryMode.NihaiOzet), LazyStringTable.GetString75(), ek.belgeNo);
                                     pkt.Ustveri.EkEkle(ekEc);
                                     ekListesi.Add(ekEc.SiraNo, ekEc);
                                 }
@@ -244,7 +244,7 @@ namespace Pairs
                     {
                         CT_Ilgi ilgiEc;
                         if ((ıl.eksirano > 0) && (ekListesi is not null))
-                            ilgiEc = YeniIlgi(ıl.etiket, ıl.adi, ekListesi[(int)ıl.eksirano], ıl.belgeno, LazyStringTable.GetString75());
+                            ilgiEc = YeniIlgi(ıl.etiket, ıl.adi, ekListesi[ıl.eksirano], ıl.belgeno, LazyStringTable.GetString75());
                         else
                             ilgiEc = YeniIlgi(ıl.etiket, ıl.adi, null, ıl.belgeno, LazyStringTable.GetString75());
 
