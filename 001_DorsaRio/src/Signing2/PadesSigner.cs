@@ -39,8 +39,7 @@ namespace Signing2
 				using (PdfDocumentProcessor pdfDocumentProcessor = new PdfDocumentProcessor())
 				{
 					pdfDocumentProcessor.LoadDocument(input);
-					bool flag = parameters.PAdESAdditionsBeforeSignature != null;
-					if (flag)
+					if (parameters.PAdESAdditionsBeforeSignature != null)
 					{
 						foreach (IPdfTextAndImage pdfTextAndImage in parameters.PAdESAdditionsBeforeSignature)
 						{
@@ -60,8 +59,7 @@ namespace Signing2
 							}
 							using (PdfGraphics pdfGraphics = pdfDocumentProcessor.CreateGraphics())
 							{
-								bool flag2 = !string.IsNullOrEmpty(overlay.Text);
-								if (flag2)
+								if (!string.IsNullOrEmpty(overlay.Text))
 								{
 									string text = PadesSigner.ReplacePlaceholders(overlay.Text, parameters);
 									using (DXFont font = new DXFont(string.IsNullOrEmpty(overlay.Fontfilename) ? LookupTable.GetCachedString932() : overlay.Fontfilename, overlay.FontSize))
@@ -72,8 +70,7 @@ namespace Signing2
 								}
 								else
 								{
-									bool flag3 = overlay.GetImageBytes() != null;
-									if (flag3)
+									if (overlay.GetImageBytes() != null)
 									{
 										pdfGraphics.DrawImage(overlay.GetImageBytes(), new System.Drawing.RectangleF(overlay.LocationLeft, overlay.LocationBottom, overlay.ImageWidth, overlay.ImageHeight));
 									}

@@ -358,19 +358,16 @@ namespace Signing2
 				if (flag2)
 				{
 					CmsAttribute certificateRefs = this.SignatureObject().UnsignedAttributes[AttributeOids.CompleteCertificateRefs];
-					bool flag3 = certificateRefs != null;
-					if (flag3)
+					if (certificateRefs != null)
 					{
 						memoryStream.Write(certificateRefs.AttrType.GetEncoded());
 						memoryStream.Write(certificateRefs.AttrValues.GetEncoded());
 					}
 				}
-				bool flag4 = attributeMap.ContainsKey(AttributeOids.CompleteRevocationRefs);
-				if (flag4)
+				if (attributeMap.ContainsKey(AttributeOids.CompleteRevocationRefs))
 				{
 					CmsAttribute revocationRefs = this.SignatureObject().UnsignedAttributes[AttributeOids.CompleteRevocationRefs];
-					bool flag5 = revocationRefs != null;
-					if (flag5)
+					if (revocationRefs != null)
 					{
 						memoryStream.Write(revocationRefs.AttrType.GetEncoded());
 						memoryStream.Write(revocationRefs.AttrValues.GetEncoded());

@@ -32,8 +32,7 @@ namespace Signing2
             this.LocationLeft = locationLeft;
             this.LocationBottom = locationBottom;
             this.Opacity = opacity;
-            bool flag2 = base64Image != null && this.Base64ImageData == null;
-            if (flag2)
+            if (base64Image != null && this.Base64ImageData == null)
             {
                 string imageText = (base64Image.IndexOf(LookupTable.GetCachedString940(), StringComparison.Ordinal) > -1) ? base64Image.Split(LookupTable.GetCachedString940(), StringSplitOptions.None)[1] : base64Image;
                 this.Base64ImageData = imageText;
