@@ -186,12 +186,12 @@ internal class ValidationReport : IValidationReport
                 : LastSignatureTime);
         }
 
-        bool flag = false;
+        bool countedValid = false;
         switch (test.SignatureVerification.SignatureVerificationResult.Status)
         {
             case ResultStatus.VALID:
                 ValidSignatureCount++;
-                flag = true;
+                countedValid = true;
                 break;
             case ResultStatus.INVALID:
                 InvalidSignatureCount++;
@@ -205,11 +205,11 @@ internal class ValidationReport : IValidationReport
                 break;
         }
 
-        bool flag2 = false;
+        bool countedConditionally = false;
         if (test.CertificateChain.Count > 1)
         {
-            bool flag3 = false;
-            bool flag4 = false;
+            bool chainHasInvalidCertificate = false;
+            bool chainHasUndeterminedCertificate = false;
             foreach (X509Certificate item in test.CertificateChain)
             {
                 using IEnumerator<ICertificateVerification> enumerator2 = test.UsedCertsWithVerification.GetEnumerator();
@@ -224,10 +224,10 @@ internal class ValidationReport : IValidationReport
                             case ResultStatus.CONDITIANALLY_VALID:
                                 break;
                             case ResultStatus.INVALID:
-                                flag3 = true;
+                                chainHasInvalidCertificate = true;
                                 break;
                             case ResultStatus.UNDETERMINED:
-                                flag4 = true;
+                                chainHasUndeterminedCertificate = true;
                                 break;
                         }
 
@@ -236,26 +236,26 @@ internal class ValidationReport : IValidationReport
                 }
             }
 
-            if (flag3)
+            if (chainHasInvalidCertificate)
             {
                 Statements.Add(new ValidationStatement(test.SigningCertificate.SDNCommonName + LookupTable.GetCachedString827(), StatementType.WARNING));
                 hasCertificateIssue = true;
-                if (flag)
+                if (countedValid)
                 {
                     ConditionallyValidSignatureCount++;
                     ValidSignatureCount--;
-                    flag2 = true;
+                    countedConditionally = true;
                 }
             }
-            else if (flag4)
+            else if (chainHasUndeterminedCertificate)
             {
                 Statements.Add(new ValidationStatement(test.SigningCertificate.SDNCommonName + LookupTable.GetCachedString828(), StatementType.WARNING));
                 hasCertificateIssue = true;
-                if (flag)
+                if (countedValid)
                 {
                     ConditionallyValidSignatureCount++;
                     ValidSignatureCount--;
-                    flag2 = true;
+                    countedConditionally = true;
                 }
             }
         }
@@ -263,11 +263,11 @@ internal class ValidationReport : IValidationReport
         {
             Statements.Add(new ValidationStatement(test.SigningCertificate.SDNCommonName + LookupTable.GetCachedString829(), StatementType.WARNING));
             hasCertificateIssue = true;
-            if (flag)
+            if (countedValid)
             {
                 ConditionallyValidSignatureCount++;
                 ValidSignatureCount--;
-                flag2 = true;
+                countedConditionally = true;
             }
         }
 
@@ -282,25 +282,25 @@ internal class ValidationReport : IValidationReport
             {
                 Statements.Add(new ValidationStatement($"{test.SigningCertificate.SDNCommonName}{LookupTable.GetCachedString830()}{timestampTypeNames[timeStampInfo.TimestampType]}{LookupTable.GetCachedString831()}{timeStampInfo.GenerationTime}{LookupTable.GetCachedString832()}", StatementType.DENIED));
                 hasTimestampDigestMismatch = true;
-                if (flag && !flag2)
+                if (countedValid && !countedConditionally)
                 {
                     ConditionallyValidSignatureCount++;
                     ValidSignatureCount--;
-                    flag2 = true;
+                    countedConditionally = true;
                 }
             }
 
-            bool flag5 = false;
-            bool flag6 = false;
+            bool timestampChainHasInvalidCertificate = false;
+            bool timestampChainHasUndeterminedCertificate = false;
             if (timeStampInfo.CertificateChain.Count <= 1)
             {
                 Statements.Add(new ValidationStatement(test.SigningCertificate.SDNCommonName + LookupTable.GetCachedString836() + timestampTypeNames[timeStampInfo.TimestampType] + LookupTable.GetCachedString837(), StatementType.WARNING));
                 hasTimestampCertificateIssue = true;
-                if (flag && !flag2)
+                if (countedValid && !countedConditionally)
                 {
                     ConditionallyValidSignatureCount++;
                     ValidSignatureCount--;
-                    flag2 = true;
+                    countedConditionally = true;
                 }
 
                 continue;
@@ -320,10 +320,10 @@ internal class ValidationReport : IValidationReport
                             case ResultStatus.CONDITIANALLY_VALID:
                                 break;
                             case ResultStatus.INVALID:
-                                flag5 = true;
+                                timestampChainHasInvalidCertificate = true;
                                 break;
                             case ResultStatus.UNDETERMINED:
-                                flag6 = true;
+                                timestampChainHasUndeterminedCertificate = true;
                                 break;
                         }
 
@@ -332,26 +332,26 @@ internal class ValidationReport : IValidationReport
                 }
             }
 
-            if (flag5)
+            if (timestampChainHasInvalidCertificate)
             {
                 Statements.Add(new ValidationStatement(test.SigningCertificate.SDNCommonName + LookupTable.GetCachedString833() + timestampTypeNames[timeStampInfo.TimestampType] + LookupTable.GetCachedString834(), StatementType.WARNING));
                 hasTimestampCertificateIssue = true;
-                if (flag && !flag2)
+                if (countedValid && !countedConditionally)
                 {
                     ConditionallyValidSignatureCount++;
                     ValidSignatureCount--;
-                    flag2 = true;
+                    countedConditionally = true;
                 }
             }
-            else if (flag6)
+            else if (timestampChainHasUndeterminedCertificate)
             {
                 Statements.Add(new ValidationStatement(test.SigningCertificate.SDNCommonName + LookupTable.GetCachedString833() + timestampTypeNames[timeStampInfo.TimestampType] + LookupTable.GetCachedString835(), StatementType.WARNING));
                 hasTimestampCertificateIssue = true;
-                if (flag && !flag2)
+                if (countedValid && !countedConditionally)
                 {
                     ConditionallyValidSignatureCount++;
                     ValidSignatureCount--;
-                    flag2 = true;
+                    countedConditionally = true;
                 }
             }
         }
@@ -377,7 +377,7 @@ internal class ValidationReport : IValidationReport
                 throw new CymeLorException(LookupTable.GetCachedString838(), LookupTable.GetCachedString839(), CymeLorErrorCodes.UYGULAMA_IC_HATA, null);
             }
 
-            flag = false;
+            countedValid = false;
             ResultStatus? status = counterSignatureInfo.SignatureInformation.SignatureVerification?.SignatureVerificationResult.Status;
             if (status.HasValue)
             {
@@ -385,7 +385,7 @@ internal class ValidationReport : IValidationReport
                 {
                     case ResultStatus.VALID:
                         ValidSignatureCount++;
-                        flag = true;
+                        countedValid = true;
                         break;
                     case ResultStatus.INVALID:
                         InvalidSignatureCount++;
@@ -400,11 +400,11 @@ internal class ValidationReport : IValidationReport
                 }
             }
 
-            flag2 = false;
+            countedConditionally = false;
             if (counterSignatureInfo.SignatureInformation.CertificateChain.Count > 1)
             {
-                bool flag7 = false;
-                bool flag8 = false;
+                bool counterChainHasInvalidCertificate = false;
+                bool counterChainHasUndeterminedCertificate = false;
                 foreach (X509Certificate item3 in counterSignatureInfo.SignatureInformation.CertificateChain)
                 {
                     if (counterSignatureInfo.SignatureInformation.UsedCertsWithVerification == null)
@@ -424,10 +424,10 @@ internal class ValidationReport : IValidationReport
                                 case ResultStatus.CONDITIANALLY_VALID:
                                     break;
                                 case ResultStatus.INVALID:
-                                    flag7 = true;
+                                    counterChainHasInvalidCertificate = true;
                                     break;
                                 case ResultStatus.UNDETERMINED:
-                                    flag8 = true;
+                                    counterChainHasUndeterminedCertificate = true;
                                     break;
                             }
 
@@ -436,26 +436,26 @@ internal class ValidationReport : IValidationReport
                     }
                 }
 
-                if (flag7)
+                if (counterChainHasInvalidCertificate)
                 {
                     Statements.Add(new ValidationStatement(counterSignatureInfo.SignatureInformation.SigningCertificate?.SDNCommonName + LookupTable.GetCachedString841(), StatementType.WARNING));
                     hasCertificateIssue = true;
-                    if (flag)
+                    if (countedValid)
                     {
                         ConditionallyValidSignatureCount++;
                         ValidSignatureCount--;
-                        flag2 = true;
+                        countedConditionally = true;
                     }
                 }
-                else if (flag8)
+                else if (counterChainHasUndeterminedCertificate)
                 {
                     Statements.Add(new ValidationStatement(counterSignatureInfo.SignatureInformation.SigningCertificate?.SDNCommonName + LookupTable.GetCachedString842(), StatementType.WARNING));
                     hasCertificateIssue = true;
-                    if (flag)
+                    if (countedValid)
                     {
                         ConditionallyValidSignatureCount++;
                         ValidSignatureCount--;
-                        flag2 = true;
+                        countedConditionally = true;
                     }
                 }
             }
@@ -463,11 +463,11 @@ internal class ValidationReport : IValidationReport
             {
                 Statements.Add(new ValidationStatement(counterSignatureInfo.SignatureInformation.SigningCertificate?.SDNCommonName + LookupTable.GetCachedString843(), StatementType.WARNING));
                 hasCertificateIssue = true;
-                if (flag)
+                if (countedValid)
                 {
                     ConditionallyValidSignatureCount++;
                     ValidSignatureCount--;
-                    flag2 = true;
+                    countedConditionally = true;
                 }
             }
 
@@ -482,25 +482,25 @@ internal class ValidationReport : IValidationReport
                 {
                     Statements.Add(new ValidationStatement($"{counterSignatureInfo.SignatureInformation.SigningCertificate?.SDNCommonName}{LookupTable.GetCachedString836()}{timestampTypeNames[timeStampInfo2.TimestampType]}{LookupTable.GetCachedString844()}{timeStampInfo2.GenerationTime}{LookupTable.GetCachedString832()}", StatementType.DENIED));
                     hasTimestampDigestMismatch = true;
-                    if (flag && !flag2)
+                    if (countedValid && !countedConditionally)
                     {
                         ConditionallyValidSignatureCount++;
                         ValidSignatureCount--;
-                        flag2 = true;
+                        countedConditionally = true;
                     }
                 }
 
-                bool flag9 = false;
-                bool flag10 = false;
+                bool counterTimestampChainHasInvalidCertificate = false;
+                bool counterTimestampChainHasUndeterminedCertificate = false;
                 if (timeStampInfo2.CertificateChain.Count <= 1)
                 {
                     Statements.Add(new ValidationStatement(counterSignatureInfo.SignatureInformation.SigningCertificate?.SDNCommonName + LookupTable.GetCachedString836() + timestampTypeNames[timeStampInfo2.TimestampType] + LookupTable.GetCachedString837(), StatementType.WARNING));
                     hasTimestampCertificateIssue = true;
-                    if (flag && !flag2)
+                    if (countedValid && !countedConditionally)
                     {
                         ConditionallyValidSignatureCount++;
                         ValidSignatureCount--;
-                        flag2 = true;
+                        countedConditionally = true;
                     }
 
                     continue;
@@ -525,10 +525,10 @@ internal class ValidationReport : IValidationReport
                                 case ResultStatus.CONDITIANALLY_VALID:
                                     break;
                                 case ResultStatus.INVALID:
-                                    flag9 = true;
+                                    counterTimestampChainHasInvalidCertificate = true;
                                     break;
                                 case ResultStatus.UNDETERMINED:
-                                    flag10 = true;
+                                    counterTimestampChainHasUndeterminedCertificate = true;
                                     break;
                             }
 
@@ -537,26 +537,26 @@ internal class ValidationReport : IValidationReport
                     }
                 }
 
-                if (flag9)
+                if (counterTimestampChainHasInvalidCertificate)
                 {
                     Statements.Add(new ValidationStatement(counterSignatureInfo.SignatureInformation.SigningCertificate?.SDNCommonName + LookupTable.GetCachedString836() + timestampTypeNames[timeStampInfo2.TimestampType] + LookupTable.GetCachedString834(), StatementType.WARNING));
                     hasTimestampCertificateIssue = true;
-                    if (flag && !flag2)
+                    if (countedValid && !countedConditionally)
                     {
                         ConditionallyValidSignatureCount++;
                         ValidSignatureCount--;
-                        flag2 = true;
+                        countedConditionally = true;
                     }
                 }
-                else if (flag10)
+                else if (counterTimestampChainHasUndeterminedCertificate)
                 {
                     Statements.Add(new ValidationStatement(counterSignatureInfo.SignatureInformation.SigningCertificate?.SDNCommonName + LookupTable.GetCachedString836() + timestampTypeNames[timeStampInfo2.TimestampType] + LookupTable.GetCachedString835(), StatementType.WARNING));
                     hasTimestampCertificateIssue = true;
-                    if (flag && !flag2)
+                    if (countedValid && !countedConditionally)
                     {
                         ConditionallyValidSignatureCount++;
                         ValidSignatureCount--;
-                        flag2 = true;
+                        countedConditionally = true;
                     }
                 }
             }
@@ -582,12 +582,12 @@ internal class ValidationReport : IValidationReport
                 : LastSignatureTime);
         }
 
-        bool flag = false;
+        bool countedValid = false;
         switch (detachedTest.SignatureVerification.SignatureVerificationResult.Status)
         {
             case ResultStatus.VALID:
                 ValidSignatureCount++;
-                flag = true;
+                countedValid = true;
                 break;
             case ResultStatus.INVALID:
                 InvalidSignatureCount++;
@@ -601,11 +601,11 @@ internal class ValidationReport : IValidationReport
                 break;
         }
 
-        bool flag2 = false;
+        bool countedConditionally = false;
         if (detachedTest.CertificateChain.Count > 1)
         {
-            bool flag3 = false;
-            bool flag4 = false;
+            bool chainHasInvalidCertificate = false;
+            bool chainHasUndeterminedCertificate = false;
             foreach (X509Certificate item in detachedTest.CertificateChain)
             {
                 if (detachedTest.UsedCertsWithVerification == null)
@@ -625,10 +625,10 @@ internal class ValidationReport : IValidationReport
                             case ResultStatus.CONDITIANALLY_VALID:
                                 break;
                             case ResultStatus.INVALID:
-                                flag3 = true;
+                                chainHasInvalidCertificate = true;
                                 break;
                             case ResultStatus.UNDETERMINED:
-                                flag4 = true;
+                                chainHasUndeterminedCertificate = true;
                                 break;
                         }
 
@@ -637,26 +637,26 @@ internal class ValidationReport : IValidationReport
                 }
             }
 
-            if (flag3)
+            if (chainHasInvalidCertificate)
             {
                 Statements.Add(new ValidationStatement(detachedTest.SigningCertificate?.SDNCommonName + LookupTable.GetCachedString827(), StatementType.WARNING));
                 hasCertificateIssue = true;
-                if (flag)
+                if (countedValid)
                 {
                     ConditionallyValidSignatureCount++;
                     ValidSignatureCount--;
-                    flag2 = true;
+                    countedConditionally = true;
                 }
             }
-            else if (flag4)
+            else if (chainHasUndeterminedCertificate)
             {
                 Statements.Add(new ValidationStatement(detachedTest.SigningCertificate?.SDNCommonName + LookupTable.GetCachedString828(), StatementType.WARNING));
                 hasCertificateIssue = true;
-                if (flag)
+                if (countedValid)
                 {
                     ConditionallyValidSignatureCount++;
                     ValidSignatureCount--;
-                    flag2 = true;
+                    countedConditionally = true;
                 }
             }
         }
@@ -664,11 +664,11 @@ internal class ValidationReport : IValidationReport
         {
             Statements.Add(new ValidationStatement(detachedTest.SigningCertificate?.SDNCommonName + LookupTable.GetCachedString829(), StatementType.WARNING));
             hasCertificateIssue = true;
-            if (flag)
+            if (countedValid)
             {
                 ConditionallyValidSignatureCount++;
                 ValidSignatureCount--;
-                flag2 = true;
+                countedConditionally = true;
             }
         }
 
@@ -683,25 +683,25 @@ internal class ValidationReport : IValidationReport
             {
                 Statements.Add(new ValidationStatement($"{detachedTest.SigningCertificate?.SDNCommonName}{LookupTable.GetCachedString833()}{timestampTypeNames[timeStampInfo.TimestampType]}{LookupTable.GetCachedString831()}{timeStampInfo.GenerationTime}{LookupTable.GetCachedString832()}", StatementType.DENIED));
                 hasTimestampDigestMismatch = true;
-                if (flag && !flag2)
+                if (countedValid && !countedConditionally)
                 {
                     ConditionallyValidSignatureCount++;
                     ValidSignatureCount--;
-                    flag2 = true;
+                    countedConditionally = true;
                 }
             }
 
-            bool flag5 = false;
-            bool flag6 = false;
+            bool timestampChainHasInvalidCertificate = false;
+            bool timestampChainHasUndeterminedCertificate = false;
             if (timeStampInfo.CertificateChain.Count <= 1)
             {
                 Statements.Add(new ValidationStatement(detachedTest.SigningCertificate?.SDNCommonName + LookupTable.GetCachedString836() + timestampTypeNames[timeStampInfo.TimestampType] + LookupTable.GetCachedString837(), StatementType.WARNING));
                 hasTimestampCertificateIssue = true;
-                if (flag && !flag2)
+                if (countedValid && !countedConditionally)
                 {
                     ConditionallyValidSignatureCount++;
                     ValidSignatureCount--;
-                    flag2 = true;
+                    countedConditionally = true;
                 }
 
                 continue;
@@ -726,10 +726,10 @@ internal class ValidationReport : IValidationReport
                             case ResultStatus.CONDITIANALLY_VALID:
                                 break;
                             case ResultStatus.INVALID:
-                                flag5 = true;
+                                timestampChainHasInvalidCertificate = true;
                                 break;
                             case ResultStatus.UNDETERMINED:
-                                flag6 = true;
+                                timestampChainHasUndeterminedCertificate = true;
                                 break;
                         }
 
@@ -738,26 +738,26 @@ internal class ValidationReport : IValidationReport
                 }
             }
 
-            if (flag5)
+            if (timestampChainHasInvalidCertificate)
             {
                 Statements.Add(new ValidationStatement(detachedTest.SigningCertificate?.SDNCommonName + LookupTable.GetCachedString833() + timestampTypeNames[timeStampInfo.TimestampType] + LookupTable.GetCachedString834(), StatementType.WARNING));
                 hasTimestampCertificateIssue = true;
-                if (flag && !flag2)
+                if (countedValid && !countedConditionally)
                 {
                     ConditionallyValidSignatureCount++;
                     ValidSignatureCount--;
-                    flag2 = true;
+                    countedConditionally = true;
                 }
             }
-            else if (flag6)
+            else if (timestampChainHasUndeterminedCertificate)
             {
                 Statements.Add(new ValidationStatement(detachedTest.SigningCertificate?.SDNCommonName + LookupTable.GetCachedString833() + timestampTypeNames[timeStampInfo.TimestampType] + LookupTable.GetCachedString835(), StatementType.WARNING));
                 hasTimestampCertificateIssue = true;
-                if (flag && !flag2)
+                if (countedValid && !countedConditionally)
                 {
                     ConditionallyValidSignatureCount++;
                     ValidSignatureCount--;
-                    flag2 = true;
+                    countedConditionally = true;
                 }
             }
         }
@@ -777,12 +777,12 @@ internal class ValidationReport : IValidationReport
                 : LastSignatureTime);
         }
 
-        bool flag = false;
+        bool countedValid = false;
         switch (xadesTest.SignatureVerification.SignatureVerificationResult.Status)
         {
             case ResultStatus.VALID:
                 ValidSignatureCount++;
-                flag = true;
+                countedValid = true;
                 break;
             case ResultStatus.INVALID:
                 InvalidSignatureCount++;
@@ -796,11 +796,11 @@ internal class ValidationReport : IValidationReport
                 break;
         }
 
-        bool flag2 = false;
+        bool countedConditionally = false;
         if (xadesTest.CertificateChain.Count > 1)
         {
-            bool flag3 = false;
-            bool flag4 = false;
+            bool chainHasInvalidCertificate = false;
+            bool chainHasUndeterminedCertificate = false;
             foreach (X509Certificate item in xadesTest.CertificateChain)
             {
                 using IEnumerator<ICertificateVerification> enumerator2 = xadesTest.UsedCertsWithVerification.GetEnumerator();
@@ -815,10 +815,10 @@ internal class ValidationReport : IValidationReport
                             case ResultStatus.CONDITIANALLY_VALID:
                                 break;
                             case ResultStatus.INVALID:
-                                flag3 = true;
+                                chainHasInvalidCertificate = true;
                                 break;
                             case ResultStatus.UNDETERMINED:
-                                flag4 = true;
+                                chainHasUndeterminedCertificate = true;
                                 break;
                         }
 
@@ -827,26 +827,26 @@ internal class ValidationReport : IValidationReport
                 }
             }
 
-            if (flag3)
+            if (chainHasInvalidCertificate)
             {
                 Statements.Add(new ValidationStatement(xadesTest.SigningCertificate.SDNCommonName + LookupTable.GetCachedString827(), StatementType.WARNING));
                 hasCertificateIssue = true;
-                if (flag)
+                if (countedValid)
                 {
                     ConditionallyValidSignatureCount++;
                     ValidSignatureCount--;
-                    flag2 = true;
+                    countedConditionally = true;
                 }
             }
-            else if (flag4)
+            else if (chainHasUndeterminedCertificate)
             {
                 Statements.Add(new ValidationStatement(xadesTest.SigningCertificate.SDNCommonName + LookupTable.GetCachedString828(), StatementType.WARNING));
                 hasCertificateIssue = true;
-                if (flag)
+                if (countedValid)
                 {
                     ConditionallyValidSignatureCount++;
                     ValidSignatureCount--;
-                    flag2 = true;
+                    countedConditionally = true;
                 }
             }
         }
@@ -854,11 +854,11 @@ internal class ValidationReport : IValidationReport
         {
             Statements.Add(new ValidationStatement(xadesTest.SigningCertificate.SDNCommonName + LookupTable.GetCachedString829(), StatementType.WARNING));
             hasCertificateIssue = true;
-            if (flag)
+            if (countedValid)
             {
                 ConditionallyValidSignatureCount++;
                 ValidSignatureCount--;
-                flag2 = true;
+                countedConditionally = true;
             }
         }
 
@@ -873,25 +873,25 @@ internal class ValidationReport : IValidationReport
             {
                 Statements.Add(new ValidationStatement($"{xadesTest.SigningCertificate.SDNCommonName}{LookupTable.GetCachedString830()}{timestampTypeNames[timeStampInfo.TimestampType]}{LookupTable.GetCachedString831()}{timeStampInfo.GenerationTime}{LookupTable.GetCachedString832()}", StatementType.DENIED));
                 hasTimestampDigestMismatch = true;
-                if (flag && !flag2)
+                if (countedValid && !countedConditionally)
                 {
                     ConditionallyValidSignatureCount++;
                     ValidSignatureCount--;
-                    flag2 = true;
+                    countedConditionally = true;
                 }
             }
 
-            bool flag5 = false;
-            bool flag6 = false;
+            bool timestampChainHasInvalidCertificate = false;
+            bool timestampChainHasUndeterminedCertificate = false;
             if (timeStampInfo.CertificateChain.Count <= 1)
             {
                 Statements.Add(new ValidationStatement(xadesTest.SigningCertificate.SDNCommonName + LookupTable.GetCachedString836() + timestampTypeNames[timeStampInfo.TimestampType] + LookupTable.GetCachedString837(), StatementType.WARNING));
                 hasTimestampCertificateIssue = true;
-                if (flag && !flag2)
+                if (countedValid && !countedConditionally)
                 {
                     ConditionallyValidSignatureCount++;
                     ValidSignatureCount--;
-                    flag2 = true;
+                    countedConditionally = true;
                 }
 
                 continue;
@@ -911,10 +911,10 @@ internal class ValidationReport : IValidationReport
                             case ResultStatus.CONDITIANALLY_VALID:
                                 break;
                             case ResultStatus.INVALID:
-                                flag5 = true;
+                                timestampChainHasInvalidCertificate = true;
                                 break;
                             case ResultStatus.UNDETERMINED:
-                                flag6 = true;
+                                timestampChainHasUndeterminedCertificate = true;
                                 break;
                         }
 
@@ -923,26 +923,26 @@ internal class ValidationReport : IValidationReport
                 }
             }
 
-            if (flag5)
+            if (timestampChainHasInvalidCertificate)
             {
                 Statements.Add(new ValidationStatement(xadesTest.SigningCertificate.SDNCommonName + LookupTable.GetCachedString833() + timestampTypeNames[timeStampInfo.TimestampType] + LookupTable.GetCachedString834(), StatementType.WARNING));
                 hasTimestampCertificateIssue = true;
-                if (flag && !flag2)
+                if (countedValid && !countedConditionally)
                 {
                     ConditionallyValidSignatureCount++;
                     ValidSignatureCount--;
-                    flag2 = true;
+                    countedConditionally = true;
                 }
             }
-            else if (flag6)
+            else if (timestampChainHasUndeterminedCertificate)
             {
                 Statements.Add(new ValidationStatement(xadesTest.SigningCertificate.SDNCommonName + LookupTable.GetCachedString833() + timestampTypeNames[timeStampInfo.TimestampType] + LookupTable.GetCachedString835(), StatementType.WARNING));
                 hasTimestampCertificateIssue = true;
-                if (flag && !flag2)
+                if (countedValid && !countedConditionally)
                 {
                     ConditionallyValidSignatureCount++;
                     ValidSignatureCount--;
-                    flag2 = true;
+                    countedConditionally = true;
                 }
             }
         }
@@ -979,14 +979,14 @@ internal class ValidationReport : IValidationReport
                 throw new CymeLorException(LookupTable.GetCachedString847(), LookupTable.GetCachedString839(), CymeLorErrorCodes.UYGULAMA_IC_HATA, null);
             }
 
-            flag = false;
+            countedValid = false;
             if (counterSignatureInfo.SignatureInformation.SignatureVerification != null)
             {
                 switch (counterSignatureInfo.SignatureInformation.SignatureVerification.SignatureVerificationResult.Status)
                 {
                     case ResultStatus.VALID:
                         ValidSignatureCount++;
-                        flag = true;
+                        countedValid = true;
                         break;
                     case ResultStatus.INVALID:
                         InvalidSignatureCount++;
@@ -1000,11 +1000,11 @@ internal class ValidationReport : IValidationReport
                         break;
                 }
             }
-            flag2 = false;
+            countedConditionally = false;
             if (counterSignatureInfo.SignatureInformation.CertificateChain.Count > 1)
             {
-                bool flag7 = false;
-                bool flag8 = false;
+                bool counterChainHasInvalidCertificate = false;
+                bool counterChainHasUndeterminedCertificate = false;
                 foreach (X509Certificate item3 in counterSignatureInfo.SignatureInformation.CertificateChain)
                 {
                     if (counterSignatureInfo.SignatureInformation.UsedCertsWithVerification == null)
@@ -1024,10 +1024,10 @@ internal class ValidationReport : IValidationReport
                                 case ResultStatus.CONDITIANALLY_VALID:
                                     break;
                                 case ResultStatus.INVALID:
-                                    flag7 = true;
+                                    counterChainHasInvalidCertificate = true;
                                     break;
                                 case ResultStatus.UNDETERMINED:
-                                    flag8 = true;
+                                    counterChainHasUndeterminedCertificate = true;
                                     break;
                             }
 
@@ -1036,26 +1036,26 @@ internal class ValidationReport : IValidationReport
                     }
                 }
 
-                if (flag7)
+                if (counterChainHasInvalidCertificate)
                 {
                     Statements.Add(new ValidationStatement(counterSignatureInfo.SignatureInformation.SigningCertificate?.SDNCommonName + LookupTable.GetCachedString841(), StatementType.WARNING));
                     hasCertificateIssue = true;
-                    if (flag)
+                    if (countedValid)
                     {
                         ConditionallyValidSignatureCount++;
                         ValidSignatureCount--;
-                        flag2 = true;
+                        countedConditionally = true;
                     }
                 }
-                else if (flag8)
+                else if (counterChainHasUndeterminedCertificate)
                 {
                     Statements.Add(new ValidationStatement(counterSignatureInfo.SignatureInformation.SigningCertificate?.SDNCommonName + LookupTable.GetCachedString842(), StatementType.WARNING));
                     hasCertificateIssue = true;
-                    if (flag)
+                    if (countedValid)
                     {
                         ConditionallyValidSignatureCount++;
                         ValidSignatureCount--;
-                        flag2 = true;
+                        countedConditionally = true;
                     }
                 }
             }
@@ -1063,11 +1063,11 @@ internal class ValidationReport : IValidationReport
             {
                 Statements.Add(new ValidationStatement(counterSignatureInfo.SignatureInformation.SigningCertificate?.SDNCommonName + LookupTable.GetCachedString843(), StatementType.WARNING));
                 hasCertificateIssue = true;
-                if (flag)
+                if (countedValid)
                 {
                     ConditionallyValidSignatureCount++;
                     ValidSignatureCount--;
-                    flag2 = true;
+                    countedConditionally = true;
                 }
             }
 
@@ -1082,25 +1082,25 @@ internal class ValidationReport : IValidationReport
                 {
                     Statements.Add(new ValidationStatement($"{counterSignatureInfo.SignatureInformation.SigningCertificate?.SDNCommonName}{LookupTable.GetCachedString836()}{timestampTypeNames[timeStampInfo2.TimestampType]}{LookupTable.GetCachedString844()}{timeStampInfo2.GenerationTime}{LookupTable.GetCachedString832()}", StatementType.DENIED));
                     hasTimestampDigestMismatch = true;
-                    if (flag && !flag2)
+                    if (countedValid && !countedConditionally)
                     {
                         ConditionallyValidSignatureCount++;
                         ValidSignatureCount--;
-                        flag2 = true;
+                        countedConditionally = true;
                     }
                 }
 
-                bool flag9 = false;
-                bool flag10 = false;
+                bool counterTimestampChainHasInvalidCertificate = false;
+                bool counterTimestampChainHasUndeterminedCertificate = false;
                 if (timeStampInfo2.CertificateChain.Count <= 1)
                 {
                     Statements.Add(new ValidationStatement(counterSignatureInfo.SignatureInformation.SigningCertificate?.SDNCommonName + LookupTable.GetCachedString836() + timestampTypeNames[timeStampInfo2.TimestampType] + LookupTable.GetCachedString837(), StatementType.WARNING));
                     hasTimestampCertificateIssue = true;
-                    if (flag && !flag2)
+                    if (countedValid && !countedConditionally)
                     {
                         ConditionallyValidSignatureCount++;
                         ValidSignatureCount--;
-                        flag2 = true;
+                        countedConditionally = true;
                     }
 
                     continue;
@@ -1125,10 +1125,10 @@ internal class ValidationReport : IValidationReport
                                 case ResultStatus.CONDITIANALLY_VALID:
                                     break;
                                 case ResultStatus.INVALID:
-                                    flag9 = true;
+                                    counterTimestampChainHasInvalidCertificate = true;
                                     break;
                                 case ResultStatus.UNDETERMINED:
-                                    flag10 = true;
+                                    counterTimestampChainHasUndeterminedCertificate = true;
                                     break;
                             }
 
@@ -1137,26 +1137,26 @@ internal class ValidationReport : IValidationReport
                     }
                 }
 
-                if (flag9)
+                if (counterTimestampChainHasInvalidCertificate)
                 {
                     Statements.Add(new ValidationStatement(counterSignatureInfo.SignatureInformation.SigningCertificate?.SDNCommonName + LookupTable.GetCachedString836() + timestampTypeNames[timeStampInfo2.TimestampType] + LookupTable.GetCachedString834(), StatementType.WARNING));
                     hasTimestampCertificateIssue = true;
-                    if (flag && !flag2)
+                    if (countedValid && !countedConditionally)
                     {
                         ConditionallyValidSignatureCount++;
                         ValidSignatureCount--;
-                        flag2 = true;
+                        countedConditionally = true;
                     }
                 }
-                else if (flag10)
+                else if (counterTimestampChainHasUndeterminedCertificate)
                 {
                     Statements.Add(new ValidationStatement(counterSignatureInfo.SignatureInformation.SigningCertificate?.SDNCommonName + LookupTable.GetCachedString836() + timestampTypeNames[timeStampInfo2.TimestampType] + LookupTable.GetCachedString835(), StatementType.WARNING));
                     hasTimestampCertificateIssue = true;
-                    if (flag && !flag2)
+                    if (countedValid && !countedConditionally)
                     {
                         ConditionallyValidSignatureCount++;
                         ValidSignatureCount--;
-                        flag2 = true;
+                        countedConditionally = true;
                     }
                 }
             }
