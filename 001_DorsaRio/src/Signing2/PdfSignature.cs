@@ -100,8 +100,7 @@ namespace Signing2
 				}
 				else
 				{
-					bool flag2 = attribute.AttrValues[0] is Asn1Null;
-					if (flag2)
+					if (attribute.AttrValues[0] is Asn1Null)
 					{
 						result = new SignaturePolicyReference();
 					}
@@ -177,8 +176,7 @@ namespace Signing2
 				else
 				{
 					SignerAttribute signerAttribute = SignerAttribute.GetInstance(attribute.AttrValues[0]);
-					bool flag2 = signerAttribute == null;
-					if (flag2)
+					if (signerAttribute == null)
 					{
 						result = null;
 					}
@@ -233,8 +231,7 @@ namespace Signing2
 			try
 			{
 				SignerInformation signerInformation;
-				bool flag = document.GetContent() != null;
-				if (flag)
+				if (document.GetContent() != null)
 				{
 					CmsSignedDataParser parser = new CmsSignedDataParser(new Org.BouncyCastle.Cms.CmsTypedStream(new MemoryStream(document.GetContent())), this.signedData.GetEncoded());
 					parser.GetSignedContent().Drain();
@@ -332,12 +329,10 @@ namespace Signing2
 		{
 			MemoryStream memoryStream = new MemoryStream();
 			memoryStream.Write(this.SignatureObject().GetSignature());
-			bool flag = this.SignatureObject().UnsignedAttributes != null;
-			if (flag)
+			if (this.SignatureObject().UnsignedAttributes != null)
 			{
 				CmsAttribute attribute;
-				bool flag2 = (attribute = this.SignatureObject().UnsignedAttributes[AttributeOids.SignatureTimeStampToken]) != null;
-				if (flag2)
+				if ((attribute = this.SignatureObject().UnsignedAttributes[AttributeOids.SignatureTimeStampToken]) != null)
 				{
 					memoryStream.Write(attribute.AttrType.GetEncoded());
 					memoryStream.Write(attribute.AttrValues.GetEncoded());
@@ -350,12 +345,10 @@ namespace Signing2
 		public byte[] GetOptionalBytes()
 		{
 			MemoryStream memoryStream = new MemoryStream();
-			bool flag = this.SignatureObject().UnsignedAttributes != null;
-			if (flag)
+			if (this.SignatureObject().UnsignedAttributes != null)
 			{
 				IDictionary<DerObjectIdentifier, object> attributeMap = this.SignatureObject().UnsignedAttributes.ToDictionary();
-				bool flag2 = attributeMap.ContainsKey(AttributeOids.CompleteCertificateRefs);
-				if (flag2)
+				if (attributeMap.ContainsKey(AttributeOids.CompleteCertificateRefs))
 				{
 					CmsAttribute certificateRefs = this.SignatureObject().UnsignedAttributes[AttributeOids.CompleteCertificateRefs];
 					if (certificateRefs != null)

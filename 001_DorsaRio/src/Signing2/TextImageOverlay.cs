@@ -18,8 +18,7 @@ namespace Signing2
 
         private TextImageOverlay(string text, string fontFileName, float fontSize, int fontColorR, int fontColorG, int fontColorB, PdfPageNumber addTo, float locationLeft, float locationBottom, int opacity, string base64Image, float imageWidth, float imageHeight)
         {
-            bool flag = text != null;
-            if (flag)
+            if (text != null)
             {
                 this.Text = text;
             }
@@ -80,8 +79,7 @@ namespace Signing2
         public byte[] GetImageBytes()
         {
             byte[] bytes;
-            bool flag = this.Base64ImageData?.Trim().Length > 0;
-            if (flag)
+            if (this.Base64ImageData?.Trim().Length > 0)
             {
                 try
                 {
