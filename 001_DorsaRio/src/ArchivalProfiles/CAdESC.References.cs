@@ -18,7 +18,7 @@ namespace ArchivalProfiles;
 internal partial class CadesC
 {
 	/// <summary>Validates the signing certificate at the signing time (unless a context is given) and adds the complete references.</summary>
-	private Tuple<IDictionary<DerObjectIdentifier, object>, ISigningContext?> A(IDictionary<DerObjectIdentifier, object> attributes, CertificateRecord signingCertificate, SignatureParameters parameters, DateTime signingTime, AuthorityInfo certificates, ISigningContext? context)
+	private Tuple<IDictionary<DerObjectIdentifier, object>, ISigningContext?> BuildCompleteReferences(IDictionary<DerObjectIdentifier, object> attributes, CertificateRecord signingCertificate, SignatureParameters parameters, DateTime signingTime, AuthorityInfo certificates, ISigningContext? context)
 	{
 		if (context is null)
 		{
@@ -31,26 +31,26 @@ internal partial class CadesC
 		return Tuple.Create(attributes, context);
 	}
 
-	private static OtherCertID A(CertificateRecord certificate, DerObjectIdentifier digestOid)
+	private static OtherCertID CreateReference(CertificateRecord certificate, DerObjectIdentifier digestOid)
 	{
 		IssuerSerial issuerSerial = new IssuerSerial(new GeneralNames(new GeneralName(certificate.IssuerDN)), new Org.BouncyCastle.Asn1.DerInteger(certificate.SerialNumber));
-		return new OtherCertID(A(certificate.GetEncoded(), digestOid), issuerSerial);
+		return new OtherCertID(CreateOtherHash(certificate.GetEncoded(), digestOid), issuerSerial);
 	}
 
-	private static CrlValidatedID A(X509Crl crl, DerObjectIdentifier digestOid)
+	private static CrlValidatedID CreateReference(X509Crl crl, DerObjectIdentifier digestOid)
 	{
 		Asn1OctetString number = crl.GetExtensionValue(X509Extensions.CrlNumber);
 		CrlIdentifier identifier = new CrlIdentifier(crl.IssuerDN, crl.ThisUpdate, number is null ? null : Org.BouncyCastle.Asn1.DerInteger.GetInstance(Asn1Object.FromByteArray(number.GetOctets())).Value);
-		return new CrlValidatedID(A(crl.GetEncoded(), digestOid), identifier);
+		return new CrlValidatedID(CreateOtherHash(crl.GetEncoded(), digestOid), identifier);
 	}
 
-	private static OcspResponsesID A(BasicOcspResp response, DerObjectIdentifier digestOid)
+	private static OcspResponsesID CreateReference(BasicOcspResp response, DerObjectIdentifier digestOid)
 	{
 		OcspIdentifier identifier = new OcspIdentifier(response.ResponderId.ToAsn1Object(), response.ProducedAt);
-		return new OcspResponsesID(identifier, A(response.GetEncoded(), digestOid));
+		return new OcspResponsesID(identifier, CreateOtherHash(response.GetEncoded(), digestOid));
 	}
 
-	private static OtherHash A(byte[] encoded, DerObjectIdentifier digestOid)
+	private static OtherHash CreateOtherHash(byte[] encoded, DerObjectIdentifier digestOid)
 	{
 		DorsaRio.Helpers.DigestAlgorithm algorithm = DorsaRio.Helpers.DigestAlgorithm.GetByOid(digestOid.Id);
 		byte[] hash = DigestHelper.ComputeHash(encoded, algorithm);

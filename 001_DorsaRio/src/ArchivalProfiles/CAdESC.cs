@@ -41,12 +41,12 @@ internal partial class CadesC : CadesT
 		{
 			CertificateRecord certificate = result.GetCertificateData();
 			if (certificate is not null && !Equals(certificate, signingCertificate))
-				certificateRefs.Add(A(certificate, signatureId));
+				certificateRefs.Add(CreateReference(certificate, signatureId));
 
 			List<CrlValidatedID> crlRefs = new List<CrlValidatedID>();
 			List<OcspResponsesID> ocspRefs = new List<OcspResponsesID>();
-			crlRefs.AddRange(context.FindStatusCertificates(result).Select(crl => A(crl, signatureId)));
-			ocspRefs.AddRange(context.FindEntries(result).Select(ocsp => A(new BasicOcspResp(CmsExtensions.ToCertificateId(ocsp)), signatureId)));
+			crlRefs.AddRange(context.FindStatusCertificates(result).Select(crl => CreateReference(crl, signatureId)));
+			ocspRefs.AddRange(context.FindEntries(result).Select(ocsp => CreateReference(new BasicOcspResp(CmsExtensions.ToCertificateId(ocsp)), signatureId)));
 			revocationRefs.Add(new CrlOcspRef(crlRefs.Count == 0 || ocspRefs.Count != 0 ? null : new Org.BouncyCastle.Asn1.Esf.CrlListID(crlRefs.ToArray()), ocspRefs.Count == 0 ? null : new Org.BouncyCastle.Asn1.Esf.OcspListID(ocspRefs.ToArray()), null));
 		}
 
@@ -112,7 +112,7 @@ internal partial class CadesC : CadesT
 		SignatureEnvelope envelope = new SignatureEnvelope(service, document.SignerID);
 		CymeLorArgumentNullException.ThrowIfNullOrEmpty(envelope.PrimarySignerInfo, "CymeLor.Engine.Signatures.CAdESC", LookupTable.GetCachedString1020());
 
-		(attributes, validationData) = A(attributes, envelope.PrimarySignerInfo, parameters, envelope.GetSigningTime(), envelope.CreateSignedDataEncoder(), validationData);
+		(attributes, validationData) = BuildCompleteReferences(attributes, envelope.PrimarySignerInfo, parameters, envelope.GetSigningTime(), envelope.CreateSignedDataEncoder(), validationData);
 
 		document = SignerInformation.ReplaceUnsignedAttributes(document, new AttributeTable(attributes));
 

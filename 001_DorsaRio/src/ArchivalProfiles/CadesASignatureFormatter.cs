@@ -56,9 +56,9 @@ namespace ArchivalProfiles
         private CmsAttribute CreateArchiveTimestamp(SignatureEnvelope envelope, ICymeLorDocument originalDocument, DerObjectIdentifier attributeOid)
         {
             CymeLorArgumentNullException.ThrowIfNullOrEmpty(((SignatureFormatBase)this).Parameters, LookupTable.GetCachedString1027(), LookupTable.GetCachedString1002());
-            byte[] array = envelope.A(0, originalDocument);
+            byte[] array = envelope.GetSignatureData(0, originalDocument);
             CymeLorArgumentNullException.ThrowIfNullOrEmpty(array, LookupTable.GetCachedString1027(), LookupTable.GetCachedString1028());
-            return SignatureFormatBase.A(attributeOid, ((SignatureFormatBase)this).Parameters, array.ToArray(), false);
+            return SignatureFormatBase.CreateTimestampAttribute(attributeOid, ((SignatureFormatBase)this).Parameters, array.ToArray(), false);
         }
 
         private CmsAttribute CreateArchiveTimestampV3(SignatureEnvelope envelope, SignerInformation signerInfo, SignatureParameters parameters, ICymeLorDocument originalDocument, DerObjectIdentifier attributeOid)
@@ -68,8 +68,8 @@ namespace ArchivalProfiles
             SignedAttributesBuilder2 builder = new SignedAttributesBuilder2(envelope, digest);
             DerObjectIdentifier hashIndexOid = PkcsIdentifiers.AtsHashIndexOid;
             CmsAttribute hashIndex = builder.BuildSignerInfo(signerInfo, digest, hashIndexOid);
-            LabeledDigestValue digestValue = builder.A(signerInfo, hashIndex, originalDocument, digest);
-            return SignatureFormatBase.A(attributeOid, digestValue.GetBytes(), hashIndex, ((SignatureFormatBase)this).Parameters);
+            LabeledDigestValue digestValue = builder.ComputeArchiveDigest(signerInfo, hashIndex, originalDocument, digest);
+            return SignatureFormatBase.CreateTimestampAttribute(attributeOid, digestValue.GetBytes(), hashIndex, ((SignatureFormatBase)this).Parameters);
         }
     }
 }

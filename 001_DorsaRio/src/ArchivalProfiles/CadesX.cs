@@ -56,7 +56,7 @@ internal class CadesX : CadesC
 				ms.Write(revocationRefs.AttrValues.GetEncoded());
 			}
 
-		CmsAttribute attr = SignatureFormatBase.A(oid, ((SignatureFormatBase)this).Parameters, ms.ToArray(), false);
+		CmsAttribute attr = SignatureFormatBase.CreateTimestampAttribute(oid, ((SignatureFormatBase)this).Parameters, ms.ToArray(), false);
 		attrs.Add(oid, attr);
 		document = SignerInformation.ReplaceUnsignedAttributes(document, new AttributeTable(attrs));
 		return (document, result);

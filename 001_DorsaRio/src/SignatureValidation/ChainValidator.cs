@@ -152,7 +152,7 @@ namespace SignatureValidation
         public void BuildChain(CertificateRecord certificate, DateTime validationTime, AuthorityInfo authorityInfo, IChainSource optionalCrlSource, IResolver optionalOcspSource, IList<VerificationResult> usedCertificates, ValidationParameters parameters)
         {
             CymeLorArgumentNullException.ThrowIfNullOrEmpty(certificate, LookupTable.GetCachedString775(), LookupTable.GetCachedString776());
-            VerificationResult known = this.Profile().A(certificate.SubjectDN).FirstOrDefault(candidate => ReferenceExtensions.IsEquivalent(certificate, candidate.GetCertificateData()));
+            VerificationResult known = this.Profile().GetCertificates(certificate.SubjectDN).FirstOrDefault(candidate => ReferenceExtensions.IsEquivalent(certificate, candidate.GetCertificateData()));
             RegisterEntry(entryFactory(known ?? new VerificationResult(certificate) { Messages = new List<object>(1) { certificate } }));
             ProcessChain(certificate, validationTime, authorityInfo, optionalCrlSource, optionalOcspSource, usedCertificates, parameters);
         }
@@ -297,7 +297,7 @@ namespace SignatureValidation
             }
 
             var sources = new CertificateSourceSet(new AuthorityInfo[] { this.Profile(), authority });
-            IEnumerable<VerificationResult> candidates = content is { } ? sources.A(content) : null;
+            IEnumerable<VerificationResult> candidates = content is { } ? sources.GetCertificates(content) : null;
             if (candidates != null)
             {
                 foreach (VerificationResult candidate in candidates)

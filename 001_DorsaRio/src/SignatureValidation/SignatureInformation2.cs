@@ -47,8 +47,8 @@ namespace SignatureValidation
                         GenerationTime = timestampInfo.GetGenerationTime(),
                         Signer = timestampInfo.FindFirstMatch() != null ? new X509Certificate(timestampInfo.FindFirstMatch()) : null,
                         TimestampType = timestampInfo.GetTimestampType(),
-                        TimestampToken = timestampInfo.d().GetEncoded(),
-                        Certificates = timestampInfo.d().GetCertificates().EnumerateMatches(null).ToList().Select(l => new X509Certificate(l)).ToList()
+                        TimestampToken = timestampInfo.GetTimeStampToken().GetEncoded(),
+                        Certificates = timestampInfo.GetTimeStampToken().GetCertificates().EnumerateMatches(null).ToList().Select(l => new X509Certificate(l)).ToList()
                     };
 
                     trustedPKInfo = ApplyMatchingTimestamp(timestampInfo, trustedPKInfo, SignerInfo.GetTimestampsResult().TimestampVerifications);
@@ -68,8 +68,8 @@ namespace SignatureValidation
                         GenerationTime = item.GetTimestamp().GetGenerationTime(),
                         Signer = new X509Certificate(item.GetTimestamp().FindFirstMatch()),
                         TimestampType = item.GetTimestamp().GetTimestampType(),
-                        TimestampToken = item.GetTimestamp().d().GetEncoded(),
-                        Certificates = item.GetTimestamp().d().GetCertificates().EnumerateMatches(null).ToList().Select(l => new X509Certificate(l)).ToList()
+                        TimestampToken = item.GetTimestamp().GetTimeStampToken().GetEncoded(),
+                        Certificates = item.GetTimestamp().GetTimeStampToken().GetCertificates().EnumerateMatches(null).ToList().Select(l => new X509Certificate(l)).ToList()
                     };
 
                     list.Add(ApplyMatchingTimestamp(item.GetTimestamp(), trustedPKInfo2, SignerInfo.GetSignatureTimestamps().TimestampVerifications));
@@ -172,7 +172,7 @@ namespace SignatureValidation
         {
             foreach (SignatureInfo item in timestamps)
             {
-                if (item.GetSignerReference().ToString().Equals(timestamp.d().SignerID.SerialNumber.ToString()))
+                if (item.GetSignerReference().ToString().Equals(timestamp.GetTimeStampToken().SignerID.SerialNumber.ToString()))
                 {
                     info.SameDigest = item.GetUnsignedAttributes().Status;
                     info.SerialNumber = BigInteger.Parse(item.GetSignerReference().ToString());

@@ -22,8 +22,6 @@ namespace SignatureValidation
 
 		public TimeStampToken GetToken() => _token;
 
-		public TimeStampToken d() => _token;
-
 		public TimeStampTokenInfo GetTokenInfo() => _token.TimeStampInfo;
 
 		public CmsSignedData GetSignedData() => _token.ToCmsSignedData();

@@ -17,7 +17,7 @@ namespace Signing
         {
         }
 
-        public LabeledDigestValue A(SignerInformation signer, CmsAttribute hashIndex, ICymeLorDocument originalDocument, DigestAlgorithm algorithm)
+        public LabeledDigestValue ComputeArchiveDigest(SignerInformation signer, CmsAttribute hashIndex, ICymeLorDocument originalDocument, DigestAlgorithm algorithm)
         {
             digestAlgorithm = algorithm;
             DigestBuilder digest = new DigestBuilder(algorithm);
@@ -36,7 +36,7 @@ namespace Signing
 
         public LabeledDigestValue ComputeHash(SignerInformation signer, CmsAttribute hashIndex, ICymeLorDocument originalDocument, DigestAlgorithm algorithm)
         {
-            return A(signer, hashIndex, originalDocument, algorithm);
+            return ComputeArchiveDigest(signer, hashIndex, originalDocument, algorithm);
         }
 
         private void AddEncodedValue(Asn1EncodableVector vector, byte[] encoded)

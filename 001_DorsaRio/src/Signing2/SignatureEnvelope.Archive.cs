@@ -11,7 +11,7 @@ internal partial class SignatureEnvelope
 	/// detached), the certificates and CRLs of the signed data, every field of the signer info and its unsigned attributes
 	/// but the archive timestamps from the given index on (0: none of them).
 	/// </summary>
-	public byte[] A(int archiveTimestampIndex, ICymeLorDocument originalDocument)
+	public byte[] GetSignatureData(int archiveTimestampIndex, ICymeLorDocument originalDocument)
 	{
 		using MemoryStream data = new MemoryStream();
 		SignedData structure = Root.SignedData;

@@ -83,5 +83,5 @@ internal partial class SignatureEnvelope
 
 	SignerInformation IDocumentModel.GetSignerInfo() => Signature;
 
-	byte[] IDocumentModel.GetSignatureData(int archiveTimestampIndex, DorsaRio.Interfaces.ICymeLorDocument originalDocument) => A(archiveTimestampIndex, originalDocument);
+	byte[] IDocumentModel.GetSignatureData(int archiveTimestampIndex, DorsaRio.Interfaces.ICymeLorDocument originalDocument) => GetSignatureData(archiveTimestampIndex, originalDocument);
 }

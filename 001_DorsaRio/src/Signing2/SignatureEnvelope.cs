@@ -265,7 +265,7 @@ internal partial class SignatureEnvelope : IDocumentModel
 			list.AddRange(CmsExtensions.GetCompleteCertificateRefs(Signature.UnsignedAttributes));
 			foreach (TimestampResponse item in Fields)
 			{
-				list.AddRange(CmsExtensions.GetCompleteCertificateRefs(item.d().UnsignedAttributes));
+				list.AddRange(CmsExtensions.GetCompleteCertificateRefs(item.GetTimeStampToken().UnsignedAttributes));
 			}
 			return list;
 		}
@@ -279,7 +279,7 @@ internal partial class SignatureEnvelope : IDocumentModel
 			list.AddRange(CmsExtensions.GetCompleteRevocationRefs(Signature.UnsignedAttributes));
 			foreach (TimestampResponse item in Fields)
 			{
-				list.AddRange(CmsExtensions.GetCompleteRevocationRefs(item.d().UnsignedAttributes));
+				list.AddRange(CmsExtensions.GetCompleteRevocationRefs(item.GetTimeStampToken().UnsignedAttributes));
 			}
 			return list;
 		}
@@ -293,7 +293,7 @@ internal partial class SignatureEnvelope : IDocumentModel
 			list.AddRange(CmsExtensions.GetRevocationValues(Signature.UnsignedAttributes));
 			foreach (TimestampResponse item in Fields)
 			{
-				list.AddRange(CmsExtensions.GetRevocationValues(item.d().UnsignedAttributes));
+				list.AddRange(CmsExtensions.GetRevocationValues(item.GetTimeStampToken().UnsignedAttributes));
 			}
 			return list;
 		}

@@ -47,14 +47,14 @@ internal abstract class SignatureFormatBase
 	}
 
 	/// <summary>Verinin özetine alınan zaman damgası jetonunu taşıyan öznitelik (imza, referans ya da arşiv zaman damgası).</summary>
-	public static CmsAttribute A(DerObjectIdentifier attributeOid, ITimeStampProvider provider, byte[] data, bool higherLevel)
+	public static CmsAttribute CreateTimestampAttribute(DerObjectIdentifier attributeOid, ITimeStampProvider provider, byte[] data, bool higherLevel)
 	{
 		byte[] digest = DigestHelper.ComputeHash(data, DorsaRio.Helpers.DigestAlgorithm.GetByOid(provider.Location));
 		return new CmsAttribute(attributeOid, new DerSet(provider.GetTimeStamp(digest).GetToken().ToCmsSignedData().ContentInfo));
 	}
 
 	/// <summary>Arşiv zaman damgası v3: verilen özete alınan jeton, imzacısının imzasız özniteliklerinde ats-hash-index ile.</summary>
-	public static CmsAttribute A(DerObjectIdentifier attributeOid, byte[] digest, CmsAttribute hashIndex, ITimeStampProvider provider)
+	public static CmsAttribute CreateTimestampAttribute(DerObjectIdentifier attributeOid, byte[] digest, CmsAttribute hashIndex, ITimeStampProvider provider)
 	{
 		CmsSignedData token = provider.GetTimeStamp(digest).GetToken().ToCmsSignedData();
 		List<SignerInformation> signers = new List<SignerInformation>();

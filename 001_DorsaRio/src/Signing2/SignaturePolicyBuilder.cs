@@ -22,7 +22,7 @@ internal class SignaturePolicyBuilder : SignedAttributesBuilder
 			switch (parameters.SignaturePolicyType)
 			{
 				case SignaturePolicyType.EXPLICIT:
-					policy = parameters.SignaturePolicyProfile.A(parameters.SignatureType);
+					policy = parameters.SignaturePolicyProfile.CreatePolicyIdentifier(parameters.SignatureType);
 					if (policy == null)
 						break;
 					attribute = new CmsAttribute(PkcsObjectIdentifiers.IdAAEtsSigPolicyID, new DerSet(policy));

@@ -21,10 +21,5 @@ namespace Validation
         {
             return Enumerable.Empty<VerificationResult>();
         }
-
-        public IEnumerable<VerificationResult> A(X509Name subjectName)
-        {
-            return GetCertificates(subjectName);
-        }
     }
 }

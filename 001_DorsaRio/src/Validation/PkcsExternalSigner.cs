@@ -43,7 +43,7 @@ internal class PkcsExternalSigner : IExternalSigner
  this.mechanism = mechanism;
  signerHandle = parameters.GetSignerHandle();
  digestCalculator = new DigestCalculator(GetHashAlgorithmType(parameters));
- signatureAlgorithmOid = parameters.SignatureAlgorithm.A().Id;
+ signatureAlgorithmOid = parameters.SignatureAlgorithm.ObjectIdentifier().Id;
  TimeStampClient = tsaClient;
  OcspClient = ocspClient;
  CrlClient = crlClient;

@@ -92,8 +92,6 @@ public class SignaturePolicyProfile
         return policyName == LookupTable.CachedString509() ? Level4 : None;
     }
 
-    internal Org.BouncyCastle.Asn1.Esf.SignaturePolicyIdentifier A(SignatureType signatureType) => CreatePolicyIdentifier(signatureType);
-
     internal Org.BouncyCastle.Asn1.Esf.SignaturePolicyIdentifier CreatePolicyIdentifier(SignatureType signatureType)
     {
         // The allowed sets are rebuilt on each call. Example: Level3 with CAdES_T throws with

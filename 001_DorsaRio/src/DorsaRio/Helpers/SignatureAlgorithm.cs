@@ -46,11 +46,6 @@ namespace DorsaRio.Helpers
             return new DerObjectIdentifier(oid);
         }
 
-        public DerObjectIdentifier A()
-        {
-            return ObjectIdentifier();
-        }
-
         public static SignatureAlgorithm GetByName(string name)
         {
             return All.FirstOrDefault(a => string.Equals(a.Name, name, StringComparison.OrdinalIgnoreCase));

@@ -31,7 +31,7 @@ internal class CadesT : SignatureFormatBase
 		else
 			attributes = document.UnsignedAttributes.ToDictionary();
 
-		CmsAttribute attr = SignatureFormatBase.A(PkcsObjectIdentifiers.IdAASignatureTimeStampToken, Parameters, document.GetSignature(), FormatType == SignatureType.CAdES_T ? false : true);
+		CmsAttribute attr = SignatureFormatBase.CreateTimestampAttribute(PkcsObjectIdentifiers.IdAASignatureTimeStampToken, Parameters, document.GetSignature(), FormatType == SignatureType.CAdES_T ? false : true);
 		attributes.Add(PkcsObjectIdentifiers.IdAASignatureTimeStampToken, attr);
 
 		document = SignerInformation.ReplaceUnsignedAttributes(document, new AttributeTable(attributes));
