@@ -133,7 +133,7 @@ namespace Implementation
                 {
                     DigestMethod = new CT_DigestMethod()
                     {
-                        Algorithm = Tools.A(ozetModu)
+                        Algorithm = Tools.AlgoritmaAdresi(ozetModu)
                     },
                     DigestValue = ozetDegeri
                 },
@@ -141,7 +141,7 @@ namespace Implementation
                 {
                     DigestMethod = new CT_DigestMethod()
                     {
-                        Algorithm = Tools.A(SummaryMode.SHA512),
+                        Algorithm = Tools.AlgoritmaAdresi(SummaryMode.SHA512),
                     },
                     DigestValue = ozetDegeriSha512
                 },

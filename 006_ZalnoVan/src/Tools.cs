@@ -21,14 +21,14 @@ namespace ZalnoVan
         /// <summary>
         /// Özet moduna ait algoritma adresini döndürür.
         /// </summary>
-        public static string A(SummaryMode ozetModu)
+        public static string AlgoritmaAdresi(SummaryMode ozetModu)
         {
             switch (ozetModu)
             {
                 case SummaryMode.SHA256: return Sha256Uri;
                 case SummaryMode.SHA384: return Sha384Uri;
                 case SummaryMode.SHA512: return Sha512Uri;
-                default: throw new CymeLorException(nameof(A), "Desteklenmeyen özet modu: " + ozetModu, CymeLorErrorCodes.DESTEKLENMEYEN_OZETMODU);
+                default: throw new CymeLorException(nameof(AlgoritmaAdresi), "Desteklenmeyen özet modu: " + ozetModu, CymeLorErrorCodes.DESTEKLENMEYEN_OZETMODU);
             }
         }
 
@@ -142,7 +142,7 @@ namespace Implementation
                     if (d.DigestValue == null || d.DigestValue.Length == 0)
                         throw new CymeLorException(yer, r.URI, CymeLorErrorCodes.OZET_DEGERI_VERILMEMIS);
                 }
-                if (r.DigestItem1.DigestMethod.Algorithm != ZalnoVan.Tools.A(ZalnoVan.SummaryMode.SHA512))
+                if (r.DigestItem1.DigestMethod.Algorithm != ZalnoVan.Tools.AlgoritmaAdresi(ZalnoVan.SummaryMode.SHA512))
                     throw new CymeLorException(yer, r.URI, CymeLorErrorCodes.ALGORITHM_SHA512_KULLANILMAMIS);
                 if (r.DigestItem.DigestMethod.Algorithm == r.DigestItem1.DigestMethod.Algorithm)
                     throw new CymeLorException(yer, r.URI, CymeLorErrorCodes.ALGORITHM_DEGERLERI_AYNI);

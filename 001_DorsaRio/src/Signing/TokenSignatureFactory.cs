@@ -45,7 +45,7 @@ namespace Signing
 
         private byte[] SignOnToken(byte[] signedAttributes)
         {
-            byte[] signature = session.Sign(mechanism, privateKey, DigestHelper.A(signedAttributes, parameters));
+            byte[] signature = session.Sign(mechanism, privateKey, DigestHelper.GetDataToSign(signedAttributes, parameters));
             if (IsRsa)
             {
                 return signature;

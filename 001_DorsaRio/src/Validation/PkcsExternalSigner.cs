@@ -131,7 +131,7 @@ internal class PkcsExternalSigner : IExternalSigner
  }
 
  public byte[]? SignPkcs11Digest(byte[] signedAttributes) {
- byte[] data = DigestHelper.A(signedAttributes, signatureParameters);
+ byte[] data = DigestHelper.GetDataToSign(signedAttributes, signatureParameters);
  return session.Sign(mechanism, signerHandle, data);
  }
 

@@ -35,13 +35,13 @@ namespace Signing
         /// <summary>The data a token signs for an XML signature's canonical SignedInfo bytes (as for signed attributes).</summary>
         public static byte[] GetBaseCode(byte[] signedInfo, SignatureParameters parameters)
         {
-            return A(signedInfo, parameters);
+            return GetDataToSign(signedInfo, parameters);
         }
 
         /// <summary>
         /// The data a token signs for the signed attributes: their digest, for an RSA key wrapped in a DigestInfo (CKM_RSA_PKCS).
         /// </summary>
-        public static byte[] A(byte[] signedAttributes, SignatureParameters parameters)
+        public static byte[] GetDataToSign(byte[] signedAttributes, SignatureParameters parameters)
         {
             byte[] digest = ComputeHash(signedAttributes, parameters.Digest);
             if (parameters.SignatureAlgorithm.ObjectIdentifier().GetKeyType() != CKK.CKK_RSA)
