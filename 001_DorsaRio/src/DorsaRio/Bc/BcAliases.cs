@@ -1,5 +1,6 @@
-// Short names the files use for BouncyCastle types (BouncyCastle.Cryptography 2.7.0). Names whose meaning
-// differs between files are aliased in the file that uses them instead.
+// The BouncyCastle types (BouncyCastle.Cryptography 2.7.0) that the files name without their namespace. Three keep other
+// names: CertificateRecord, CmsAttribute and BigNumber, as X509Certificate, Attribute and BigInteger would clash with
+// DorsaRio.X509Certificate, System.Attribute and System.Numerics.BigInteger.
 global using Asn1Encodable = Org.BouncyCastle.Asn1.Asn1Encodable;
 global using Asn1Object = Org.BouncyCastle.Asn1.Asn1Object;
 global using Asn1Sequence = Org.BouncyCastle.Asn1.Asn1Sequence;
