@@ -159,14 +159,13 @@ namespace Signing
 
             foreach (var pkcs11Lib in pkcsLibList)
             {
-                tQSlInfo = new PkcsSlot();
-
                 var slot = pkcs11Lib.Key.GetSlotList(SlotsType.WithTokenPresent).FirstOrDefault(sl => sl.SlotId == slotId);
                 if (slot is not null)
                 {
                     try
                     {
                         var tokenInfo = slot.GetTokenInfo();
+                        tQSlInfo = new PkcsSlot();
 
                         tQSlInfo.SlotId = slot.SlotId;
                         tQSlInfo.TokenLabel = tokenInfo.SerialNumber;
@@ -201,7 +200,6 @@ namespace Signing
 
             foreach (var pkcs11Lib in pkcsLibList)
             {
-                tQSlInfo = new PkcsSlot();
                 List<ISlot> slotList = pkcs11Lib.Key.GetSlotList(SlotsType.WithTokenPresent);
 
                 bool found = false;
@@ -231,6 +229,7 @@ namespace Signing
                 if (targetSlot is not null)
                 {
                     found = true;
+                    tQSlInfo = new PkcsSlot();
                     tQSlInfo.SlotId = targetSlot.Slot.SlotId;
                     tQSlInfo.TokenLabel = targetSlot.TokenInfo.SerialNumber;
                     tQSlInfo.TokenModel = targetSlot.TokenInfo.Model;

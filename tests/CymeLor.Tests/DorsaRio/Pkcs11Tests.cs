@@ -27,6 +27,8 @@ namespace CymeLor.Tests.DorsaRioPart
             Assert.Equal(token.Serial, manager.FindSlot(slot.SlotId)!.TokenSerialNumber);
             Assert.Equal(token.Serial, manager.FindSlot(slot.SlotId, token.Serial)!.TokenSerialNumber);
             Assert.Null(manager.FindSlot("yok"));
+            Assert.Null(manager.FindSlot(ulong.MaxValue));
+            Assert.Null(manager.FindSlot(slot.SlotId, "yok"));
             Assert.Contains(manager.LoadLibrary(SoftHsmToken.Library), s => s.SlotId == slot.SlotId);
         }
 
