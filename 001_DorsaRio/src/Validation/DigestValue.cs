@@ -66,6 +66,11 @@ namespace Validation
             return hashAlgorithm == b.hashAlgorithm && hashValue.SequenceEqual(b.hashValue);
         }
 
+        public override int GetHashCode()
+        {
+            return System.HashCode.Combine(hashAlgorithm, Org.BouncyCastle.Utilities.Arrays.GetHashCode(hashValue));
+        }
+
         public override string ToString()
         {
             return ((hashAlgorithm == null) ? LookupTable.GetNullPlaceholder() : hashAlgorithm.Name) + LookupTable.GetValueSeparator() +

@@ -31,6 +31,14 @@ namespace CymeLor.Tests.DorsaRioPart
             Assert.Equal(expected, DigestAlgorithm.ComputeHash(DigestAlgorithm.GetDigest(byName.Name), data));
         }
 
+        // Digests built from the same data are one key in a set, as they are equal.
+        [Fact]
+        public void EqualDigestsAreOneSetEntry()
+        {
+            var set = new HashSet<Validation.DigestValue> { new(DigestAlgorithm.Sha256, new byte[] { 1, 2 }), new(DigestAlgorithm.Sha256, new byte[] { 1, 2 }) };
+            Assert.Single(set);
+        }
+
         [Fact]
         public void UnknownAlgorithmsAreNotFound()
         {
