@@ -66,7 +66,7 @@ namespace SignatureValidation
                     TimestampInfo trustedPKInfo2 = new TimestampInfo
                     {
                         GenerationTime = item.GetTimestamp().GetGenerationTime(),
-                        Signer = new X509Certificate(item.GetTimestamp().FindFirstMatch()),
+                        Signer = item.GetTimestamp().FindFirstMatch() != null ? new X509Certificate(item.GetTimestamp().FindFirstMatch()) : null,
                         TimestampType = item.GetTimestamp().GetTimestampType(),
                         TimestampToken = item.GetTimestamp().GetTimeStampToken().GetEncoded(),
                         Certificates = item.GetTimestamp().GetTimeStampToken().GetCertificates().EnumerateMatches(null).ToList().Select(l => new X509Certificate(l)).ToList()
