@@ -175,7 +175,7 @@ namespace SignatureValidation
         public IList<StatusEntry> FindAttributes(VerificationResult certificate)
         {
             CymeLorArgumentNullException.ThrowIfNullOrEmpty(certificate, LookupTable.GetCachedString780(), LookupTable.GetCachedString752());
-            var crls = this.Properties().Where(entry => entry.Key is CertificateEntry certificateEntry && certificateEntry.GetSigner().Equals(certificate) && entry.Value.Value is X509Crl)
+            var crls = this.Properties().Where(entry => entry.Key is CertificateEntry certificateEntry && certificateEntry.GetSigner().Equals(certificate) && entry.Value?.Value is X509Crl)
                 .Select(entry => entry.Value.Value as X509Crl).ToList();
             return this.Attributes().Where(step => crls.Contains(step.GetRevocationSource())).ToList();
         }
@@ -238,7 +238,7 @@ namespace SignatureValidation
         public CertificateValidationRecord Summary()
         {
             var root = new VerificationResult(this.RootCertificate);
-            return ResolveStep(root)?.GetDetails();
+            return ResolveStep(this.Certificates().FirstOrDefault(root.Equals) ?? root)?.GetDetails();
         }
 
         public IList<string> Warnings()
