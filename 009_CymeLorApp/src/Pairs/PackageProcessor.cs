@@ -858,7 +858,7 @@ namespace Pairs
                     {
                         Id = new CT_Id { Value = Guid.NewGuid().ToString(), EYazismaIdMi = false },
                         BelgeNo = belgeNo,
-                        TarihSpecified = true,
+                        TarihSpecified = false,
                         Etiket = etiket,
                         Ad = new TextType { Value = ad },
                         Aciklama = new TextType { Value = aciklama },
@@ -870,7 +870,7 @@ namespace Pairs
                 {
                     Id = new CT_Id { Value = Guid.NewGuid().ToString(), EYazismaIdMi = false },
                     BelgeNo = belgeNo,
-                    TarihSpecified = true,
+                    TarihSpecified = false,
                     Etiket = etiket,
                     EkId = ek.Id.Value,
                     Ad = new TextType { Value = ad },
@@ -1164,7 +1164,8 @@ namespace Pairs
                         {
                             try
                             {
-                                List<X509Certificate> liste = CymeLorConfigurations.OnlySigningCertificates ? slot.OpenSession().SigningCertificates(signingOnly) : slot.OpenSession().Certificates(signingOnly);
+                                using ICymeLorSigner oturum = slot.OpenSession();
+                                List<X509Certificate> liste = CymeLorConfigurations.OnlySigningCertificates ? oturum.SigningCertificates(signingOnly) : oturum.Certificates(signingOnly);
 
                                 if (liste is not null)
                                 {
@@ -1215,6 +1216,10 @@ namespace Pairs
 
                         signer?.Login(pin);
                         signer?.Logout();
+                    }
+                    else
+                    {
+                        throw new CymeLorException(LazyStringTable.GetString479(), CymeLorErrorCodes.KART_BULUNAMADI);
                     }
                 }
                 else
@@ -1354,7 +1359,17 @@ namespace Pairs
                     pkt.ParafOzetiDogrula(ZalnoVan.Tools.ParafOzetiAl(stream), ref podhlar);
                 }
 
+                ZalnoVan.OzetDogrulamaHatasi? hata = pktodhlar.Concat(nodhlar).Concat(podhlar).FirstOrDefault();
+                if (hata is not null)
+                {
+                    throw new CymeLorException(LazyStringTable.GetString339(), hata.Hata, hata.HataKodu, hata.InnerException);
+                }
+
                 CurrentState = _paketDurumlari?.SingleOrDefault(pd => pd.PaketDurumuEnum == PaketDurumuEnum.OkumaModundaAcildi)!;
+            }
+            catch (CymeLorException)
+            {
+                throw;
             }
             catch (Exception ex)
             {
@@ -1406,6 +1421,7 @@ namespace Pairs
             catch (Exception ex)
             {
                 Bootstrapper.Log(LazyStringTable.GetString340(), ex.Message + (ex.InnerException is null ? LazyStringTable.GetString75() : LazyStringTable.GetString313() + ex.InnerException.Message), LogTypes.Error, ex.InnerException ?? ex);
+                throw;
             }
         }
 

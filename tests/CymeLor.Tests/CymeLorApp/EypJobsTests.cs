@@ -20,7 +20,8 @@ namespace CymeLor.Tests.CymeLorApp
     {
         private static readonly string Pdf = Convert.ToBase64String("%PDF-1.4\n1 0 obj<<>>endobj\ntrailer<<>>\n%%EOF\n"u8.ToArray());
 
-        // A package request as the web page sends it: a main document, a file attachment, a paper attachment, one distribution.
+        // A package request as the web page sends it: a main document, a file attachment, a paper attachment, an undated related
+        // document (ilgi), one distribution.
         private static requestPaket Paket(params requestPaketEK[] ekler) => new requestPaket
         {
             id = Guid.NewGuid().ToString(),
@@ -29,7 +30,7 @@ namespace CymeLor.Tests.CymeLorApp
             dosyauzantisi = "pdf",
             ustyazi = new requestPaketUstyazi { base64 = Pdf },
             ekler = ekler,
-            ilgiler = Array.Empty<requestPaketIlgi>(),
+            ilgiler = new[] { new requestPaketIlgi { etiket = "A", adi = "İlgi", belgeno = "I1" } },
             olusturan = new requestPaketOlusturan { tur = LazyStringTable.GetString291(), adi = "Kurum", detsisno = "12345678" },
             dagitimlar = new[]
             {
@@ -69,6 +70,7 @@ namespace CymeLor.Tests.CymeLorApp
             using var package = global::ZalnoVan.Package.Ac(new MemoryStream(built.ToArray()), global::ZalnoVan.PackageMode.Okuma);
             Assert.NotNull(package.UstYaziAl());
             Assert.Single(package.Ustveri.DagitimlariAl());
+            Assert.False(Assert.Single(package.Ustveri.GetMetadata().Ilgiler).TarihSpecified);
 
             using var opened = new PackageProcessor();
             opened.ResolvePackageState(new MemoryStream(built.ToArray(), 0, (int)built.Length, true, true));
