@@ -36,11 +36,17 @@ internal class ProcessTrigger
         try
         {
             var sonuc = true;
+            var deneme = 0;
 
             while (sonuc)
             {
                 if (!CheckProcess(ProcessName))
                 {
+                    if (deneme++ == 10)
+                    {
+                        return false;
+                    }
+
                     Operations.StartProcess(ProcessName);
                     Program.WriteLog("Start Process",$"Uygulama İmza İsteği Nedeniyle Başlatıldı. Process Name: {ProcessName}", LogTypes.Info);
                 }
